@@ -1,0 +1,7 @@
+internal sealed class Module1
+{
+
+	private static void Idle()
+	{
+	}
+}

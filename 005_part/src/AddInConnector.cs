@@ -1,0 +1,393 @@
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.SqlStudio.Explorer;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+[ComVisible(true)]
+public class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.IDTCommandTarget
+{
+	protected DTE2 dteInstance;
+	protected AddIn addInInstance;
+	protected List<SettingsSerializer> handlers = new List<SettingsSerializer>();
+	private DateTime loadTime;
+	private ObjectExplorerBridge hub;
+	private ServiceHolder monitor;
+	private SelectionWatcher tracker;
+	private TextViewEventSink gateway;
+	private TextViewTracker loader;
+	private ScriptWindowManager mapper;
+	private CommandBarSet controller;
+	private CommandEventBinder broker;
+	private ServerCatalog dispatcher;
+	private TabControlLocator watcher;
+	private EditorEventHub recorder;
+	private Package hostPackage;
+	protected AddInConnector()
+	{
+		this.LoadTime = System.DateTime.Now;
+	}
+	protected void ReadHostVersion()
+	{
+		ArgumentPacker.lz = new Version(FileVersionInfo.GetVersionInfo(this.dteInstance.FullName).ProductVersion);
+	}
+	/// <summary>
+	/// Must run after ReadHostVersion, because the logger and the information table both read the
+	/// stored host version.
+	/// </summary>
+	protected void SetUpServices(bool setupFlag, string argument, bool errorFlag, string errorContext)
+	{
+		int windowHash = 0;
+		ErrorLogger.a(ArgumentPacker.lz.ToString(2), errorContext);
+		ErrorLogger.b(errorFlag);
+		ArgumentPacker.lw = this.BuildInfoTable();
+		ArgumentPacker.ly = argument;
+		// Captures the context of the calling thread, expected to be the host UI thread, so later
+		// work can be posted back to it.
+		ArgumentPacker.lx = SynchronizationContext.Current;
+		// The main window's hash code is stored as a string to identify this host instance.
+		windowHash = ((object)this.dteInstance.MainWindow).GetHashCode();
+		ArgumentPacker.ma = windowHash.ToString();
+		// Each helper receives this connector and may read the properties set above, so the static
+		// values are assigned first.
+		this.Hub = new ObjectExplorerBridge(this);
+		this.Tracker = new SelectionWatcher(this);
+		this.Mapper = new ScriptWindowManager(this);
+		this.Controller = new CommandBarSet(this, setupFlag);
+		this.Broker = new CommandEventBinder(this);
+		this.Gateway = new TextViewEventSink(this);
+		this.Loader = new TextViewTracker(this);
+		this.Watcher = new TabControlLocator(this);
+		this.Dispatcher = new ServerCatalog(this);
+		this.Recorder = new EditorEventHub(this);
+		this.Monitor = new ServiceHolder(this);
+	}
+    public DTE2 Dte
+    {
+        get { return this.dteInstance; }
+    }
+    public AddIn CurrentAddIn
+    {
+        get { return this.addInInstance; }
+    }
+    public IEnumerable<SettingsSerializer> Handlers
+    {
+        get { return this.handlers; }
+    }
+    public DateTime LoadTime
+    {
+        get
+        {
+            return this.loadTime;
+        }
+        private set
+        {
+            this.loadTime = value;
+        }
+    }
+    public ObjectExplorerBridge Hub
+    {
+        get
+        {
+            return this.hub;
+        }
+        private set
+        {
+            this.hub = value;
+        }
+    }
+    public ServiceHolder Monitor
+    {
+        get
+        {
+            return this.monitor;
+        }
+        private set
+        {
+            this.monitor = value;
+        }
+    }
+    public SelectionWatcher Tracker
+    {
+        get
+        {
+            return this.tracker;
+        }
+        private set
+        {
+            this.tracker = value;
+        }
+    }
+    public TextViewEventSink Gateway
+    {
+        get
+        {
+            return this.gateway;
+        }
+        private set
+        {
+            this.gateway = value;
+        }
+    }
+    public TextViewTracker Loader
+    {
+        get
+        {
+            return this.loader;
+        }
+        private set
+        {
+            this.loader = value;
+        }
+    }
+    public ScriptWindowManager Mapper
+    {
+        get
+        {
+            return this.mapper;
+        }
+        private set
+        {
+            this.mapper = value;
+        }
+    }
+    public CommandBarSet Controller
+    {
+        get
+        {
+            return this.controller;
+        }
+        private set
+        {
+            this.controller = value;
+        }
+    }
+    public CommandEventBinder Broker
+    {
+        get
+        {
+            return this.broker;
+        }
+        private set
+        {
+            this.broker = value;
+        }
+    }
+    public ServerCatalog Dispatcher
+    {
+        get
+        {
+            return this.dispatcher;
+        }
+        private set
+        {
+            this.dispatcher = value;
+        }
+    }
+    public TabControlLocator Watcher
+    {
+        get
+        {
+            return this.watcher;
+        }
+        private set
+        {
+            this.watcher = value;
+        }
+    }
+    public EditorEventHub Recorder
+    {
+        get
+        {
+            return this.recorder;
+        }
+        private set
+        {
+            this.recorder = value;
+        }
+    }
+    /// <summary>
+    /// Builds a three-column table of Type, Name and Value strings describing the environment;
+    /// every row uses the Type "Info".
+    /// </summary>
+    private DataTable BuildInfoTable()
+    {
+        DataTable table = new System.Data.DataTable("SSMSPlus Information");
+        table.Columns.Add("Type", typeof(string));
+        table.Columns.Add("Name", typeof(string));
+        table.Columns.Add("Value", typeof(string));
+        table.Rows.Add(new object[]
+		{
+			"Info",
+			"SSMSPlus Version",
+			ArgumentPacker.lz
+		});
+        table.Rows.Add(new object[]
+		{
+			"Info",
+			"LocaleID",
+			this.Dte.LocaleID
+		});
+        string text = "";
+        // Enumerating add-ins can throw; if it does, the "Add-ins" row is skipped and the rest of
+        // the table is still built.
+        try
+        {
+            foreach (AddIn extenderAddIn in this.Dte.AddIns)
+            {
+                // Each name is followed by ", ", so two add-ins "A" and "B" give "A, B, " with a
+                // trailing separator.
+                text = text + extenderAddIn.Name + ", ";
+            }
+            table.Rows.Add(new object[]
+			{
+				"Info",
+				"Add-ins",
+				text
+			});
+        }
+        catch
+        {
+        }
+        table.Rows.Add(new object[]
+		{
+			"Info",
+			"OS Version",
+			Environment.OSVersion.VersionString
+		});
+        table.Rows.Add(new object[]
+        {
+            "Info",
+            "CLR Version",
+            Environment.Version.ToString()
+        });
+        table.Rows.Add(new object[]
+        {
+            "Info",
+            "Processor Count",
+            Environment.ProcessorCount
+        });
+        return table;
+    }
+    public virtual void OnAddInsUpdate(ref Array custom)
+    {
+    }
+    public virtual void OnBeginShutdown(ref Array custom)
+    {
+    }
+	public virtual void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+	{
+	}
+    public virtual void OnDisconnection(Extensibility.ext_DisconnectMode mode, ref Array custom)
+    {
+        // Cleanup runs only when the host is closing or the user unloads the add-in; any other
+        // disconnect mode leaves commands and handlers in place.
+        if (mode != Extensibility.ext_DisconnectMode.ext_dm_HostShutdown && mode != Extensibility.ext_DisconnectMode.ext_dm_UserClosed)
+            return;
+        // A null Controller means SetUpServices never ran, so the helpers below were never created
+        // and there is nothing to release.
+        if (this.Controller == null)
+            return;
+        // Commands are released before the handlers run and before selection events are unadvised.
+        this.Controller.Builder.ReleaseCommands();
+        foreach (SettingsSerializer current in this.handlers)
+        {
+            current.Start();
+        }
+        // The cookie from the earlier advise call must be returned to the same selection service,
+        // or the host keeps calling into the unloaded add-in.
+        ServiceLocator.MonitorSelection.UnadviseSelectionEvents(this.Tracker.adviseCookie);
+    }
+    public virtual void OnStartupComplete(ref Array custom)
+    {
+    }
+    public void Exec(string commandName, vsCommandExecOption executeOption, ref object variantIn, ref object variantOut, ref bool handled)
+    {
+        try
+        {
+            if (this.Controller == null)
+                return;
+            // Reports the command as handled only when the builder recognises its name; unknown
+            // commands are left for the host.
+            handled = this.Controller.Builder.IsCommandSupported(commandName);
+        }
+        catch (Exception ex)
+        {
+            using (CrashReportForm crashReportForm = new CrashReportForm(ex))
+            {
+                crashReportForm.ShowDialog();
+            }
+        }
+    }
+    public void QueryStatus(string commandName, vsCommandStatusTextWanted neededText, ref vsCommandStatus status, ref object commandText)
+    {
+        // Before setup completes the status is left as the host supplied it.
+        if (this.Controller == null)
+            return;
+        status = this.Controller.Builder.GetCommandStatus(commandName);
+    }
+    public T GetServiceByTypes<T>(Type serviceType, Type interfaceType) where T : class
+    {
+        return this.QueryServiceByGuid<T>(serviceType.GUID, interfaceType.GUID);
+    }
+    public T QueryServiceByGuid<T>(Guid serviceGuid, Guid interfaceGuid) where T : class
+    {
+        IntPtr intPtr;
+        // The host DTE object is queried as a COM service provider; the HRESULT is not checked, so
+        // success is judged only by whether a pointer came back.
+        int hresult = ((Microsoft.VisualStudio.OLE.Interop.IServiceProvider)this.dteInstance).QueryService(ref serviceGuid, ref interfaceGuid, out intPtr);
+        // A null pointer means the service or interface is not available; callers get null rather
+        // than an exception.
+        if (intPtr == IntPtr.Zero)
+        {
+            return default(T);
+        }
+        T result;
+        try
+        {
+            // The "as" cast yields null when the object does not implement T, so a null return can
+            // mean either a missing service or a type mismatch.
+            result = (Marshal.GetObjectForIUnknown(intPtr) as T);
+        }
+        finally
+        {
+            // QueryService hands back an AddRef'd pointer; the runtime callable wrapper holds its
+            // own reference, so this reference is released in every case, including when the cast
+            // fails and the result is null.
+            Marshal.Release(intPtr);
+        }
+        return result;
+    }
+    public Package HostPackage
+    {
+        get
+        {
+            return this.hostPackage;
+        }
+        set
+        {
+            this.hostPackage = value;
+        }
+    }
+    public T GetManagedService<T>(Type serviceType) where T : class
+    {
+        // Requires HostPackage to be assigned first; the cast to IServiceProvider goes through the
+        // package itself.
+        return ((System.IServiceProvider)this.HostPackage).GetService(serviceType) as T;
+    }
+    /// <summary>
+    /// True only when the host's major version is 16; ReadHostVersion must have run first.
+    /// </summary>
+    protected bool IsVersionMatch()
+    {
+        return ArgumentPacker.lz.Major.ToString() == "16";
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Reflection.Emit;
+
+internal sealed class DynamicDelegateFactory
+{
+	private DynamicMethod dynamicMethod;
+	private Type delegateType;
+
+	public Delegate CreateDelegate(object target)
+	{
+		var result = dynamicMethod.CreateDelegate(delegateType, target);
+		return result;
+	}
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class PlaceholderType
+{
+}

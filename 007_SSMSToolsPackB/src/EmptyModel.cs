@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; it holds no data.
+/// </summary>
+public class EmptyModel
+{
+}

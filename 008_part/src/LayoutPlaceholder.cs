@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state and has no members besides an empty constructor.
+/// </summary>
+public class LayoutPlaceholder
+{
+  public LayoutPlaceholder()
+  {
+  }
+}

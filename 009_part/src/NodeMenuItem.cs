@@ -1,0 +1,25 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Thin subclass so the add-in's entries have a type of their own; all behaviour is inherited.
+/// </summary>
+public class NodeMenuItem : ToolStripMenuItem
+{
+    public NodeMenuItem()
+    {
+    }
+
+    public NodeMenuItem(string text) : base(text)
+    {
+    }
+
+    public NodeMenuItem(string text, Image image) : base(text, image)
+    {
+    }
+
+    public NodeMenuItem(string text, Image image, EventHandler onClick) : base(text, image, onClick)
+    {
+    }
+}

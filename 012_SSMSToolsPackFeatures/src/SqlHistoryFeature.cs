@@ -1,0 +1,643 @@
+using System;
+using System.ComponentModel;
+using System.Configuration;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
+using System.Windows.Forms;
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.CommandBars;
+using PostSharp.Aspects;
+using PostSharp.Aspects.Internals;
+using SSMSToolsPackFeatures.SqlHistory;
+
+[ComVisible(false)]
+public partial class SqlHistoryFeature : PackageBase
+{
+    private ActionLogWriter logWriter;
+    private QueuedSqlLogger sqlLogger;
+    private VisibilityHistoryPane historyPane;
+    private SessionManager sessionManager;
+
+    public static string EscapeSpecialCharacters(string text)
+    {
+        string result = null;
+        var arguments = new Arguments<string>();
+        arguments.Arg0 = text;
+        var args = new MethodExecutionArgs(null, arguments);
+        AspectMethodSet05.d.OnEntry(args);
+        try
+        {
+            // Walks from the end so each insertion only shifts characters already processed;
+            // indices still to visit stay valid.
+            for (int index = text.Length - IntConstants.fl(1); index >= IntConstants.fl(0); index -= IntConstants.fl(1))
+            {
+                char character = text[index];
+                if (character == IntConstants.fl(85) || character == IntConstants.fl(152) || character == IntConstants.fl(79) || character == IntConstants.fl(80))
+                {
+                    text = text.Insert(index + IntConstants.fl(1), StringTable.fh(30276));
+                    text = text.Insert(index, StringTable.fh(30282));
+                }
+                if (character == IntConstants.fl(83))
+                {
+                    text = text.Insert(index, StringTable.fh(30280));
+                }
+            }
+            result = text;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.d.OnException(args);
+            // Continue and Return swallow the exception and let the method return its default
+            // result; ThrowException rethrows whatever exception the aspect left in args; any
+            // other behaviour rethrows the original, keeping its stack trace.
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.d.OnExit(args);
+        }
+        return result;
+    }
+
+    public override void SaveAll()
+    {
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.h.OnEntry(args);
+        try
+        {
+            logWriter.Stop();
+            sqlLogger.Stop();
+            sessionManager.k();
+            historyPane.SaveStartUpVisibility();
+            ActionLoggerSettings.GetDefault().Save();
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.h.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.h.OnExit(args);
+        }
+    }
+
+    private void OnBackgroundWork(object sender, DoWorkEventArgs e)
+    {
+        var arguments = new Arguments<object, DoWorkEventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        var args = new MethodExecutionArgs(null, arguments);
+        AspectMethodSet05.j.OnEntry(args);
+        try
+        {
+            this.c();
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.j.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.j.OnExit(args);
+        }
+    }
+
+    private void CreateHistoryMenu()
+    {
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.n.OnEntry(args);
+        try
+        {
+            // With no target menu host, none of the history commands are created and the method
+            // returns without error.
+            if (base.b.w.g != null)
+            {
+                CommandBar menu = base.b.w.k.m(base.b.w.g, StringTable.fh(30307)).CommandBar;
+
+                // Each command is built, attached to the history menu and only then given its
+                // click handler; the shortcut text is the settings value joined to a shared
+                // prefix.
+                CommandControl optionsCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
+                optionsCommand.c(menu);
+                optionsCommand.a(new CommandControl.ClickHandler(this.ShowOptions));
+
+                CommandControl historyCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
+                historyCommand.c(menu);
+                historyCommand.a(new CommandControl.ClickHandler(this.OpenHistory));
+
+                CommandControl currentWindowCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
+                currentWindowCommand.c(menu);
+                currentWindowCommand.a(new CommandControl.ClickHandler(this.ShowCurrentWindowHistory));
+
+                CommandControl tabSessionsCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
+                tabSessionsCommand.c(menu);
+                tabSessionsCommand.a(new CommandControl.ClickHandler(this.OpenTabSessions));
+
+                CommandControl sessionCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
+                sessionCommand.c(menu);
+                sessionCommand.a(new CommandControl.ClickHandler(this.RunSessionCommand));
+            }
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.n.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.n.OnExit(args);
+        }
+    }
+
+    private void AddToolbarCommand()
+    {
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.p.OnEntry(args);
+        try
+        {
+            // The toolbar command clicks straight through to the session manager rather than to a
+            // handler on this class.
+            CommandControl command = base.b.w.k.d((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
+            command.a(new CommandControl.ClickHandler(sessionManager.i));
+            command.d(base.b.w.h, IntConstants.fl(1), IntConstants.fl(1) != 0);
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.p.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.p.OnExit(args);
+        }
+    }
+
+    public override ApplicationSettingsBase ApplicationSettings
+    {
+        get
+        {
+            ApplicationSettingsBase result = default(ApplicationSettingsBase);
+            var args = new MethodExecutionArgs(null, Arguments.Empty);
+            AspectMethodSet05.r.OnEntry(args);
+            try
+            {
+                result = ActionLoggerSettings.GetDefault();
+            }
+            catch (Exception ex)
+            {
+                args.Exception = ex;
+                AspectMethodSet05.r.OnException(args);
+                switch (args.FlowBehavior)
+                {
+                    case FlowBehavior.Continue:
+                    case FlowBehavior.Return:
+                        args.Exception = null;
+                        break;
+                    case FlowBehavior.ThrowException:
+                        throw args.Exception;
+                    default:
+                        throw;
+                }
+            }
+            finally
+            {
+                AspectMethodSet05.r.OnExit(args);
+            }
+            return result;
+        }
+    }
+
+    private bool ShowOptions()
+    {
+        bool result = false;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.t.OnEntry(args);
+        try
+        {
+            using (OptionsDialog dialog = new OptionsDialog())
+            {
+                dialog.ShowDialog();
+            }
+            result = IntConstants.fl(1) != 0;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.t.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.t.OnExit(args);
+        }
+        return result;
+    }
+
+    private bool OpenHistory()
+    {
+        bool result = false;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.v.OnEntry(args);
+        try
+        {
+            // The browser gets the session manager callback so it can send chosen text back; it is
+            // shown modeless over the owner window.
+            HistoryBrowserForm browser = new HistoryBrowserForm(base.b, new Action<string>(sessionManager.j));
+            browser.Show(NodeWeight.d);
+            result = IntConstants.fl(1) != 0;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.v.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.v.OnExit(args);
+        }
+        return result;
+    }
+
+    private bool OpenTabSessions()
+    {
+        bool result = false;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.x.OnEntry(args);
+        try
+        {
+            MainForm form = new MainForm(base.b, new Action<string>(sessionManager.j));
+            form.Show(NodeWeight.d);
+            result = IntConstants.fl(1) != 0;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.x.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.x.OnExit(args);
+        }
+        return result;
+    }
+
+    private bool ShowCurrentWindowHistory()
+    {
+        bool result = false;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.z.OnEntry(args);
+        try
+        {
+            historyPane.SetVisible(IntConstants.fl(1) != 0);
+            result = IntConstants.fl(1) != 0;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.z.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.z.OnExit(args);
+        }
+        return result;
+    }
+
+    private bool RunSessionCommand()
+    {
+        bool result = false;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.ab.OnEntry(args);
+        try
+        {
+            // The message box is shown only when the session manager reports true; the command
+            // result is true either way.
+            if (sessionManager.e())
+            {
+                MessageBox.Show(StringTable.fh(29946), StringTable.fh(29712), (MessageBoxButtons)IntConstants.fl(0), (MessageBoxIcon)IntConstants.fl(35));
+            }
+            result = IntConstants.fl(1) != 0;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.ab.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.ab.OnExit(args);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Runs before a command executes; all the command arguments are ignored and the active query
+    /// is logged instead.
+    /// </summary>
+    private void OnBeforeExecute(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
+    {
+        var arguments = new Arguments<string, int, object, object, bool>();
+        arguments.Arg0 = guid;
+        arguments.Arg1 = id;
+        arguments.Arg2 = customIn;
+        arguments.Arg3 = customOut;
+        arguments.Arg4 = cancelDefault;
+        var args = new MethodExecutionArgs(null, arguments);
+        AspectMethodSet05.ad.OnEntry(args);
+        try
+        {
+            this.LogActiveQuery();
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.ad.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.ad.OnExit(args);
+        }
+    }
+
+    /// <summary>
+    /// Builds one history entry from the active editor and fans it out to the per-window pane, the
+    /// file log and the SQL queue. Every early return below records nothing anywhere.
+    /// </summary>
+    private void LogActiveQuery()
+    {
+        bool applyExclusion = false;
+        UIConnectionGroupInfo connectionGroup = null;
+        string connectionText = null;
+        var args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectMethodSet05.af.OnEntry(args);
+        try
+        {
+            // Only windows of this one type are logged; any other active window leaves the method
+            // at once.
+            if ((int)base.b.n.ActiveWindow.Type != IntConstants.fl(16))
+            {
+                return;
+            }
+            // When file, database and per-window history are all off, there is nowhere to send an
+            // entry, so the document is not read at all.
+            if (!ActionLoggerSettings.GetDefault().FileSaveEnabled && !ActionLoggerSettings.GetDefault().DbSaveEnabled && !ActionLoggerSettings.GetDefault().CurrentWindowHistoryEnabled)
+            {
+                return;
+            }
+            TextDocument document = NodeWeight.f(base.b.n.ActiveWindow);
+            if (document == null)
+            {
+                return;
+            }
+            string caption = base.b.n.ActiveWindow.Caption;
+            EditPoint startPoint = null;
+            EditPoint endPoint = null;
+            applyExclusion = (byte)IntConstants.fl(0) != 0;
+            // With no selection the whole document is measured and logged, and exclusions never
+            // apply; they are checked only for an explicit selection when the setting is on.
+            if (document.Selection.IsEmpty)
+            {
+                startPoint = document.StartPoint.CreateEditPoint();
+                endPoint = document.EndPoint.CreateEditPoint();
+            }
+            else
+            {
+                if (ActionLoggerSettings.GetDefault().EnableExclusions)
+                {
+                    applyExclusion = (byte)IntConstants.fl(1) != 0;
+                }
+                startPoint = document.Selection.TopPoint.CreateEditPoint();
+                endPoint = document.Selection.BottomPoint.CreateEditPoint();
+            }
+            // Size limit: the character span, scaled by four, is compared with MaxLOC scaled twice
+            // by the same factor. A span over the limit is dropped silently rather than cut short.
+            if ((decimal)((endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset) * IntConstants.fl(4)) > ActionLoggerSettings.GetDefault().MaxLOC * new decimal(IntConstants.fl(202)) * new decimal(IntConstants.fl(202)))
+            {
+                return;
+            }
+            string queryText = string.Empty;
+            // An empty selection text means the whole document: GetLines stops before its end
+            // line, so one is added to include the last line.
+            if (document.Selection.Text == string.Empty)
+            {
+                queryText = startPoint.GetLines(startPoint.Line, endPoint.Line + IntConstants.fl(1));
+            }
+            else
+            {
+                queryText = document.Selection.Text;
+            }
+            // Empty text, such as an empty document, is never logged.
+            if (queryText == string.Empty)
+            {
+                return;
+            }
+            UIConnectionInfo connection = base.b.v.f;
+            connectionGroup = base.b.v.g;
+            // The default text is used when no connection can be found, and also for a group of
+            // one or fewer members.
+            connectionText = StringTable.fh(29735);
+            if (connection != null)
+            {
+                string serverName = connection.ServerName;
+                string separator = StringTable.fh(29739);
+                // A connection with no database option falls back to the same default text.
+                string database = connection.AdvancedOptions[StringTable.fh(29737)];
+                if (database == null)
+                {
+                    database = StringTable.fh(29735);
+                }
+                connectionText = string.Concat(serverName, separator, database);
+            }
+            else if (connectionGroup != null && connectionGroup.Count > IntConstants.fl(1))
+            {
+                string groupName = connectionGroup.Name;
+                string separator = StringTable.fh(29739);
+                string database = connectionGroup.First().AdvancedOptions[StringTable.fh(29737)];
+                if (database == null)
+                {
+                    database = StringTable.fh(29735);
+                }
+                connectionText = string.Concat(groupName, separator, database);
+            }
+            ActionLogEntry entry = default(ActionLogEntry);
+            entry.a = DateTime.Now;
+            // Fixed fragments are stripped from the window caption before it is stored as the
+            // entry title.
+            entry.b = caption.Replace(StringTable.fh(29744), "").Replace(StringTable.fh(29760), "").Replace(StringTable.fh(29779), "").Replace(StringTable.fh(29790), "");
+            entry.c = queryText;
+            entry.d = WindowsIdentity.GetCurrent().Name;
+            // The machine name and the connection text are joined into one field.
+            entry.e = string.Concat(Environment.MachineName, StringTable.fh(29796), connectionText);
+            entry.f = WindowColorResolver.GetControlColor(base.b.v.j);
+            // The per-window pane gets every entry, including ones the exclusion prefix keeps out
+            // of the file and SQL logs below.
+            historyPane.Attach(entry);
+            if (applyExclusion)
+            {
+                // An empty char array makes TrimStart drop leading whitespace. The prefix is cut
+                // to the identifier's length, or to the whole text if shorter, and both sides are
+                // lower-cased, so the match ignores case. Example: with an identifier of 4
+                // characters, "  ABCDxyz" gives "abcd".
+                string prefix = queryText.TrimStart(new char[IntConstants.fl(0)]);
+                prefix = prefix.Substring(IntConstants.fl(0), Math.Min(ActionLoggerSettings.GetDefault().ExclusionIdentifier.Length, prefix.Length)).ToLower();
+                // A match skips both the file and the SQL log; the return stops the entry from
+                // being logged again by the lines below.
+                if (prefix != ActionLoggerSettings.GetDefault().ExclusionIdentifier.ToLower())
+                {
+                    logWriter.Log(entry);
+                    sqlLogger.Enqueue(entry);
+                }
+                return;
+            }
+            // The file writer is always called before the SQL queue, for selections and whole
+            // documents alike.
+            logWriter.Log(entry);
+            sqlLogger.Enqueue(entry);
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectMethodSet05.af.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectMethodSet05.af.OnExit(args);
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using SSMSToolsPackFeatures.WindowColoring;
+using System;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+/// <summary>
+/// Resolves a query window's colour from the configured server rules, and reads the colour already
+/// shown inside a window.
+/// </summary>
+internal sealed class WindowColorResolver
+{
+	public static Color GetConnectionColor(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo A_0)
+	{
+		Color result;
+		if (A_0 == null || !SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().Enabled)
+		{
+			result = Color.Empty;
+		}
+		else
+		{
+			string text = A_0.ServerName.ToUpper();
+			string text2 = UIConnectionInfoUtil.GetDatabaseName(A_0).ToUpper();
+			ColoringRule match = null;
+			// Rules are checked in list order. A server-only rule matches but lets the search go
+			// on, so a later rule that also names a database can override it. The first rule that
+			// matches both server and database ends the search.
+			for (int i = 0; i < SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName.Count; i++)
+			{
+				ColoringRule rule = new ColoringRule(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ColoringEnabled[i]), 0, Color.FromArgb(Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[i])), "", Color.Empty);
+				if (rule.IsEnabled && rule.IsRegex)
+				{
+					// Server and database names are upper-cased before this, so patterns are
+					// matched against upper-case text.
+					if (Regex.IsMatch(text, rule.ServerPattern))
+					{
+						if (!Regex.IsMatch(text2, rule.DatabasePattern) && rule.DatabasePattern != "")
+						{
+							continue;
+						}
+						match = rule;
+						if (rule.DatabasePattern != "")
+						{
+							break;
+						}
+					}
+				}
+				else if (rule.IsEnabled && text == rule.ServerPattern && (text2 == rule.DatabasePattern || rule.DatabasePattern == ""))
+				{
+					match = rule;
+					if (rule.DatabasePattern != "")
+					{
+						break;
+					}
+				}
+			}
+			Color empty;
+			if (match != null)
+			{
+				empty = match.StripColor;
+			}
+			else
+			{
+				empty = Color.Empty;
+			}
+			result = empty;
+		}
+		return result;
+	}
+
+	public static Color GetControlColor(Control A_0)
+	{
+		Color white;
+		if (A_0 == null)
+		{
+			white = Color.Empty;
+		}
+		else
+		{
+			// Children are scanned from last to first, so the last visible strip in the collection
+			// wins.
+			for (int i = A_0.Controls.Count - 1; i >= 0; i--)
+			{
+				Control control = A_0.Controls[i];
+				if (control is BorderedLabelPanel && control.Visible)
+				{
+					return (control as BorderedLabelPanel).GetEffectiveColor();
+				}
+			}
+			// White, not Empty, means the control was present but showed no visible strip.
+			white = Color.White;
+		}
+		return white;
+	}
+}

@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion("7.2.1.0")]

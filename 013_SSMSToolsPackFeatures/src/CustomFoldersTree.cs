@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+using Microsoft.VisualStudio.CommandBars;
+using SSMSToolsPackFeatures;
+using SSMSToolsPackFeatures.OeCustomFolders;
+
+[ComVisible(false)]
+public partial class CustomFoldersTree : Quad
+{
+    private Dictionary<string, ItemGroup> folders;
+
+    public static string CustomFoldersKey = "Custom folder";
+
+    static CustomFoldersTree()
+    {
+        // Runs once per type, before first use, so every settings access reads the same property
+        // name.
+        OeCustomFoldersSettings.Default.Context["PropertyName"] = "LocalSchemaView";
+    }
+
+    public override System.Configuration.ApplicationSettingsBase Settings
+    {
+        get
+        {
+            return OeCustomFoldersSettings.Default;
+        }
+    }
+
+    private void AddMenuButton()
+    {
+        if (base.b.z.h != null)
+        {
+            CommandBar local = base.b.z.m.m(base.b.z.h, "Item").CommandBar;
+
+            Doublet local2 = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+                "SolutionToggleButton", "Speed up the local schema view process ", 
+                    85, "");
+
+
+            local2.c(local);
+            local2.a(new Doublet.ClickHandler(this.ShowFolderDialog));
+        }
+    }
+
+    private bool ShowFolderDialog()
+    {
+        bool local = false;
+        using (FolderDialog local2 = new FolderDialog())
+        {
+            if (local2.ShowDialog() == DialogResult.OK)
+            {
+                ReloadFolders();
+            }
+        }
+        // Always returns true, whether the dialog was confirmed or cancelled.
+        local = true;
+        return local;
+    }
+
+    internal static ItemGroup FindFolder(string name)
+    {
+        ItemGroup local = null;
+
+        var local3 = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders)
+        .Root.Elements("CustomFolder").Where(item => 
+        {
+            var xAttribute = item.Attribute("Name");
+
+            // Elements without a Name attribute compare as null, so they never match a non-null
+            // name.
+            return ((xAttribute != null) ? xAttribute.Value : null) == name;
+        }).FirstOrDefault<XElement>();
+
+        // Returns null when no folder has the given name.
+        local = (local3 != null) ? ItemGroup.FromXml(local3.ToString()) : null;
+        return local;
+    }
+
+    private void ReloadFolders()
+    {
+        folders = new Dictionary<string, ItemGroup>();
+        // Throws if the stored setting is empty or not well-formed XML; nothing here catches it.
+        foreach (XElement element in XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("CustomFolder"))
+        {
+            ItemGroup folder = ItemGroup.FromXml(element.ToString());
+            if (folder != null)
+            {
+                // Later entries with the same name overwrite earlier ones, so the last folder of a
+                // given name wins.
+                folders[folder.GetName()] = folder;
+            }
+        }
+        // Collects every sort order used by any folder, once each, so the tree rebuild gets no
+        // duplicates.
+        List<int> list = folders.Values
+            .Select(folder => folder.GetItems().Select(entry => entry.GetSortOrder()))
+            .SelectMany(ids => ids)
+            .Distinct()
+            .ToList();
+        TreeView treeView = base.b.t.n;
+        f(list, treeView);
+    }
+
+    public static bool IsChildOfSameContext(INavigableItem item)
+    {
+        bool local = false;
+        if (item != null && item.Context.Parent != null)
+        {
+            // True only when the node has a distinct parent that shares its context, which
+            // excludes a node that is its own parent.
+            local = ((item.Context.Parent != item.Context) && (item.Context.Context == item.Context.Parent.Context));
+        }
+        return local;
+    }
+
+    private void ShowCustomFolderForm(string object_name)
+    {
+        if (!OeCustomFoldersSettings.Default.Enabled)
+        {
+            MessageBox.Show("Please enable the feature in the options", "Custom folder", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        }
+        else
+        {
+            TreeNode selectedNode = base.b.t.n.SelectedNode;
+            if (selectedNode != null)
+            {
+                using (CustomFoldersForm local = new CustomFoldersForm(base.b, "Custom folder", selectedNode))
+                {
+                    if (local.ShowDialog() == DialogResult.OK)
+                    {
+                        // Folders are reloaded before the refresh so the refreshed node sees the
+                        // new definitions.
+                        ReloadFolders();
+
+                        // Refresh is looked up by reflection as a non-public instance method; if
+                        // the node type has none, the node is simply not refreshed.
+                        MethodInfo local2 = selectedNode.GetType().GetMethod("Refresh", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (local2 != null)
+                        {
+                            local2.Invoke(selectedNode, null);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private void HandleTreeNodeEvent(object sender, TreeViewEventArgs e)
+    {
+        // Assumes the sender is always a TreeView; any other sender makes treeView null and the
+        // next line throws.
+        TreeView treeView = sender as TreeView;
+
+        // Tree events can arrive off the UI thread, so the node update and repaint are marshalled
+        // onto the tree's thread.
+        if (treeView.InvokeRequired)
+        {
+            treeView.Invoke(new MethodInvoker(delegate()
+            {
+                j(e.Node as HierarchyTreeNode);
+                treeView.Refresh();
+            }));
+        }
+        else
+        {
+            j(e.Node as HierarchyTreeNode);
+            treeView.Refresh();
+        }
+    }
+
+    internal static void AddFolderNodes(TreeNode parentNode, List<TreeNode> nodes, ItemGroup folder)
+    {
+        l(parentNode, nodes, folder, "Folder");
+    }
+}

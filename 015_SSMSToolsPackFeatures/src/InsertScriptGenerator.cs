@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SSMSToolsPackFeatures.InsertStatements;
+
+internal sealed partial class InsertScriptGenerator : ExportBase
+{
+    private bool RunExport(Triple worker)
+    {
+        worker.ReportProgress(1);
+        this.c(worker);
+        worker.ReportProgress(ResourceTables.GetInt(66));
+        return true;
+    }
+
+    private bool DeliverResult(Triple worker)
+    {
+        // A null result means nothing was generated.
+        if (worker.f == null)
+        {
+            return false;
+        }
+        // Index 3 sends the script to the editor and index 4 copies it to the clipboard; any other
+        // value delivers nothing but still returns true.
+        if (savedIndex == 3)
+        {
+            try
+            {
+                // The finally block always calls e(true, false) again, even when writing the
+                // script throws.
+                PackageHost.ac.e(false, false);
+                base.a(worker.f.ToString());
+            }
+            finally
+            {
+                PackageHost.ac.e(true, false);
+            }
+        }
+        else if (savedIndex == 4)
+        {
+            Clipboard.SetText(worker.f.ToString(), TextDataFormat.UnicodeText);
+            MessageBox.Show("The text has been copied to the clipboard", "The operation is ended", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+        return true;
+    }
+
+    private bool WriteInsertBatch(DbDataReader reader, TextWriter writer, ItemRecord item, ulong batchSize, ulong batchNumber, Triple worker)
+    {
+        if (InsertStatementsSettings.Current().WrapInTransaction)
+        {
+            this.c("BEGIN TRANSACTION" + Environment.NewLine, writer);
+        }
+        this.c(string.Concat(new string[] {
+            "SET IDENTITY_INSERT ",
+            item.GetLabel(),
+            " ON" + Environment.NewLine,
+            item.JoinItems(),
+            " " + Environment.NewLine,
+        }), writer);
+        // Rows written before this batch, so the "Processed" count is cumulative across batches;
+        // batchNumber is 1-based, e.g. batch 3 of size 500 starts at 1000. Batch 0 would wrap the
+        // unsigned subtraction.
+        ulong processed = batchSize * (batchNumber - 1UL);
+        if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+        {
+            this.b("INSERT INTO " + Environment.NewLine, writer);
+        }
+        // The caller must have already advanced the reader onto a row, since each pass writes the
+        // current row before calling Read.
+        for (ulong row = 0UL; row < batchSize; row += 1UL)
+        {
+            if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+            {
+                this.b(" ", writer);
+            }
+            else
+            {
+                this.b(" INSERT INTO ", writer);
+            }
+            this.g(reader, writer);
+            processed += 1UL;
+            // Progress is reported only every N rows, with N taken from the same resource value
+            // that RunExport reports as its final progress.
+            if (processed % (ulong)ResourceTables.GetInt(66) == 0UL)
+            {
+                worker.g = "Processed: " + processed.ToString();
+                worker.ReportProgress(worker.i);
+            }
+            // When the reader runs out mid-batch, it is closed and the loop ends early, so no
+            // separator is left dangling after the last row.
+            if (reader.Read() == false)
+            {
+                if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+                {
+                    this.c(Environment.NewLine, writer);
+                }
+                else
+                {
+                    this.c("", writer);
+                }
+                reader.Close();
+                break;
+            }
+            if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+            {
+                // Separators go only between rows; the last row of a full batch gets none, so each
+                // batch's statement is complete on its own.
+                this.c((row < batchSize - 1UL) ? "UNION ALL " + Environment.NewLine : Environment.NewLine, writer);
+            }
+            else
+            {
+                this.c((row < batchSize - 1UL) ? " , " + Environment.NewLine : "", writer);
+            }
+            // Cancellation returns before the COMMIT and GO lines, so a cancelled script can end
+            // inside an open transaction.
+            if (worker.CancellationPending)
+            {
+                return false;
+            }
+        }
+        if (InsertStatementsSettings.Current().WrapInTransaction)
+        {
+            this.c("COMMIT Transaction" + Environment.NewLine, writer);
+        }
+        if (InsertStatementsSettings.Current().NotifyClientAfterBatchEnd)
+        {
+            this.c(string.Concat(new string[] {
+                "PRINT '",
+                item.GetLabel(),
+                " Parts Inserted ",
+                batchNumber.ToString(),
+                " EROR: '+CAST(@@error as char) " + " ,Current time: '+convert(varchar(255),getdate(),108) " + Environment.NewLine,
+            }), writer);
+        }
+        if (InsertStatementsSettings.Current().AddGO)
+        {
+            this.c("GO" + Environment.NewLine, writer);
+        }
+        if (worker.CancellationPending)
+        {
+            return false;
+        }
+        worker.g = "Processed: " + processed.ToString();
+        return true;
+    }
+
+    private class ExportState
+    {
+        public string DatabaseName;
+        public string TableName;
+        public UIConnectionInfo Connection;
+        public string SchemaName;
+        public string ObjectName;
+        public string Text;
+        public string Status;
+        public ulong RowCount;
+        public bool IsCompleted;
+        public List<StatementInfo> Columns;
+
+        public ExportState()
+        {
+            this.Columns = new List<StatementInfo>();
+        }
+    }
+}

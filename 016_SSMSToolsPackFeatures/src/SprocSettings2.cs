@@ -1,0 +1,48 @@
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+public class SprocSettings2
+{
+    public string Prefix { get; set; }
+
+    public string Suffix { get; set; }
+
+    public string Template { get; set; }
+
+    public bool CreateSproc { get; set; }
+
+    public XElement Save()
+    {
+        return new XElement("AsyncFileTableAlterViewSqlBuilder", new XElement("Prefix", (object)Prefix), new XElement("Suffix", (object)Suffix), new XElement("Template", (object)Template), new XElement("CreateSproc", (object)CreateSproc));
+    }
+
+    public void Load(XElement x)
+    {
+        // Load requires every child element Save writes; a missing one makes Element return null
+        // and Value throw NullReferenceException.
+        Prefix = x.Element("Prefix").Value;
+        Suffix = x.Element("Suffix").Value;
+        Template = x.Element("Template").Value;
+        // bool.Parse accepts only "True" or "False" (case-insensitive), which is what Save writes
+        // for CreateSproc; any other text throws FormatException.
+        CreateSproc = bool.Parse(x.Element("CreateSproc").Value);
+    }
+
+    public void SetOutput(TextBox txtPrefix, TextBox txtSuffix, RichTextBox txtTemplate, CheckBox chkCreateSproc)
+    {
+        Prefix = txtPrefix.Text;
+        Suffix = txtSuffix.Text;
+        Template = txtTemplate.Text;
+        CreateSproc = chkCreateSproc.Checked;
+    }
+
+    /// <summary>
+    /// Empty strings keep Save from writing null text.
+    /// </summary>
+    public SprocSettings2()
+    {
+        Prefix = "";
+        Suffix = "";
+        Template = "";
+    }
+}
