@@ -13,7 +13,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 [ComVisible(true)]
-public class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.IDTCommandTarget
+public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.IDTCommandTarget
 {
 	protected DTE2 dteInstance;
 	protected AddIn addInInstance;
@@ -300,7 +300,7 @@ public class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.IDTCommand
         this.Controller.Builder.ReleaseCommands();
         foreach (SettingsSerializer current in this.handlers)
         {
-            current.Start();
+            current.Initialize();
         }
         // The cookie from the earlier advise call must be returned to the same selection service,
         // or the host keeps calling into the unloaded add-in.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Creates the add-in's popups and toolbar on the studio command bars when it is constructed.
 /// </summary>
-public class CommandBarSet
+public partial class CommandBarSet
 {
     private AddInConnector connector;
     private CommandRegistry builder;

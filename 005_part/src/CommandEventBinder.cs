@@ -5,15 +5,15 @@ using ECommand = EnvDTE.Command;
 /// <summary>
 /// Looks up studio commands and forwards their events to handlers.
 /// </summary>
-public class CommandEventBinder
+public partial class CommandEventBinder
 {
-    private cb commandEvents;
+    private CommandEventBridge commandEvents;
     private AddInConnector connector;
 
     public CommandEventBinder(AddInConnector connector)
     {
         this.connector = connector;
-        this.commandEvents = new cb();
+        this.commandEvents = new CommandEventBridge();
 
         this.ReadBindingScope();
     }
@@ -32,7 +32,7 @@ public class CommandEventBinder
     /// <summary>
     /// A failed lookup is swallowed, so an unknown command name is skipped without an error.
     /// </summary>
-    public void BindCommand(string commandName, cb.jt handler, cb.b callback)
+    public void BindCommand(string commandName, CommandEventBridge.BeforeExecuteHandler handler, CommandEventBridge.AfterExecuteHandler callback)
     {
         ECommand command = null;
         try
@@ -66,12 +66,12 @@ public class CommandEventBinder
     /// Gets the events object by the command's guid and id. Any failure is rethrown wrapped, with
     /// command details added to the inner exception.
     /// </summary>
-    public void SubscribeCommandEvents(ECommand command, cb.jt handler, cb.b callback)
+    public void SubscribeCommandEvents(ECommand command, CommandEventBridge.BeforeExecuteHandler handler, CommandEventBridge.AfterExecuteHandler callback)
     {
         try
         {
             var events = this.connector.Dte.Events.CommandEvents[command.Guid, command.ID];
-            this.commandEvents.a(events, handler, callback);
+            this.commandEvents.Subscribe(events, handler, callback);
         }
         catch (Exception ex)
         {

@@ -12,7 +12,7 @@ using Microsoft.VisualStudio.Shell.Interop;
 /// Creates named host commands and keeps them by name, so that ReleaseCommands can unregister them
 /// all.
 /// </summary>
-public sealed class CommandRegistry {
+public sealed partial class CommandRegistry {
     private Dictionary<string, CommandBinder> cachedCommands;
     private AddInConnector service;
     public CommandRegistry( AddInConnector s) {

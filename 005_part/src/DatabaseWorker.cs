@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Runtime.InteropServices;
 
 /// <summary>

@@ -39,7 +39,7 @@ public class HotkeyForm: Form
     public HotkeyForm(string hint): this(hint, "")
     {
     }
-    public string Result
+    public string ShortCut
     { get { return resultTextBox.Text; } }
     public string Hint { get { return this.hintLabel.Text; } }
     /// <summary>

@@ -263,7 +263,7 @@ public class NodeMenuItem : ToolStripMenuItem
 
 public class SettingsDialogBase : Form
 {
-	protected ApplicationSettingsBase appSettings;
+	protected ApplicationSettingsBase LocalSettings;
 	private System.ComponentModel.IContainer components;
 	private Button cancelButton;
 	private Button okButton;
@@ -282,8 +282,8 @@ public class SettingsDialogBase : Form
 
 	protected void WireSettingsEvents()
 	{
-		// Requires appSettings to be assigned first, or this throws.
-		this.appSettings.SettingChanging += new SettingChangingEventHandler(this.SettingChanging);
+		// Requires LocalSettings to be assigned first, or this throws.
+		this.LocalSettings.SettingChanging += new SettingChangingEventHandler(this.SettingChanging);
 	}
 
 	// private methods
@@ -300,9 +300,9 @@ public class SettingsDialogBase : Form
 
 	// virtual protected methods
 
-	protected virtual bool SaveSettings()
+	protected virtual bool ApplySettings()
 	{
-		this.appSettings.Save();
+		this.LocalSettings.Save();
 		return(true);
 	}
 
@@ -319,7 +319,7 @@ public class SettingsDialogBase : Form
 			return;
 		}
 
-		this.appSettings.Reset();
+		this.LocalSettings.Reset();
 		this.OnSettingsReset();
 		this.DialogResult = DialogResult.OK;
 		this.Close();
@@ -333,13 +333,13 @@ public class SettingsDialogBase : Form
 	private void OnApply(object sender, EventArgs e)
 	{
 		// Apply ignores the result and never closes the dialog.
-		this.SaveSettings();
+		this.ApplySettings();
 	}
 
 	private void OnOk(object sender, EventArgs e)
 	{
 		// A subclass returning false keeps the dialog open so the user can correct input.
-		if (this.SaveSettings())
+		if (this.ApplySettings())
 		{
 			this.DialogResult = DialogResult.OK;
 			this.Close();

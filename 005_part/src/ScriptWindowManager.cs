@@ -13,13 +13,13 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-public class ScriptWindowManager
+public partial class ScriptWindowManager
 {
 	private const BindingFlags EditorMethodFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -43,9 +43,9 @@ public class ScriptWindowManager
 	{
 		bool hasDocument = GotFocus.Document != null;
 		// CommandBar control collections are 1-based, so the index runs from 1 to Count inclusive.
-		for (int index = 1; index <= this._locator.Controller.Toolbar.Controls.Count; index++)
+		for (int index = 1; index <= this._locator.Controller.ToolBar.Controls.Count; index++)
 		{
-			CommandBarControl control = this._locator.Controller.Toolbar.Controls[index];
+			CommandBarControl control = this._locator.Controller.ToolBar.Controls[index];
 			// The Execute button stays enabled in every window; all other buttons are enabled only
 			// when the focused window holds a document.
 			if (control.Caption == "E&xecute" || control.Caption == "E&xecute")
@@ -70,10 +70,10 @@ public class ScriptWindowManager
 		_windowEvents.Advise(windowEvents, windowHandler, lastActiveWindowHandler, repairToolbarBindingHandler);
 	}
 
-	public void SubscribeDocumentEvents(CommandHelpers.DocumentEventCallback beforeDocumentSaveHandler, CommandHelpers.DocumentEventAction documentSavedHandler, CommandHelpers.DocumentEventAction documentCloseHandler, CommandHelpers.DocumentEventAction documentOpenedHandler)
+	public void SubscribeDocumentEvents(CommandHelpers.DocumentEventCallback documentOpeningHandler, CommandHelpers.DocumentEventAction documentOpenedHandler, CommandHelpers.DocumentEventAction documentClosingHandler, CommandHelpers.DocumentEventAction documentSavedHandler)
 	{
 		DocumentEvents documentEvents = _locator.Dte.Events.get_DocumentEvents((Document)null);
-		_documentEvents.Advise(documentEvents, beforeDocumentSaveHandler, documentSavedHandler, documentCloseHandler, documentOpenedHandler);
+		_documentEvents.Advise(documentEvents, documentOpeningHandler, documentOpenedHandler, documentClosingHandler, documentSavedHandler);
 	}
 
 	public static EnvDTE.Window MainWindow
@@ -211,7 +211,7 @@ public class ScriptWindowManager
 		// The connection is built from the connection info and opened here before SetConnection
 		// hands it to the editor, so an Open failure propagates to the caller and the editor is
 		// left without the new connection.
-		SqlConnection connection = SqlConnectionHelper.BuildDefaultConnection(connectionInfo);
+		SqlConnection connection = SqlConnectionHelper.CreateConnectionFromInfo(connectionInfo);
 		// The editor method named by the resolved string is invoked before the connection is
 		// opened and the other one after SetConnection, so the editor sees the swap bracketed by
 		// these two calls; keep that order.

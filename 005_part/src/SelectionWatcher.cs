@@ -20,7 +20,7 @@ public class SelectionWatcher : IVsSelectionEvents
 	{
 		this.connector = connector;
 		// The cookie is kept public so the subscription can later be unadvised with it.
-		adviseCookie = ServiceLocator.SelectionAdvisor.AdviseSelectionEvents(this);
+		adviseCookie = ServiceLocator.MonitorSelection.AdviseSelectionEvents(this);
 		handlers = new List<TextViewHandler>();
 	}
 

@@ -8,7 +8,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -742,7 +742,7 @@ public partial class ServerCatalog
 		Dictionary<int, ResourceNode> dictionary2 = new Dictionary<int, ResourceNode>();
 		try
 		{
-			using (SqlConnection sqlConnection = SqlConnectionHelper.BuildDefaultConnection(request.ConnectionInfo))
+			using (SqlConnection sqlConnection = SqlConnectionHelper.CreateConnectionFromInfo(request.ConnectionInfo))
 			{
 				using (SqlCommand sqlCommand = SqlConnectionHelper.CreateCommand(text, sqlConnection))
 				{

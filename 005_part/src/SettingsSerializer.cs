@@ -23,7 +23,15 @@ public abstract class SettingsSerializer
         get { return m_owner; }
     }
 
-    public virtual void Start()
+    /// <summary>
+    ///     The owner, under the name the features use.
+    /// </summary>
+    public AddInConnector b
+    {
+        get { return m_owner; }
+    }
+
+    public virtual void Initialize()
     {
     }
 
@@ -32,7 +40,7 @@ public abstract class SettingsSerializer
     /// <summary>
     ///     Gets current settings.
     /// </summary>
-    public virtual ApplicationSettingsBase SettingsBase
+    public virtual ApplicationSettingsBase Settings
     {
         // Returns null here, so WriteXml and ReadXml do nothing unless a subclass overrides it.
         get { return null; }
@@ -40,7 +48,7 @@ public abstract class SettingsSerializer
 
     public virtual void WriteXml(System.Xml.XmlTextWriter xmlWriter)
     {
-        ApplicationSettingsBase settings = SettingsBase;
+        ApplicationSettingsBase settings = Settings;
         // Subclasses without a settings group write nothing.
         if (settings == null) return;
         
@@ -99,7 +107,7 @@ public abstract class SettingsSerializer
     /// <param name="settingsDocument"></param>
     public virtual void ReadXml(System.Xml.XmlDocument settingsDocument)
     {
-        ApplicationSettingsBase settings = SettingsBase;
+        ApplicationSettingsBase settings = Settings;
         if (settings == null) return;
 
         // Only the group whose Name attribute matches this object's GroupName context value is

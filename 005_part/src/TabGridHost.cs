@@ -16,6 +16,15 @@ public class TabGridHost
     private IList<GridControl> _gridControls;
     private TabPage _tabpage;
 
+    /// <summary>
+    /// Where FindMatchingCells looks: in the cells or only in the column headers.
+    /// </summary>
+    public enum SearchScope
+    {
+        Cells,
+        HeadersOnly
+    }
+
     public IList<GridControl> GridControls { get { return _gridControls; } private set { _gridControls = value; } }
 
     public TabGridHost(TabPage tab_page)

@@ -59,4 +59,12 @@ public class TextViewTracker
 		filter.RemoveFilter();
 		return true;
 	}
+
+	/// <summary>
+	/// Called when a document window gets the focus: its view gets a filter unless it has one.
+	/// </summary>
+	public bool RepairToolbarForActiveEditor(IVsTextView view)
+	{
+		return OpenSession(view);
+	}
 }

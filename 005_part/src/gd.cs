@@ -12,7 +12,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 // ServiceLocator
 //-----------------------------------------------------------
 [ComVisible(false)]
-public static class ServiceLocator
+public static partial class ServiceLocator
 {
     //-----------------------------------------------------------
     // Globals

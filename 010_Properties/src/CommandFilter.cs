@@ -44,13 +44,13 @@ public class CommandFilter : IOleCommandTarget
         if (pguidCmdGroup == VSConstants.VSStd2K)
         {
             VSConstants.VSStd2KCmdID commandId = (VSConstants.VSStd2KCmdID)nCmdID;
-            IList<CommandRouter.CommandHandler> list = CommandRouter.GetHandlers(commandId);
+            IList<CommandDispatcher.CommandHandler> list = CommandDispatcher.GetHandlers(commandId);
             if (list.Count > 0)
             {
                 bool flag = false;
                 // Every handler runs even after one has handled the command; the command is
                 // consumed if any handler returns true.
-                foreach (CommandRouter.CommandHandler item in list)
+                foreach (CommandDispatcher.CommandHandler item in list)
                 {
                     if (item(commandId, textView, pvaIn))
                         flag = true;

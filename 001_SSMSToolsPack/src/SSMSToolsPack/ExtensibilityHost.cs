@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using EnvDTE;
+using EnvDTE80;
+using Extensibility;
+
+namespace SSMSToolsPack
+{
+	/// <summary>
+	/// The add-in connector that the package connects to the host's DTE. It keeps the DTE and the
+	/// add-in object, reads the host version and sets up the helpers.
+	/// </summary>
+	[ComVisible(true)]
+	[Guid("0E4C5F0B-4B5B-4F36-9C55-6A3C2E1D7B10")]
+	[ProgId("SSMSToolsPack.Connect")]
+	public class ExtensibilityHost : AddInConnector
+	{
+		public override void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
+		{
+			this.dteInstance = (DTE2)application;
+			this.addInInstance = (AddIn)addInInst;
+			this.ReadHostVersion();
+			this.SetUpServices(this.IsVersionMatch(), this.addInInstance.Name, false, Path.GetTempPath());
+			// Each feature registers its commands when it is created; the connector lets it go at
+			// disconnect.
+			this.handlers.Add(new SqlFormatPackage(this));
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using Microsoft.VisualStudio.CommandBars;
+
+
+/// <summary>
+/// The host command bars that CommandBarSet puts the add-in's popups on, and the add-in toolbar.
+/// </summary>
+public sealed partial class CommandRegistry {
+    public CommandBar c {
+        get { return Bars["MenuBar"]; }
+    }
+
+    public CommandBar d {
+        get { return Bars["Tools"]; }
+    }
+
+    public CommandBar f {
+        get { return Bars["Object Explorer Context"]; }
+    }
+
+    public CommandBar h {
+        get { return Bars["SQL Files Editor Context"]; }
+    }
+
+    public CommandBar i {
+        get { return Bars["Query"]; }
+    }
+
+    /// <summary>
+    /// The toolbar with this name, created temporary at the given MsoBarPosition when the host has
+    /// none yet.
+    /// </summary>
+    public CommandBar a( string name, int position ) {
+        foreach( CommandBar bar in Bars )
+            if( bar.Name == name )
+                return bar;
+        return Bars.Add( name, position, Type.Missing, true );
+    }
+
+    private CommandBars Bars {
+        get { return (CommandBars) service.Dte.CommandBars; }
+    }
+}

@@ -1,0 +1,146 @@
+// The features (parts 012-016) name the core's classes differently from copy to copy. Each name
+// points at the one class that is built, and the members below are the short names under which
+// the features reach it.
+
+// The features' base: a settings group that the connector keeps in its handlers.
+global using PackageBase = SettingsSerializer;
+global using Quad = SettingsSerializer;
+global using Quadruple = SettingsSerializer;
+
+// The option pages' base: a settings dialog with OK, Apply, Cancel and Reset.
+global using BaseOptionsDlg = SettingsDialogBase;
+global using Coupling = SettingsDialogBase;
+global using Dn_BaseSettingsForm = SettingsDialogBase;
+global using frmSSMSToolsPackBaseForm = SettingsDialogBase;
+global using SettingsDialog = SettingsDialogBase;
+
+global using CommandControl = CommandBinder;
+global using Doublet = CommandBinder;
+global using NodeWeight = ServiceLocator;
+global using ExportProgress = DatabaseWorker;
+global using ConfigureKeyboardShortCut = HotkeyForm;
+
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.CommandBars;
+
+public partial class AddInConnector
+{
+    public DTE2 n
+    {
+        get { return this.Dte; }
+    }
+
+    public CommandBarSet w
+    {
+        get { return this.Controller; }
+    }
+
+    public CommandEventBinder x
+    {
+        get { return this.Broker; }
+    }
+
+    public ServerCatalog y
+    {
+        get { return this.Dispatcher; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar g
+    {
+        get { return this.MainBar; }
+    }
+
+    public CommandBar i
+    {
+        get { return this.EditBar; }
+    }
+
+    public IFeatureCommands k
+    {
+        get { return this.Builder; }
+    }
+}
+
+/// <summary>
+/// The registry's commands under the names the features use. The registry's own short names
+/// (c, d, f, ...) are its command bars, so the features reach the commands through this view.
+/// </summary>
+public interface IFeatureCommands
+{
+    CommandBinder d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style);
+
+    CommandBinder e(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind);
+
+    CommandBarPopup m(CommandBar menuCommands, string caption);
+}
+
+public sealed partial class CommandRegistry : IFeatureCommands
+{
+    CommandBinder IFeatureCommands.d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+
+    CommandBinder IFeatureCommands.e(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind)
+    {
+        return this.CreateCommand(type, name, caption, toolTip, bitmapId, defaultBind);
+    }
+
+    CommandBarPopup IFeatureCommands.m(CommandBar menuCommands, string caption)
+    {
+        return this.AddPopupAtEnd(menuCommands, caption);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public void a(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+
+    public CommandBarControl c(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public CommandBarControl d(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+public partial class CommandEventBinder
+{
+    /// <summary>
+    /// The key binding scope, put before a shortcut to bind it.
+    /// </summary>
+    public string d
+    {
+        get { return this.ResolvedName; }
+    }
+}
+
+public partial class ServerCatalog
+{
+    /// <summary>
+    /// Refreshes the connection's database; the catalogue runs the refresh on a worker of its own.
+    /// </summary>
+    public bool c(UIConnectionInfo connectionInfo, DatabaseWorker worker)
+    {
+        return this.TryConnect(connectionInfo);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static TextDocument f(Window window)
+    {
+        return GetWindowTextDocument(window);
+    }
+}

@@ -1,0 +1,138 @@
+// Host stand-in: a small WinForms program that plays the part of the SQL editor host (a Visual Studio shell) for
+// the add-in and nothing more. It holds no add-in logic. Its main window has a menu bar, toolbars, an Object
+// Explorer tree, a query editor and a results grid; it loads the add-in's package the way the host does (create,
+// SetSite, which calls Initialize) and on close lets it disconnect (IVsPackage.Close, which disposes it).
+using System;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
+
+namespace Host
+{
+    public sealed class HostWindow : Form
+    {
+        public MenuStrip MenuBar { get; } = new MenuStrip();
+        public TreeView Explorer { get; } = new TreeView { Dock = DockStyle.Fill };
+        public RichTextBox Editor { get; } = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
+        public DataGridView Grid { get; } = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+        public Site ServiceSite { get; } = new Site();
+        public Dte Dte { get; }
+        public Win EditorWindow { get; }
+        public Win ExplorerWindow { get; }
+        public MonitorSelection Selection { get; } = new MonitorSelection();
+        public TextManager TextManager { get; } = new TextManager();
+        public Package Package { get; private set; }
+        readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
+
+        public HostWindow()
+        {
+            Text = "SQL editor host (stand-in)";
+            Width = 1000; Height = 700;
+            var panes = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            panes.Panel1.Controls.Add(Editor);
+            panes.Panel2.Controls.Add(Grid);
+            split.Panel1.Controls.Add(Explorer);
+            split.Panel2.Controls.Add(panes);
+            Controls.Add(split);
+            Controls.Add(MenuBar);
+            MainMenuStrip = MenuBar;
+            Explorer.Nodes.Add("(local)").Nodes.Add("Databases").Nodes.Add("master");
+            Grid.Columns.Add("Result", "Result");
+            Editor.ContextMenuStrip = new ContextMenuStrip();
+            Explorer.ContextMenuStrip = new ContextMenuStrip();
+
+            Dte = new Dte(this);
+            EditorWindow = new Win(this, Editor, "SQLQuery1.sql");
+            ExplorerWindow = new Win(this, Explorer, null, "Object Explorer");
+            Editor.Enter += (s, e) => Dte.Activate(EditorWindow);
+            Grid.Enter += (s, e) => Dte.Activate(EditorWindow);
+            Explorer.Enter += (s, e) => Dte.Activate(ExplorerWindow);
+
+            var bars = Dte.CommandBars;
+            var menu = bars.Map(new Bar(bars, "MenuBar", MenuBar.Items, true));
+            foreach (var name in new[] { "File", "Edit", "View", "Query", "Tools", "Window", "Help" })
+            {
+                var popup = (Popup)menu.Controls.Add(MsoControlType.msoControlPopup, null, null, null, false);
+                popup.Caption = "&" + name;
+                bars.Map(popup.CommandBar).Name = name;
+            }
+            var standard = bars.Add("Standard", null, null, false);
+            var sqlEditor = bars.Add("SQL Editor", null, null, false);
+            bars.Map(new Bar(bars, "SQL Files Editor Context", Editor.ContextMenuStrip.Items, true));
+            bars.Map(new Bar(bars, "Object Explorer Context", Explorer.ContextMenuStrip.Items, true));
+
+            var cmds = Dte.Commands;
+            cmds.Add("View.ObjectExplorer", "&Object Explorer", "Object Explorer", Guid.Empty, () => ExplorerWindow.Activate())
+                .AddControl(bars.get_Item("View"), 1);
+            cmds.Add("Query.Execute", "E&xecute", "Execute", Guid.Empty, () => Grid.Rows.Add(Editor.SelectedText.Length > 0 ? Editor.SelectedText : Editor.Text))
+                .AddControl(sqlEditor, 1);
+            cmds.Add("File.Exit", "E&xit", "Exit", Guid.Empty, Close).AddControl(bars.get_Item("File"), 1);
+
+            ServiceSite.Add(typeof(EnvDTE.DTE), Dte);
+            ServiceSite.Add(typeof(SDTE), Dte);
+            ServiceSite.Add(typeof(SVsActivityLog), new ActivityLog());
+            ServiceSite.Add(typeof(SVsProfferCommands), new ProfferCommands(this));
+            ServiceSite.Add(typeof(SVsShellMonitorSelection), Selection);
+            ServiceSite.Add(typeof(SVsTextManager), TextManager);
+            ServiceSite.Add(typeof(SVsUIShell), new UIShell(this));
+        }
+
+        /// <summary>Puts a toolbar under the menu bar and the toolbars already there.</summary>
+        public void AddToolbar(ToolStrip strip)
+        {
+            Controls.Add(strip);
+            strip.BringToFront();
+            split.BringToFront();
+        }
+
+        /// <summary>Fills the host's service cache, creates the add-in's package and sites it; SetSite calls its Initialize.</summary>
+        public void LoadAddIn()
+        {
+            if (Package != null) return;
+            ServiceCache.ServiceProvider = new ServiceProvider(ServiceSite);
+            ServiceCache.VSMonitorSelection = Fwd.Wrap<IVsMonitorSelection>(Selection);
+            ServiceCache.MainShellWindow = this;
+            var pkg = new SSMSToolsPack.Connect();
+            int hr = ((IVsPackage)pkg).SetSite(ServiceSite);
+            if (hr != 0) throw new InvalidOperationException($"SetSite failed (0x{hr:X8})");
+            Package = pkg;
+            Dte.Events.Dte.RaiseStartupComplete();
+        }
+
+        /// <summary>Shuts the package down as the host does at exit.</summary>
+        public void UnloadAddIn()
+        {
+            if (Package == null) return;
+            var pkg = (IVsPackage)Package;
+            Package = null;
+            Dte.Events.Dte.RaiseBeginShutdown();
+            pkg.Close(); // disposes the package; it then refuses SetSite(null) (E_UNEXPECTED), so none follows
+        }
+
+        protected override void OnLoad(EventArgs e) { base.OnLoad(e); split.SplitterDistance = 250; LoadAddIn(); }
+        protected override void OnFormClosed(FormClosedEventArgs e) { UnloadAddIn(); base.OnFormClosed(e); }
+        protected override void Dispose(bool disposing) { if (disposing) UnloadAddIn(); base.Dispose(disposing); }
+    }
+
+    static class Program
+    {
+        /// <summary>Runs the host. An optional argument (or HOST_AUTOCLOSE) closes it after that many seconds.</summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            var w = new HostWindow();
+            var secs = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("HOST_AUTOCLOSE");
+            if (double.TryParse(secs, out var s) && s > 0)
+            {
+                var t = new Timer { Interval = (int)(s * 1000) };
+                t.Tick += (o, e) => { t.Stop(); w.Close(); };
+                t.Start();
+            }
+            Application.Run(w);
+        }
+    }
+}
