@@ -37,6 +37,7 @@ namespace Host
         public Commands Commands { get; }
         public Bars CommandBars { get; }
         public Evts Events { get; } = new Evts();
+        public Undo UndoContext { get; } = new Undo();
         public void ExecuteCommand(string name, string args = "") => Commands.Find(name).Exec();
         public int QueryService(ref Guid service, ref Guid riid, out IntPtr ppv) => host.ServiceSite.QueryService(ref service, ref riid, out ppv);
 
@@ -80,6 +81,9 @@ namespace Host
         public string FullName => System.IO.Path.Combine(Path, Name);
         public bool Saved { get; set; } = true;
         public void Activate() => ActiveWindow.Activate();
+        TextDoc text;
+        /// <summary>The document's text (model kind "TextDocument").</summary>
+        public object Object(string modelKind) => modelKind == "TextDocument" ? text ?? (text = new TextDoc((TextBoxBase)ActiveWindow.Control)) : null;
     }
 
     /// <summary>The host's command table: the host's own commands and the named commands the add-in adds.</summary>
