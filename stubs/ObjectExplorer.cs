@@ -104,6 +104,10 @@ namespace Microsoft.SqlServer.Management.SqlStudio.Explorer
     }
     /// <summary>The explorer's components (reached by the add-in through reflection).</summary>
     public class ServiceContainer { }
+}
+
+namespace Microsoft.SqlServer.Management.SqlStudio
+{
     // The add-in reaches three more explorer types by reflection under names that it reads from
     // its hidden-string table; the stand-in declares them under the names that the table's
     // stand-in answers (see HiddenValues.cs), with no members.

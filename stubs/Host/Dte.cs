@@ -88,7 +88,7 @@ namespace Host
 
     /// <summary>The host's command table: the host's own commands and the named commands the add-in adds.</summary>
     [As(typeof(Commands2))]
-    public sealed class Commands
+    public sealed class Commands : IEnumerable
     {
         /// <summary>Command group of named commands added without a group of their own.</summary>
         public static readonly Guid AddInGroup = new Guid("{6C4B1A5E-3F2D-4E8A-9B7C-0D1E2F3A4B5C}");
@@ -109,9 +109,10 @@ namespace Host
 
         public int Count => all.Count;
         public IEnumerator GetEnumerator() => all.Select(Fwd.Wrap<Command>).GetEnumerator();
+        /// <summary>By 1-based index, by (guid, id) (throws when there is none), or by name (null when there is none).</summary>
         public Cmd Item(object index, int id) => index is int i ? all[i - 1]
-            : id > 0 ? all.FirstOrDefault(c => c.Guid == new Guid((string)index).ToString("B").ToUpperInvariant() && c.ID == id) ?? throw new ArgumentException("no command")
-            : Find((string)index);
+            : System.Guid.TryParse((string)index, out var g) ? all.FirstOrDefault(c => c.Group == g && c.ID == id) ?? throw new ArgumentException("no command " + index + ":" + id)
+            : Find((string)index, false);
         public Cmd AddNamedCommand2(AddIn addIn, string name, string buttonText, string tooltip, bool msoButton, object bitmap,
             ref object[] contextUIGuids, int status, int style, vsCommandControlType type) =>
             Add(addIn.ProgID + "." + name, buttonText, tooltip, AddInGroup, null, addIn);

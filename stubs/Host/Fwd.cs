@@ -64,7 +64,7 @@ namespace Host
                     for (int i = 0; i < args.Length; i++)
                         if (ips[i].ParameterType.IsByRef) args[i] = Wrap(args[i], ips[i].ParameterType.GetElementType());
                 }
-                return new ReturnMessage(Wrap(ret, im.ReturnType), args, args.Length, call.LogicalCallContext, call);
+                return new ReturnMessage(im.ReturnType == typeof(void) ? null : Wrap(ret, im.ReturnType), args, args.Length, call.LogicalCallContext, call);
             }
             catch (TargetInvocationException e) { return new ReturnMessage(e.InnerException, call); }
         }

@@ -24,6 +24,7 @@ namespace Host
         public Win ExplorerWindow { get; }
         public MonitorSelection Selection { get; } = new MonitorSelection();
         public TextManager TextManager { get; } = new TextManager();
+        public Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService ObjectExplorer { get; }
         public Package Package { get; private set; }
         readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
 
@@ -78,6 +79,8 @@ namespace Host
             ServiceSite.Add(typeof(SVsShellMonitorSelection), Selection);
             ServiceSite.Add(typeof(SVsTextManager), TextManager);
             ServiceSite.Add(typeof(SVsUIShell), new UIShell(this));
+            ObjectExplorer = new Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService(Explorer);
+            ServiceSite.Add(typeof(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IObjectExplorerService), ObjectExplorer);
         }
 
         /// <summary>Puts a toolbar under the menu bar and the toolbars already there.</summary>
@@ -92,8 +95,8 @@ namespace Host
         public void LoadAddIn()
         {
             if (Package != null) return;
-            ServiceCache.ServiceProvider = new ServiceProvider(ServiceSite);
-            ServiceCache.VSMonitorSelection = Fwd.Wrap<IVsMonitorSelection>(Selection);
+            ServiceCache.ServiceProvider = ServiceSite;
+            ServiceCache.VSMonitorSelection = Fwd.Wrap<Microsoft.SqlServer.Management.UI.VSIntegration.IVsMonitorSelection>(Selection);
             ServiceCache.MainShellWindow = this;
             var pkg = new SSMSToolsPack.Connect();
             int hr = ((IVsPackage)pkg).SetSite(ServiceSite);

@@ -10,8 +10,9 @@ using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 namespace Host
 {
     /// <summary>The package's site: answers QueryService from a table of services.</summary>
-    public sealed class Site : IOleServiceProvider
+    public sealed class Site : IOleServiceProvider, IServiceProvider
     {
+        object IServiceProvider.GetService(Type serviceType) => Get(serviceType);
         readonly Dictionary<Guid, object> services = new Dictionary<Guid, object>();
         public void Add(Type service, object impl, Type asType = null) => services[service.GUID] = Fwd.Wrap(impl, asType);
         public object Get(Type service) => services.TryGetValue(service.GUID, out var s) ? s : null;
@@ -47,13 +48,14 @@ namespace Host
         public int RemoveNamedCommand(string name) => host.Dte.Commands.Remove(name) ? 0 : unchecked((int)0x80070057);
     }
 
-    /// <summary>SVsShellMonitorSelection: keeps the selection-event sinks the add-in advises.</summary>
+    /// <summary>SVsShellMonitorSelection (also the service cache's selection monitor): keeps the selection-event sinks the add-in advises.</summary>
     [As(typeof(IVsMonitorSelection))]
     public sealed class MonitorSelection
     {
         public readonly Dictionary<uint, IVsSelectionEvents> Sinks = new Dictionary<uint, IVsSelectionEvents>();
         uint next;
         public int AdviseSelectionEvents(IVsSelectionEvents sink, out uint cookie) { Sinks[cookie = ++next] = sink; return 0; }
+        public uint AdviseSelectionEvents(IVsSelectionEvents sink) { AdviseSelectionEvents(sink, out var cookie); return cookie; }
         public int UnadviseSelectionEvents(uint cookie) => Sinks.Remove(cookie) ? 0 : unchecked((int)0x80070057);
         public int GetCurrentElementValue(uint element, out object value) { value = null; return 0; }
     }
