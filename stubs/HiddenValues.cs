@@ -46,3 +46,14 @@ public static class Globals
     public const string OM_ERROR_MESSAGE = nameof(OM_ERROR_MESSAGE);
     public const string STP_CAPTION = nameof(STP_CAPTION);
 }
+
+// part 007
+public static partial class EmbeddedResourceLoader
+{
+    public static string GetDataValue(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class IntConstants
+{
+    public static int fi(int key) => key;
+}

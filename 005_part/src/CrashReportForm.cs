@@ -74,7 +74,7 @@ public class CrashReportForm : Form
             string version = "";
             // On any non-success result the constructor returns here, and the version warning
             // stays hidden as set in the designer.
-            if (WebRequestService.Instance.FetchTextResult(out version) != WebRequestService.RequestResult.Success)
+            if (ServiceClient.Instance.DownloadVersionInfo(out version) != ServiceClient.ServiceResult.Success)
                 return;
             // The Version constructor throws on malformed text. The catch below then hides the
             // warning and clears _changed.
@@ -106,7 +106,7 @@ public class CrashReportForm : Form
         // Each table row becomes one grid row, in column order: the send column, then name, then
         // value.
         foreach (DataRow dgv in ArgumentPacker.lw.Rows)
-            dataGrid.Rows.Add(dgv["xcolum"].ToString(), dgv["xrow"].ToString(), dgv["xstrvalue"].ToString());
+            dataGrid.Rows.Add(dgv["Type"].ToString(), dgv["Name"].ToString(), dgv["Value"].ToString());
     }
 
     private void AppendException(Exception err)
@@ -176,13 +176,13 @@ public class CrashReportForm : Form
         {
             // This method returns true only on Success. Every other result or exception shows a
             // message and returns false.
-            var xcore = WebRequestService.Instance.SubmitValue(err);
+            var xcore = ServiceClient.Instance.SendRegistration(err);
             switch (xcore)
             {
-                case WebRequestService.RequestResult.Success:
+                case ServiceClient.ServiceResult.Success:
                     MessageBox.Show("Verzonden", "Fout", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return true;
-                case WebRequestService.RequestResult.Failure:
+                case ServiceClient.ServiceResult.Failure:
                     MessageBox.Show("Er is een nieuwe versie : versie niet vernieuwd", "Waarschuwing", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
                 default:

@@ -6,7 +6,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
 
-public sealed class RegistryReader
+public sealed partial class RegistryReader
 {
 	public static string DefaultKeyPath = @"Software\ToolsPack";
 

@@ -93,7 +93,7 @@ namespace Host
         {
             if (Package != null) return;
             ServiceCache.ServiceProvider = new ServiceProvider(ServiceSite);
-            ServiceCache.VSMonitorSelection = Fwd.Wrap<IVsMonitorSelection>(Selection);
+            ServiceCache.VSMonitorSelection = Fwd.Wrap<Microsoft.SqlServer.Management.UI.VSIntegration.IVsMonitorSelection>(Selection);
             ServiceCache.MainShellWindow = this;
             var pkg = new SSMSToolsPack.Connect();
             int hr = ((IVsPackage)pkg).SetSite(ServiceSite);
