@@ -103,10 +103,7 @@ namespace Microsoft.SqlServer.Management.SqlStudio.Explorer
             => node != null && Connections.TryGetValue(node, out var c) ? c : null;
     }
     /// <summary>The explorer's components (reached by the add-in through reflection).</summary>
-    public class ServiceContainer
-    {
-        public static object Current { get; set; }
-    }
+    public class ServiceContainer { }
     // The add-in reaches three more explorer types by reflection under names that it reads from
     // its hidden-string table; the stand-in declares them under the names that the table's
     // stand-in answers (see HiddenValues.cs), with no members.
