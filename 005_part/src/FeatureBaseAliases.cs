@@ -19,6 +19,7 @@ global using Doublet = CommandBinder;
 global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
+global using Brace = ServiceLocator;
 
 using EnvDTE;
 using EnvDTE80;
@@ -142,5 +143,65 @@ public static partial class ServiceLocator
     public static TextDocument f(Window window)
     {
         return GetWindowTextDocument(window);
+    }
+}
+
+// part 013
+public abstract partial class SettingsSerializer
+{
+    /// <summary>The owner, under the name part 013's features use.</summary>
+    public AddInConnector Host
+    {
+        get { return this.Owner; }
+    }
+}
+
+public partial class AddInConnector
+{
+    public CommandBarSet Menus
+    {
+        get { return this.Controller; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar RootMenu
+    {
+        get { return this.MainBar; }
+    }
+
+    public CommandBar MenuBar
+    {
+        get { return this.MainBar; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBinder AddCommand(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+
+    /// <summary>The popup with this caption on the bar, added at its end when the bar has none.</summary>
+    public CommandBarPopup GetPopup(CommandBar menuCommands, string caption)
+    {
+        foreach (CommandBarControl control in menuCommands.Controls)
+        {
+            if (control is CommandBarPopup popup && popup.Caption == caption)
+            {
+                return popup;
+            }
+        }
+        return this.AddPopupAtEnd(menuCommands, caption);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AddToCommandBar(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
     }
 }

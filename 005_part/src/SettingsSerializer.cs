@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 ///     Base class for objects that keep their settings group in an XML settings file.
 /// </summary>
 [ComVisible(false)]
-public abstract class SettingsSerializer
+public abstract partial class SettingsSerializer
 {
     private AddInConnector m_owner;
     
