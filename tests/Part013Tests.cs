@@ -32,7 +32,7 @@ public class Part013Tests
     }
 
     [Fact]
-    public void TheScreenshotCommandCopiesTheActiveWindowToTheClipboard()
+    public void TheScreenshotCommandsCopyTheActiveOrMainWindowToTheClipboard()
     {
         var host = Start();
         try
@@ -43,6 +43,13 @@ public class Part013Tests
             Clipboard.SetText("no picture yet");
             Assert.False(Clipboard.ContainsImage());
             copy.PerformClick();
+            Assert.True(Clipboard.ContainsImage());
+
+            // The whole main window, from the second popup that the feature finds or adds by caption.
+            var copyFull = All(host.MenuBar.Items).Single(i => i.Text == "88747");
+            Assert.Equal("88699", copyFull.OwnerItem.Text);
+            Clipboard.SetText("no picture yet");
+            copyFull.PerformClick();
             Assert.True(Clipboard.ContainsImage());
         }
         finally
