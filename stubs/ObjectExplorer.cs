@@ -44,6 +44,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     public class SupportedServerCollection { }
     public class HierarchyObject : IMenuHandler
     {
+        // The add-in looks this list up with binding flags from its hidden table; their stand-in (key 123)
+        // has no Instance bit, so the stand-in's list is static. It holds the host's own descriptors.
+        private static ArrayList _hookDescriptors = new ArrayList();
         public readonly Dictionary<string, object> Children = new Dictionary<string, object>();
         public void AddChild(string name, object child) { Children[name] = child; }
     }

@@ -31,8 +31,8 @@ namespace Host
         public object DTE => this;
         public Win MainWindow { get; }
         public Win ActiveWindow { get; private set; }
-        public Doc ActiveDocument => host.EditorWindow.Document;
-        public IEnumerable Documents => new object[] { Fwd.Wrap<Document>(host.EditorWindow.Document) };
+        public Doc ActiveDocument => host.ActiveQuery?.Window.Document;
+        public IEnumerable Documents => host.Queries.Select(q => Fwd.Wrap<Document>(q.Window.Document)).ToList();
         public IEnumerable AddIns => new object[0];
         public Commands Commands { get; }
         public Bars CommandBars { get; }
@@ -48,6 +48,7 @@ namespace Host
             var lost = ActiveWindow;
             ActiveWindow = w;
             Events.Windows.Raise(w, lost);
+            host.Selection.RaiseSelectionChanged();
         }
     }
 
@@ -67,18 +68,18 @@ namespace Host
         public IntPtr HWnd => Control.Handle;
         public string Kind => Document != null ? "Document" : "Tool";
         public bool Visible { get => Control.Visible; set => Control.Visible = value; }
-        public void Activate() { Control.Focus(); host.Dte.Activate(this); }
+        public void Activate() { if (Document != null) host.ShowDocument(this); Control.Focus(); host.Dte.Activate(this); }
         public void SetFocus() => Activate();
     }
 
     [As(typeof(Document))]
     public sealed class Doc
     {
-        public Doc(Win window, string name) { ActiveWindow = window; Name = name; }
+        public Doc(Win window, string fullName) { ActiveWindow = window; FullName = fullName; }
         public Win ActiveWindow { get; }
-        public string Name { get; }
-        public string Path => System.IO.Path.GetTempPath();
-        public string FullName => System.IO.Path.Combine(Path, Name);
+        public string Name => System.IO.Path.GetFileName(FullName);
+        public string Path => System.IO.Path.GetDirectoryName(FullName) + System.IO.Path.DirectorySeparatorChar;
+        public string FullName { get; }
         public bool Saved { get; set; } = true;
         public void Activate() => ActiveWindow.Activate();
         TextDoc text;

@@ -1,10 +1,15 @@
 // Host stand-in: a small WinForms program that plays the part of the SQL editor host (a Visual Studio shell) for
 // the add-in and nothing more. It holds no add-in logic. Its main window has a menu bar, toolbars, an Object
-// Explorer tree, a query editor and a results grid; it loads the add-in's package the way the host does (create,
+// Explorer tree and query windows (an editor with its result tabs); it loads the add-in's package the way the host does (create,
 // SetSite, which calls Initialize) and on close lets it disconnect (IVsPackage.Close, which disposes it).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.VisualStudio.CommandBars;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -16,13 +21,19 @@ namespace Host
     {
         public MenuStrip MenuBar { get; } = new MenuStrip();
         public TreeView Explorer { get; } = new TreeView { Dock = DockStyle.Fill };
-        public RichTextBox Editor { get; } = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
-        public DataGridView Grid { get; } = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+        /// <summary>The document well: one tab a query window.</summary>
+        public TabControl Documents { get; } = new TabControl { Dock = DockStyle.Fill };
+        public List<QueryWindow> Queries { get; } = new List<QueryWindow>();
+        public QueryWindow ActiveQuery => Documents.SelectedTab?.Controls.OfType<QueryWindow>().FirstOrDefault();
+        /// <summary>The first query window's editor and results grid.</summary>
+        public RichTextBox Editor => Queries[0].Editor;
+        public DataGridView Grid => Queries[0].Grid;
+        public ScriptFactory Scripts { get; }
         public Site ServiceSite { get; } = new Site();
         public Dte Dte { get; }
         public Win EditorWindow { get; }
         public Win ExplorerWindow { get; }
-        public MonitorSelection Selection { get; } = new MonitorSelection();
+        public MonitorSelection Selection { get; }
         public TextManager TextManager { get; } = new TextManager();
         public Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService ObjectExplorer { get; }
         public Package Package { get; private set; }
@@ -32,25 +43,21 @@ namespace Host
         {
             Text = "SQL editor host (stand-in)";
             Width = 1000; Height = 700;
-            var panes = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
-            panes.Panel1.Controls.Add(Editor);
-            panes.Panel2.Controls.Add(Grid);
             split.Panel1.Controls.Add(Explorer);
-            split.Panel2.Controls.Add(panes);
+            split.Panel2.Controls.Add(Documents);
             Controls.Add(split);
             Controls.Add(MenuBar);
             MainMenuStrip = MenuBar;
-            Explorer.Nodes.Add("(local)").Nodes.Add("Databases").Nodes.Add("master");
-            Grid.Columns.Add("Result", "Result");
-            Editor.ContextMenuStrip = new ContextMenuStrip();
             Explorer.ContextMenuStrip = new ContextMenuStrip();
 
             Dte = new Dte(this);
-            EditorWindow = new Win(this, Editor, "SQLQuery1.sql");
+            Selection = new MonitorSelection(this);
+            Scripts = new ScriptFactory(this);
+            EditorWindow = AddQueryWindow(null).Window;
+            Editor.ContextMenuStrip = new ContextMenuStrip();
             ExplorerWindow = new Win(this, Explorer, null, "Object Explorer");
-            Editor.Enter += (s, e) => Dte.Activate(EditorWindow);
-            Grid.Enter += (s, e) => Dte.Activate(EditorWindow);
             Explorer.Enter += (s, e) => Dte.Activate(ExplorerWindow);
+            Documents.SelectedIndexChanged += (s, e) => { if (ActiveQuery != null) Dte.Activate(ActiveQuery.Window); };
 
             var bars = Dte.CommandBars;
             var menu = bars.Map(new Bar(bars, "MenuBar", MenuBar.Items, true));
@@ -68,8 +75,10 @@ namespace Host
             var cmds = Dte.Commands;
             cmds.Add("View.ObjectExplorer", "&Object Explorer", "Object Explorer", Guid.Empty, () => ExplorerWindow.Activate())
                 .AddControl(bars.get_Item("View"), 1);
-            cmds.Add("Query.Execute", "E&xecute", "Execute", Guid.Empty, () => Grid.Rows.Add(Editor.SelectedText.Length > 0 ? Editor.SelectedText : Editor.Text))
+            cmds.Add("Query.Execute", "E&xecute", "Execute", Guid.Empty, () => ActiveQuery?.Execute())
                 .AddControl(sqlEditor, 1);
+            cmds.Add("Query.DisplayEstimatedExecutionPlan", "Display Estimated Execution &Plan", "Display Estimated Execution Plan", Guid.Empty, () => ActiveQuery?.ShowPlan())
+                .AddControl(sqlEditor, 2);
             cmds.Add("File.Exit", "E&xit", "Exit", Guid.Empty, Close).AddControl(bars.get_Item("File"), 1);
 
             ServiceSite.Add(typeof(EnvDTE.DTE), Dte);
@@ -79,9 +88,43 @@ namespace Host
             ServiceSite.Add(typeof(SVsShellMonitorSelection), Selection);
             ServiceSite.Add(typeof(SVsTextManager), TextManager);
             ServiceSite.Add(typeof(SVsUIShell), new UIShell(this));
+            ServiceSite.Add(typeof(IVsRunningDocumentTable), new RunningDocuments(this));
+            ServiceSite.Add(typeof(IVsUIShellOpenDocument), new OpenDocuments(this));
             ObjectExplorer = new Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService(Explorer);
             ServiceSite.Add(typeof(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IObjectExplorerService), ObjectExplorer);
+            ExplorerTree.Fill(Explorer, ObjectExplorer);
         }
+
+        /// <summary>A new query window in the document well, for the file (a new SQLQueryN.sql when null).</summary>
+        QueryWindow AddQueryWindow(string fileName)
+        {
+            var query = new QueryWindow();
+            query.Window = new Win(this, query.Editor, fileName ?? Path.Combine(Path.GetTempPath(), "SQLQuery" + (Queries.Count + 1) + ".sql"));
+            query.Editor.Enter += (s, e) => Dte.Activate(query.Window);
+            query.Grid.Enter += (s, e) => Dte.Activate(query.Window);
+            Queries.Add(query);
+            var tab = new TabPage(query.Window.Caption);
+            tab.Controls.Add(query);
+            Documents.TabPages.Add(tab);
+            return query;
+        }
+
+        /// <summary>Opens a query window with the text and connection, tells the text manager's listeners of its view and activates it.</summary>
+        public QueryWindow OpenQueryWindow(string fileName, string text, UIConnectionInfo connection, OpenFileModeEnum mode)
+        {
+            var query = AddQueryWindow(fileName);
+            query.Editor.Text = text;
+            query.OpenMode = mode;
+            if (connection != null) query.SetConnection(connection, null);
+            TextManager.RegisterView(Fwd.Wrap<IVsTextView>(query.View));
+            query.Window.Activate();
+            return query;
+        }
+
+        public QueryWindow FindQuery(string path) => Queries.FirstOrDefault(q => string.Equals(q.Window.Document.FullName, path, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>Brings the query window of <paramref name="w"/> to the front of the document well.</summary>
+        public void ShowDocument(Win w) => Documents.SelectedTab = Queries.FirstOrDefault(q => q.Window == w)?.Parent as TabPage ?? Documents.SelectedTab;
 
         /// <summary>Puts a toolbar under the menu bar and the toolbars already there.</summary>
         public void AddToolbar(ToolStrip strip)
@@ -98,6 +141,7 @@ namespace Host
             ServiceCache.ServiceProvider = ServiceSite;
             ServiceCache.VSMonitorSelection = Fwd.Wrap<Microsoft.SqlServer.Management.UI.VSIntegration.IVsMonitorSelection>(Selection);
             ServiceCache.MainShellWindow = this;
+            ServiceCache.ScriptFactory = Scripts;
             var pkg = new SSMSToolsPack.Connect();
             int hr = ((IVsPackage)pkg).SetSite(ServiceSite);
             if (hr != 0) throw new InvalidOperationException($"SetSite failed (0x{hr:X8})");

@@ -1,6 +1,8 @@
 // Host stand-in: the site handed to the add-in's package and the shell services it answers (plain objects behind Fwd).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Microsoft.VisualStudio;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -48,17 +50,34 @@ namespace Host
         public int RemoveNamedCommand(string name) => host.Dte.Commands.Remove(name) ? 0 : unchecked((int)0x80070057);
     }
 
-    /// <summary>SVsShellMonitorSelection (also the service cache's selection monitor): keeps the selection-event sinks the add-in advises.</summary>
+    /// <summary>SVsShellMonitorSelection (also the service cache's selection monitor): keeps the selection-event sinks the add-in advises,
+    /// tells them of each change of the active window, and answers the frame of the active document.</summary>
     [As(typeof(IVsMonitorSelection))]
     public sealed class MonitorSelection
     {
         public readonly Dictionary<uint, IVsSelectionEvents> Sinks = new Dictionary<uint, IVsSelectionEvents>();
+        readonly HostWindow host;
+        readonly ISelectionContainer container = Fwd.Wrap<ISelectionContainer>(new SelectionContainer());
         uint next;
+        public MonitorSelection(HostWindow host) { this.host = host; }
         public int AdviseSelectionEvents(IVsSelectionEvents sink, out uint cookie) { Sinks[cookie = ++next] = sink; return 0; }
         public uint AdviseSelectionEvents(IVsSelectionEvents sink) { AdviseSelectionEvents(sink, out var cookie); return cookie; }
         public int UnadviseSelectionEvents(uint cookie) => Sinks.Remove(cookie) ? 0 : unchecked((int)0x80070057);
-        public int GetCurrentElementValue(uint element, out object value) { value = null; return 0; }
+        public int GetCurrentElementValue(uint element, out object value)
+        {
+            bool inDocument = element == (uint)VSConstants.VSSELELEMID.SEID_DocumentFrame
+                || element == (uint)VSConstants.VSSELELEMID.SEID_WindowFrame && host.Dte.ActiveWindow?.Document != null;
+            value = inDocument ? host.ActiveQuery?.Frame : null;
+            return 0;
+        }
+        public void RaiseSelectionChanged()
+        {
+            foreach (var sink in Sinks.Values.ToList()) sink.OnSelectionChanged(null, 0, null, null, null, 0, null, container);
+        }
     }
+
+    [As(typeof(ISelectionContainer))]
+    public sealed class SelectionContainer { }
 
     /// <summary>SVsTextManager, with the connection point for IVsTextManagerEvents.</summary>
     [As(typeof(IVsTextManager), typeof(IConnectionPointContainer))]
@@ -66,6 +85,7 @@ namespace Host
     {
         public readonly ConnectionPoint Events = new ConnectionPoint();
         public void FindConnectionPoint(ref Guid riid, out object point) => point = riid == typeof(IVsTextManagerEvents).GUID ? Events : null;
+        public void RegisterView(IVsTextView view) { foreach (var sink in Events.Sinks.Values.ToList()) (sink as IVsTextManagerEvents)?.OnRegisterView(view); }
     }
 
     [As(typeof(IConnectionPoint))]
