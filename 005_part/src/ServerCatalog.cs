@@ -640,7 +640,7 @@ public partial class ServerCatalog
 
 	private bool LoadFromCache(ServerCatalog.DatabaseNode database, DatabaseWorker worker)
 	{
-		string text = this.SanitizeFileName(database.server.Name + " " + database.Name);
+		string text = this.SanitizeFileName(database.server.Name + "." + database.Name);
 		string path = Path.Combine(this.cacheFolder, text);
 		if (!File.Exists(path))
 		{

@@ -1,0 +1,404 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using EnvDTE80;
+using Host;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
+using Xunit;
+
+// Part 005, the core: each job driven through the host stand-in, as the add-in's start joins it.
+public class Part005Tests
+{
+    static void WithHost(Action<HostWindow, AddInConnector> body)
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try { body(host, (AddInConnector)typeof(SSMSToolsPack.Connect).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Package)); }
+        finally { host.Close(); Application.DoEvents(); }
+    }
+
+    static void WaitFor(Func<bool> done)
+    {
+        var until = DateTime.Now.AddSeconds(30);
+        while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        Assert.True(done(), "timed out");
+    }
+
+    static UIConnectionInfo Connection(string server, string database)
+    {
+        var ci = new UIConnectionInfo { ServerName = server, AuthenticationType = 1, UserName = "probe", Password = "probe" };
+        UIConnectionInfoUtil.SetDatabaseName(ci, database);
+        return ci;
+    }
+
+    static T Find<T>(Control root, Func<T, bool> match = null) where T : Control => ControlTree.GetAllChildren(root).OfType<T>().First(match ?? (c => true));
+
+    [Fact]
+    public void TheAddInIdentityComesFromTheConnectorsAttributes()
+    {
+        WithHost((host, connector) =>
+        {
+            Assert.Equal("SSMSToolsPack.Connect", connector.CurrentAddIn.ProgID);
+            Assert.Equal("0E4C5F0B-4B5B-4F36-9C55-6A3C2E1D7B10", connector.CurrentAddIn.Guid);
+            Assert.StartsWith("AddInForSSMS", connector.CurrentAddIn.Name);
+            Assert.Equal("16.0.0.0", ArgumentPacker.lw.Rows[0]["Value"]);   // the host version, read from the host's file
+        });
+        // A type without a ProgID gives no identity.
+        Assert.Throws<InvalidOperationException>(() => new VisualStudioAddIn(null, typeof(Part005Tests)));
+    }
+
+    [Fact]
+    public void ANamedCommandShowsOnTheToolbarRunsAndFollowsTheFocusedWindow()
+    {
+        WithHost((host, connector) =>
+        {
+            var registry = connector.Controller.Builder;
+            int runs = 0;
+            var command = registry.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "Probe", "Probe", "Probe tip", 0, "Global::Ctrl+Shift+F9");
+            command.SetClickHandler(() => ++runs > 0);
+            var button = ((Ctl)Fwd.Plain(command.AddButton(connector.Controller.ToolBar))).Item;
+            Assert.Equal(new object[] { "Global::Ctrl+Shift+F9" }, (object[])host.Dte.Commands.Find("SSMSToolsPack.Connect.Probe").Bindings);
+            button.PerformClick();
+            Assert.Equal(1, runs);
+
+            // Created again: the old command is removed first; a binding ending in "Editor" is not set.
+            registry.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "Probe", "Probe", "", 0, "Text Editor");
+            Assert.Single(host.Dte.Commands.Cast<EnvDTE.Command>(), c => c.Name == "SSMSToolsPack.Connect.Probe");
+            Assert.Empty((object[])host.Dte.Commands.Find("SSMSToolsPack.Connect.Probe").Bindings);
+
+            // The add-in's toolbar buttons work only in a document window.
+            host.ExplorerWindow.Activate();
+            Assert.False(button.Enabled);
+            host.EditorWindow.Activate();
+            Assert.True(button.Enabled);
+
+            registry.ReleaseCommands();
+            Assert.Null(host.Dte.Commands.Find("SSMSToolsPack.Connect.Probe", false));
+        });
+    }
+
+    [Fact]
+    public void AStudioCommandsEventsReachTheBoundHandlersAndCanCancelIt()
+    {
+        WithHost((host, connector) =>
+        {
+            var seen = new List<string>();
+            connector.Broker.BindCommand("Query.Execute",
+                (string guid, int id, ref object i, ref object o, ref bool cancel) => { seen.Add("before"); cancel = host.Editor.Text == "drop table t"; },
+                (string guid, int id, ref object i, ref object o) => seen.Add("after"));
+            connector.Broker.BindCommand("No.Such.Command", null, null);   // skipped
+            host.Editor.Text = "select 1";
+            host.Dte.ExecuteCommand("Query.Execute");
+            host.Editor.Text = "drop table t";
+            host.Dte.ExecuteCommand("Query.Execute");
+            Assert.Equal(new[] { "before", "after", "before" }, seen);
+            Assert.Equal(1, host.Grid.Rows.Count);
+
+            var file = Path.GetTempFileName();
+            connector.Broker.ExportCommandList(file);
+            Assert.Contains("Name: Query.Execute\r\n", File.ReadAllText(file));
+        });
+    }
+
+    [Fact]
+    public void TheEditorsCommandsPassTheAddInsFilterToTheDispatchersHandlers()
+    {
+        WithHost((host, connector) =>
+        {
+            var view = host.Queries[0].View;
+            host.ExplorerWindow.Activate();
+            host.EditorWindow.Activate();
+            host.ExplorerWindow.Activate();
+            host.EditorWindow.Activate();
+            Assert.Equal(1, view.Filters);   // one filter a view, however often it gets the focus
+
+            IVsTextView got = null;
+            bool consume = true;
+            CommandDispatcher.CommandHandler handler = (id, v, arg) => { got = v; return consume; };
+            CommandDispatcher.AddHandler(VSConstants.VSStd2KCmdID.RETURN, handler);
+            try
+            {
+                Assert.Equal(VSConstants.S_OK, view.Exec(VSConstants.VSStd2KCmdID.RETURN));
+                Assert.Same(view, Fwd.Plain(got));
+                consume = false;   // not handled: the editor gets it
+                Assert.NotEqual(VSConstants.S_OK, view.Exec(VSConstants.VSStd2KCmdID.RETURN));
+                Assert.NotEqual(VSConstants.S_OK, view.Exec(VSConstants.VSStd2KCmdID.TAB));
+            }
+            finally { CommandDispatcher.RemoveHandler(VSConstants.VSStd2KCmdID.RETURN, handler); }
+        });
+    }
+
+    [Fact]
+    public void AScriptOpensInAQueryWindowWhoseViewTheListenersGet()
+    {
+        WithHost((host, connector) =>
+        {
+            var registered = new List<IVsTextView>();
+            var selected = new List<IVsTextView>();
+            connector.Gateway.AddOnRegisterHandler(v => { registered.Add(v); return true; });
+            connector.Tracker.AddHandler(v => { selected.Add(v); return true; });
+            var file = Path.Combine(Path.GetTempPath(), "part005.sql");
+            File.WriteAllText(file, "select 1");
+            var ci = Connection("srv", "db");
+
+            var window = connector.Mapper.OpenScriptWindow(file, ci);
+            var query = host.ActiveQuery;
+            Assert.Equal("part005.sql", window.Caption);
+            Assert.Equal("select 1", query.Editor.Text);
+            Assert.Same(ci, connector.Mapper.CurrentConnectionInfo);
+            Assert.Same(query.View, Fwd.Plain(registered.Single()));
+            Assert.Same(query.View, Fwd.Plain(selected.Last()));
+            Assert.Same(query.View, Fwd.Plain(connector.Mapper.GetTextView(host.Dte.ActiveDocument is Doc d ? Fwd.Wrap<EnvDTE.Document>(d) : null)));
+
+            // Open already: the window comes to the front, no second one.
+            host.EditorWindow.Activate();
+            connector.Mapper.OpenScriptWindow(file, ci);
+            Assert.Same(query, host.ActiveQuery);
+            Assert.Equal(2, host.Queries.Count);
+        });
+    }
+
+    [Fact]
+    public void NewScriptWindowsTakeTheActiveConnectionAndASharedWindowHasNone()
+    {
+        WithHost((host, connector) =>
+        {
+            var ci = Connection("srv", "db");
+            host.Queries[0].SetConnection(ci, null);
+            host.EditorWindow.Activate();
+            connector.Mapper.CreateScriptForActiveConnection();
+            Assert.Same(ci, host.ActiveQuery.Connection);
+
+            // Without a connection the factory opens in mode 1 and is put back after.
+            connector.Mapper.OpenScriptWindow(Path.Combine(Path.GetTempPath(), "none.sql"), null);
+            Assert.Equal((OpenFileModeEnum)1, host.ActiveQuery.OpenMode);
+            Assert.Equal(OpenFileModeEnum.Normal, host.Scripts.OpenFileMode);
+            Assert.Null(connector.Mapper.CurrentConnectionInfo);
+
+            // A window connected to several servers reports no single connection.
+            host.Queries[0].Window.Activate();
+            Assert.Same(ci, connector.Mapper.CurrentConnectionInfo);
+            host.Queries[0].ConnectionInfoList.Add(Connection("srv2", "db"));
+            Assert.Null(connector.Mapper.CurrentConnectionInfo);
+        });
+    }
+
+    [Fact]
+    public void TheResultTabsOfTheActiveQueryAreSearchedCellByCell()
+    {
+        WithHost((host, connector) =>
+        {
+            foreach (var sql in new[] { "select name from sys.tables", "select 2" })
+            {
+                host.Editor.Text = sql;
+                host.Dte.ExecuteCommand("Query.Execute");
+            }
+            host.EditorWindow.Activate();
+            connector.Watcher.UpdateSelectedTab();
+            var tabs = connector.Watcher.SelectedTab;
+            Assert.NotNull(tabs.MessagesTab);
+            Assert.Same(tabs.TabControl, connector.Watcher.GetTabForDocument(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument)).TabControl);
+
+            var found = tabs.GridTabHost.FindMatchingCells("SYS.", MatchMode.AnyColumn, TabGridHost.SearchScope.Cells, false);
+            Assert.Equal(new[] { 0L }, found.Select(f => f.Value.OriginalY));
+            Assert.Equal(1, found[0].Value.OriginalX);
+            Assert.Equal(1, tabs.GridTabHost.FindMatchingCells(@"^select \d$", MatchMode.RegEx, TabGridHost.SearchScope.Cells, false).Single().Value.OriginalY);
+            // Storage column 0 holds the row numbers and is not searched.
+            Assert.Empty(tabs.GridTabHost.FindMatchingCells("1", MatchMode.WholeColumn, TabGridHost.SearchScope.Cells, false));
+            Assert.Null(connector.Watcher.GetTabForDocument(null));
+        });
+    }
+
+    [Fact]
+    public void SelectingAnExplorerNodeShowsTheAddInsNodeMenu()
+    {
+        WithHost((host, connector) =>
+        {
+            string clicked = null;
+            connector.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Script node", label => clicked = label));
+            connector.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Tables only", ObjectExplorerBridge.NodeTypes.Table, label => clicked = label));
+            var master = host.Explorer.Nodes[0].Nodes[0].Nodes[0];
+            host.Explorer.SelectedNode = master;
+            var node = (ExplorerNode)master.Tag;
+            Assert.Same(connector.Hub.CurrentNode, node.Menu.Children["OESelectionChanged"]);
+
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var items = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripItem>()).ToList();
+            menu.Close();
+            Assert.DoesNotContain(items, i => i.Text == "Tables only");   // the node's type is not known to the menu
+            items.Single(i => i.Text == "Script node").PerformClick();
+            Assert.Equal("Script node", clicked);
+
+            Assert.Equal("(local)", connector.Hub.ConstantTable(node).ServerName);
+            Assert.Null(connector.Hub.ConstantTable(null));
+        });
+    }
+
+    [Fact]
+    public void TheCatalogRefreshRunsUpToItsConnectionUnlessARuleSkipsTheServer()
+    {
+        WithHost((host, connector) =>
+        {
+            var catalog = connector.Dispatcher;
+            catalog.SetRules(new List<ItemInfo> { new ItemInfo { Title = "skipped", Description = "" } });
+            Assert.False(catalog.TryConnect(Connection("SKIPPED", "db")));
+            Assert.False(catalog.TryConnect(null));
+
+            // No SQL Server here, and the SQL client needs Windows: the refresh's worker fails at its connection.
+            Assert.True(catalog.TryConnect(Connection("127.0.0.1,1", "db")));
+            WaitFor(() => Application.OpenForms.OfType<ProgressForm>().Any(f => ControlTree.GetAllChildren(f).Any(c => c.Text.StartsWith("Task failed"))));
+            Application.OpenForms.OfType<ProgressForm>().Single().Close();
+            catalog.SetEnabled(true, true);
+            Assert.Empty(catalog.LookupEntries("127.0.0.1,1", "db", "", false));
+        });
+    }
+
+    [Fact]
+    public void APinnedDatabaseIsReadFromItsCacheFileWhenItsQueryWindowGetsTheFocus()
+    {
+        WithHost((host, connector) =>
+        {
+            var catalog = connector.Dispatcher;
+            var folder = Path.Combine(Path.GetTempPath(), "part005-cache");
+            Directory.CreateDirectory(folder);
+            // The cache file, under the name the catalogue writes it; one line a record: id, owner, name, data, kind, hash, position.
+            using (var writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(folder, catalog.SanitizeFileName("srv.db"))), CompressionMode.Compress)))
+            {
+                writer.WriteLine("7\"dbo\"Customers\"AQ==\"\"AA==\"0");
+                writer.WriteLine("7\"dbo\"Customers\"AQ==\"CustomerId\"AA==\"1");
+            }
+            catalog.SetPinnedKeys(new[] { "SRV.db" }, folder);
+            catalog.SetEnabled(true, false);
+            var ci = Connection("srv", "db");
+            ci.ServerType = new Guid("9F48529C-1F40-48c4-8079-043D8F29F5CE");
+            host.Queries[0].SetConnection(ci, null);
+
+            host.ExplorerWindow.Activate();
+            host.EditorWindow.Activate();   // a selection change with a connected query window
+            WaitFor(() => catalog.LookupEntries("srv", "db", "customerid", true, "customers").Any());
+            Assert.Equal(new[] { "CustomerId", "Customers" }, catalog.LookupEntries("SRV", "db", "cust", false).Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(1, catalog.LookupEntries("srv", "db", "customerid", true, "customers").Single().Index);
+            WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
+        });
+    }
+
+    [Fact]
+    public void ThePlanSearchFindsOperatorsByNameAndPropertyAndRevealsThem()
+    {
+        // Nothing in the first commit creates the plan search; it is driven here on the plan the host shows.
+        WithHost((host, connector) =>
+        {
+            host.Editor.Text = "select * from Orders join Customers on 1 = 1";
+            host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
+            var search = new ControlWrapperCollection(host.ActiveQuery).ControlWrappers.Single();
+
+            var byProperty = search.FindNodesWithMode("customers", MatchMode.Contains).Single();
+            Assert.Equal(2, byProperty.Offset);
+            Assert.Equal("Object", byProperty.Name);
+            Assert.Equal(new long[] { 2, 1 }, search.FindNodesWithMode("table", MatchMode.StartsWith).Where(m => m.Name == "StartsWith").Select(m => m.Offset));
+            Assert.Empty(search.FindNodesWithMode("orders", MatchMode.None));
+
+            search.RevealNode(2);
+            Assert.Equal(2, ((Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay)search.Graph.SelectedObject).ID);
+            Assert.Equal("Node with ID = '9' not found.", Assert.Throws<Exception>(() => search.RevealNode(9)).Message);
+        });
+    }
+
+    [Fact]
+    public void TheHotkeyFormBuildsTheShortcutFromItsParts()
+    {
+        // Nothing in the first commit opens this form yet; its separator is a hidden value.
+        string plus = StringResolver.ResolveString(12543);
+        using (var form = new HotkeyForm("Format", "Alt+Control+K"))
+            Assert.Equal("Alt" + plus + "Control" + plus + "K", form.ShortCut);
+        using (var form = new HotkeyForm("Format", "Delete"))
+            Assert.Equal("Delete", form.ShortCut);
+        using (var form = new HotkeyForm("Format"))
+            Assert.Equal("Format", form.Hint);
+    }
+
+    [Fact]
+    public void TheItemPickerReturnsTheRowPickedWithEnterAndNothingOnEscape()
+    {
+        // Nothing in the first commit opens the picker yet.
+        foreach (var key in new[] { Keys.Enter, Keys.Escape })
+            using (var picker = new ItemPickerForm())
+            {
+                picker.AddItems(new List<ResourceNode> { new ResourceNode("Customers", new byte[] { 1 }), new ResourceNode("Orders", new byte[] { 1 }) });
+                picker.Show();
+                Application.DoEvents();
+                var grid = Find<DataGridView>(picker);
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                typeof(ItemPickerForm).GetMethod("_grid_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker, new object[] { grid, new KeyEventArgs(key) });
+                Assert.Equal(key == Keys.Enter ? "Orders" : null, picker.SelectedItem?.Name);
+                Assert.Equal(key == Keys.Enter ? DialogResult.OK : DialogResult.Cancel, picker.DialogResult);
+            }
+    }
+
+    [Fact]
+    public void TheCrashReportShowsTheEnvironmentAndTheException()
+    {
+        WithHost((host, connector) =>
+        {
+            using (var form = new CrashReportForm(new InvalidOperationException("probe failure")))
+            {
+                var grid = Find<DataGridView>(form);
+                Assert.Equal(ArgumentPacker.lw.Rows.Count, grid.Rows.Count);
+                Assert.Equal("LocaleID", grid.Rows[1].Cells[1].Value);
+                Assert.Equal("1033", grid.Rows[1].Cells[2].Value);
+                var details = Find<RichTextBox>(form).Text;
+                Assert.Contains("Message: probe failure", details);
+                Assert.Contains(" : SSMSAddIn, Version=", details);
+                Assert.DoesNotContain("Microsoft.VisualStudio.Shell", details);
+                Assert.False(Find<Button>(form, b => b.Name == "btnOVersturen").Visible);   // no support: nothing to send
+            }
+        });
+    }
+
+    [Fact]
+    public void AFeaturesSettingsGroupRoundTripsThroughXml()
+    {
+        WithHost((host, connector) =>
+        {
+            var feature = connector.Handlers.Single();
+            var settings = feature.Settings;
+            foreach (System.Configuration.SettingsProperty p in settings.Properties)
+                settings[p.Name] = settings[p.Name] ?? (p.PropertyType == typeof(string) ? "" : p.PropertyType == typeof(bool) ? (object)false : Strings());
+            settings["FormatKeywordsShortCut"] = "Ctrl+K";
+            settings["Enabled"] = true;
+            settings["ActiveKeyWords"] = Strings("SELECT", "FROM");
+            var text = new StringWriter();
+            using (var writer = new XmlTextWriter(text))
+            {
+                writer.WriteStartElement("Settings");
+                feature.WriteXml(writer);
+                writer.WriteEndElement();
+            }
+            settings["Enabled"] = false;
+            settings["ActiveKeyWords"] = Strings("X");
+            var doc = new XmlDocument();
+            doc.LoadXml(text.ToString().Replace("</SettingsGroup>", "<Property><Name>Gone</Name><Value>1</Value><Name>System.Int32</Name></Property></SettingsGroup>"));
+            feature.ReadXml(doc);
+            Assert.Equal(true, settings["Enabled"]);
+            Assert.Equal("Ctrl+K", settings["FormatKeywordsShortCut"]);
+            Assert.Equal(new[] { "SELECT", "FROM" }, ((StringCollection)settings["ActiveKeyWords"]).Cast<string>());
+        });
+    }
+
+    static StringCollection Strings(params string[] items) { var s = new StringCollection(); s.AddRange(items); return s; }
+}
