@@ -70,6 +70,8 @@ public class Part005Tests
             int runs = 0;
             var command = registry.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "Probe", "Probe", "Probe tip", 0, "Global::Ctrl+Shift+F9");
             command.SetClickHandler(() => ++runs > 0);
+            Assert.Equal("SSMSToolsPackExtBarId", connector.Controller.ToolBar.Name);
+            Assert.Contains(host.Explorer.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text == "Tools");
             var button = ((Ctl)Fwd.Plain(command.AddButton(connector.Controller.ToolBar))).Item;
             Assert.Equal(new object[] { "Global::Ctrl+Shift+F9" }, (object[])host.Dte.Commands.Find("SSMSToolsPack.Connect.Probe").Bindings);
             button.PerformClick();
@@ -317,6 +319,27 @@ public class Part005Tests
             Assert.Equal(2, ((Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay)search.Graph.SelectedObject).ID);
             Assert.Equal("Node with ID = '9' not found.", Assert.Throws<Exception>(() => search.RevealNode(9)).Message);
         });
+    }
+
+    [Fact]
+    public void TheProgressWindowCancelsItsWorkAndRunsItAgain()
+    {
+        int runs = 0;
+        using (var form = new ProgressForm(worker => { runs++; while (!worker.CancellationPending) System.Threading.Thread.Sleep(10); return false; }, "Probe"))
+        {
+            var result = Find<Label>(form, l => l.Name == "resultLabel");
+            form.StartWorker(false);
+            for (int run = 1; run <= 2; run++)
+            {
+                WaitFor(() => runs == run);
+                Find<Button>(form, b => b.Name == "cancelButton").PerformClick();
+                WaitFor(() => result.Text == "User cancelled.");
+                Find<Button>(form, b => b.Name == "runButton").PerformClick();   // hidden while it runs, shown again after
+            }
+            WaitFor(() => runs == 3);
+            Find<Button>(form, b => b.Name == "cancelButton").PerformClick();
+            WaitFor(() => result.Text == "User cancelled.");
+        }
     }
 
     [Fact]
