@@ -325,21 +325,25 @@ public class Part005Tests
     public void TheProgressWindowCancelsItsWorkAndRunsItAgain()
     {
         int runs = 0;
-        using (var form = new ProgressForm(worker => { runs++; while (!worker.CancellationPending) System.Threading.Thread.Sleep(10); return false; }, "Probe"))
+        WithHost((host, connector) =>   // the window shows over the host's main window
         {
-            var result = Find<Label>(form, l => l.Name == "resultLabel");
-            form.StartWorker(false);
-            for (int run = 1; run <= 2; run++)
+            using (var form = new ProgressForm(worker => { runs++; while (!worker.CancellationPending) System.Threading.Thread.Sleep(10); return false; }, "Probe"))
             {
-                WaitFor(() => runs == run);
+                var result = Find<Label>(form, l => l.Name == "resultLabel");
+                form.StartWorker(false);
+                Assert.Same(host, form.Owner);
+                for (int run = 1; run <= 2; run++)
+                {
+                    WaitFor(() => runs == run);
+                    Find<Button>(form, b => b.Name == "cancelButton").PerformClick();
+                    WaitFor(() => result.Text == "User cancelled.");
+                    Find<Button>(form, b => b.Name == "runButton").PerformClick();   // hidden while it runs, shown again after
+                }
+                WaitFor(() => runs == 3);
                 Find<Button>(form, b => b.Name == "cancelButton").PerformClick();
                 WaitFor(() => result.Text == "User cancelled.");
-                Find<Button>(form, b => b.Name == "runButton").PerformClick();   // hidden while it runs, shown again after
             }
-            WaitFor(() => runs == 3);
-            Find<Button>(form, b => b.Name == "cancelButton").PerformClick();
-            WaitFor(() => result.Text == "User cancelled.");
-        }
+        });
     }
 
     [Fact]
