@@ -164,7 +164,7 @@ public class Part005Tests
             Assert.Same(ci, connector.Mapper.CurrentConnectionInfo);
             Assert.Same(query.View, Fwd.Plain(registered.Single()));
             Assert.Same(query.View, Fwd.Plain(selected.Last()));
-            Assert.Same(query.View, Fwd.Plain(connector.Mapper.GetTextView(host.Dte.ActiveDocument is Doc d ? Fwd.Wrap<EnvDTE.Document>(d) : null)));
+            Assert.Same(query.View, Fwd.Plain(connector.Mapper.GetTextView(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument))));
 
             // Open already: the window comes to the front, no second one.
             host.EditorWindow.Activate();
@@ -183,6 +183,7 @@ public class Part005Tests
             host.Queries[0].SetConnection(ci, null);
             host.EditorWindow.Activate();
             connector.Mapper.CreateScriptForActiveConnection();
+            Assert.NotSame(host.Queries[0], host.ActiveQuery);
             Assert.Same(ci, host.ActiveQuery.Connection);
 
             // Without a connection the factory opens in mode 1 and is put back after.
