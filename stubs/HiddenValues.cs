@@ -46,3 +46,21 @@ public static class Globals
     public const string OM_ERROR_MESSAGE = nameof(OM_ERROR_MESSAGE);
     public const string STP_CAPTION = nameof(STP_CAPTION);
 }
+
+// part 010
+public static partial class StringTable
+{
+    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class IntTable
+{
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
+// part 011
+public static partial class PayloadLoader
+{
+    public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
+}

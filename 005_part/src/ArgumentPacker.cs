@@ -13,7 +13,7 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 /// The add-in's shared state, set once by the connector, and small helpers used across the add-in.
 /// </summary>
 [ComVisible(false)]
-public static class ArgumentPacker
+public static partial class ArgumentPacker
 {
     // The host version, read from the host executable.
     public static Version lz;
