@@ -1,4 +1,6 @@
 using System.IO;
+using System.Windows.Forms;
+using Host;
 using PostSharp.Aspects;
 using Xunit;
 
@@ -11,31 +13,34 @@ public class Part011Tests
             return reader.ReadToEnd();
     }
 
-    // The tracing aspect logs a traced method's entry (with its arguments) and exit only while the
-    // trace log is switched on.
+    // The tracing aspect writes a traced method's entry (with its arguments) and exit into the log
+    // that the start opens, and only while the connector's log switch is on.
     [Fact]
-    public void TraceAspectLogsEntryAndExitOnlyWhileTracingIsOn()
+    public void TraceAspectWritesEntryAndExitToTheStartsLogOnlyWhileItIsOn()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "p011trace");
-        Directory.CreateDirectory(folder);
-        TraceLogger.InitializeLogFile("run", folder);
+        var host = new HostWindow();
+        host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
         var aspect = new TraceAspect();
         var method = typeof(Part011Tests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         aspect.CompileTimeInitialize(method, new AspectInfo());
         aspect.RuntimeInitialize(method);
-
-        TraceLogger.SetLoggingEnabled(false);
-        aspect.OnEntry(new MethodExecutionArgs(null, new Arguments("off")));
-        aspect.OnExit(new MethodExecutionArgs(null, new Arguments("off")));
-        TraceLogger.SetLoggingEnabled(true);
-        aspect.OnEntry(new MethodExecutionArgs(null, new Arguments(7, "x")));
-        aspect.OnExit(new MethodExecutionArgs(null, new Arguments(7, "x")));
-        TraceLogger.SetLoggingEnabled(false);
-
-        string log = ReadLog(Path.Combine(folder, "debug-run.txt"));
-        Assert.Contains("0+omp|", log);             // entry, one level deep
-        Assert.Contains("Part011Tests.ReadLog", log);
-        Assert.Contains("<Int32>7</Int32><String>x</String>", log);
-        Assert.DoesNotContain("off", log);
+        try
+        {
+            aspect.OnEntry(new MethodExecutionArgs(null, new Arguments("off")));
+            aspect.OnExit(new MethodExecutionArgs(null, new Arguments("off")));
+            ErrorLogger.b(true);
+            aspect.OnEntry(new MethodExecutionArgs(null, new Arguments(7, "x")));
+            aspect.OnExit(new MethodExecutionArgs(null, new Arguments(7, "x")));
+        }
+        finally
+        {
+            ErrorLogger.b(false);
+            host.Close();
+            Application.DoEvents();
+        }
+        string log = ReadLog(Path.Combine(Path.GetTempPath(), ArgumentPacker.lz.ToString(2) + ".log"));
+        Assert.Contains("0+omp|", log);   // entry, one level deep
+        Assert.Contains("Part011Tests.ReadLog <Int32>7</Int32><String>x</String>", log);
+        Assert.DoesNotContain("<String>off</String>", log);
     }
 }

@@ -6,7 +6,7 @@ using System.Threading;
 /// <summary>
 /// Writes the add-in's error log through a trace source that can be switched on and off.
 /// </summary>
-public static class ErrorLogger
+public static partial class ErrorLogger
 {
     private static TraceSource traceSource = new TraceSource("ErrorLog");
     private static SourceSwitch onSwitch = new SourceSwitch("ErrorLogOn");
