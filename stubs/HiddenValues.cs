@@ -47,6 +47,17 @@ public static class Globals
     public const string STP_CAPTION = nameof(STP_CAPTION);
 }
 
+// part 007
+public static partial class EmbeddedResourceLoader
+{
+    public static string GetDataValue(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class IntConstants
+{
+    public static int fi(int key) => key;
+}
+
 // part 010
 public static partial class StringTable
 {
