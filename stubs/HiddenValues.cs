@@ -58,18 +58,6 @@ public static partial class IntConstants
     public static int fi(int key) => key;
 }
 
-// part 010
-public static partial class StringTable
-{
-    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
-}
-
-public static partial class IntTable
-{
-    public static int GetInt(int key) => key;
-    public static float GetFloat(int key) => key;
-}
-
 // part 011
 public static partial class PayloadLoader
 {

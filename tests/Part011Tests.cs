@@ -6,11 +6,14 @@ using Xunit;
 
 public class Part011Tests
 {
-    static string ReadLog(string file)
+    static string ReadLog(string file, long from)
     {
-        using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        using (var stream = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
         using (var reader = new StreamReader(stream))
+        {
+            stream.Position = from;
             return reader.ReadToEnd();
+        }
     }
 
     // The tracing aspect writes a traced method's entry (with its arguments) and exit into the log
@@ -20,6 +23,8 @@ public class Part011Tests
     {
         var host = new HostWindow();
         host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
+        string file = Path.Combine(Path.GetTempPath(), ArgumentPacker.lz.ToString(2) + ".log");
+        long before = ReadLog(file, 0).Length;
         var aspect = new TraceAspect();
         var method = typeof(Part011Tests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         aspect.CompileTimeInitialize(method, new AspectInfo());
@@ -38,9 +43,10 @@ public class Part011Tests
             host.Close();
             Application.DoEvents();
         }
-        string log = ReadLog(Path.Combine(Path.GetTempPath(), ArgumentPacker.lz.ToString(2) + ".log"));
-        Assert.Contains("0+omp|", log);   // entry, one level deep
-        Assert.Contains("Part011Tests.ReadLog <Int32>7</Int32><String>x</String>", log);
-        Assert.DoesNotContain("<String>off</String>", log);
+        string log = ReadLog(file, before);
+        Assert.Contains("Stop: ", log);     // the entry line
+        Assert.Contains("Resume: ", log);   // the exit line
+        Assert.Contains("0+ompTests.dll+aqpPart011Tests.ReadLog <Int32>7</Int32><String>x</String>", log);
+        Assert.DoesNotContain("off", log);
     }
 }

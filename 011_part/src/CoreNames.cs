@@ -7,7 +7,6 @@ global using TraceLogger = ErrorLogger;
 
 using System;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 public static partial class ArgumentPacker
@@ -16,22 +15,6 @@ public static partial class ArgumentPacker
     {
         return k(objects);
     }
-
-    public static string GetExceptionDetails(Exception exception)
-    {
-        return l(exception);
-    }
-
-    /// <summary>
-    /// Shows the text as a grey hint in the empty edit control (EM_SETCUEBANNER).
-    /// </summary>
-    public static void SetCueBanner(IntPtr handle, string text)
-    {
-        SendMessage(handle, 0x1501, IntPtr.Zero, text);
-    }
-
-    [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-    private static extern IntPtr SendMessage(IntPtr handle, int message, IntPtr wParam, string lParam);
 }
 
 /// <summary>
