@@ -23,6 +23,21 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public long OriginalY { get; }
     }
     public class BlockOfCellsCollection : List<BlockOfCells> { }
+    /// <summary>A result column: its SQL type name and the type of its values.</summary>
+    public interface IColumnInfo
+    {
+        string GetDataTypeName();
+        Type GetFieldType();
+    }
+    /// <summary>A result set's rows as the grid's storage holds them.</summary>
+    public class StorageViewBase
+    {
+        private readonly IList<IColumnInfo> columns;
+        private readonly IList<object[]> rows;
+        public StorageViewBase(IList<IColumnInfo> columns, IList<object[]> rows) { this.columns = columns; this.rows = rows; }
+        public IColumnInfo GetColumnInfo(int column) => columns[column];
+        public object GetCellData(long row, int column) => rows[(int)row][column];
+    }
     public class GridControl : Control
     {
         private Brush m_selectionFillColor = SystemBrushes.Highlight;
@@ -33,6 +48,7 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public void AddColumn(string header) { headers.Add(header); }
         public void GetHeaderInfo(int column, out string name, out Bitmap image) { name = headers[column]; image = null; }
         public int GetUIColumnIndexByStorageIndex(int column) => column;
+        public int GetStorageColumnIndexByUIIndex(int column) => column;
         public long FirstVisibleRow { get; private set; }
         public void EnsureCellIsVisible(long row, int column) { FirstVisibleRow = row; }
         private void ClearBlockSelection() { SelectedCells = new BlockOfCellsCollection(); }

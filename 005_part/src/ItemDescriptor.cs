@@ -1,6 +1,12 @@
 /// <summary>
-/// Describes an item type for ItemTypeInfo. Nothing in the first commit reads or fills it.
+/// The kind of a result column's values, as ItemTypeInfo describes it (part 010 calls it ColumnKind).
 /// </summary>
-public class ItemDescriptor
+public enum ItemDescriptor
 {
+    Unknown,
+    Number,
+    Text,
+    Bytes,
+    Date,
+    TimeSpan
 }

@@ -109,7 +109,7 @@ public static partial class ServiceLocator
 //-----------------------------------------------------------
 // Item type info
 //-----------------------------------------------------------
-public class ItemTypeInfo
+public partial class ItemTypeInfo
 {
     private ItemDescriptor _descriptor;
     private Type _itemType;
@@ -121,7 +121,7 @@ public class ItemTypeInfo
 //-----------------------------------------------------------
 // RangeInfo
 //-----------------------------------------------------------
-public class RangeInfo
+public partial class RangeInfo
 {
     public long Start;
     public int Count;

@@ -1,9 +1,14 @@
-// Parts 010 and 011 name three of the core's classes differently: the shared helpers
-// (ArgumentPacker, 005) AppInfo, the crash report (CrashReportForm, 005) ErrorDialog and the
-// add-in's log (ErrorLogger, 005) TraceLogger. The members below are the names they call.
+// Parts 010 and 011 name some of the core's classes differently: the shared helpers
+// (ArgumentPacker, 005) AppInfo, the crash report (CrashReportForm, 005) ErrorDialog, the add-in's
+// log (ErrorLogger, 005) TraceLogger, a column's type (ItemTypeInfo, ItemDescriptor, 005)
+// TypeBinding and ColumnKind, and a row and count (RangeInfo, 005) CounterPair. The members below
+// are the names they call.
 global using AppInfo = ArgumentPacker;
 global using ErrorDialog = CrashReportForm;
 global using TraceLogger = ErrorLogger;
+global using TypeBinding = ItemTypeInfo;
+global using ColumnKind = ItemDescriptor;
+global using CounterPair = RangeInfo;
 
 using System;
 using System.Diagnostics;
@@ -40,4 +45,15 @@ public static partial class ErrorLogger
     {
         e(source, message, exception);
     }
+}
+
+public partial class ItemTypeInfo
+{
+    public ItemDescriptor Target { get { return Descriptor; } set { Descriptor = value; } }
+    public Type TargetType { get { return ItemType; } set { ItemType = value; } }
+}
+
+public partial class RangeInfo
+{
+    public long Total { get { return Start; } set { Start = value; } }
 }
