@@ -63,3 +63,9 @@ public static partial class PayloadLoader
 {
     public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
+
+// part 009
+public static partial class StringTable
+{
+    public static string fe(int key) => key.ToString(CultureInfo.InvariantCulture);
+}

@@ -23,7 +23,7 @@ public class Part011Tests
     {
         var host = new HostWindow();
         host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
-        string file = Path.Combine(Path.GetTempPath(), ArgumentPacker.lz.ToString(2) + ".log");
+        string file = Path.Combine(Path.GetTempPath(), "debug-" + GarveBexUtil.AssemblyVersion.ToString(2) + ".txt");
         long before = ReadLog(file, 0).Length;
         var aspect = new TraceAspect();
         var method = typeof(Part011Tests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
@@ -33,13 +33,13 @@ public class Part011Tests
         {
             aspect.OnEntry(new MethodExecutionArgs(null, new Arguments("off")));
             aspect.OnExit(new MethodExecutionArgs(null, new Arguments("off")));
-            ErrorLogger.b(true);
+            TraceLogger.SetLoggingEnabled(true);
             aspect.OnEntry(new MethodExecutionArgs(null, new Arguments(7, "x")));
             aspect.OnExit(new MethodExecutionArgs(null, new Arguments(7, "x")));
         }
         finally
         {
-            ErrorLogger.b(false);
+            TraceLogger.SetLoggingEnabled(false);
             host.Close();
             Application.DoEvents();
         }

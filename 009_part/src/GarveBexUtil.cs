@@ -21,7 +21,7 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.Win32;
 
 [ComVisible(false)]
-public static class GarveBexUtil
+public static partial class GarveBexUtil
 {
 	public static Color AccentColor = Color.FromArgb(0, 216, 232);
 

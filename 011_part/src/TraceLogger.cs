@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
-public class TraceLogger
+public partial class TraceLogger
 {
 	private static TraceSource traceSource;
 
