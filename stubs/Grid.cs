@@ -38,3 +38,37 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         private void ClearBlockSelection() { SelectedCells = new BlockOfCellsCollection(); }
     }
 }
+
+// part 014: the storage view behind a results grid (its columns' names and types, its cells), as
+// the grid exporters read it; the host stand-in fills it from a result set's table.
+namespace Microsoft.SqlServer.Management.UI.Grid
+{
+    public interface IColumnInfo
+    {
+        string GetName();
+        string GetDataTypeName();
+    }
+
+    public class StorageViewBase : IGridStorage
+    {
+        private readonly System.Data.DataTable table;
+
+        public StorageViewBase(System.Data.DataTable table) { this.table = table; }
+
+        public long NumRows() => table.Rows.Count;
+
+        public int NumColumns() => table.Columns.Count;
+
+        public string GetCellDataAsString(long row, int column) => Convert.ToString(table.Rows[(int)row][column]);
+
+        public IColumnInfo GetColumnInfo(int column) => new ColumnInfo(table.Columns[column]);
+
+        private sealed class ColumnInfo : IColumnInfo
+        {
+            private readonly System.Data.DataColumn column;
+            public ColumnInfo(System.Data.DataColumn column) { this.column = column; }
+            public string GetName() => column.ColumnName;
+            public string GetDataTypeName() => column.DataType.Name;
+        }
+    }
+}

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 ///     Background worker that keeps status, message and progress and can cancel a running database command.
 /// </summary>
 [ComVisible(false)]
-public class DatabaseWorker : BackgroundWorker
+public partial class DatabaseWorker : BackgroundWorker
 {
     private IDisposable m_resource;
     private object m_tag;

@@ -18,6 +18,7 @@ global using CommandControl = CommandBinder;
 global using Doublet = CommandBinder;
 global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
+global using Trio = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
 
 using EnvDTE;
@@ -142,5 +143,21 @@ public static partial class ServiceLocator
     public static TextDocument f(Window window)
     {
         return GetWindowTextDocument(window);
+    }
+}
+
+// part 014
+public partial class DatabaseWorker
+{
+    /// <summary>The status line, under the name the features' exporters set it.</summary>
+    public string g
+    {
+        get { return this.Status; }
+        set { this.Status = value; }
+    }
+
+    public int i
+    {
+        get { return this.Progress; }
     }
 }

@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Xunit;
+
+public class Part014Tests
+{
+    static DataTable Results()
+    {
+        var table = new DataTable();
+        table.Columns.Add("id", typeof(int));
+        table.Columns.Add("name", typeof(string));
+        table.Rows.Add(1, "alpha");
+        table.Rows.Add(2, DBNull.Value);
+        return table;
+    }
+
+    static string Sheet(string path)
+    {
+        using (var zip = ZipFile.OpenRead(path))
+        using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+            return reader.ReadToEnd();
+    }
+
+    static ExcelExporter Exporter(string folder) =>
+        new ExcelExporter(folder, 1000, new DatabaseWorker { WorkerReportsProgress = true });
+
+    // Export of a result set (a data reader) to one .xlsx workbook: a header row, then a row per
+    // record, numbers as numbers, text inline, and NULL written as NULL text when the setting asks.
+    [Fact]
+    public void ExcelExportWritesAResultSetAsAWorkbook()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
+        var settings = Type.GetType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+        settings.GetType().GetProperty("ReplaceNullWithNullText").SetValue(settings, true);
+
+        var exporter = Exporter(folder);
+        exporter.ExportDataReader(Results().CreateDataReader(), "results");
+
+        var path = Assert.Single(exporter.PartNames);
+        Assert.Equal(Path.Combine(folder, "results.xlsx"), path);
+        var sheet = Sheet(path);
+        Assert.Contains("<t>id</t>", sheet);
+        Assert.Contains("<t>alpha</t>", sheet);
+        Assert.Contains("<t>NULL</t>", sheet);
+        Assert.Contains("<row r=\"3\">", sheet);
+    }
+
+    // Export of the selected cells of a results grid: only the selected columns come out, the grid's
+    // row-number column (0) is not one of the storage's columns.
+    [Fact]
+    public void ExcelExportOfTheGridSelectionKeepsOnlyTheSelectedColumns()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
+        var grid = new GridControl { GridStorage = new StorageViewBase(Results()) };
+        grid.SelectedCells.Add(new BlockOfCells(0, 2) { Height = 2 });
+
+        var exporter = Exporter(folder);
+        exporter.ExportSelectedCells(new[] { grid }, false);
+
+        var sheet = Sheet(exporter.PartNames.Single());
+        Assert.Contains("<t>name</t>", sheet);
+        Assert.Contains("<t>alpha</t>", sheet);
+        Assert.DoesNotContain("<t>id</t>", sheet);
+    }
+}
