@@ -57,3 +57,14 @@ public static partial class IntConstants
 {
     public static int fi(int key) => key;
 }
+
+// part 014
+public static partial class ResourceStringLoader
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class StringTable
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}

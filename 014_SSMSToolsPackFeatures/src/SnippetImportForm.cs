@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using PostSharp;
-using SSMSToolsPackB13.PostSharpAttributes;
-using SSMSToolsPackB13.TSqlLexer;
 using SSMSToolsPackFeatures.SqlSnippet;
 
 public class SnippetImportForm : Form
@@ -75,7 +73,7 @@ public class SnippetImportForm : Form
         table.Columns["Description"].DefaultValue = "";
         table.Columns["File"].DefaultValue = "";
 
-        IEnumerable<XElement> existingSnippets = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("DbaSqlSnippet");
+        IEnumerable<XElement> existingSnippets = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("DbaSqlSnippet");
         // The two lists are built from the same DbaSqlSnippet elements, so an index found in one
         // is used in the other. This holds only while every saved snippet has both a Name and a
         // Description element.
