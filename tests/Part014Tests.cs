@@ -66,4 +66,32 @@ public class Part014Tests
         Assert.Contains("<t>alpha</t>", sheet);
         Assert.DoesNotContain("<t>id</t>", sheet);
     }
+
+    // With "create Excel table" on, each sheet gets a table part over its range; an empty result set
+    // still gets one body row (A1:B2), as a table needs one.
+    [Fact]
+    public void ExcelTableOfAnEmptyResultSetKeepsOneBodyRow()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
+        var settings = Type.GetType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+        var createTable = settings.GetType().GetProperty("CreateExcelTable");
+        createTable.SetValue(settings, true);
+        try
+        {
+            var exporter = Exporter(folder);
+            exporter.ExportDataReader(Results().Clone().CreateDataReader(), "empty");
+
+            using (var zip = ZipFile.OpenRead(exporter.PartNames.Single()))
+            using (var reader = new StreamReader(zip.GetEntry("xl/tables/table1.xml").Open()))
+            {
+                var table = reader.ReadToEnd();
+                Assert.Contains("ref=\"A1:B2\"", table);
+                Assert.Contains("<tableColumn id=\"2\" name=\"name\"/>", table);
+            }
+        }
+        finally
+        {
+            createTable.SetValue(settings, false);
+        }
+    }
 }
