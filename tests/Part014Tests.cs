@@ -94,4 +94,21 @@ public class Part014Tests
             createTable.SetValue(settings, false);
         }
     }
+
+    // "All result sets, one workbook": every grid of the results pane becomes a sheet of one file.
+    [Fact]
+    public void ExcelExportOfAllGridsWritesOneSheetPerGrid()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
+        var grids = new[] { new GridControl { GridStorage = new StorageViewBase(Results()) }, new GridControl { GridStorage = new StorageViewBase(Results()) } };
+
+        var exporter = Exporter(folder);
+        exporter.ExportGrids(grids, true);
+
+        using (var zip = ZipFile.OpenRead(exporter.PartNames.Single()))
+        {
+            Assert.NotNull(zip.GetEntry("xl/worksheets/sheet2.xml"));
+            Assert.Null(zip.GetEntry("xl/worksheets/sheet3.xml"));
+        }
+    }
 }
