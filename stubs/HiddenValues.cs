@@ -58,6 +58,12 @@ public static partial class IntConstants
     public static int fi(int key) => key;
 }
 
+// part 011
+public static partial class PayloadLoader
+{
+    public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
 // part 014
 public static partial class ResourceStringLoader
 {

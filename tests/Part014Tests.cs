@@ -18,6 +18,23 @@ public class Part014Tests
         return table;
     }
 
+    sealed class Column : IColumnInfo
+    {
+        readonly DataColumn column;
+        public Column(DataColumn column) { this.column = column; }
+        public string GetName() => column.ColumnName;
+        public string GetDataTypeName() => column.DataType.Name.ToLower();
+        public Type GetFieldType() => column.DataType;
+    }
+
+    // A results grid as the host shows it: its storage holds the result set's storage view.
+    static GridControl Grid(DataTable results) => new GridControl
+    {
+        GridStorage = new ResultsGridStorage(new StorageViewBase(
+            results.Columns.Cast<DataColumn>().Select(c => (IColumnInfo)new Column(c)).ToList(),
+            results.Rows.Cast<DataRow>().Select(r => r.ItemArray).ToList()))
+    };
+
     static string Sheet(string path)
     {
         using (var zip = ZipFile.OpenRead(path))
@@ -55,7 +72,7 @@ public class Part014Tests
     public void ExcelExportOfTheGridSelectionKeepsOnlyTheSelectedColumns()
     {
         var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
-        var grid = new GridControl { GridStorage = new StorageViewBase(Results()) };
+        var grid = Grid(Results());
         grid.SelectedCells.Add(new BlockOfCells(0, 2) { Height = 2 });
 
         var exporter = Exporter(folder);
@@ -100,7 +117,7 @@ public class Part014Tests
     public void ExcelExportOfAllGridsWritesOneSheetPerGrid()
     {
         var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
-        var grids = new[] { new GridControl { GridStorage = new StorageViewBase(Results()) }, new GridControl { GridStorage = new StorageViewBase(Results()) } };
+        var grids = new[] { Grid(Results()), Grid(Results()) };
 
         var exporter = Exporter(folder);
         exporter.ExportGrids(grids, true);

@@ -48,13 +48,13 @@ public partial class ExcelExporter
 	/// <param name="followWithTable">if set to <c>true</c>, all cells; else the selected cells.</param>
 	private IEnumerable<ExportRow> SelectGridRows(GridControl grid, bool followWithTable)
 	{
-		var storageView = (StorageViewBase)grid.GridStorage;
+		var storageView = grid.GetStorageView();
 
 		if (followWithTable)
 		{
 			table = CreateTable(storageView);
 			var all = new List<Linked>();
-			for (long row = 0; row < storageView.NumRows(); row++)
+			for (long row = 0; row < grid.GridStorage.NumRows(); row++)
 				for (int col = 1; col <= storageView.NumColumns(); col++)
 					all.Add(new Linked(row, col));
 			return SelectGridCells(storageView, all);
@@ -79,12 +79,17 @@ public partial class ExcelExporter
 
 			foreach (int col in columns)
 			{
+				Type colType = storageView.GetColumnInfo(col).GetFieldType();
 				ExportCell dataColumn = new ExportCell
 				{
 					DataType = storageView.GetColumnInfo(col).GetDataTypeName().ToLower(),
-					CellType = this.GetCellType(typeof(string))
+					CellType = this.GetCellType(colType)
 				};
-				this.SetCellValue(dataColumn, selected.Contains(col) ? storageView.GetCellDataAsString(row.Key, col) : "", typeof(string));
+				// A cell of the row that is not selected stays empty.
+				if (selected.Contains(col))
+					this.SetCellValue(dataColumn, storageView.GetCellValue(row.Key, col), colType);
+				else
+					dataColumn.Value = "";
 				retValue.Cells.Add(dataColumn);
 			}
 
