@@ -69,3 +69,14 @@ public static partial class StringTable
 {
     public static string fe(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
+
+// part 014
+public static partial class ResourceStringLoader
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class StringTable
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}

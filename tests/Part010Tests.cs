@@ -11,6 +11,7 @@ public class Part010Tests
         public Column(Type type) { this.type = type; }
         public string GetDataTypeName() => type.Name.ToLower();
         public Type GetFieldType() => type;
+        public string GetName() => type.Name;
     }
 
     // A results column's type is read through the grid's storage; grid column n is storage column
