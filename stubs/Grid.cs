@@ -23,6 +23,32 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public long OriginalY { get; }
     }
     public class BlockOfCellsCollection : List<BlockOfCells> { }
+    /// <summary>A result column: its SQL type name and the type of its values.</summary>
+    public interface IColumnInfo
+    {
+        string GetDataTypeName();
+        Type GetFieldType();
+        string GetName();
+    }
+    /// <summary>A result set's rows as the grid's storage holds them.</summary>
+    public class StorageViewBase
+    {
+        private readonly IList<IColumnInfo> columns;
+        private readonly IList<object[]> rows;
+        public StorageViewBase(IList<IColumnInfo> columns, IList<object[]> rows) { this.columns = columns; this.rows = rows; }
+        public IColumnInfo GetColumnInfo(int column) => columns[column];
+        public object GetCellData(long row, int column) => rows[(int)row][column];
+        public int NumColumns() => columns.Count;
+        public long NumRows() => rows.Count;
+    }
+    /// <summary>A results grid's storage: it holds the storage view of the result set it shows.</summary>
+    public class ResultsGridStorage : IGridStorage
+    {
+        private readonly StorageViewBase m_currentView;
+        public ResultsGridStorage(StorageViewBase view) { m_currentView = view; }
+        public long NumRows() => m_currentView.NumRows();
+        public string GetCellDataAsString(long row, int column) => Convert.ToString(m_currentView.GetCellData(row, column));
+    }
     public class GridControl : Control
     {
         private Brush m_selectionFillColor = SystemBrushes.Highlight;
@@ -33,6 +59,7 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public void AddColumn(string header) { headers.Add(header); }
         public void GetHeaderInfo(int column, out string name, out Bitmap image) { name = headers[column]; image = null; }
         public int GetUIColumnIndexByStorageIndex(int column) => column;
+        public int GetStorageColumnIndexByUIIndex(int column) => column;
         public long FirstVisibleRow { get; private set; }
         public void EnsureCellIsVisible(long row, int column) { FirstVisibleRow = row; }
         private void ClearBlockSelection() { SelectedCells = new BlockOfCellsCollection(); }

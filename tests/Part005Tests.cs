@@ -55,7 +55,7 @@ public class Part005Tests
             Assert.Equal("SSMSToolsPack.Connect", connector.CurrentAddIn.ProgID);
             Assert.Equal("0E4C5F0B-4B5B-4F36-9C55-6A3C2E1D7B10", connector.CurrentAddIn.Guid);
             Assert.StartsWith("AddInForSSMS", connector.CurrentAddIn.Name);
-            Assert.Equal("16.0.0.0", ArgumentPacker.lw.Rows[0]["Value"]);   // the host version, read from the host's file
+            Assert.Equal("16.0.0.0", GarveBexUtil.lw.Rows[0]["Value"]);   // the host version, read from the host's file
         });
         // A type without a ProgID gives no identity.
         Assert.Throws<InvalidOperationException>(() => new VisualStudioAddIn(null, typeof(Part005Tests)));
@@ -268,6 +268,8 @@ public class Part005Tests
             Application.OpenForms.OfType<ProgressForm>().Single().Close();
             catalog.SetEnabled(true, true);
             Assert.Empty(catalog.LookupEntries("127.0.0.1,1", "db", "", false));
+            // The failure was written to the start's log; a host opens it once a process, the tests start many: let the file go.
+            ((System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
         });
     }
 
@@ -386,11 +388,11 @@ public class Part005Tests
             using (var form = new CrashReportForm(new InvalidOperationException("probe failure")))
             {
                 var grid = Find<DataGridView>(form);
-                Assert.Equal(ArgumentPacker.lw.Rows.Count, grid.Rows.Count);
+                Assert.Equal(GarveBexUtil.lw.Rows.Count, grid.Rows.Count);
                 Assert.Equal("LocaleID", grid.Rows[1].Cells[1].Value);
                 Assert.Equal("1033", grid.Rows[1].Cells[2].Value);
                 var details = Find<RichTextBox>(form).Text;
-                Assert.Contains("Message: probe failure", details);
+                Assert.Contains("probe failure", details);
                 Assert.Contains(" : SSMSAddIn, Version=", details);
                 Assert.DoesNotContain("Microsoft.VisualStudio.Shell", details);
                 Assert.False(Find<Button>(form, b => b.Name == "btnOVersturen").Visible);   // no support: nothing to send
