@@ -405,7 +405,7 @@ public class Part005Tests
     {
         WithHost((host, connector) =>
         {
-            var feature = connector.Handlers.Single();
+            var feature = connector.Handlers.OfType<SqlFormatPackage>().Single();
             var settings = feature.Settings;
             foreach (System.Configuration.SettingsProperty p in settings.Properties)
                 settings[p.Name] = settings[p.Name] ?? (p.PropertyType == typeof(string) ? "" : p.PropertyType == typeof(bool) ? (object)false : Strings());
