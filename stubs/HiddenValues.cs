@@ -57,3 +57,40 @@ public static partial class IntConstants
 {
     public static int fi(int key) => key;
 }
+
+// part 016
+public static partial class StringTable
+{
+    public static string fj(int key) => key.ToString(CultureInfo.InvariantCulture);
+    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class ConstantProvider
+{
+    public static int fn(int key) => key;
+    public static float fp(int key) => key;
+    public static double fq(int key) => key;
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
+/// <summary>
+/// Hides the licence activation's bodies in the first commit. An activation asks the licence
+/// server, and here nothing grants a licence: both activations are refused (they throw), and the
+/// values answer the default.
+/// </summary>
+public static partial class Silent
+{
+    public static bool UseAlternate => false;
+    public static string Source => null;
+    public static void Activate(string key) => throw new System.InvalidOperationException("Activation refused.");
+    public static void ActivateDemo() => throw new System.InvalidOperationException("Activation refused.");
+}
+
+/// <summary>Hides the licence's register and deactivate bodies in the first commit; they answer the default.</summary>
+public class ConfirmHandler
+{
+    public void a() { }
+    public void b() { }
+}

@@ -6,5 +6,7 @@ namespace PostSharp.Patterns.Diagnostics
 {
     public sealed class LogAttribute : Attribute
     {
+        public int AttributePriority { get; set; }
+        public bool AttributeExclude { get; set; }
     }
 }

@@ -19,6 +19,8 @@ global using Doublet = CommandBinder;
 global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
+// part 016: the option pages' shortcut dialog
+global using Link = HotkeyForm;
 
 using EnvDTE;
 using EnvDTE80;
@@ -142,5 +144,16 @@ public static partial class ServiceLocator
     public static TextDocument f(Window window)
     {
         return GetWindowTextDocument(window);
+    }
+}
+
+// part 016
+
+public partial class HotkeyForm
+{
+    /// <summary>The shortcut as chosen, under the name the option pages read.</summary>
+    public string x
+    {
+        get { return this.ShortCut; }
     }
 }

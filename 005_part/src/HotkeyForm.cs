@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-public class HotkeyForm: Form
+public partial class HotkeyForm: Form
 {
     private List<string> keyNames;
     private IContainer components;

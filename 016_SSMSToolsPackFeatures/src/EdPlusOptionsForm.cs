@@ -166,7 +166,7 @@ public class EdPlusOptionsForm : Coupling
         System.DateTime dateTime;
         try
         {
-            base.a = SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default();
+            base.LocalSettings = SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default();
             runStatementAtCursorShortcut = SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().RunStatementAtCursorShortcut;
             runStatementUpToCursorShortcut = SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().RunStatementUpToCursorShortcut;
             findInObjectExplorerShortcut = SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().FindInOEShortCut;
@@ -306,7 +306,7 @@ public class EdPlusOptionsForm : Coupling
         }
     }
 
-    protected override bool SaveSettings()
+    protected override bool ApplySettings()
     {
         SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().Enabled = enabledCheckBox.Checked;
         SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().RunStatementAtCursorOnlyUpToCursor = runStatementAtCursorOnlyUpToCursorCheckBox.Checked;
@@ -351,7 +351,7 @@ public class EdPlusOptionsForm : Coupling
         SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default().AutoRenameTabsToFirstNScriptCharsNextLine = autoRenameTabsLinePositionComboBox.SelectedIndex;
         // Every field is written to the settings object before the base class is asked to finish
         // the save, and its result is returned to the caller.
-        return base.SaveSettings();
+        return base.ApplySettings();
     }
 
     private void runStatementAtCursorLinkLabel_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.Licensing;
 
-internal sealed class LicenseForm : Form
+internal sealed partial class LicenseForm : Form
 {
 	private ConfirmHandler confirmHandler;
 
