@@ -5,7 +5,7 @@ using System.Resources;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.Licensing;
 
-internal sealed class SettingsForm : Form
+internal sealed partial class SettingsForm : Form
 {
   private ConfirmHandler confirmHandler;
   private IContainer components;

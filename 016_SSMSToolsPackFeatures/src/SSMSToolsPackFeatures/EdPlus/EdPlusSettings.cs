@@ -3,7 +3,8 @@ namespace SSMSToolsPackFeatures.EdPlus
     /// <summary>
     /// The editor options (run statement at cursor, risky-statement checks, tab renaming and
     /// sorting, find in Object Explorer). The first commit holds no copy of this class and no
-    /// defaults: each setting starts at its type's default (off, zero, empty).
+    /// defaults: each setting starts at its type's default (off, zero, empty), but the three
+    /// counts that the options page shows in spinners start at their minimum, 1.
     /// </summary>
     internal sealed partial class EdPlusSettings : global::System.Configuration.ApplicationSettingsBase
     {
@@ -59,10 +60,10 @@ namespace SSMSToolsPackFeatures.EdPlus
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("False")]
         public bool CheckHarmWhenSelectedTextOnly { get => (bool)this["CheckHarmWhenSelectedTextOnly"]; set => this["CheckHarmWhenSelectedTextOnly"] = value; }
 
-        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("0")]
+        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("1")]
         public int AutoRenameTabsToFirstNScriptCharsLineStart { get => (int)this["AutoRenameTabsToFirstNScriptCharsLineStart"]; set => this["AutoRenameTabsToFirstNScriptCharsLineStart"] = value; }
 
-        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("0")]
+        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("1")]
         public int AutoRenameTabsTakeFirstNChars { get => (int)this["AutoRenameTabsTakeFirstNChars"]; set => this["AutoRenameTabsTakeFirstNChars"] = value; }
 
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("0")]
@@ -83,7 +84,7 @@ namespace SSMSToolsPackFeatures.EdPlus
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("0")]
         public int AutoRenameTabsToFirstNScriptCharsNextLine { get => (int)this["AutoRenameTabsToFirstNScriptCharsNextLine"]; set => this["AutoRenameTabsToFirstNScriptCharsNextLine"] = value; }
 
-        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("0")]
+        [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("1")]
         public int AutoRenameTabsRegexTopLinesRange { get => (int)this["AutoRenameTabsRegexTopLinesRange"]; set => this["AutoRenameTabsRegexTopLinesRange"] = value; }
 
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("")]

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Xunit;
+
+public class Part016Tests
+{
+    static Type AddInType(string name) => Type.GetType(name + ", SSMSAddIn", true);
+
+    static object EdPlusSettings() => AddInType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings").GetMethod("Default").Invoke(null, null);
+
+    static void Set(object target, string name, object value) => target.GetType().GetProperty(name).SetValue(target, value);
+
+    static T Find<T>(Control form, string field) where T : Control => (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+    // The licence stays in force: a key that is no Guid is turned away before anything is asked,
+    // and a well-formed key or the trial is refused by the activation (nothing grants a licence).
+    // (LicenseForm, the same dialog, reads its layout from the hidden tables and can't open here.)
+    [Fact]
+    public void LicenceDialogRefusesEveryActivation()
+    {
+        using (var form = (Form)Activator.CreateInstance(AddInType("SettingsForm"), true))
+        {
+            form.Show();
+            var key = Find<TextBox>(form, "tbxActivationKey");
+            var result = Find<TextBox>(form, "txtResult");
+            key.Text = "not-a-key";
+            Find<Button>(form, "btnActivateKey").PerformClick();
+            Assert.Contains("The Activation Key is invalid", result.Text);
+
+            key.Text = Guid.NewGuid().ToString();
+            Find<Button>(form, "btnActivateKey").PerformClick();
+            Assert.StartsWith("ERROR:\r\nLicense activation NOT succeeded.", result.Text);
+
+            Find<Button>(form, "btnDemo").PerformClick();
+            Assert.StartsWith("ERROR:\r\nLicense activation NOT succeeded.", result.Text);
+        }
+    }
+
+    // Risky statements near the caret: UPDATE without WHERE and DROP TABLE of a real table are
+    // found, a DELETE on a temp table and one with WHERE are not, and an unclosed BEGIN TRAN is
+    // reported at its place, all in script order.
+    [Fact]
+    public void DangerousStatementVisitorFindsRiskyStatementsInScriptOrder()
+    {
+        var settings = EdPlusSettings();
+        foreach (var name in new[] { "CheckForUpdateNoWhere", "CheckForDeleteNoWhere", "CheckForDropTable", "CheckForOpenTx", "IgnoreTempTables" })
+        {
+            Set(settings, name, true);
+        }
+        const string script = "BEGIN TRAN\nUPDATE t SET a = 1\nDELETE FROM #tmp\nDELETE FROM t WHERE a = 1\nDROP TABLE #a, b\n";
+        IList<ParseError> errors;
+        var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader(script), out errors);
+        Assert.Empty(errors);
+        var visitor = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DangerousStatementVisitor"), 0, 0);
+        fragment.Accept(visitor);
+        var findings = ((System.Collections.IEnumerable)visitor.GetType().GetMethod("GetOrderedFindings").Invoke(visitor, null)).Cast<object>()
+            .Select(f => (string)f.GetType().GetField("Name").GetValue(f) + ":" + f.GetType().GetField("Description").GetValue(f)).ToArray();
+        Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)", "UPDATE:2 (Column l1)", "DROP TABLE:5 (Column l1)" }, findings);
+    }
+
+    // The editor options page loads the settings into its controls and writes them back on OK;
+    // the tab sort order goes through the list and comes back in the same shape.
+    [Fact]
+    public void EditorOptionsPageWritesItsControlsBackToTheSettings()
+    {
+        var settings = EdPlusSettings();
+        Set(settings, "TabSortingOrder", "PU \u001dPP ");
+        Set(settings, "Enabled", false);
+        using (var form = (Form)Activator.CreateInstance(AddInType("EdPlusOptionsForm"), true))
+        {
+            Find<CheckBox>(form, "enabledCheckBox").Checked = true;
+            Assert.True((bool)form.GetType().GetMethod("ApplySettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+        }
+        Assert.Equal(true, settings.GetType().GetProperty("Enabled").GetValue(settings));
+        Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
+    }
+}
