@@ -40,6 +40,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     public interface INavigableItem { INavigationContext Context { get; } }
     public interface IExplorerHierarchy { INavigableItem Root { get; } }
     public interface IFilterStorage { }
+    /// <summary>A tree node that draws its own icons (part 016's custom folders).</summary>
+    public interface INodeWithIcon { System.Drawing.Icon Icon { get; } System.Drawing.Icon SelectedIcon { get; } int State { get; } }
     /// <summary>Used by the add-in only to find this assembly.</summary>
     public class SupportedServerCollection { }
     public class HierarchyObject : IMenuHandler

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Security;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+using SSMSToolsPackFeatures.OeCustomFolders;
 
 sealed class SearchScope
 {
