@@ -94,3 +94,16 @@ public class ConfirmHandler
     public void a() { }
     public void b() { }
 }
+
+namespace SSMSToolsPackFeatures.WindowColoring.Services
+{
+    /// <summary>The window colouring page's texts, not in the first commit; each answers its own name.</summary>
+    public static class ColorizeStrings
+    {
+        public const string Options_VersionText = nameof(Options_VersionText);
+        public const string Options_TXT_Grid_ApplyColorAllServers = nameof(Options_TXT_Grid_ApplyColorAllServers);
+        public const string Options_FieldRequirements_InvalidRegex = nameof(Options_FieldRequirements_InvalidRegex);
+        public const string Options_FieldRequirements_DuplicateRows = nameof(Options_FieldRequirements_DuplicateRows);
+        public const string Options_TXT_Reg_Posistion_Value_Alert = nameof(Options_TXT_Reg_Posistion_Value_Alert);
+    }
+}

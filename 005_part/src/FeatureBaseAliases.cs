@@ -21,6 +21,9 @@ global using ExportProgress = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
 // part 016: the option pages' shortcut dialog
 global using Link = HotkeyForm;
+// part 016: its option pages under the names their owners in 013/014 give them
+global using ge = EdPlusOptionsForm;
+global using ColorSettingsDialog = WindowColoringForm;
 
 using EnvDTE;
 using EnvDTE80;

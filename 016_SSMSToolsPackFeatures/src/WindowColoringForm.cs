@@ -39,7 +39,7 @@ internal sealed partial class WindowColoringForm : Coupling
         this.chkIsEnabled.Checked = WindowColoringSettings.Get().Enabled;
         this.chkApplyColorToRegServers.Checked = WindowColoringSettings.Get().ApplyColorToRegisteredServers;
         this.lblVersion.Text = ColorizeStrings.Options_VersionText;
-        base.Settings = WindowColoringSettings.Get();
+        base.LocalSettings = WindowColoringSettings.Get();
         this.SetupDataGrid();
 
         this.chkColorTab.Checked = WindowColoringSettings.Get().ApplyColorToTab;
@@ -127,7 +127,7 @@ internal sealed partial class WindowColoringForm : Coupling
         this.Cursor = Cursors.Default;
     }
 
-    protected override void ApplySettings()
+    protected override void OnSettingsReset()
     {
         // Colours are refreshed before the grid is saved, so the refresh works from the settings
         // as they were before this save.
@@ -139,7 +139,7 @@ internal sealed partial class WindowColoringForm : Coupling
     /// The checkbox and size values are written to the settings before the grid is checked. They
     /// stay written even when the grid check fails and false is returned.
     /// </summary>
-    protected override bool ValidateSettings()
+    protected override bool ApplySettings()
     {
         WindowColoringSettings.Get().Enabled = this.chkIsEnabled.Checked;
         WindowColoringSettings.Get().ApplyColorToRegisteredServers = this.chkApplyColorToRegServers.Checked;
@@ -155,7 +155,7 @@ internal sealed partial class WindowColoringForm : Coupling
             return false;
         }
 
-        return base.ValidateSettings();
+        return base.ApplySettings();
     }
 
     private bool SaveDataGrid()
