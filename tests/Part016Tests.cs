@@ -78,4 +78,22 @@ public class Part016Tests
         Assert.Equal(true, settings.GetType().GetProperty("Enabled").GetValue(settings));
         Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
     }
+
+    // Star expansion through a CTE: the CTE's select list gives the columns, an alias or the
+    // column's last name part, and an unnamed expression in parentheses.
+    [Fact]
+    public void WithClauseVisitorListsTheColumnsOfTheNamedCte()
+    {
+        var infoType = AddInType("DerivedTableInfo");
+        var info = Activator.CreateInstance(infoType, true);
+        infoType.GetField("LookupQualifier").SetValue(info, "c");
+        var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+        list.Add(info);
+        IList<ParseError> errors;
+        var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader("WITH c AS (SELECT a, t.b, x + 1 AS [n n], x + 2 FROM t) SELECT * FROM c"), out errors);
+        Assert.Empty(errors);
+        fragment.Accept((TSqlFragmentVisitor)Activator.CreateInstance(AddInType("WithClauseVisitor"), list, 0, 0));
+        Assert.Equal(new[] { "a", "b", "[n n]", "(x + 2)" }, (List<string>)infoType.GetField("Columns").GetValue(info));
+        Assert.False((bool)infoType.GetField("IsStarSource").GetValue(info));
+    }
 }
