@@ -79,21 +79,20 @@ public class Part016Tests
         Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
     }
 
-    // Star expansion through a CTE: the CTE's select list gives the columns, an alias or the
-    // column's last name part, and an unnamed expression in parentheses.
+    // Star expansion through a derived table: the first query of the union gives the columns (an
+    // alias, the column's last name part, an expression as "anyColumn"), and the alias the prefix.
     [Fact]
-    public void WithClauseVisitorListsTheColumnsOfTheNamedCte()
+    public void DerivedTableCollectorListsTheColumnsOfTheDerivedTable()
     {
-        var infoType = AddInType("DerivedTableInfo");
-        var info = Activator.CreateInstance(infoType, true);
-        infoType.GetField("LookupQualifier").SetValue(info, "c");
-        var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
-        list.Add(info);
         IList<ParseError> errors;
-        var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader("WITH c AS (SELECT a, t.b, x + 1 AS [n n], x + 2 FROM t) SELECT * FROM c"), out errors);
+        var script = (TSqlScript)new TSql150Parser(false).Parse(new System.IO.StringReader("SELECT * FROM (SELECT a, t.b, 1 AS [n n], x + 2 FROM t UNION SELECT 1, 2, 3, 4) AS d"), out errors);
         Assert.Empty(errors);
-        fragment.Accept((TSqlFragmentVisitor)Activator.CreateInstance(AddInType("WithClauseVisitor"), list, 0, 0));
-        Assert.Equal(new[] { "a", "b", "[n n]", "(x + 2)" }, (List<string>)infoType.GetField("Columns").GetValue(info));
-        Assert.False((bool)infoType.GetField("IsStarSource").GetValue(info));
+        var select = (QuerySpecification)((SelectStatement)script.Batches[0].Statements[0]).QueryExpression;
+        var derived = (QueryDerivedTable)select.FromClause.TableReferences[0];
+        var collector = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DerivedTableCollector"), derived, 0, 0);
+        derived.QueryExpression.Accept(collector);
+        var info = ((System.Collections.IList)collector.GetType().GetMethod("GetResults").Invoke(collector, null)).Cast<object>().Single();
+        Assert.Equal(new[] { "a", "b", "[n n]", "[anyColumnx + 2]" }, (List<string>)info.GetType().GetField("Columns").GetValue(info));
+        Assert.Equal("d.", info.GetType().GetField("QuotedAlias").GetValue(info));
     }
 }
