@@ -58,12 +58,34 @@ public static partial class IntConstants
     public static int fi(int key) => key;
 }
 
+// part 011
+public static partial class PayloadLoader
+{
+    public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 009
+public static partial class StringTable
+{
+    public static string fe(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 014
+public static partial class ResourceStringLoader
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class StringTable
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
 // part 016
 public static partial class StringTable
 {
     public static string fj(int key) => key.ToString(CultureInfo.InvariantCulture);
     public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
-    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
 public static partial class ConstantProvider
