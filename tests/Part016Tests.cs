@@ -95,4 +95,20 @@ public class Part016Tests
         Assert.Equal(new[] { "a", "b", "[n n]", "[anyColumnx + 2]" }, (List<string>)info.GetType().GetField("Columns").GetValue(info));
         Assert.Equal("d.", info.GetType().GetField("QuotedAlias").GetValue(info));
     }
+
+    // The Excel export page turns fast save off when it has no folder to save to.
+    [Fact]
+    public void ExcelExportPageTurnsFastSaveOffWithoutAFolder()
+    {
+        var settings = AddInType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings").GetMethod("GetInstance").Invoke(null, null);
+        Set(settings, "FastSaveGridResults", true);
+        Set(settings, "FastSaveGridResultsFolder", "");
+        using (var form = (Form)Activator.CreateInstance(AddInType("ExcelExportOptionsPage"), true))
+        {
+            Assert.True(Find<CheckBox>(form, "chkFastSaveGridResults").Checked);
+            Assert.True((bool)form.GetType().GetMethod("ApplySettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+            Assert.False(Find<CheckBox>(form, "chkFastSaveGridResults").Checked);
+        }
+        Assert.Equal(false, settings.GetType().GetProperty("FastSaveGridResults").GetValue(settings));
+    }
 }

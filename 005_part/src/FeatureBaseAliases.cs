@@ -22,6 +22,7 @@ global using Trio = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
 // part 016: the option pages' shortcut dialog
 global using Link = HotkeyForm;
+global using frmSelectShortcut = HotkeyForm;
 // part 016: its option pages under the names their owners in 013/014 give them
 global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
@@ -173,6 +174,11 @@ public partial class HotkeyForm
 {
     /// <summary>The shortcut as chosen, under the name the option pages read.</summary>
     public string x
+    {
+        get { return this.ShortCut; }
+    }
+
+    public string SelectedShortcut
     {
         get { return this.ShortCut; }
     }

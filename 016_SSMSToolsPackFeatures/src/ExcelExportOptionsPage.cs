@@ -56,43 +56,43 @@ internal sealed class ExcelExportOptionsPage : frmSSMSToolsPackBaseForm
 		InitializeComponent();
 		// Settings must be assigned before InitializeDialog reads the stored values into the
 		// controls.
-		base.Settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance;
+		base.LocalSettings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance();
 		InitializeDialog();
 	}
 	private void InitializeDialog()
 	{
-		chkEnabled.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.Enabled;
-		chkClosePleaseWait.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ClosePleaseWait;
-		chkOpenFilesWhenDone.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.OpenExportedExcelFiles;
-		chkExportBinaryData.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ExportBinaryData;
-		chkFastSaveGridResults.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.FastSaveGridResults;
+		chkEnabled.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().Enabled;
+		chkClosePleaseWait.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ClosePleaseWait;
+		chkOpenFilesWhenDone.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().OpenExportedExcelFiles;
+		chkExportBinaryData.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ExportBinaryData;
+		chkFastSaveGridResults.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().FastSaveGridResults;
 		// The folder controls follow the fast-save box here and in
 		// chkFastSaveGridResults_CheckedChanged; both places must agree.
 		btnSelectFolder.Enabled = chkFastSaveGridResults.Checked;
-		chkReplaceNullWithNullText.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ReplaceNullWithNullText;
+		chkReplaceNullWithNullText.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ReplaceNullWithNullText;
 		txtExportFolder.Enabled = chkFastSaveGridResults.Checked;
-		txtExportFolder.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.FastSaveGridResultsFolder;
+		txtExportFolder.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().FastSaveGridResultsFolder;
 		// NumericUpDown throws ArgumentOutOfRangeException if the stored value is outside its
 		// range, 100,000 to 1,048,576 as set in InitializeComponent.
-		nmrMaxRowsPerExcelFile.Value = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.MaxRowsPerExcelFile;
-		chkCreateExcelTable.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.CreateExcelTable;
+		nmrMaxRowsPerExcelFile.Value = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().MaxRowsPerExcelFile;
+		chkCreateExcelTable.Checked = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable;
 		// An empty stored shortcut leaves the link text at its designer value "[?]", which also
 		// keeps the label clickable for assigning one.
-		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerFileShortcut != "")
+		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut != "")
 		{
-			llbAllCellsGridPerFileShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerFileShortcut;
+			llbAllCellsGridPerFileShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut;
 		}
-		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerSheetShortcut != "")
+		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut != "")
 		{
-			llbAllCellsGridPerSheetShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerSheetShortcut;
+			llbAllCellsGridPerSheetShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut;
 		}
-		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerFileShortcut != "")
+		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut != "")
 		{
-			llbSelectedCellsGridPerFileShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerFileShortcut;
+			llbSelectedCellsGridPerFileShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut;
 		}
-		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerSheetShortcut != "")
+		if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerSheetShortcut != "")
 		{
-			llbSelectedCellsGridPerSheetShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerSheetShortcut;
+			llbSelectedCellsGridPerSheetShortcut.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerSheetShortcut;
 		}
 	}
 
@@ -100,7 +100,7 @@ internal sealed class ExcelExportOptionsPage : frmSSMSToolsPackBaseForm
 	/// Copies every control into the shared settings instance, then defers to the base class for
 	/// the result.
 	/// </summary>
-	protected override bool ApplyChanges()
+	protected override bool ApplySettings()
 	{
 		// An empty folder with fast save checked turns fast save off rather than saving a setting
 		// that has nowhere to write; the box is unchecked on screen too, which fires the
@@ -109,25 +109,25 @@ internal sealed class ExcelExportOptionsPage : frmSSMSToolsPackBaseForm
 		{
 			chkFastSaveGridResults.Checked = false;
 		}
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.Enabled = chkEnabled.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().Enabled = chkEnabled.Checked;
 		// The spinner bounds keep this cast within int range; the value always lies between
 		// 100,000 and 1,048,576.
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.MaxRowsPerExcelFile = (int)nmrMaxRowsPerExcelFile.Value;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.FastSaveGridResultsFolder = txtExportFolder.Text;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.FastSaveGridResults = chkFastSaveGridResults.Checked;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.OpenExportedExcelFiles = chkOpenFilesWhenDone.Checked;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ClosePleaseWait = chkClosePleaseWait.Checked;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ExportBinaryData = chkExportBinaryData.Checked;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.CreateExcelTable = chkCreateExcelTable.Checked;
-		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.ReplaceNullWithNullText = chkReplaceNullWithNullText.Checked;
-		return base.ApplyChanges();
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().MaxRowsPerExcelFile = (int)nmrMaxRowsPerExcelFile.Value;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().FastSaveGridResultsFolder = txtExportFolder.Text;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().FastSaveGridResults = chkFastSaveGridResults.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().OpenExportedExcelFiles = chkOpenFilesWhenDone.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ClosePleaseWait = chkClosePleaseWait.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ExportBinaryData = chkExportBinaryData.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable = chkCreateExcelTable.Checked;
+		SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ReplaceNullWithNullText = chkReplaceNullWithNullText.Checked;
+		return base.ApplySettings();
 	}
 
 	private void btnSelectFolder_Click(object sender, EventArgs e)
 	{
 		using FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 		// The browser opens at LastUsedFolder, not at the folder now in the text box.
-		folderBrowserDialog.SelectedPath = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.LastUsedFolder;
+		folderBrowserDialog.SelectedPath = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder;
 		folderBrowserDialog.Description = StringTable.GetString(71210);
 		folderBrowserDialog.ShowNewFolderButton = true;
 		if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
@@ -147,44 +147,44 @@ internal sealed class ExcelExportOptionsPage : frmSSMSToolsPackBaseForm
 
 	private void btnSelectAllCellsGridPerFileShortcut_Click(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblAllCellsGridPerFile.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerFileShortcut);
+		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblAllCellsGridPerFile.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut);
 		if (frmSelectShortcut.ShowDialog() == DialogResult.OK)
 		{
 			llbAllCellsGridPerFileShortcut.Text = frmSelectShortcut.SelectedShortcut;
 			// Shortcut choices are written to the settings as soon as the picker returns OK, not
 			// in ApplyChanges, so they are kept even if the rest of the page's edits are not
 			// applied.
-			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerFileShortcut = frmSelectShortcut.SelectedShortcut;
+			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut = frmSelectShortcut.SelectedShortcut;
 		}
 	}
 
 	private void btnSelectAllCellsGridPerSheetShortcut_Click(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblAllCellsGridPerSheet.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerSheetShortcut);
+		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblAllCellsGridPerSheet.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut);
 		if (frmSelectShortcut.ShowDialog() == DialogResult.OK)
 		{
 			llbAllCellsGridPerSheetShortcut.Text = frmSelectShortcut.SelectedShortcut;
-			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.AllCellsGridPerSheetShortcut = frmSelectShortcut.SelectedShortcut;
+			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut = frmSelectShortcut.SelectedShortcut;
 		}
 	}
 
 	private void btnSelectedCellsGridPerFileShortcut_Click(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblSelectedCellsGridPerFile.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerFileShortcut);
+		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblSelectedCellsGridPerFile.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut);
 		if (frmSelectShortcut.ShowDialog() == DialogResult.OK)
 		{
 			llbSelectedCellsGridPerFileShortcut.Text = frmSelectShortcut.SelectedShortcut;
-			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerFileShortcut = frmSelectShortcut.SelectedShortcut;
+			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut = frmSelectShortcut.SelectedShortcut;
 		}
 	}
 
 	private void btnSelectedCellsGridPerSheetShortcut_Click(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblSelectedCellsGridPerSheet.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerSheetShortcut);
+		using frmSelectShortcut frmSelectShortcut = new frmSelectShortcut(lblSelectedCellsGridPerSheet.Text, SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerSheetShortcut);
 		if (frmSelectShortcut.ShowDialog() == DialogResult.OK)
 		{
 			llbSelectedCellsGridPerSheetShortcut.Text = frmSelectShortcut.SelectedShortcut;
-			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance.SelectedCellsGridPerSheetShortcut = frmSelectShortcut.SelectedShortcut;
+			SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().SelectedCellsGridPerSheetShortcut = frmSelectShortcut.SelectedShortcut;
 		}
 	}
 
