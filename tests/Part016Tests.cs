@@ -111,4 +111,25 @@ public class Part016Tests
         }
         Assert.Equal(false, settings.GetType().GetProperty("FastSaveGridResults").GetValue(settings));
     }
+
+    // The INSERT script page puts back the stored batch size when the text is no number, and
+    // writes a number back on OK.
+    [Fact]
+    public void InsertStatementsPageKeepsTheBatchSizeANumber()
+    {
+        var settings = AddInType("SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings").GetMethod("Current").Invoke(null, null);
+        Set(settings, "BatchSize", 100UL);
+        using (var form = (Form)Activator.CreateInstance(AddInType("InsertStatementsOptionsForm"), true))
+        {
+            var batchSize = Find<TextBox>(form, "txtBatchSize");
+            var leave = form.GetType().GetMethod("txtBatchSize_Leave", BindingFlags.Instance | BindingFlags.NonPublic);
+            batchSize.Text = "-5";
+            leave.Invoke(form, new object[] { batchSize, EventArgs.Empty });
+            Assert.Equal("100", batchSize.Text);
+            batchSize.Text = "250";
+            leave.Invoke(form, new object[] { batchSize, EventArgs.Empty });
+            Assert.True((bool)form.GetType().GetMethod("ApplySettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+        }
+        Assert.Equal(250UL, settings.GetType().GetProperty("BatchSize").GetValue(settings));
+    }
 }

@@ -27,21 +27,21 @@ internal sealed class InsertStatementsOptionsForm : Coupling
     {
         // The base form is given the same shared settings instance that the code below reads and
         // writes.
-        base.Settings = InsertStatementsSettings.GetInstance();
+        base.LocalSettings = InsertStatementsSettings.Current();
 
-        this.chkEnabled.Checked = InsertStatementsSettings.GetInstance().Enabled;
+        this.chkEnabled.Checked = InsertStatementsSettings.Current().Enabled;
 
         //Results
-        this.chkHaveTempTableForScriptResults.Checked = InsertStatementsSettings.GetInstance().HaveTempTableForScriptResults;
-        this.chkAddColumnNamesToSelect.Checked = InsertStatementsSettings.GetInstance().AddColumnNamesToSelect;
-        this.chkUseCultureInvariantFormat.Checked = InsertStatementsSettings.GetInstance().UseCultureInvariantFormat;
-        this.chkExcludeTemporalColumns.Checked = InsertStatementsSettings.GetInstance().ExcludeTemporalColumns;
-        this.chkNotifyClientAfterBatchEnd.Checked = InsertStatementsSettings.GetInstance().NotifyClientAfterBatchEnd;
-        this.chkWrapInTransaction.Checked = InsertStatementsSettings.GetInstance().WrapInTransaction;
+        this.chkHaveTempTableForScriptResults.Checked = InsertStatementsSettings.Current().HaveTempTableForScriptResults;
+        this.chkAddColumnNamesToSelect.Checked = InsertStatementsSettings.Current().AddColumnNamesToSelect;
+        this.chkUseCultureInvariantFormat.Checked = InsertStatementsSettings.Current().UseCultureInvariantFormat;
+        this.chkExcludeTemporalColumns.Checked = InsertStatementsSettings.Current().ExcludeTemporalColumns;
+        this.chkNotifyClientAfterBatchEnd.Checked = InsertStatementsSettings.Current().NotifyClientAfterBatchEnd;
+        this.chkWrapInTransaction.Checked = InsertStatementsSettings.Current().WrapInTransaction;
 
         //datetime formats
         DateTime now = DateTime.Now;
-        foreach (string item in InsertStatementsSettings.GetInstance().DateTimeFormats)
+        foreach (string item in InsertStatementsSettings.Current().DateTimeFormats)
         {
             // The combo lists today's date rendered in each format, while the format string itself
             // is what gets stored. Each entry is selected only when its format equals the stored
@@ -49,7 +49,7 @@ internal sealed class InsertStatementsOptionsForm : Coupling
             DateFormatItem daf = new DateFormatItem(item, now.ToString(item));
             this.cboDateTimeFormat.Items.Add(daf);
 
-            if (daf.Format == InsertStatementsSettings.GetInstance().SelectedDateTimeFormat)
+            if (daf.Format == InsertStatementsSettings.Current().SelectedDateTimeFormat)
             {
                 this.cboDateTimeFormat.SelectedItem = daf;
             }
@@ -58,93 +58,93 @@ internal sealed class InsertStatementsOptionsForm : Coupling
         PopulateEncoding();
 
         //Advanced
-        this.chkTrimGridValues.Checked = InsertStatementsSettings.GetInstance().TrimGridValues;
+        this.chkTrimGridValues.Checked = InsertStatementsSettings.Current().TrimGridValues;
         // This runs after AddColumnNamesToSelect has been loaded. If VALUES is stored as on, the
         // handler unchecks and disables the column-names box, so a stored true for that setting is
         // shown and later saved as false.
-        this.chkUseValuesInsteadOfUnionALL.Checked = InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL;
+        this.chkUseValuesInsteadOfUnionALL.Checked = InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL;
         // NumericUpDown only takes values from 0 to 10 in steps of 0.1. A stored value outside
         // that range makes this assignment throw.
-        this.numMaxBinarySize.Value = InsertStatementsSettings.GetInstance().MaxBinarySize;
+        this.numMaxBinarySize.Value = InsertStatementsSettings.Current().MaxBinarySize;
         // The number box starts disabled from the designer. CheckedChanged fires only on a change,
         // so a stored false keeps it disabled, and a stored true enables it through the handler.
-        this.chkLimitBinarySize.Checked = InsertStatementsSettings.GetInstance().LimitBinarySize;
-        this.txtDataRowPrefix.Text = InsertStatementsSettings.GetInstance().DataRowPrefix;
-        this.txtDataRowSuffix.Text = InsertStatementsSettings.GetInstance().DataRowSuffix;
-        this.txtDataCellPrefix.Text = InsertStatementsSettings.GetInstance().DataCellPrefix;
-        this.txtDataCellSuffix.Text = InsertStatementsSettings.GetInstance().DataCellSuffix;
-        this.txtHeaderCellPrefix.Text = InsertStatementsSettings.GetInstance().HeaderCellPrefix;
-        this.txtHeaderCellSuffix.Text = InsertStatementsSettings.GetInstance().HeaderCellSuffix;
+        this.chkLimitBinarySize.Checked = InsertStatementsSettings.Current().LimitBinarySize;
+        this.txtDataRowPrefix.Text = InsertStatementsSettings.Current().DataRowPrefix;
+        this.txtDataRowSuffix.Text = InsertStatementsSettings.Current().DataRowSuffix;
+        this.txtDataCellPrefix.Text = InsertStatementsSettings.Current().DataCellPrefix;
+        this.txtDataCellSuffix.Text = InsertStatementsSettings.Current().DataCellSuffix;
+        this.txtHeaderCellPrefix.Text = InsertStatementsSettings.Current().HeaderCellPrefix;
+        this.txtHeaderCellSuffix.Text = InsertStatementsSettings.Current().HeaderCellSuffix;
 
         // CSV Grid Scripting
-        this.txtGridPrefix.Text = InsertStatementsSettings.GetInstance().GridPrefix;
-        this.txtGridSuffix.Text = InsertStatementsSettings.GetInstance().GridSuffix;
-        this.txtHeaderRowPrefix.Text = InsertStatementsSettings.GetInstance().HeaderRowPrefix;
-        this.txtHeaderRowSuffix.Text = InsertStatementsSettings.GetInstance().HeaderRowSuffix;
+        this.txtGridPrefix.Text = InsertStatementsSettings.Current().GridPrefix;
+        this.txtGridSuffix.Text = InsertStatementsSettings.Current().GridSuffix;
+        this.txtHeaderRowPrefix.Text = InsertStatementsSettings.Current().HeaderRowPrefix;
+        this.txtHeaderRowSuffix.Text = InsertStatementsSettings.Current().HeaderRowSuffix;
         // Index 0 means column values and 1 means row values, matching the designer's item order.
         // Setting it runs the handler that picks which checkbox to show.
-        this.cmbScriptCellsToCSV.SelectedIndex = InsertStatementsSettings.GetInstance().ScriptCellsToCSVOption;
-        this.chkScriptCellsToCSVWithIn.Checked = InsertStatementsSettings.GetInstance().ScriptCellsToCSVWithIn;
-        this.chkScriptColumnNamesForRowCSV.Checked = InsertStatementsSettings.GetInstance().ScriptColumnNamesForRowCSV;
+        this.cmbScriptCellsToCSV.SelectedIndex = InsertStatementsSettings.Current().ScriptCellsToCSVOption;
+        this.chkScriptCellsToCSVWithIn.Checked = InsertStatementsSettings.Current().ScriptCellsToCSVWithIn;
+        this.chkScriptColumnNamesForRowCSV.Checked = InsertStatementsSettings.Current().ScriptColumnNamesForRowCSV;
 
         //Other
-        this.chkClosePleaseWait.Checked = InsertStatementsSettings.GetInstance().ClosePleaseWait;
-        this.chkAddGO.Checked = InsertStatementsSettings.GetInstance().AddGO;
-        this.chkAddTruncate.Checked = InsertStatementsSettings.GetInstance().AddTruncate;
-        this.txtBatchSize.Text = InsertStatementsSettings.GetInstance().BatchSize.ToString();
-        this.chkIncludeIdentityColumns.Checked = InsertStatementsSettings.GetInstance().IncludeIdentityColumns;
+        this.chkClosePleaseWait.Checked = InsertStatementsSettings.Current().ClosePleaseWait;
+        this.chkAddGO.Checked = InsertStatementsSettings.Current().AddGO;
+        this.chkAddTruncate.Checked = InsertStatementsSettings.Current().AddTruncate;
+        this.txtBatchSize.Text = InsertStatementsSettings.Current().BatchSize.ToString();
+        this.chkIncludeIdentityColumns.Checked = InsertStatementsSettings.Current().IncludeIdentityColumns;
     }
 
-    protected override bool SaveSettings()
+    protected override bool ApplySettings()
     {
-        InsertStatementsSettings.GetInstance().Enabled = this.chkEnabled.Checked;
+        InsertStatementsSettings.Current().Enabled = this.chkEnabled.Checked;
 
         //Results
-        InsertStatementsSettings.GetInstance().HaveTempTableForScriptResults = this.chkHaveTempTableForScriptResults.Checked;
-        InsertStatementsSettings.GetInstance().AddColumnNamesToSelect = this.chkAddColumnNamesToSelect.Checked;
-        InsertStatementsSettings.GetInstance().UseCultureInvariantFormat = this.chkUseCultureInvariantFormat.Checked;
-        InsertStatementsSettings.GetInstance().ExcludeTemporalColumns = this.chkExcludeTemporalColumns.Checked;
-        InsertStatementsSettings.GetInstance().NotifyClientAfterBatchEnd = this.chkNotifyClientAfterBatchEnd.Checked;
-        InsertStatementsSettings.GetInstance().WrapInTransaction = this.chkWrapInTransaction.Checked;
+        InsertStatementsSettings.Current().HaveTempTableForScriptResults = this.chkHaveTempTableForScriptResults.Checked;
+        InsertStatementsSettings.Current().AddColumnNamesToSelect = this.chkAddColumnNamesToSelect.Checked;
+        InsertStatementsSettings.Current().UseCultureInvariantFormat = this.chkUseCultureInvariantFormat.Checked;
+        InsertStatementsSettings.Current().ExcludeTemporalColumns = this.chkExcludeTemporalColumns.Checked;
+        InsertStatementsSettings.Current().NotifyClientAfterBatchEnd = this.chkNotifyClientAfterBatchEnd.Checked;
+        InsertStatementsSettings.Current().WrapInTransaction = this.chkWrapInTransaction.Checked;
 
         //datetime format
-        InsertStatementsSettings.GetInstance().SelectedDateTimeFormat = (this.cboDateTimeFormat.SelectedItem as DateFormatItem).Format;
+        InsertStatementsSettings.Current().SelectedDateTimeFormat = (this.cboDateTimeFormat.SelectedItem as DateFormatItem).Format;
 
         //encoding
-        InsertStatementsSettings.GetInstance().Encoding = this.cboNewStyleEncoding.Text;
+        InsertStatementsSettings.Current().Encoding = this.cboNewStyleEncoding.Text;
 
         //Advanced
-        InsertStatementsSettings.GetInstance().TrimGridValues = this.chkTrimGridValues.Checked;
-        InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL = this.chkUseValuesInsteadOfUnionALL.Checked;
-        InsertStatementsSettings.GetInstance().MaxBinarySize = this.numMaxBinarySize.Value;
-        InsertStatementsSettings.GetInstance().LimitBinarySize = this.chkLimitBinarySize.Checked;
-        InsertStatementsSettings.GetInstance().DataRowPrefix = this.txtDataRowPrefix.Text;
-        InsertStatementsSettings.GetInstance().DataRowSuffix = this.txtDataRowSuffix.Text;
-        InsertStatementsSettings.GetInstance().DataCellPrefix = this.txtDataCellPrefix.Text;
-        InsertStatementsSettings.GetInstance().DataCellSuffix = this.txtDataCellSuffix.Text;
-        InsertStatementsSettings.GetInstance().HeaderCellPrefix = this.txtHeaderCellPrefix.Text;
-        InsertStatementsSettings.GetInstance().HeaderCellSuffix = this.txtHeaderCellSuffix.Text;
+        InsertStatementsSettings.Current().TrimGridValues = this.chkTrimGridValues.Checked;
+        InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL = this.chkUseValuesInsteadOfUnionALL.Checked;
+        InsertStatementsSettings.Current().MaxBinarySize = this.numMaxBinarySize.Value;
+        InsertStatementsSettings.Current().LimitBinarySize = this.chkLimitBinarySize.Checked;
+        InsertStatementsSettings.Current().DataRowPrefix = this.txtDataRowPrefix.Text;
+        InsertStatementsSettings.Current().DataRowSuffix = this.txtDataRowSuffix.Text;
+        InsertStatementsSettings.Current().DataCellPrefix = this.txtDataCellPrefix.Text;
+        InsertStatementsSettings.Current().DataCellSuffix = this.txtDataCellSuffix.Text;
+        InsertStatementsSettings.Current().HeaderCellPrefix = this.txtHeaderCellPrefix.Text;
+        InsertStatementsSettings.Current().HeaderCellSuffix = this.txtHeaderCellSuffix.Text;
 
         // CSV Grid Scripting
-        InsertStatementsSettings.GetInstance().GridPrefix = this.txtGridPrefix.Text;
-        InsertStatementsSettings.GetInstance().GridSuffix = this.txtGridSuffix.Text;
-        InsertStatementsSettings.GetInstance().HeaderRowPrefix = this.txtHeaderRowPrefix.Text;
-        InsertStatementsSettings.GetInstance().HeaderRowSuffix = this.txtHeaderRowSuffix.Text;
-        InsertStatementsSettings.GetInstance().ScriptCellsToCSVOption = this.cmbScriptCellsToCSV.SelectedIndex;
-        InsertStatementsSettings.GetInstance().ScriptCellsToCSVWithIn = this.chkScriptCellsToCSVWithIn.Checked;
-        InsertStatementsSettings.GetInstance().ScriptColumnNamesForRowCSV = this.chkScriptColumnNamesForRowCSV.Checked;
+        InsertStatementsSettings.Current().GridPrefix = this.txtGridPrefix.Text;
+        InsertStatementsSettings.Current().GridSuffix = this.txtGridSuffix.Text;
+        InsertStatementsSettings.Current().HeaderRowPrefix = this.txtHeaderRowPrefix.Text;
+        InsertStatementsSettings.Current().HeaderRowSuffix = this.txtHeaderRowSuffix.Text;
+        InsertStatementsSettings.Current().ScriptCellsToCSVOption = this.cmbScriptCellsToCSV.SelectedIndex;
+        InsertStatementsSettings.Current().ScriptCellsToCSVWithIn = this.chkScriptCellsToCSVWithIn.Checked;
+        InsertStatementsSettings.Current().ScriptColumnNamesForRowCSV = this.chkScriptColumnNamesForRowCSV.Checked;
 
         //Other
-        InsertStatementsSettings.GetInstance().ClosePleaseWait = this.chkClosePleaseWait.Checked;
-        InsertStatementsSettings.GetInstance().AddGO = this.chkAddGO.Checked;
-        InsertStatementsSettings.GetInstance().AddTruncate = this.chkAddTruncate.Checked;
+        InsertStatementsSettings.Current().ClosePleaseWait = this.chkClosePleaseWait.Checked;
+        InsertStatementsSettings.Current().AddGO = this.chkAddGO.Checked;
+        InsertStatementsSettings.Current().AddTruncate = this.chkAddTruncate.Checked;
         // The Leave handler has already put back the last stored value if the text did not parse,
         // so this conversion sees a number.
-        InsertStatementsSettings.GetInstance().BatchSize = Convert.ToUInt64(this.txtBatchSize.Text);
+        InsertStatementsSettings.Current().BatchSize = Convert.ToUInt64(this.txtBatchSize.Text);
 
-        InsertStatementsSettings.GetInstance().IncludeIdentityColumns = this.chkIncludeIdentityColumns.Checked;
+        InsertStatementsSettings.Current().IncludeIdentityColumns = this.chkIncludeIdentityColumns.Checked;
 
-        return base.SaveSettings();
+        return base.ApplySettings();
     }
 
     private void PopulateEncoding()
@@ -158,7 +158,7 @@ internal sealed class InsertStatementsOptionsForm : Coupling
         cboNewStyleEncoding.Items.Add(System.Text.Encoding.UTF8.EncodingName);
         // Items and the saved value are both EncodingName display strings, because Save stores the
         // combo Text. A stored name that is not in this list leaves nothing selected.
-        cboNewStyleEncoding.SelectedItem = InsertStatementsSettings.GetInstance().Encoding;
+        cboNewStyleEncoding.SelectedItem = InsertStatementsSettings.Current().Encoding;
     }
 
     #region Event Handlers
@@ -195,7 +195,7 @@ internal sealed class InsertStatementsOptionsForm : Coupling
         if (!UInt64.TryParse(currentControl.Text, out value))
         {
             //no, force to the generic value, which is reference data
-            currentControl.Text = InsertStatementsSettings.GetInstance().BatchSize.ToString();
+            currentControl.Text = InsertStatementsSettings.Current().BatchSize.ToString();
         }
     }
 
