@@ -6,6 +6,8 @@ namespace PostSharp.Patterns.Diagnostics
 {
     public sealed class LogAttribute : Attribute
     {
+        public int AttributePriority { get; set; }
+        public bool AttributeExclude { get; set; }
     }
 }
 

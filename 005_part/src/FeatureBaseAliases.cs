@@ -21,6 +21,12 @@ global using ExportProgress = DatabaseWorker;
 global using Trio = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
 global using Brace = ServiceLocator;
+// part 016: the option pages' shortcut dialog
+global using Link = HotkeyForm;
+global using frmSelectShortcut = HotkeyForm;
+// part 016: its option pages under the names their owners in 013/014 give them
+global using ge = EdPlusOptionsForm;
+global using ColorSettingsDialog = WindowColoringForm;
 
 using EnvDTE;
 using EnvDTE80;
@@ -220,5 +226,21 @@ public sealed partial class CommandBinder
     public CommandBarControl AddToCommandBar(CommandBar commandBar)
     {
         return this.AddButton(commandBar);
+    }
+}
+
+// part 016
+
+public partial class HotkeyForm
+{
+    /// <summary>The shortcut as chosen, under the name the option pages read.</summary>
+    public string x
+    {
+        get { return this.ShortCut; }
+    }
+
+    public string SelectedShortcut
+    {
+        get { return this.ShortCut; }
     }
 }
