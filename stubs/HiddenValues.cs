@@ -63,3 +63,16 @@ public static partial class PayloadLoader
 {
     public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
+
+// part 015
+public static partial class StringTable
+{
+    public static string fh(int key) => key.ToString(CultureInfo.InvariantCulture);
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class ResourceTables
+{
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}

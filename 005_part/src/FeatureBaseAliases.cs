@@ -19,6 +19,8 @@ global using Doublet = CommandBinder;
 global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
+// part 015: the host's services as the editor features reach them
+global using Twosome = ServiceLocator;
 
 using EnvDTE;
 using EnvDTE80;
@@ -142,5 +144,15 @@ public static partial class ServiceLocator
     public static TextDocument f(Window window)
     {
         return GetWindowTextDocument(window);
+    }
+}
+
+// part 015
+public static partial class ServiceLocator
+{
+    /// <summary>The host's main window, the owner of the features' notices.</summary>
+    public static System.Windows.Forms.IWin32Window e
+    {
+        get { return MainShellWindow; }
     }
 }

@@ -1,6 +1,4 @@
 using PostSharp.Aspects;
-using PostSharp.Extensibility;
-using PostSharp.Aspects.Advices;
 
 using System.Collections.Generic;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
