@@ -21,11 +21,13 @@ internal sealed partial class SqlCommandHandler
 
 	/// <summary>
 	/// Replaces the star with the columns of the tables it stands for; a qualified star (t.*) takes
-	/// only the table with that alias. Tables whose columns the script does not list (their columns
+	/// only the table with that alias. The columns take their table's alias when the query has more
+	/// than one table (or one, if the settings ask for it). Tables whose columns the script does not list (their columns
 	/// are the database's) leave the star as it is, and the key goes on to the editor.
 	/// </summary>
 	private bool c(IVsTextView textView, IVsTextLines buffer, SelectStarExpression selectStar, List<DerivedTableInfo> tables)
 	{
+		bool useAlias = this.UseTableAlias(tables.Count);
 		if (selectStar.Qualifier != null)
 		{
 			string qualifier = string.Join(".", selectStar.Qualifier.Identifiers.Select(identifier => identifier.Value)) + ".";
@@ -35,7 +37,6 @@ internal sealed partial class SqlCommandHandler
 		{
 			return false;
 		}
-		bool useAlias = this.UseTableAlias(tables.Count);
 		string columns = string.Join(", ", tables.SelectMany(table => table.columns.Select(column => (useAlias ? table.quotedAlias : "") + column.Trim())));
 		TSqlParserToken lastToken = selectStar.ScriptTokenStream[selectStar.LastTokenIndex];
 		buffer.CreateEditPoint(selectStar.StartLine - 1, selectStar.StartColumn - 1, out object start);

@@ -16,7 +16,7 @@ namespace Host
     {
         public MenuStrip MenuBar { get; } = new MenuStrip();
         public TreeView Explorer { get; } = new TreeView { Dock = DockStyle.Fill };
-        public RichTextBox Editor { get; } = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
+        public RichTextBox Editor { get; } = new CodeEditor { Dock = DockStyle.Fill, AcceptsTab = true };
         public DataGridView Grid { get; } = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
         public Site ServiceSite { get; } = new Site();
         public Dte Dte { get; }
@@ -79,6 +79,10 @@ namespace Host
             ServiceSite.Add(typeof(SVsShellMonitorSelection), Selection);
             ServiceSite.Add(typeof(SVsTextManager), TextManager);
             ServiceSite.Add(typeof(SVsUIShell), new UIShell(this));
+            var openDocument = new OpenDocument(this);
+            ServiceSite.Add(typeof(SVsUIShellOpenDocument), openDocument);
+            ServiceSite.Add(typeof(IVsUIShellOpenDocument), openDocument);
+            ServiceSite.Add(typeof(SVsRunningDocumentTable), new RunningDocuments(this));
             ObjectExplorer = new Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService(Explorer);
             ServiceSite.Add(typeof(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IObjectExplorerService), ObjectExplorer);
         }
