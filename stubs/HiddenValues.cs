@@ -76,3 +76,9 @@ public static partial class ResourceTables
     public static int GetInt(int key) => key;
     public static float GetFloat(int key) => key;
 }
+
+/// <summary>Hides method bodies (the licence file reader's, the licence text) in the first commit; answers the default.</summary>
+public static partial class Dispatcher
+{
+    public static object q(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
+}
