@@ -49,6 +49,8 @@ public class Part015Tests
     // Two tables: every column takes its table's alias; a qualified star takes its own table's only.
     [InlineData(1, "DECLARE @t TABLE (id int)\nSELECT * FROM @t x, (SELECT 1 AS n) d", Keys.Tab, "DECLARE @t TABLE (id int)\nSELECT x.id, d.n FROM @t x, (SELECT 1 AS n) d")]
     [InlineData(1, "DECLARE @t TABLE (id int)\nSELECT d.* FROM @t x, (SELECT 1 AS n) d", Keys.Tab, "DECLARE @t TABLE (id int)\nSELECT d.n FROM @t x, (SELECT 1 AS n) d")]
+    // A common table expression lists its columns in the script.
+    [InlineData(1, "WITH c AS (SELECT 1 AS a, 2 AS b) SELECT * FROM c", Keys.Tab, "WITH c AS (SELECT 1 AS a, 2 AS b) SELECT a, b FROM c")]
     // A database table's columns are the database's: the star stays and the key is typed.
     [InlineData(1, "SELECT * FROM sys.tables", Keys.Tab, "SELECT *\t FROM sys.tables")]
     public void TheExpansionFollowsItsKeyAndTheTablesItStandsFor(int expandOn, string script, Keys key, string expected)
