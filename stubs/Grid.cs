@@ -28,6 +28,7 @@ namespace Microsoft.SqlServer.Management.UI.Grid
     {
         string GetDataTypeName();
         Type GetFieldType();
+        string GetName();
     }
     /// <summary>A result set's rows as the grid's storage holds them.</summary>
     public class StorageViewBase
@@ -37,6 +38,16 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public StorageViewBase(IList<IColumnInfo> columns, IList<object[]> rows) { this.columns = columns; this.rows = rows; }
         public IColumnInfo GetColumnInfo(int column) => columns[column];
         public object GetCellData(long row, int column) => rows[(int)row][column];
+        public int NumColumns() => columns.Count;
+        public long NumRows() => rows.Count;
+    }
+    /// <summary>A results grid's storage: it holds the storage view of the result set it shows.</summary>
+    public class ResultsGridStorage : IGridStorage
+    {
+        private readonly StorageViewBase m_currentView;
+        public ResultsGridStorage(StorageViewBase view) { m_currentView = view; }
+        public long NumRows() => m_currentView.NumRows();
+        public string GetCellDataAsString(long row, int column) => Convert.ToString(m_currentView.GetCellData(row, column));
     }
     public class GridControl : Control
     {

@@ -64,11 +64,27 @@ public static partial class PayloadLoader
     public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
+// part 009
+public static partial class StringTable
+{
+    public static string fe(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 014
+public static partial class ResourceStringLoader
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class StringTable
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
 // part 015
 public static partial class StringTable
 {
     public static string fh(int key) => key.ToString(CultureInfo.InvariantCulture);
-    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
 public static partial class ResourceTables
