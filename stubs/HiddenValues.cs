@@ -103,6 +103,18 @@ public static partial class ConstantProvider
     public static float GetFloat(int key) => key;
 }
 
+// part 015
+public static partial class StringTable
+{
+    public static string fh(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class ResourceTables
+{
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
 /// <summary>
 /// Hides the licence activation's bodies in the first commit. An activation asks the licence
 /// server, and here nothing grants a licence: both activations are refused (they throw), and the
@@ -134,4 +146,10 @@ namespace SSMSToolsPackFeatures.WindowColoring.Services
         public const string Options_FieldRequirements_DuplicateRows = nameof(Options_FieldRequirements_DuplicateRows);
         public const string Options_TXT_Reg_Posistion_Value_Alert = nameof(Options_TXT_Reg_Posistion_Value_Alert);
     }
+}
+
+/// <summary>Hides method bodies (the licence file reader's, the licence text) in the first commit; answers the default.</summary>
+public static partial class Dispatcher
+{
+    public static object q(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
 }

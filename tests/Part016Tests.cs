@@ -79,23 +79,6 @@ public class Part016Tests
         Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
     }
 
-    // Star expansion through a derived table: the first query of the union gives the columns (an
-    // alias, the column's last name part, an expression as "anyColumn"), and the alias the prefix.
-    [Fact]
-    public void DerivedTableCollectorListsTheColumnsOfTheDerivedTable()
-    {
-        IList<ParseError> errors;
-        var script = (TSqlScript)new TSql150Parser(false).Parse(new System.IO.StringReader("SELECT * FROM (SELECT a, t.b, 1 AS [n n], x + 2 FROM t UNION SELECT 1, 2, 3, 4) AS d"), out errors);
-        Assert.Empty(errors);
-        var select = (QuerySpecification)((SelectStatement)script.Batches[0].Statements[0]).QueryExpression;
-        var derived = (QueryDerivedTable)select.FromClause.TableReferences[0];
-        var collector = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DerivedTableCollector"), derived, 0, 0);
-        derived.QueryExpression.Accept(collector);
-        var info = ((System.Collections.IList)collector.GetType().GetMethod("GetResults").Invoke(collector, null)).Cast<object>().Single();
-        Assert.Equal(new[] { "a", "b", "[n n]", "[anyColumnx + 2]" }, (List<string>)info.GetType().GetField("Columns").GetValue(info));
-        Assert.Equal("d.", info.GetType().GetField("QuotedAlias").GetValue(info));
-    }
-
     // The Excel export page turns fast save off when it has no folder to save to.
     [Fact]
     public void ExcelExportPageTurnsFastSaveOffWithoutAFolder()

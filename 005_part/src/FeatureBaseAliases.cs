@@ -27,6 +27,8 @@ global using frmSelectShortcut = HotkeyForm;
 // part 016: its option pages under the names their owners in 013/014 give them
 global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
+// part 015: the host's services as the editor features reach them
+global using Twosome = ServiceLocator;
 
 using EnvDTE;
 using EnvDTE80;
@@ -242,5 +244,15 @@ public partial class HotkeyForm
     public string SelectedShortcut
     {
         get { return this.ShortCut; }
+    }
+}
+
+// part 015
+public static partial class ServiceLocator
+{
+    /// <summary>The host's main window, the owner of the features' notices.</summary>
+    public static System.Windows.Forms.IWin32Window e
+    {
+        get { return MainShellWindow; }
     }
 }

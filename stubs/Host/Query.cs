@@ -119,6 +119,15 @@ namespace Host
         public int Filters => chain.Count - 1;
         public int AddCommandFilter(IOleCommandTarget filter, out IOleCommandTarget next) { next = chain[chain.Count - 1]; chain.Add(filter); return VSConstants.S_OK; }
         public int RemoveCommandFilter(IOleCommandTarget filter) => chain.IndexOf(filter) > 0 && chain.Remove(filter) ? VSConstants.S_OK : VSConstants.E_INVALIDARG;
+        public int GetBuffer(out IVsTextLines buffer) { buffer = Fwd.Wrap<IVsTextLines>(new TextLines(Window.Editor)); return VSConstants.S_OK; }
+
+        /// <summary>The caret's line and column (0-based).</summary>
+        public int GetCaretPos(out int line, out int column)
+        {
+            line = Window.Editor.GetLineFromCharIndex(Window.Editor.SelectionStart);
+            column = Window.Editor.SelectionStart - Window.Editor.GetFirstCharIndexFromLine(line);
+            return VSConstants.S_OK;
+        }
 
         /// <summary>Runs a standard editor command through the chain; S_OK when a filter handled it.</summary>
         public int Exec(VSConstants.VSStd2KCmdID command, IntPtr argument = default(IntPtr))

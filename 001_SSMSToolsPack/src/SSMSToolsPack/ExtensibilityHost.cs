@@ -27,6 +27,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new SqlFormatPackage(this));
 			// part 013
 			this.handlers.Add(new ScreenshotAddIn(this));
+			// part 015: SELECT * expansion on Tab and Enter in the query editors
+			new SqlCommandHandler();
 		}
 	}
 }
