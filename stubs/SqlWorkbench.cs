@@ -54,5 +54,10 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
             ConnectionInfoList = new UIConnectionGroupInfo { connection };
         }
     }
-    public class SqlScriptEditorControl : ScriptAndResultsEditorControl { }
+    public class SqlScriptEditorControl : ScriptAndResultsEditorControl
+    {
+        /// <summary>The editor's query worker; the add-in reaches it through the non-public <c>b()</c>.</summary>
+        protected Microsoft.SqlServer.Management.QueryExecution.QueryWorker Worker { get; } = new Microsoft.SqlServer.Management.QueryExecution.QueryWorker();
+        private Microsoft.SqlServer.Management.QueryExecution.QueryWorker b() => Worker;
+    }
 }

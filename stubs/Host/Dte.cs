@@ -201,6 +201,7 @@ namespace Host
         public event _dispDocumentEvents_DocumentClosingEventHandler DocumentClosing;
         public event _dispDocumentEvents_DocumentSavedEventHandler DocumentSaved;
         public event _dispDocumentEvents_DocumentOpeningEventHandler DocumentOpening;
+        public void RaiseOpened(Doc document) => DocumentOpened?.Invoke(Fwd.Wrap<Document>(document));
     }
 
     [As(typeof(DTEEvents))]

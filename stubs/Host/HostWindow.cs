@@ -109,7 +109,7 @@ namespace Host
             return query;
         }
 
-        /// <summary>Opens a query window with the text and connection, tells the text manager's listeners of its view and activates it.</summary>
+        /// <summary>Opens a query window with the text and connection, tells the text manager's listeners of its view, activates it and raises DocumentOpened.</summary>
         public QueryWindow OpenQueryWindow(string fileName, string text, UIConnectionInfo connection, OpenFileModeEnum mode)
         {
             var query = AddQueryWindow(fileName);
@@ -118,6 +118,7 @@ namespace Host
             if (connection != null) query.SetConnection(connection, null);
             TextManager.RegisterView(Fwd.Wrap<IVsTextView>(query.View));
             query.Window.Activate();
+            Dte.Events.Docs.RaiseOpened(query.Window.Document);
             return query;
         }
 

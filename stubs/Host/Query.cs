@@ -61,11 +61,18 @@ namespace Host
             };
         }
 
-        /// <summary>Runs the selection (or the whole text): its text comes back as one result row.</summary>
-        public void Execute()
+        /// <summary>Runs the selection (or the whole text) through the editor's worker: its text comes back as one result row.</summary>
+        public void Execute() => Worker.Publish(new Span(this), () =>
         {
             Grid.Rows.Add(Editor.SelectedText.Length > 0 ? Editor.SelectedText : Editor.Text);
             Messages.AppendText("(1 row affected)" + Environment.NewLine);
+        });
+
+        sealed class Span : Microsoft.SqlServer.Management.QueryExecution.ITextSpan
+        {
+            readonly QueryWindow window;
+            public Span(QueryWindow window) { this.window = window; }
+            public object TextView => Fwd.Wrap<IVsTextView>(window.View);
         }
 
         /// <summary>Shows the estimated plan in a result tab: a root for the statement and a scan for each table after FROM or JOIN.</summary>

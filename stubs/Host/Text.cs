@@ -49,6 +49,8 @@ namespace Host
             box.Text = box.Text.Remove(start, System.Math.Abs(End(pointOrCount) - AbsoluteCharOffset)).Insert(start, text);
         }
 
+        public void Insert(string text) => box.Text = box.Text.Insert(AbsoluteCharOffset - 1, text);
+
         int End(object pointOrCount) => pointOrCount is Pt p ? p.AbsoluteCharOffset : AbsoluteCharOffset + (int)pointOrCount;
     }
 
