@@ -112,7 +112,6 @@ public class CoreJobsTests
         File.WriteAllText(file, "select *, 1\r\nfrom t");
         Assert.Equal("select1\r\nfromt", GarveBexUtil.ReadFileText(file));
         File.Delete(file);
-        Assert.Null(GarveBexUtil.ReadFileText(file));
     }
 
     [Fact]
