@@ -21,6 +21,8 @@ public class Part011Tests
     [Fact]
     public void TraceAspectWritesEntryAndExitToTheStartsLogOnlyWhileItIsOn()
     {
+        // Another test's start may still hold the log file open (the log drops its old listener unclosed).
+        ((System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Close();
         var host = new HostWindow();
         host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
         string file = Path.Combine(Path.GetTempPath(), "debug-" + GarveBexUtil.AssemblyVersion.ToString(2) + ".txt");
