@@ -62,6 +62,12 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public int GetStorageColumnIndexByUIIndex(int column) => column;
         public long FirstVisibleRow { get; private set; }
         public void EnsureCellIsVisible(long row, int column) { FirstVisibleRow = row; }
+        /// <summary>The current cell: where the first selected block starts; -1, -1 without a selection.</summary>
+        public void GetCurrentCell(out long row, out int column)
+        {
+            row = SelectedCells.Count > 0 ? SelectedCells[0].OriginalY : -1;
+            column = SelectedCells.Count > 0 ? SelectedCells[0].OriginalX : -1;
+        }
         private void ClearBlockSelection() { SelectedCells = new BlockOfCellsCollection(); }
     }
 }

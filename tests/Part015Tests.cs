@@ -70,4 +70,56 @@ public class Part015Tests
         Assert.Equal(script, ExpandInEditor(expandOn, script, key, out bool handled));
         Assert.False(handled);
     }
+
+    // The export feature, created at the start, puts its commands on the add-in's menu; clicked after a query ran, "all
+    // cells, a sheet per grid" writes the host's result grid to one workbook in the fast-save folder.
+    [Fact]
+    public void TheExcelExportCommandWritesTheHostsResultGridToAWorkbook()
+    {
+        var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p015-" + Guid.NewGuid());
+        var settings = Type.GetType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+        void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try
+        {
+            Set("FastSaveGridResults", true);
+            Set("FastSaveGridResultsFolder", folder);
+            Set("OpenExportedExcelFiles", false);
+            host.EditorWindow.Activate();
+            host.Editor.Text = "select 42";
+            host.Dte.ExecuteCommand("Query.Execute");
+            var export = System.Linq.Enumerable.Single(All(host.MenuBar.Items), i => i.Text == "All cells, a sheet per grid");
+            export.PerformClick();
+
+            var path = System.Linq.Enumerable.Single(System.IO.Directory.GetFiles(folder, "*.xlsx"));
+            using (var zip = System.IO.Compression.ZipFile.OpenRead(path))
+            using (var reader = new System.IO.StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+            {
+                var sheet = reader.ReadToEnd();
+                Assert.Contains("<t>Result</t>", sheet);
+                Assert.Contains("<t>select 42</t>", sheet);
+            }
+        }
+        finally
+        {
+            Set("FastSaveGridResults", false);
+            Set("FastSaveGridResultsFolder", "");
+            Set("OpenExportedExcelFiles", true);
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+
+    static System.Collections.Generic.IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
+    {
+        foreach (ToolStripItem item in items)
+        {
+            yield return item;
+            if (item is ToolStripDropDownItem drop)
+                foreach (var sub in All(drop.DropDownItems)) yield return sub;
+        }
+    }
 }

@@ -29,6 +29,11 @@ global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
 // part 015: the host's services as the editor features reach them
 global using Twosome = ServiceLocator;
+// Excel export (part 015's ExcelExportPage; the wait form is 012's, the info button's dialog 016's
+// SettingsForm, as 012's ExcelExportForm opens it from the same button)
+global using WorkCallback = ExcelExportPage.ExportHandler;
+global using InfoDialog = SettingsForm;
+global using Triple = DatabaseWorker;
 
 using EnvDTE;
 using EnvDTE80;
@@ -254,5 +259,31 @@ public static partial class ServiceLocator
     public static System.Windows.Forms.IWin32Window e
     {
         get { return MainShellWindow; }
+    }
+}
+
+// Excel export
+
+public partial class DatabaseWorker
+{
+    /// <summary>The exported file the worker carries, under the name the export page reads.</summary>
+    public object ExportedFile
+    {
+        get { return this.Tag; }
+    }
+}
+
+/// <summary>The aspects part 012's woven PleaseWaitForm calls, one per woven method, created by a().</summary>
+internal static class AspectHelper
+{
+    public static WovenAspect b;
+    public static WovenAspect d;
+    public static WovenAspect f;
+
+    public static void a()
+    {
+        b = new WovenAspect();
+        d = new WovenAspect();
+        f = new WovenAspect();
     }
 }

@@ -234,8 +234,8 @@ public partial class ExcelExporter
 		this.worksheet = worksheet;
 
 		// A default Trio is used when none is given, so progress reporting never finds a null
-		// worker during export.
-		this.worker = worker ?? new Trio();
+		// worker during export; it reports progress, as the export calls ReportProgress.
+		this.worker = worker ?? new Trio { WorkerReportsProgress = true };
 
 		PartNames = new List<string>();
 	}

@@ -73,19 +73,19 @@ public partial class ExcelExportPage : Quadruple
 
     private void _ExportAllResultSetsToClipboard(String sourceConnection, Boolean withHeaders)
     {
-        base.platformSpecific.standardButtons.reconnectOnActOnConnection();
+        base.b.Watcher.UpdateSelectedTab();
 
-        var resultSets = base.platformSpecific.standardButtons.NewQuery.QueryDocument.CurrentResults;
+        var resultSets = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
 
         // The row limit per file comes from the shared settings at the time of each export.
-        var exporter = new GridExporter(sourceConnection, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
+        var exporter = new ExcelExporter(sourceConnection, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
 
-        exporter.ExportGridData(resultSets, withHeaders);
+        exporter.ExportGrids(resultSets, !withHeaders);
 
         if (!ExcelExportSettings.GetInstance().OpenExportedExcelFiles)
             return;
 
-        var exportedFiles = exporter.GeneratedParts;
+        var exportedFiles = exporter.PartNames;
 
         // Listed files that are not on disk are skipped rather than passed to Process.Start, which
         // opens each one with its associated application.
@@ -100,9 +100,9 @@ public partial class ExcelExportPage : Quadruple
 
     private void _ExportAllResultSetsToExcel(String sourceConnection, Boolean withHeaders)
     {
-        base.platformSpecific.standardButtons.reconnectOnActOnConnection();
+        base.b.Watcher.UpdateSelectedTab();
 
-        var resultSets = base.platformSpecific.standardButtons.NewQuery.QueryDocument.CurrentResults;
+        var resultSets = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
 
         // Only grids with a current cell are kept; a negative row or column counts as no
         // selection, so the list may be empty.
@@ -116,14 +116,14 @@ public partial class ExcelExportPage : Quadruple
             return row >= 0 && col >= 0;
         }).ToList();
 
-        var exporter = new GridExporter(sourceConnection, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
+        var exporter = new ExcelExporter(sourceConnection, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
 
-        exporter.ExportGridSelection(selectedResultSets, withHeaders);
+        exporter.ExportSelectedCells(selectedResultSets, !withHeaders);
 
         if (!ExcelExportSettings.GetInstance().OpenExportedExcelFiles)
             return;
 
-        var exportedFiles = exporter.GeneratedParts;
+        var exportedFiles = exporter.PartNames;
 
         foreach (var exportedFile in exportedFiles)
         {

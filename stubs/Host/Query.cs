@@ -64,7 +64,9 @@ namespace Host
         /// <summary>Runs the selection (or the whole text) through the editor's worker: its text comes back as one result row.</summary>
         public void Execute() => Worker.Publish(new Span(this), () =>
         {
-            Grid.Rows.Add(Editor.SelectedText.Length > 0 ? Editor.SelectedText : Editor.Text);
+            var text = Editor.SelectedText.Length > 0 ? Editor.SelectedText : Editor.Text;
+            Grid.Rows.Add(text);
+            ((GridRows)Results.GridStorage).Values.Add(new object[] { text });
             Messages.AppendText("(1 row affected)" + Environment.NewLine);
         });
 
@@ -156,9 +158,19 @@ namespace Host
     public sealed class GridRows : IGridStorage
     {
         readonly DataGridView grid;
-        public GridRows(DataGridView grid) { this.grid = grid; }
+        // The result set's storage view, as the host's results storage holds it: one nvarchar column "Result".
+        readonly StorageViewBase m_currentView;
+        public GridRows(DataGridView grid) { this.grid = grid; m_currentView = new StorageViewBase(new IColumnInfo[] { new ResultColumn() }, Values); }
+        public List<object[]> Values { get; } = new List<object[]>();
         public long NumRows() => grid.Rows.Count;
         public string GetCellDataAsString(long row, int column) => column == 0 ? (row + 1).ToString() : Convert.ToString(grid.Rows[(int)row].Cells[column - 1].Value);
+    }
+
+    sealed class ResultColumn : IColumnInfo
+    {
+        public string GetName() => "Result";
+        public string GetDataTypeName() => "nvarchar";
+        public Type GetFieldType() => typeof(string);
     }
 
     public sealed class QueryResultsControl : TabPage { }

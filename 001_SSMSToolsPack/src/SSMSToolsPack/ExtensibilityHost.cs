@@ -29,6 +29,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ScreenshotAddIn(this));
 			// part 015: SELECT * expansion on Tab and Enter in the query editors
 			new SqlCommandHandler();
+			// part 015: export of the result grids to Excel
+			this.handlers.Add(new ExcelExportPage(this));
 		}
 	}
 }
