@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.ExcelExport;
 
 public partial class ExcelExportPage
