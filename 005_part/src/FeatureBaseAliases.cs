@@ -144,3 +144,52 @@ public static partial class ServiceLocator
         return GetWindowTextDocument(window);
     }
 }
+
+// part 012
+public partial class AddInConnector
+{
+    public ScriptWindowManager v
+    {
+        get { return this.Mapper; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar h
+    {
+        get { return this.ToolBar; }
+    }
+}
+
+public partial class ScriptWindowManager
+{
+    public UIConnectionGroupInfo g
+    {
+        get { return this.ConnectionGroupInfo; }
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static System.Windows.Forms.IWin32Window d
+    {
+        get { return MainShellWindow; }
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>
+    /// The connection as text: the XML that UIConnectionInfo writes of itself, with its name.
+    /// </summary>
+    public static string e(UIConnectionInfo connectionInfo)
+    {
+        var text = new System.Text.StringBuilder();
+        using (var writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+        {
+            connectionInfo.SaveToStream(writer, true);
+        }
+        return text.ToString();
+    }
+}

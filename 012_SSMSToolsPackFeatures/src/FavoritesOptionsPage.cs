@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Xml.Linq;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public class FavoritesOptionsPage : PackageBase
+public partial class FavoritesOptionsPage : PackageBase
 {
     private object view;
 
@@ -22,7 +22,7 @@ public class FavoritesOptionsPage : PackageBase
         }
     }
 
-    public override void SaveSettings()
+    public override void Initialize()
     {
         // The tool window must already exist. Its visibility is read at save time and then
         // persisted together with the connection list.
@@ -30,7 +30,7 @@ public class FavoritesOptionsPage : PackageBase
         global::SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings.GetInstance().Save();
     }
 
-    public override void LoadSettings()
+    public void LoadSettings()
     {
         (this.view as IFavoritesView).f();
     }

@@ -23,6 +23,7 @@ namespace Host
             MainWindow = new Win(host, host, null);
             Commands = new Commands(host);
             CommandBars = new Bars(host);
+            Windows = new WinList(host);
         }
         public string FullName => typeof(Dte).Assembly.Location;
         public string Name => "Host";
@@ -36,6 +37,7 @@ namespace Host
         public IEnumerable AddIns => new object[0];
         public Commands Commands { get; }
         public Bars CommandBars { get; }
+        public WinList Windows { get; }
         public Evts Events { get; } = new Evts();
         public Undo UndoContext { get; } = new Undo();
         public void ExecuteCommand(string name, string args = "") => Commands.Find(name).Exec();
@@ -51,7 +53,7 @@ namespace Host
         }
     }
 
-    [As(typeof(Window))]
+    [As(typeof(Window), typeof(Window2))]
     public sealed class Win
     {
         readonly HostWindow host;

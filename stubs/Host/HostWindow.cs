@@ -17,6 +17,8 @@ namespace Host
         public MenuStrip MenuBar { get; } = new MenuStrip();
         public TreeView Explorer { get; } = new TreeView { Dock = DockStyle.Fill };
         public RichTextBox Editor { get; } = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
+        /// <summary>The query editor's control (the document view of its frame): holds the editor and the window's connection.</summary>
+        public Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl EditorControl { get; } = new Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl { Dock = DockStyle.Fill };
         public DataGridView Grid { get; } = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
         public Site ServiceSite { get; } = new Site();
         public Dte Dte { get; }
@@ -33,7 +35,9 @@ namespace Host
             Text = "SQL editor host (stand-in)";
             Width = 1000; Height = 700;
             var panes = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
-            panes.Panel1.Controls.Add(Editor);
+            EditorControl.Controls.Add(Editor);
+            panes.Panel1.Controls.Add(EditorControl);
+            Selection.DocumentFrame = Fwd.Wrap<IVsWindowFrame>(new Frame(EditorControl));
             panes.Panel2.Controls.Add(Grid);
             split.Panel1.Controls.Add(Explorer);
             split.Panel2.Controls.Add(panes);

@@ -57,7 +57,9 @@ namespace Host
         public int AdviseSelectionEvents(IVsSelectionEvents sink, out uint cookie) { Sinks[cookie = ++next] = sink; return 0; }
         public uint AdviseSelectionEvents(IVsSelectionEvents sink) { AdviseSelectionEvents(sink, out var cookie); return cookie; }
         public int UnadviseSelectionEvents(uint cookie) => Sinks.Remove(cookie) ? 0 : unchecked((int)0x80070057);
-        public int GetCurrentElementValue(uint element, out object value) { value = null; return 0; }
+        /// <summary>The frame of the active document (the query editor's), set by the host.</summary>
+        public object DocumentFrame { get; set; }
+        public int GetCurrentElementValue(uint element, out object value) { value = element == (uint)Microsoft.VisualStudio.VSConstants.VSSELELEMID.SEID_DocumentFrame ? DocumentFrame : null; return 0; }
     }
 
     /// <summary>SVsTextManager, with the connection point for IVsTextManagerEvents.</summary>

@@ -25,6 +25,8 @@ namespace SSMSToolsPack
 			// Each feature registers its commands when it is created; the connector lets it go at
 			// disconnect.
 			this.handlers.Add(new SqlFormatPackage(this));
+			// part 012
+			this.handlers.Add(new FavoritesOptionsPage(this));
 		}
 	}
 }

@@ -1,0 +1,42 @@
+// Host stand-in: the host's tool windows (Windows2.CreateToolWindow2) and the document frame of the
+// query editor, through which the add-in reaches the editor's control and its connection.
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.VisualStudio.Shell.Interop;
+
+namespace Host
+{
+    [As(typeof(Windows2), typeof(EnvDTE.Windows))]
+    public sealed class WinList
+    {
+        readonly HostWindow host;
+        public WinList(HostWindow host) { this.host = host; }
+
+        /// <summary>Creates the control of the named class from the assembly and shows it in a tool window of its own (hidden at first).</summary>
+        public Win CreateToolWindow2(AddIn addIn, string assembly, string className, string caption, string guidPosition, ref object control)
+        {
+            control = Assembly.LoadFrom(assembly).CreateInstance(className);
+            var form = new Form { Text = caption, Owner = host, ShowInTaskbar = false, Visible = false };
+            ((Control)control).Dock = DockStyle.Fill;
+            form.Controls.Add((Control)control);
+            form.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; form.Hide(); } };
+            return new Win(host, form, null, caption);
+        }
+    }
+
+    /// <summary>The query editor's window frame: its document view is the editor control.</summary>
+    [As(typeof(IVsWindowFrame))]
+    public sealed class Frame
+    {
+        readonly Control docView;
+        public Frame(Control docView) { this.docView = docView; }
+        public int GetProperty(int propid, out object pvar)
+        {
+            pvar = propid == (int)__VSFPROPID.VSFPROPID_DocView ? docView : null;
+            return 0;
+        }
+    }
+}
