@@ -20,7 +20,8 @@ public class Part012Tests
     }
 
     // Favourite connections: at the start the feature creates its tool window and fills it from the
-    // saved list; its command on the editor's menu adds the query window's connection. Saving the
+    // saved list; its command on the editor's menu adds the query window's connection, coloured by
+    // the window colouring rules. Saving the
     // list writes element names read from the hidden table, which the stand-in answers with digits,
     // not XML names, so the save stops there.
     [Fact]
@@ -45,10 +46,28 @@ public class Part012Tests
             add.PerformClick();             // no connection in the query window: nothing is added
             Assert.Equal(saved, connList.GetValue(settings));
 
-            host.EditorControl.SetConnection(new UIConnectionInfo { ServerName = "second-server" }, null);
+            // The new favourite takes the window colour of the connection's rules: a server-only rule
+            // matches and the search goes on; a later rule that also names the database wins.
+            var colouring = Settings("SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings");
+            void Set(string name, params string[] values)
+            {
+                var list = new System.Collections.Specialized.StringCollection();
+                list.AddRange(values);
+                colouring.GetType().GetProperty(name).SetValue(colouring, list);
+            }
+            colouring.GetType().GetProperty("Enabled").SetValue(colouring, true);
+            Set("ServerName", "other", "^SEC.*", "second-server#master");
+            Set("StripIsRegex", "False", "True", "False");
+            Set("ColoringEnabled", "True", "True", "True");
+            Set("StripColor", "-16776961", "-65536", "-16744448");  // blue, red, green
+            var connection = new UIConnectionInfo { ServerName = "second-server" };
+            connection.AdvancedOptions["DATABASE"] = "master";
+            host.EditorControl.SetConnection(connection, null);
             var error = Assert.Throws<XmlException>(() => add.PerformClick());
             Assert.Contains("'3'", error.Message);
             Assert.Equal(saved, connList.GetValue(settings));
+            var added = ((System.Collections.IList)view.GetType().GetProperty("Connections", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))[1];
+            Assert.Equal(System.Drawing.Color.FromArgb(-16744448), added.GetType().GetField("CustomColor").GetValue(added));
         }
         finally
         {
