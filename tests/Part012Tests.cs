@@ -75,4 +75,34 @@ public class Part012Tests
             Application.DoEvents();
         }
     }
+
+    // The favourites' window: hidden at the start when the settings say so, shown by its command on
+    // the add-in's toolbar, and its visibility saved when the host unloads the add-in.
+    [Fact]
+    public void FavouritesWindowShowsOnItsCommandAndItsVisibilityIsSavedAtUnload()
+    {
+        var settings = Settings("SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings");
+        var visible = settings.GetType().GetProperty("IsVisibleOnStartup");
+        settings.GetType().GetProperty("ConnList").SetValue(settings, "<f/>");
+        visible.SetValue(settings, false);
+
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try
+        {
+            var window = host.OwnedForms.Single(f => f.Controls.OfType<FavoritesView>().Any());
+            Assert.False(window.Visible);
+            host.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).Single(i => i.Text == "34101").PerformClick();
+            Assert.True(window.Visible);
+            host.UnloadAddIn();
+            Assert.True((bool)visible.GetValue(settings));
+        }
+        finally
+        {
+            host.Close();
+            Application.DoEvents();
+        }
+    }
 }
