@@ -62,14 +62,9 @@ public static partial class IntConstants
 public static partial class StringTable
 {
     public static string fh(int key) => key.ToString(CultureInfo.InvariantCulture);
-    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
 public static partial class IntConstants
 {
     public static int fl(int key) => key;
-    public static float fn(int key) => key;
-    public static double fo(int key) => key;
-    public static int Get(int key) => key;
-    public static int Value(int key) => key;
 }

@@ -66,7 +66,7 @@ public class Part012Tests
             var error = Assert.Throws<XmlException>(() => add.PerformClick());
             Assert.Contains("'3'", error.Message);
             Assert.Equal(saved, connList.GetValue(settings));
-            var added = ((System.Collections.IList)view.GetType().GetProperty("Connections", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))[1];
+            var added = ((System.Collections.IList)view.GetType().GetField("connections", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))[1];
             Assert.Equal(System.Drawing.Color.FromArgb(-16744448), added.GetType().GetField("CustomColor").GetValue(added));
         }
         finally

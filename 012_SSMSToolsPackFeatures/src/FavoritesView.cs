@@ -33,11 +33,6 @@ public class FavoritesView : UserControl, IFavoritesView
         this.Controls.Add(this.list);
     }
 
-    internal IList<FavoriteConnection> Connections
-    {
-        get { return this.connections; }
-    }
-
     void IFavoritesView.b(FavoriteConnection connection)
     {
         connection.Id = Guid.NewGuid();
