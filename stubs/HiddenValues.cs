@@ -58,12 +58,103 @@ public static partial class IntConstants
     public static int fi(int key) => key;
 }
 
-// part 012
+// part 011
+public static partial class PayloadLoader
+{
+    public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 009
+public static partial class StringTable
+{
+    public static string fe(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 014
+public static partial class ResourceStringLoader
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class StringTable
+{
+    public static string GetString(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+// part 013
+public static partial class ArrayDataAccess
+{
+    public static int GetIntElement(int key) => key;
+}
+
+// part 016
+public static partial class StringTable
+{
+    public static string fj(int key) => key.ToString(CultureInfo.InvariantCulture);
+    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
+}
+
+public static partial class ConstantProvider
+{
+    public static int fn(int key) => key;
+    public static float fp(int key) => key;
+    public static double fq(int key) => key;
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
+// part 015
 public static partial class StringTable
 {
     public static string fh(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
+public static partial class ResourceTables
+{
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
+/// <summary>
+/// Hides the licence activation's bodies in the first commit. An activation asks the licence
+/// server, and here nothing grants a licence: both activations are refused (they throw), and the
+/// values answer the default.
+/// </summary>
+public static partial class Silent
+{
+    public static bool UseAlternate => false;
+    public static string Source => null;
+    public static void Activate(string key) => throw new System.InvalidOperationException("Activation refused.");
+    public static void ActivateDemo() => throw new System.InvalidOperationException("Activation refused.");
+}
+
+/// <summary>Hides the licence's register and deactivate bodies in the first commit; they answer the default.</summary>
+public class ConfirmHandler
+{
+    public void a() { }
+    public void b() { }
+}
+
+namespace SSMSToolsPackFeatures.WindowColoring.Services
+{
+    /// <summary>The window colouring page's texts, not in the first commit; each answers its own name.</summary>
+    public static class ColorizeStrings
+    {
+        public const string Options_VersionText = nameof(Options_VersionText);
+        public const string Options_TXT_Grid_ApplyColorAllServers = nameof(Options_TXT_Grid_ApplyColorAllServers);
+        public const string Options_FieldRequirements_InvalidRegex = nameof(Options_FieldRequirements_InvalidRegex);
+        public const string Options_FieldRequirements_DuplicateRows = nameof(Options_FieldRequirements_DuplicateRows);
+        public const string Options_TXT_Reg_Posistion_Value_Alert = nameof(Options_TXT_Reg_Posistion_Value_Alert);
+    }
+}
+
+/// <summary>Hides method bodies (the licence file reader's, the licence text) in the first commit; answers the default.</summary>
+public static partial class Dispatcher
+{
+    public static object q(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
+}
+
+// part 012
 public static partial class IntConstants
 {
     public static int fl(int key) => key;

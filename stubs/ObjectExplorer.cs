@@ -40,10 +40,15 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     public interface INavigableItem { INavigationContext Context { get; } }
     public interface IExplorerHierarchy { INavigableItem Root { get; } }
     public interface IFilterStorage { }
+    /// <summary>A tree node that draws its own icons (part 016's custom folders).</summary>
+    public interface INodeWithIcon { System.Drawing.Icon Icon { get; } System.Drawing.Icon SelectedIcon { get; } int State { get; } }
     /// <summary>Used by the add-in only to find this assembly.</summary>
     public class SupportedServerCollection { }
     public class HierarchyObject : IMenuHandler
     {
+        // The add-in looks this list up with binding flags from its hidden table; their stand-in (key 123)
+        // has no Instance bit, so the stand-in's list is static. It holds the host's own descriptors.
+        private static ArrayList _hookDescriptors = new ArrayList();
         public readonly Dictionary<string, object> Children = new Dictionary<string, object>();
         public void AddChild(string name, object child) { Children[name] = child; }
     }

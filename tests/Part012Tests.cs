@@ -62,7 +62,7 @@ public class Part012Tests
             Set("StripColor", "-16776961", "-65536", "-16744448");  // blue, red, green
             var connection = new UIConnectionInfo { ServerName = "second-server" };
             connection.AdvancedOptions["DATABASE"] = "master";
-            host.EditorControl.SetConnection(connection, null);
+            host.Queries[0].SetConnection(connection, null);
             var error = Assert.Throws<XmlException>(() => add.PerformClick());
             Assert.Contains("'3'", error.Message);
             Assert.Equal(saved, connList.GetValue(settings));

@@ -18,7 +18,17 @@ global using CommandControl = CommandBinder;
 global using Doublet = CommandBinder;
 global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
+global using Trio = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
+global using Brace = ServiceLocator;
+// part 016: the option pages' shortcut dialog
+global using Link = HotkeyForm;
+global using frmSelectShortcut = HotkeyForm;
+// part 016: its option pages under the names their owners in 013/014 give them
+global using ge = EdPlusOptionsForm;
+global using ColorSettingsDialog = WindowColoringForm;
+// part 015: the host's services as the editor features reach them
+global using Twosome = ServiceLocator;
 
 using EnvDTE;
 using EnvDTE80;
@@ -145,6 +155,108 @@ public static partial class ServiceLocator
     }
 }
 
+// part 014
+public partial class DatabaseWorker
+{
+    /// <summary>The status line, under the name the features' exporters set it.</summary>
+    public string g
+    {
+        get { return this.Status; }
+        set { this.Status = value; }
+    }
+
+    public int i
+    {
+        get { return this.Progress; }
+    }
+}
+
+// part 013
+public abstract partial class SettingsSerializer
+{
+    /// <summary>The owner, under the name part 013's features use.</summary>
+    public AddInConnector Host
+    {
+        get { return this.Owner; }
+    }
+}
+
+public partial class AddInConnector
+{
+    public CommandBarSet Menus
+    {
+        get { return this.Controller; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar RootMenu
+    {
+        get { return this.MainBar; }
+    }
+
+    public CommandBar MenuBar
+    {
+        get { return this.MainBar; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBinder AddCommand(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+
+    /// <summary>The popup with this caption on the bar, added at its end when the bar has none.</summary>
+    public CommandBarPopup GetPopup(CommandBar menuCommands, string caption)
+    {
+        foreach (CommandBarControl control in menuCommands.Controls)
+        {
+            if (control is CommandBarPopup popup && popup.Caption == caption)
+            {
+                return popup;
+            }
+        }
+        return this.AddPopupAtEnd(menuCommands, caption);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AddToCommandBar(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+}
+
+// part 016
+
+public partial class HotkeyForm
+{
+    /// <summary>The shortcut as chosen, under the name the option pages read.</summary>
+    public string x
+    {
+        get { return this.ShortCut; }
+    }
+
+    public string SelectedShortcut
+    {
+        get { return this.ShortCut; }
+    }
+}
+
+// part 015
+public static partial class ServiceLocator
+{
+    /// <summary>The host's main window, the owner of the features' notices.</summary>
+    public static System.Windows.Forms.IWin32Window e
+    {
+        get { return MainShellWindow; }
+    }
+}
+
 // part 012
 public partial class AddInConnector
 {
@@ -162,28 +274,12 @@ public partial class CommandBarSet
     }
 }
 
-public partial class ScriptWindowManager
-{
-    public UIConnectionGroupInfo g
-    {
-        get { return this.ConnectionGroupInfo; }
-    }
-}
-
-public static partial class ServiceLocator
-{
-    public static System.Windows.Forms.IWin32Window d
-    {
-        get { return MainShellWindow; }
-    }
-}
-
 public static partial class ServiceLocator
 {
     /// <summary>
     /// The connection as text: the XML that UIConnectionInfo writes of itself, with its name.
     /// </summary>
-    public static string e(UIConnectionInfo connectionInfo)
+    public static string ConnectionInfoToXml(UIConnectionInfo connectionInfo)
     {
         var text = new System.Text.StringBuilder();
         using (var writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))

@@ -1,11 +1,9 @@
-// Host stand-in: the host's tool windows (Windows2.CreateToolWindow2) and the document frame of the
-// query editor, through which the add-in reaches the editor's control and its connection.
+// Host stand-in: the host's tool windows (Windows2.CreateToolWindow2): the add-in's control in a window of its own.
 using System;
 using System.Reflection;
 using System.Windows.Forms;
 using EnvDTE;
 using EnvDTE80;
-using Microsoft.VisualStudio.Shell.Interop;
 
 namespace Host
 {
@@ -24,19 +22,6 @@ namespace Host
             form.Controls.Add((Control)control);
             form.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; form.Hide(); } };
             return new Win(host, form, null, caption);
-        }
-    }
-
-    /// <summary>The query editor's window frame: its document view is the editor control.</summary>
-    [As(typeof(IVsWindowFrame))]
-    public sealed class Frame
-    {
-        readonly Control docView;
-        public Frame(Control docView) { this.docView = docView; }
-        public int GetProperty(int propid, out object pvar)
-        {
-            pvar = propid == (int)__VSFPROPID.VSFPROPID_DocView ? docView : null;
-            return 0;
         }
     }
 }
