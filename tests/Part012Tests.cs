@@ -105,4 +105,47 @@ public class Part012Tests
             Application.DoEvents();
         }
     }
+
+    // Search in the results grid: the command on the query editor's toolbar opens the search form;
+    // a search selects the matching cells of the window's result grids, and next/previous step
+    // through them one by one.
+    [Fact]
+    public void GridSearchSelectsTheMatchingCellsAndStepsThroughThem()
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        Form form = null;
+        try
+        {
+            var query = host.Queries[0];
+            foreach (var row in new[] { "a needle", "hay", "needle too" }) query.Grid.Rows.Add(row);
+            host.EditorWindow.Activate();
+            host.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).Single(i => i.Text == "F").PerformClick();
+            Application.DoEvents();
+            form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "SearchForm");
+            T Field<T>(string name) => (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+            Field<TextBox>("searchTextBox").Text = "needle";
+            Field<ComboBox>("scopeComboBox").SelectedIndex = 3;    // the fourth search type: the cell contains the text
+            Field<Button>("searchButton").PerformClick();
+
+            Assert.Equal(new long[] { 0, 2 }, query.Results.SelectedCells.Select(c => c.Y).ToArray());
+            Assert.Equal("1/2", Field<Label>("matchInfoLabel").Text);
+            Field<Button>("nextButton").PerformClick();
+            Assert.Equal(new long[] { 2 }, query.Results.SelectedCells.Select(c => c.Y).ToArray());
+            Assert.Equal("2/2", Field<Label>("matchInfoLabel").Text);
+            Field<Button>("nextButton").PerformClick();         // past the last match nothing changes
+            Assert.Equal("2/2", Field<Label>("matchInfoLabel").Text);
+            Field<Button>("previousButton").PerformClick();
+            Assert.Equal(new long[] { 0 }, query.Results.SelectedCells.Select(c => c.Y).ToArray());
+            Assert.Equal("1/2", Field<Label>("matchInfoLabel").Text);
+        }
+        finally
+        {
+            form?.Close();
+            host.Close();
+            Application.DoEvents();
+        }
+    }
 }

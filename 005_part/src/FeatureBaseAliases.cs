@@ -80,7 +80,7 @@ public partial class CommandBarSet
 /// The registry's commands under the names the features use. The registry's own short names
 /// (c, d, f, ...) are its command bars, so the features reach the commands through this view.
 /// </summary>
-public interface IFeatureCommands
+public partial interface IFeatureCommands
 {
     CommandBinder d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style);
 
@@ -287,5 +287,70 @@ public static partial class ServiceLocator
             connectionInfo.SaveToStream(writer, true);
         }
         return text.ToString();
+    }
+}
+
+public partial interface IFeatureCommands
+{
+    /// <summary>The query editor's toolbar.</summary>
+    CommandBar g { get; }
+}
+
+public sealed partial class CommandRegistry
+{
+    CommandBar IFeatureCommands.g
+    {
+        get { return this.Bars["SQL Editor"]; }
+    }
+}
+
+public partial class AddInConnector
+{
+    public TabControlLocator z
+    {
+        get { return this.Watcher; }
+    }
+}
+
+public partial class TabControlLocator
+{
+    public void a()
+    {
+        this.UpdateSelectedTab();
+    }
+
+    public GridTabLocator c
+    {
+        get { return this.SelectedTab; }
+    }
+}
+
+public partial class GridTabLocator
+{
+    public TabGridHost f
+    {
+        get { return this.GridTabHost; }
+    }
+}
+
+public partial class TabGridHost
+{
+    public System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> c
+    {
+        get { return this.GridControls; }
+    }
+
+    public void b()
+    {
+        this.ClearGridSelections();
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>The host's main window, the owner of the search form.</summary>
+    public static System.Windows.Forms.IWin32Window d
+    {
+        get { return MainShellWindow; }
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Finds the result tab and the messages tab by the runtime type name of the tab page.
 /// </summary>
-public class GridTabLocator
+public partial class GridTabLocator
 {
     private TabControl _tabControl;
     private TabGridHost _query_result_gridsManager;

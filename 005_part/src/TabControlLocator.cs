@@ -5,7 +5,7 @@ using EnvDTE;
 /// <summary>
 /// Finds the first tab control under a query editor window and wraps it as a result tab strip.
 /// </summary>
-public class TabControlLocator
+public partial class TabControlLocator
 {
 	private AddInConnector		connector;
 

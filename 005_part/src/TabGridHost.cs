@@ -11,7 +11,7 @@ using System.Reflection;
 /// Wraps one result tab page and the grid controls found under it, collected once when the wrapper
 /// is built.
 /// </summary>
-public class TabGridHost
+public partial class TabGridHost
 {
     private IList<GridControl> _gridControls;
     private TabPage _tabpage;

@@ -10,7 +10,7 @@ using SSMSToolsPackFeatures.Search;
 /// Search dialog. Past searches feed the text box's autocomplete, and navigation raises events that
 /// the owner handles.
 /// </summary>
-internal sealed class SearchForm : Form
+internal sealed partial class SearchForm : Form
 {
     private AutoCompleteStringCollection searchHistory;
     private EventHandler searchRequested;

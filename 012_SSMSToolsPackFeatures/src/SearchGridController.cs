@@ -17,7 +17,7 @@ public partial class SearchGridController : PackageBase
 	private CommandBarButton searchButton;
 	private IList<KeyValuePair<IntPtr, BlockOfCells>> searchResults;
 	private int currentResultIndex;
-	public override ApplicationSettingsBase SearchSettings
+	public override ApplicationSettingsBase Settings
 	{
 		get
 		{
@@ -88,7 +88,7 @@ public partial class SearchGridController : PackageBase
 		// start until this one finishes.
 		searchForm.SetConfirmEnabled(false);
 		searchForm.FormClosed += new FormClosedEventHandler(this.OnSearchFormClosed);
-		this.searchResults = base.b.z.c.f.c(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
+		this.searchResults = base.b.z.c.f.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
 		searchForm.SetTotalPages(this.searchResults.Count);
 		// With matches, the form shows position 1 of Count; with none, it shows 0 of 0.
 		if (this.searchResults.Count != 0)

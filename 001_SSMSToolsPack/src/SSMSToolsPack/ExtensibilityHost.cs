@@ -27,6 +27,7 @@ namespace SSMSToolsPack
 			this.handlers.Add(new SqlFormatPackage(this));
 			// part 012
 			this.handlers.Add(new FavoritesOptionsPage(this));
+			this.handlers.Add(new SearchGridController(this));
 			// part 013
 			this.handlers.Add(new ScreenshotAddIn(this));
 			// part 015: SELECT * expansion on Tab and Enter in the query editors
