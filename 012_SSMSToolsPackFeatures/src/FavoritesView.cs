@@ -46,12 +46,19 @@ public class FavoritesView : UserControl, IFavoritesView
     /// <summary>
     /// Reads the list back in the form SerializeConnections writes it: one child element per
     /// connection, its id, ticks and sort order as attributes (in that order) and the connection
-    /// as the element's text.
+    /// as the element's text. A blank setting is an empty list (Mono's settings file keeps the
+    /// default list's XML text as blank).
     /// </summary>
     void IFavoritesView.f()
     {
         this.connections.Clear();
-        XDocument document = XDocument.Parse(FavoriteConnectionsSettings.GetInstance().ConnList);
+        string text = FavoriteConnectionsSettings.GetInstance().ConnList;
+        if (string.IsNullOrWhiteSpace(text))
+        {
+            this.ShowConnections();
+            return;
+        }
+        XDocument document = XDocument.Parse(text);
         foreach (XElement element in document.Root.Elements())
         {
             XAttribute[] attributes = element.Attributes().ToArray();
