@@ -21,9 +21,8 @@ public class Part012Tests
 
     // Favourite connections: at the start the feature creates its tool window and fills it from the
     // saved list; its command on the editor's menu adds the query window's connection, coloured by
-    // the window colouring rules. Saving the
-    // list writes element names read from the hidden table, which the stand-in answers with digits,
-    // not XML names, so the save stops there.
+    // the window colouring rules. Saving the list writes element names read from the hidden table,
+    // which the stand-in answers with digits, not XML names, so the save stops there.
     [Fact]
     public void FavouritesLoadAtStartAndAddTakesTheWindowsConnection()
     {
