@@ -153,3 +153,9 @@ public static partial class Dispatcher
 {
     public static object q(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
 }
+
+// part 012
+public static partial class IntConstants
+{
+    public static int fl(int key) => key;
+}

@@ -29,9 +29,8 @@ global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
 // part 015: the host's services as the editor features reach them
 global using Twosome = ServiceLocator;
-// Excel export (part 015's ExcelExportPage; the wait form is 012's, the info button's dialog 016's
-// SettingsForm, as 012's ExcelExportForm opens it from the same button)
-global using WorkCallback = ExcelExportPage.ExportHandler;
+// Excel export (part 015's ExcelExportPage): the info button's dialog is 016's SettingsForm, as
+// 012's ExcelExportForm opens it from the same button; the worker under 013/015's name
 global using InfoDialog = SettingsForm;
 global using Triple = DatabaseWorker;
 
@@ -85,7 +84,7 @@ public partial class CommandBarSet
 /// The registry's commands under the names the features use. The registry's own short names
 /// (c, d, f, ...) are its command bars, so the features reach the commands through this view.
 /// </summary>
-public interface IFeatureCommands
+public partial interface IFeatureCommands
 {
     CommandBinder d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style);
 
@@ -262,6 +261,104 @@ public static partial class ServiceLocator
     }
 }
 
+// part 012
+public partial class AddInConnector
+{
+    public ScriptWindowManager v
+    {
+        get { return this.Mapper; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar h
+    {
+        get { return this.ToolBar; }
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>
+    /// The connection as text: the XML that UIConnectionInfo writes of itself, with its name.
+    /// </summary>
+    public static string ConnectionInfoToXml(UIConnectionInfo connectionInfo)
+    {
+        var text = new System.Text.StringBuilder();
+        using (var writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+        {
+            connectionInfo.SaveToStream(writer, true);
+        }
+        return text.ToString();
+    }
+}
+
+public partial interface IFeatureCommands
+{
+    /// <summary>The query editor's toolbar.</summary>
+    CommandBar g { get; }
+}
+
+public sealed partial class CommandRegistry
+{
+    CommandBar IFeatureCommands.g
+    {
+        get { return this.Bars["SQL Editor"]; }
+    }
+}
+
+public partial class AddInConnector
+{
+    public TabControlLocator z
+    {
+        get { return this.Watcher; }
+    }
+}
+
+public partial class TabControlLocator
+{
+    public void a()
+    {
+        this.UpdateSelectedTab();
+    }
+
+    public GridTabLocator c
+    {
+        get { return this.SelectedTab; }
+    }
+}
+
+public partial class GridTabLocator
+{
+    public TabGridHost f
+    {
+        get { return this.GridTabHost; }
+    }
+}
+
+public partial class TabGridHost
+{
+    public System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> c
+    {
+        get { return this.GridControls; }
+    }
+
+    public void b()
+    {
+        this.ClearGridSelections();
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>The host's main window, the owner of the search form.</summary>
+    public static System.Windows.Forms.IWin32Window d
+    {
+        get { return MainShellWindow; }
+    }
+}
+
 // Excel export
 
 public partial class DatabaseWorker
@@ -270,20 +367,5 @@ public partial class DatabaseWorker
     public object ExportedFile
     {
         get { return this.Tag; }
-    }
-}
-
-/// <summary>The aspects part 012's woven PleaseWaitForm calls, one per woven method, created by a().</summary>
-internal static class AspectHelper
-{
-    public static WovenAspect b;
-    public static WovenAspect d;
-    public static WovenAspect f;
-
-    public static void a()
-    {
-        b = new WovenAspect();
-        d = new WovenAspect();
-        f = new WovenAspect();
     }
 }

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Xml.Linq;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public class FavoritesOptionsPage : PackageBase
+public partial class FavoritesOptionsPage : PackageBase
 {
     private object view;
 
@@ -22,7 +22,7 @@ public class FavoritesOptionsPage : PackageBase
         }
     }
 
-    public override void SaveSettings()
+    public override void Initialize()
     {
         // The tool window must already exist. Its visibility is read at save time and then
         // persisted together with the connection list.
@@ -30,7 +30,7 @@ public class FavoritesOptionsPage : PackageBase
         global::SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings.GetInstance().Save();
     }
 
-    public override void LoadSettings()
+    public void LoadSettings()
     {
         (this.view as IFavoritesView).f();
     }
@@ -69,7 +69,7 @@ public class FavoritesOptionsPage : PackageBase
             // Ticks are stored as a long, which keeps full precision but not the DateTime kind.
             xelement.Add(new XAttribute(StringTable.fh(33458), connection.CreatedOn.Ticks));
             // The connection info is stored as element text, beside the attributes.
-            xelement.Value = NodeWeight.e(connection.ConnectionInfo);
+            xelement.Value = NodeWeight.ConnectionInfoToXml(connection.ConnectionInfo);
             xelement.Add(new XAttribute(StringTable.fh(33460), connection.SortOrder));
             xdocument.Root.Add(xelement);
         }

@@ -63,7 +63,7 @@ public partial class ExcelExportPage : Quadruple
 
         // The handler, folder and header flag go to the progress dialog, and this method returns
         // only after that dialog closes.
-        using (var frm = new PleaseWaitForm(exportHandler, exportPath, withHeaders))
+        using (var frm = new PleaseWaitForm(new WorkCallback(exportHandler), exportPath, withHeaders))
         {
             frm.ShowDialog();
         }

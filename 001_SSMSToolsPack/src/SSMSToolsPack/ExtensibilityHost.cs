@@ -25,6 +25,9 @@ namespace SSMSToolsPack
 			// Each feature registers its commands when it is created; the connector lets it go at
 			// disconnect.
 			this.handlers.Add(new SqlFormatPackage(this));
+			// part 012
+			this.handlers.Add(new FavoritesOptionsPage(this));
+			this.handlers.Add(new SearchGridController(this));
 			// part 013
 			this.handlers.Add(new ScreenshotAddIn(this));
 			// part 015: SELECT * expansion on Tab and Enter in the query editors
