@@ -29,6 +29,9 @@ global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
 // part 015: the host's services as the editor features reach them
 global using Twosome = ServiceLocator;
+// the options dialog (issues 17, 18): 015 ToolSettings opens 016 OptionsForm with itself
+global using SettingsController = ToolSettings;
+global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribute;
 
 using EnvDTE;
 using EnvDTE80;
@@ -254,5 +257,47 @@ public static partial class ServiceLocator
     public static System.Windows.Forms.IWin32Window e
     {
         get { return MainShellWindow; }
+    }
+}
+
+// the options dialog (issues 17, 18)
+public abstract partial class SettingsSerializer
+{
+    /// <summary>The owner, whose features are the settings sections the backup goes through.</summary>
+    public AddInConnector Registry
+    {
+        get { return this.Owner; }
+    }
+
+    public System.Configuration.ApplicationSettingsBase CurrentSettings
+    {
+        get { return this.Settings; }
+    }
+
+    /// <summary>Called when the settings were loaded anew (the other parts' copies of this base).</summary>
+    public virtual void OnLoaded()
+    {
+    }
+
+    public void RaiseReloadConfigurationEvent()
+    {
+        this.OnLoaded();
+    }
+}
+
+public partial class AddInConnector
+{
+    public System.Collections.Generic.IEnumerable<SettingsSerializer> Sections
+    {
+        get { return this.handlers; }
+    }
+}
+
+public partial class SettingsDialogBase
+{
+    /// <summary>Applies the page's settings for the options dialog that shows the page.</summary>
+    internal bool Apply()
+    {
+        return this.ApplySettings();
     }
 }

@@ -261,7 +261,7 @@ public class NodeMenuItem : ToolStripMenuItem
 	}
 }
 
-public class SettingsDialogBase : Form
+public partial class SettingsDialogBase : Form
 {
 	protected ApplicationSettingsBase LocalSettings;
 	private System.ComponentModel.IContainer components;

@@ -33,7 +33,7 @@ public partial class ToolSettings : Quadruple
     }
 
     [LogInvocation]
-    public override ApplicationSettingsBase CurrentSettings
+    public override ApplicationSettingsBase Settings
     {
         get { return GeneralSettings.Current; }
     }

@@ -29,6 +29,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ScreenshotAddIn(this));
 			// part 015: SELECT * expansion on Tab and Enter in the query editors
 			new SqlCommandHandler();
+			// the options dialog (issues 17, 18): options, about and version check on the add-in's menu
+			this.handlers.Add(new ToolSettings(this));
 		}
 	}
 }

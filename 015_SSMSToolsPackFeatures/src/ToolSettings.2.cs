@@ -1,0 +1,60 @@
+/// <summary>
+/// The general options feature as the connector creates it at its start: the add-in's menu gets
+/// the options dialog, the about box and the version check, and the options dialog reaches the
+/// settings backup through the names it calls.
+/// </summary>
+public partial class ToolSettings
+{
+    public ToolSettings(AddInConnector owner) : base(owner)
+    {
+        if (base.b.w.g != null)
+        {
+            CommandControl settings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackSettings", "Options", "Options", 0, "");
+            settings.d(base.b.w.g, base.b.w.g.Controls.Count + 1, true);
+            settings.a(new CommandControl.ClickHandler(this.ShowSettingsDialog));
+            CommandControl about = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackAbout", "About", "About", 0, "");
+            about.c(base.b.w.g);
+            about.a(new CommandControl.ClickHandler(this.ShowAboutDialog));
+            CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackCheckForUpdates", "Check for updates", "Check for updates", 0, "");
+            update.c(base.b.w.g);
+            update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
+        }
+    }
+
+    /// <summary>The latest version as the add-in's web service gives it.</summary>
+    private string VersionCheck(bool closeOnError)
+    {
+        string version;
+        ServiceClient.Instance.DownloadVersionInfo(out version);
+        return version;
+    }
+
+    public static string LogFolder
+    {
+        get { return LogDirectory; }
+    }
+
+    public bool ExportSettings()
+    {
+        return this.ExportToFile();
+    }
+
+    public bool ImportSettings()
+    {
+        return this.ImportFromFile();
+    }
+
+    /// <summary>Every section's settings back to their defaults, saved, and the sections told so.</summary>
+    public bool ResetSettings()
+    {
+        foreach (SettingsSerializer section in base.Registry.Sections)
+        {
+            if (section.CurrentSettings != null)
+            {
+                section.CurrentSettings.Reset();
+                section.RaiseReloadConfigurationEvent();
+            }
+        }
+        return true;
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Host;
+using Xunit;
+
+public class OptionsDialogTests
+{
+    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items) =>
+        items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? All(d.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
+
+    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+    // The options command on the add-in's menu opens the options dialog with the built option
+    // pages beside General; a page's setting changed in the dialog is saved by the dialog's OK.
+    [Fact]
+    public void TheOptionsCommandShowsTheBuiltPagesAndOkSavesAPageSetting()
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        var settings = Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var enabled = settings.GetType().GetProperty("Enabled");
+        enabled.SetValue(settings, false);
+        string[] tabs = null;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            // The dialog is modal: the test acts in it once it is open.
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "OptionsForm");
+            if (dialog == null) return;
+            timer.Stop();
+            var pages = Field<TabControl>(dialog, "tabsFeatures");
+            tabs = pages.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
+            var editorPage = pages.TabPages[1].Controls.Cast<Control>().Single();
+            Field<CheckBox>(editorPage, "enabledCheckBox").Checked = true;
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+        };
+        try
+        {
+            timer.Start();
+            All(host.MenuBar.Items).Single(i => i.Text == "Options").PerformClick();
+            Assert.Equal(new[] { "General", "Editor", "Insert Statements", "Excel Export", "Format T-SQL" }, tabs);
+            Assert.Equal(true, enabled.GetValue(settings));
+        }
+        finally
+        {
+            timer.Dispose();
+            enabled.SetValue(settings, false);
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+}
