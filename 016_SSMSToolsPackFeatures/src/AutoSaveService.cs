@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Timers;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.Shell;
 using PostSharp.Patterns.Diagnostics;
 using SSMSToolsPackFeatures.SqlHistory;
@@ -36,13 +37,13 @@ internal sealed partial class AutoSaveService
     private void ScanOpenTabs()
     {
         // When tab saving is switched off the interval is left as it was and nothing is saved.
-        if (!ActionLoggerSettings.Instance.TabContentSaveEnabled)
+        if (!ActionLoggerSettings.GetDefault().TabContentSaveEnabled)
             return;
 
         // TabContentSaveInterval is taken as seconds and Timer.Interval is in milliseconds, so a
         // setting of 30 gives 30000. A zero setting makes the Timer throw, since Interval must be
         // greater than zero.
-        var sqlSaveInterval = ActionLoggerSettings.Instance.TabContentSaveInterval * 1000;
+        var sqlSaveInterval = ActionLoggerSettings.GetDefault().TabContentSaveInterval * 1000;
         // Assigning Interval restarts the timer's countdown, so it is written only when the value
         // actually changes.
         if (checkChanges.Interval != sqlSaveInterval)
@@ -54,10 +55,10 @@ internal sealed partial class AutoSaveService
     [Log(AttributeExclude = true)]
     private void SaveExistingFiles()
     {
-        if (!ActionLoggerSettings.Instance.AutoSaveExistingFiles)
+        if (!ActionLoggerSettings.GetDefault().AutoSaveExistingFiles)
             return;
 
-        var rdt = new RunningDocumentTable(Package.Instance);
+        var rdt = new RunningDocumentTable(ServiceCache.ServiceProvider);
 
         foreach (var doc in rdt)
         {

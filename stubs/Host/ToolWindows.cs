@@ -23,5 +23,8 @@ namespace Host
             form.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; form.Hide(); } };
             return new Win(host, form, null, caption);
         }
+
+        /// <summary>The open windows: the query windows of the document well.</summary>
+        public System.Collections.IEnumerator GetEnumerator() => System.Linq.Enumerable.Select(host.Queries, q => Fwd.Wrap<Window>(q.Window)).GetEnumerator();
     }
 }

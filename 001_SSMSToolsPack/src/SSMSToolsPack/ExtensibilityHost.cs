@@ -16,6 +16,8 @@ namespace SSMSToolsPack
 	[ProgId("SSMSToolsPack.Connect")]
 	public class ExtensibilityHost : AddInConnector
 	{
+		private AutoSaveService tabContentSaver;
+
 		public override void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
 		{
 			this.dteInstance = (DTE2)application;
@@ -34,6 +36,8 @@ namespace SSMSToolsPack
 			new SqlCommandHandler();
 			// the options dialog (issues 17, 18): options, about and version check on the add-in's menu
 			this.handlers.Add(new ToolSettings(this));
+			// tab auto-save (016): saves the query windows' texts on its timer
+			this.tabContentSaver = new AutoSaveService(this.dteInstance);
 		}
 	}
 }
