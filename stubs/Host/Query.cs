@@ -204,6 +204,32 @@ namespace Host
         public bool IsMonikerValid(string path) => host.FindQuery(path) != null;
         public uint GetDocumentCookie(string path) => (uint)(host.Queries.IndexOf(host.FindQuery(path)) + 1);
         public void GetDocumentHierarchyItem(uint cookie, out IVsHierarchy hierarchy, out uint itemId) { hierarchy = null; itemId = cookie; }
+        public int GetRunningDocumentsEnum(out IEnumRunningDocuments documents) { documents = Fwd.Wrap<IEnumRunningDocuments>(new DocumentCookies(host.Queries.Count)); return VSConstants.S_OK; }
+
+        /// <summary>A query window's document: its file name; no locks, the document data is none.</summary>
+        public int GetDocumentInfo(uint cookie, out uint flags, out uint readLocks, out uint editLocks, out string moniker, out IVsHierarchy hierarchy, out uint itemId, out IntPtr docData)
+        {
+            flags = readLocks = editLocks = 0;
+            moniker = host.Queries[(int)cookie - 1].Window.Document.FullName;
+            hierarchy = null;
+            itemId = cookie;
+            docData = IntPtr.Zero;
+            return VSConstants.S_OK;
+        }
+    }
+
+    /// <summary>The cookies of the running documents, 1 to the number of query windows.</summary>
+    [As(typeof(IEnumRunningDocuments))]
+    public sealed class DocumentCookies
+    {
+        readonly int count;
+        int next;
+        public DocumentCookies(int count) { this.count = count; }
+        public int Next(uint wanted, uint[] cookies, out uint fetched)
+        {
+            for (fetched = 0; fetched < wanted && next < count; fetched++) cookies[fetched] = (uint)++next;
+            return fetched == wanted ? VSConstants.S_OK : VSConstants.S_FALSE;
+        }
     }
 
     /// <summary>Finds the frame of an open document.</summary>
