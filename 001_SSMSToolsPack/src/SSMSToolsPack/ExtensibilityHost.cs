@@ -16,6 +16,8 @@ namespace SSMSToolsPack
 	[ProgId("SSMSToolsPack.Connect")]
 	public class ExtensibilityHost : AddInConnector
 	{
+		private AutoSaveService tabContentSaver;
+
 		public override void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
 		{
 			this.dteInstance = (DTE2)application;
@@ -36,6 +38,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ToolSettings(this));
 			// part 015: export of the result grids to Excel
 			this.handlers.Add(new ExcelExportPage(this));
+			// tab auto-save (016): saves the query windows' texts on its timer
+			this.tabContentSaver = new AutoSaveService(this.dteInstance);
 		}
 	}
 }
