@@ -57,4 +57,45 @@ public class Part013Tests
             Stop(host);
         }
     }
+    [Fact]
+    public void FindInObjectExplorerReadsTheNameUnderTheCaretAndStopsAtTheTreesConnectionCheck()
+    {
+        var host = Start();
+        var settings = System.Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
+        try
+        {
+            // On the Tools menu and the editor's context menu; the captions are hidden (key digits).
+            var find = All(host.MenuBar.Items).Single(i => i.Text == "66503");
+            Assert.Contains(All(host.Editor.ContextMenuStrip.Items), i => i.Text == "66437");
+            var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "(local)" };
+            Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "master");
+            var query = host.OpenQueryWindow(null, "select *\nfrom dbo.Customers", connection, Microsoft.SqlServer.Management.UI.VSIntegration.Editors.OpenFileModeEnum.Normal);
+            query.Editor.SelectionStart = query.Editor.Text.IndexOf("Customers") + 2;
+            var selected = host.Explorer.SelectedNode;
+
+            // Off by default: the command does nothing.
+            find.PerformClick();
+            // On, with the caret on a keyword ("select"), which parses as no object name: nothing is looked up.
+            Set("Enabled", true);
+            Set("EnableFindInOE", true);
+            query.Editor.SelectionStart = 0;
+            find.PerformClick();
+            Assert.Same(selected, host.Explorer.SelectedNode);
+
+            // On "dbo.Customers": the object catalogue holds nothing here (it loads from the server), so the navigator
+            // is sent to the window's database; it looks up the tree's CheckIfAlreadyConnected with the hidden flags
+            // (14, no Public/NonPublic bit), finds nothing and stops there.
+            query.Editor.SelectionStart = query.Editor.Text.IndexOf("Customers") + 2;
+            var stop = Assert.Throws<System.NullReferenceException>(() => find.PerformClick());
+            Assert.Contains("CheckIfAlreadyConnected", stop.StackTrace);
+            Assert.Same(selected, host.Explorer.SelectedNode);
+        }
+        finally
+        {
+            Set("Enabled", false);
+            Set("EnableFindInOE", false);
+            Stop(host);
+        }
+    }
 }

@@ -414,3 +414,82 @@ public partial class DatabaseWorker
         get { return this.Tag; }
     }
 }
+
+// find in Object Explorer (013 FindInOeCommands): the connector's helpers under the names its
+// commands reach them by
+public partial class AddInConnector
+{
+    public CommandBarSet MenuHelper
+    {
+        get { return this.Controller; }
+    }
+
+    public CommandEventBinder Settings
+    {
+        get { return this.Broker; }
+    }
+
+    public DTE2 ApplicationObject
+    {
+        get { return this.Dte; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandRegistry CommandManager
+    {
+        get { return this.Builder; }
+    }
+
+    public CommandBar ToolsMenu
+    {
+        get { return this.Builder.d; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    /// <summary>The query editor's context menu.</summary>
+    public CommandBar ContextMenu
+    {
+        get { return this.h; }
+    }
+}
+
+public partial class CommandEventBinder
+{
+    public string KeyBindingShortCutPrefix
+    {
+        get { return this.ResolvedName; }
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public void SetExecuteHandler(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+
+    public CommandBarControl AddControlTo(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public CommandBarControl AddControlsTo(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+namespace SSMSToolsPackFeatures.EdPlus
+{
+    internal sealed partial class EdPlusSettings
+    {
+        public static EdPlusSettings GetInstance()
+        {
+            return Default();
+        }
+    }
+}

@@ -36,6 +36,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ToolSettings(this));
 			// part 015: export of the result grids to Excel
 			this.handlers.Add(new ExcelExportPage(this));
+			// find in Object Explorer (013): on the Tools menu and the query editor's context menu
+			new FindInOeCommands(this);
 		}
 	}
 }
