@@ -67,7 +67,7 @@ public class Part013Tests
         {
             // On the Tools menu and the editor's context menu; the captions are hidden (key digits).
             var find = All(host.MenuBar.Items).Single(i => i.Text == "66503");
-            Assert.Contains(All(host.Editor.ContextMenuStrip.Items), i => i.Text == "66437");
+            var findFromContext = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "66437");
             var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "(local)" };
             Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "master");
             var query = host.OpenQueryWindow(null, "select *\nfrom dbo.Customers", connection, Microsoft.SqlServer.Management.UI.VSIntegration.Editors.OpenFileModeEnum.Normal);
@@ -89,6 +89,8 @@ public class Part013Tests
             query.Editor.SelectionStart = query.Editor.Text.IndexOf("Customers") + 2;
             var stop = Assert.Throws<System.NullReferenceException>(() => find.PerformClick());
             Assert.Contains("CheckIfAlreadyConnected", stop.StackTrace);
+            // The context menu's command takes the focused document's frame and stops at the same place.
+            Assert.Contains("CheckIfAlreadyConnected", Assert.Throws<System.NullReferenceException>(() => findFromContext.PerformClick()).StackTrace);
             Assert.Same(selected, host.Explorer.SelectedNode);
         }
         finally
