@@ -40,6 +40,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ExcelExportPage(this));
 			// tab auto-save (016): saves the query windows' texts on its timer
 			this.tabContentSaver = new AutoSaveService(this.dteInstance);
+			// find in Object Explorer (013): on the Tools menu and the query editor's context menu
+			new FindInOeCommands(this);
 		}
 	}
 }
