@@ -32,6 +32,9 @@ global using Twosome = ServiceLocator;
 // the options dialog (issues 17, 18): 015 ToolSettings opens 016 OptionsForm with itself
 global using SettingsController = ToolSettings;
 global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribute;
+// replacement texts: 013's provider and its editor, 016's page
+global using PackageContext = ReplacementTextsProvider;
+global using ReplacementEditorForm = ReplacementTextsForm;
 
 using EnvDTE;
 using EnvDTE80;
@@ -397,5 +400,33 @@ public partial class SettingsDialogBase
     internal bool Apply()
     {
         return this.ApplySettings();
+    }
+}
+
+// replacement texts
+public abstract partial class SettingsSerializer
+{
+    /// <summary>Reads the feature's entries anew from its settings.</summary>
+    public virtual void Reload()
+    {
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>The host's script factory, which knows the active query window's connection.</summary>
+    public static Microsoft.SqlServer.Management.UI.VSIntegration.Editors.IScriptFactory ConnectionWindowManager
+    {
+        get { return ScriptFactory; }
+    }
+}
+
+public partial class SettingsDialogBase
+{
+    /// <summary>The page's settings, under the name the replacement texts' editor sets them.</summary>
+    protected System.Configuration.ApplicationSettingsBase _dialogSettings
+    {
+        get { return this.LocalSettings; }
+        set { this.LocalSettings = value; }
     }
 }

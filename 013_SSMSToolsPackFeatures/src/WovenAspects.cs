@@ -30,3 +30,9 @@ internal static class MethodTable45
         AskFileNameAspect = new WovenAspect();
     }
 }
+
+/// <summary>The aspect that the replacement texts' woven methods call.</summary>
+internal static class LoggingAspect
+{
+    public static readonly WovenAspect Instance = new WovenAspect();
+}

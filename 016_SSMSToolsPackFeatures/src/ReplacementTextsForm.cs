@@ -110,7 +110,7 @@ public class ReplacementTextsForm : Coupling
 	/// skipped because it is the grid's empty new-row entry. On the first bad key this shows a
 	/// message, puts the cursor in that cell for editing and returns false, so nothing is saved.
 	/// </summary>
-	protected override bool ValidateAndSave()
+	protected override bool ApplySettings()
 	{
 		foreach (DataGridViewRow dataGridViewRow in this.ReplacementsDataGridView.Rows)
 		{
@@ -150,7 +150,7 @@ public class ReplacementTextsForm : Coupling
 		// built-in values current.
 		this.SetupReplacementKeyValueTable();
 		this._ReplacementTextsSettings.CheckControls();
-		return base.ValidateAndSave();
+		return base.ApplySettings();
 	}
 	/// <summary>
 	/// Locks the built-in rows after each bind. A new row has a null key, which is treated as ""

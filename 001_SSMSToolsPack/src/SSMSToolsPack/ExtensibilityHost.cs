@@ -34,6 +34,8 @@ namespace SSMSToolsPack
 			new SqlCommandHandler();
 			// the options dialog (issues 17, 18): options, about and version check on the add-in's menu
 			this.handlers.Add(new ToolSettings(this));
+			// replacement texts: the keys in a query window's text replaced with their values
+			this.handlers.Add(new ReplacementTextsProvider(this));
 		}
 	}
 }

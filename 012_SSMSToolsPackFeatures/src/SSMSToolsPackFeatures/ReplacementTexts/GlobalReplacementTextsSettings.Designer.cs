@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.ReplacementTexts {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
-    internal sealed class GlobalReplacementTextsSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class GlobalReplacementTextsSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static GlobalReplacementTextsSettings defaultInstance = ((GlobalReplacementTextsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GlobalReplacementTextsSettings())));
         
