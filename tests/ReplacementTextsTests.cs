@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Configuration;
+using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Xunit;
 
@@ -20,11 +24,14 @@ public class ReplacementTextsTests
         }
     }
 
+    static ApplicationSettingsBase Settings =>
+        (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
+
+    static void Set(string name, object value) => Settings.GetType().GetProperty(name).SetValue(Settings, value);
+
     /// <summary>The saved entries (key, value, is SQL), set before the add-in starts and reads them.</summary>
     static void SetEntries(params string[] entries)
     {
-        var settings = Type.GetType("SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
-        void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
         StringCollection Column(int column)
         {
             var list = new StringCollection();
@@ -57,9 +64,62 @@ public class ReplacementTextsTests
             // $ServerName$ is the connection's user name, as the provider's comment says.
             Assert.Equal("select 'value of key', 'probe'", lines[0]);
             Assert.StartsWith("--SSMSTOOLSPACKERROR: An error occured when replacing SQL QUERY: #SQL# with error: ", lines[1]);
+
+            // Turned off, the feature leaves the text as it is.
+            Set("Enabled", false);
+            query.Editor.Text = "select '#KEY#'";
+            replace.PerformClick();
+            Assert.Equal("select '#KEY#'", query.Editor.Text);
         }
         finally
         {
+            Set("Enabled", true);
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+
+    [Fact]
+    public void AnEntryAddedInTheEditorIsReplacedInTheQueryWindow()
+    {
+        SetEntries();
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        object shownDatabase = null;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            // The editor is modal: the test acts in it once it is open.
+            var editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReplacementTextsForm");
+            if (editor == null) return;
+            timer.Stop();
+            var grid = (DataGridView)editor.GetType().GetField("ReplacementsDataGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+            var table = (DataTable)grid.DataSource;
+            shownDatabase = table.Rows[0]["Value"];
+            table.Rows.Add("#NEW#", false, false, "new value");
+            editor.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+        };
+        try
+        {
+            var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
+            UIConnectionInfoUtil.SetDatabaseName(connection, "db");
+            var query = host.OpenQueryWindow(null, "select '#NEW#'", connection, OpenFileModeEnum.Normal);
+            timer.Start();
+            All(host.MenuBar.Items).Single(i => i.Text == "Replacement Texts").PerformClick();
+            // The editor lists #DBNAME# first, with the active window's database.
+            Assert.Equal("db", shownDatabase);
+
+            All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts").PerformClick();
+            Assert.Equal("select 'new value'", query.Editor.Text);
+        }
+        finally
+        {
+            timer.Dispose();
+            // The editor saved its entry in the user's settings: the test leaves none behind.
+            SetEntries();
+            Settings.Save();
             host.Close();
             Application.DoEvents();
         }
