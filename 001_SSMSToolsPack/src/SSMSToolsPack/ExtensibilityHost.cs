@@ -42,6 +42,8 @@ namespace SSMSToolsPack
 			this.tabContentSaver = new AutoSaveService(this.dteInstance);
 			// find in Object Explorer (013): on the Tools menu and the query editor's context menu
 			new FindInOeCommands(this);
+			// replacement texts: the keys in a query window's text replaced with their values
+			this.handlers.Add(new ReplacementTextsProvider(this));
 		}
 	}
 }
