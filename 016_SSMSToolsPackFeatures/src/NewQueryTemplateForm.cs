@@ -8,7 +8,7 @@ internal sealed class NewQueryTemplateForm : Coupling {
     private PackageContext _context;
     private System.ComponentModel.IContainer components;
     private Label lblInfo;
-    private Quad txtNewQueryTemplate;
+    private LineAwareTextBox txtNewQueryTemplate;
     private Panel pnlTemplate;
     private CheckBox chkEnabled;
     private Button btnFilterSyntax;
@@ -24,7 +24,7 @@ internal sealed class NewQueryTemplateForm : Coupling {
     }
 
     private void LoadSettings() {
-        base.Settings = NewQueryTemplateSettings.Instance();
+        base.LocalSettings = NewQueryTemplateSettings.Instance();
         chkEnabled.Checked = NewQueryTemplateSettings.Instance().Enabled;
         txtNewQueryTemplate.Text = NewQueryTemplateSettings.Instance().NewQueryTemplate;
     }
@@ -37,8 +37,8 @@ internal sealed class NewQueryTemplateForm : Coupling {
         NewQueryTemplateSettings.Instance().Enabled = chkEnabled.Checked;
         // The caret line and column are saved here so that the Shown handler can put the caret
         // back in the same place next time.
-        NewQueryTemplateSettings.Instance().CaretLine = txtNewQueryTemplate.SelectionLine;
-        NewQueryTemplateSettings.Instance().CaretColumn = txtNewQueryTemplate.SelectionColumn;
+        NewQueryTemplateSettings.Instance().CaretLine = txtNewQueryTemplate.CurrentLine;
+        NewQueryTemplateSettings.Instance().CaretColumn = txtNewQueryTemplate.CurrentColumn;
         return result;
     }
 
@@ -46,7 +46,7 @@ internal sealed class NewQueryTemplateForm : Coupling {
         // The editor gets focus first, then the caret is placed, so the restored position is
         // visible when the form opens.
         txtNewQueryTemplate.Focus();
-        txtNewQueryTemplate.Caret(NewQueryTemplateSettings.Instance().CaretLine, NewQueryTemplateSettings.Instance().CaretColumn);
+        txtNewQueryTemplate.SelectLineColumn(NewQueryTemplateSettings.Instance().CaretLine, NewQueryTemplateSettings.Instance().CaretColumn);
     }
 
     private void btnFilterSyntax_Click(object sender, EventArgs e) {
@@ -63,7 +63,7 @@ internal sealed class NewQueryTemplateForm : Coupling {
 
     private void InitializeComponent() {
         lblInfo = new Label();
-        txtNewQueryTemplate = new Quad();
+        txtNewQueryTemplate = new LineAwareTextBox();
         pnlTemplate = new Panel();
         chkEnabled = new CheckBox();
         btnFilterSyntax = new Button();
