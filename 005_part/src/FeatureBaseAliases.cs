@@ -36,6 +36,9 @@ global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribut
 // 012's ExcelExportForm opens it from the same button; the worker under 013/015's name
 global using InfoDialog = SettingsForm;
 global using Triple = DatabaseWorker;
+// replacement texts: 013's provider and its editor, 016's page
+global using PackageContext = ReplacementTextsProvider;
+global using ReplacementEditorForm = ReplacementTextsForm;
 
 using EnvDTE;
 using EnvDTE80;
@@ -412,5 +415,33 @@ public partial class DatabaseWorker
     public object ExportedFile
     {
         get { return this.Tag; }
+    }
+}
+
+// replacement texts
+public abstract partial class SettingsSerializer
+{
+    /// <summary>Reads the feature's entries anew from its settings.</summary>
+    public virtual void Reload()
+    {
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>The host's script factory, which knows the active query window's connection.</summary>
+    public static Microsoft.SqlServer.Management.UI.VSIntegration.Editors.IScriptFactory ConnectionWindowManager
+    {
+        get { return ScriptFactory; }
+    }
+}
+
+public partial class SettingsDialogBase
+{
+    /// <summary>The page's settings, under the name the replacement texts' editor sets them.</summary>
+    protected System.Configuration.ApplicationSettingsBase _dialogSettings
+    {
+        get { return this.LocalSettings; }
+        set { this.LocalSettings = value; }
     }
 }

@@ -36,6 +36,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ToolSettings(this));
 			// part 015: export of the result grids to Excel
 			this.handlers.Add(new ExcelExportPage(this));
+			// replacement texts: the keys in a query window's text replaced with their values
+			this.handlers.Add(new ReplacementTextsProvider(this));
 		}
 	}
 }
