@@ -39,6 +39,8 @@ global using Triple = DatabaseWorker;
 // replacement texts: 013's provider and its editor, 016's page
 global using PackageContext = ReplacementTextsProvider;
 global using ReplacementEditorForm = ReplacementTextsForm;
+// custom scripts: 013's feature opens 016's page
+global using SettingsDialog2 = ScriptSettingsForm;
 
 using EnvDTE;
 using EnvDTE80;
@@ -443,5 +445,76 @@ public partial class SettingsDialogBase
     {
         get { return this.LocalSettings; }
         set { this.LocalSettings = value; }
+    }
+}
+
+// custom scripts
+public abstract partial class SettingsSerializer
+{
+    /// <summary>The owner, under the name part 013's custom scripts use.</summary>
+    public AddInConnector Package
+    {
+        get { return this.Owner; }
+    }
+
+    /// <summary>The settings were saved by the feature's page: the feature takes them anew.</summary>
+    public void First()
+    {
+        this.RaiseReloadConfigurationEvent();
+    }
+}
+
+public partial class AddInConnector
+{
+    public CommandBarSet Shell
+    {
+        get { return this.Controller; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar QueryMenu
+    {
+        get { return this.MainBar; }
+    }
+
+    public CommandRegistry Commands
+    {
+        get { return this.Builder; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBarPopup FindControl(CommandBar menuCommands, string caption)
+    {
+        return this.GetPopup(menuCommands, caption);
+    }
+
+    public CommandBinder AddCommand(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind)
+    {
+        return this.CreateCommand(type, name, caption, toolTip, bitmapId, defaultBind);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AddTo(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public void AddClickHandler(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static System.Windows.Forms.IWin32Window MainWindow
+    {
+        get { return MainShellWindow; }
     }
 }

@@ -88,7 +88,7 @@ public partial class CustomScriptFeature : Quad
 
             // Each pass works on the output of the previous one, so list order matters: text
             // inserted by an earlier value can be matched by a later search text.
-            entry.SetScriptSql(entry.GetScriptSql().Replace(prgInfo.GetSearchText(), prmValue));
+            entry.SetSql(entry.GetSql().Replace(prgInfo.GetSearchText(), prmValue));
         }
     }
 

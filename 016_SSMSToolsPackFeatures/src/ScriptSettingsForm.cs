@@ -47,16 +47,16 @@ internal sealed partial class ScriptSettingsForm : Coupling {
   }
 
   private void LoadSettings() {
-    this.Settings = RunCustomScriptSettings.GetInstance();
+    this._dialogSettings = RunCustomScriptSettings.GetInstance();
     this.checkBoxEnabled.Checked = RunCustomScriptSettings.GetInstance().Enabled;
     this.FillGrid();
     // One tag-list item per catalog entry, with the entry's description shown as its tooltip.
-    foreach (ScriptCatalog.CatalogEntry entry in ScriptCatalog.Entries) {
-      this.listViewTags.Items.Add(entry.GetName()).ToolTipText = entry.GetDescription();
+    foreach (CustomScriptFeature.Replacement entry in CustomScriptFeature.Replacements) {
+      this.listViewTags.Items.Add(entry.GetSearchText()).ToolTipText = entry.GetReplacementText();
     }
   }
 
-  protected override bool SaveSettings() {
+  protected override bool ApplySettings() {
     RunCustomScriptSettings.GetInstance().Enabled = this.checkBoxEnabled.Checked;
     // These lists are parallel, one entry per enabled row at the same index, so all of them are
     // cleared and refilled together.
@@ -85,7 +85,7 @@ internal sealed partial class ScriptSettingsForm : Coupling {
     }
     // Reloads the grid from the lists just written.
     this.FillGrid();
-    return base.SaveSettings();
+    return base.ApplySettings();
   }
 
   private void OnScriptKeyUp(object sender, KeyEventArgs e) {

@@ -38,6 +38,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ExcelExportPage(this));
 			// replacement texts: the keys in a query window's text replaced with their values
 			this.handlers.Add(new ReplacementTextsProvider(this));
+			// custom scripts: run on the selected Object Explorer node, with its values for the script's keys
+			this.handlers.Add(new CustomScriptFeature(this));
 		}
 	}
 }

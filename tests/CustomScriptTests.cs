@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows.Forms;
+using Host;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Xunit;
+
+public class CustomScriptTests
+{
+    [Fact]
+    public void AScriptRunOnTheSelectedExplorerNodeOpensAQueryWindowWithTheNodesValuesAndRunsThere()
+    {
+        // The settings' defaults are not in the first commit (the feature starts off): one script, set to run.
+        var settings = Type.GetType("SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
+        void Set(string name, params string[] values)
+        {
+            var list = new StringCollection();
+            list.AddRange(values);
+            settings.GetType().GetProperty(name).SetValue(settings, list);
+        }
+        settings.GetType().GetProperty("Enabled").SetValue(settings, true);
+        Set("ScriptNames", "Object info");
+        Set("ScriptSQL", "use [/Database/]\\\"select '/Object/', '/Server/'");
+        Set("RunScript", "True");
+        Set("External", "False");
+        Set("ScriptNodes", "0");
+        Set("ScriptPosition", "1");
+
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try
+        {
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
+                .Single(i => i.Text == "Custom Scripts");
+            menu.Close();
+            scripts.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "Object info").PerformClick();
+
+            var query = host.ActiveQuery;
+            Assert.Equal(2, host.Queries.Count);
+            // The stored quote sequence is a line break; each key has the node's value.
+            Assert.Equal("use [master]\nselect 'master', '(local)'", query.Editor.Text);
+            Assert.Equal("master", UIConnectionInfoUtil.GetDatabaseName(query.Connection));
+            Assert.Equal("(local)", query.Connection.ServerName);
+            // A script set to run is executed in its window (the host's execution gives back its text as a row).
+            for (int i = 0; i < 50 && query.Grid.Rows.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.Equal(query.Editor.Text, query.Grid.Rows[0].Cells[0].Value);
+        }
+        finally
+        {
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+}
