@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
@@ -53,6 +54,66 @@ public class CustomScriptTests
         }
         finally
         {
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+
+    // The settings page on the add-in's menu: a script checked in the left-out list is not saved, the
+    // others keep their values, and the node menu lists the saved scripts anew.
+    [Fact]
+    public void ThePageLeavesOutACheckedScriptAndTheNodeMenuFollows()
+    {
+        var settings = Type.GetType("SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
+        StringCollection Get(string name) => (StringCollection)settings.GetType().GetProperty(name).GetValue(settings);
+        void Set(string name, params string[] values)
+        {
+            var list = new StringCollection();
+            list.AddRange(values);
+            settings.GetType().GetProperty(name).SetValue(settings, list);
+        }
+        Set("ScriptNames", "first", "second");
+        Set("ScriptSQL", "select 1", "select 2");
+        Set("RunScript", "True", "False");
+        Set("External", "False", "False");
+        Set("ScriptNodes", "0", "0");
+        Set("ScriptPosition", "1", "2");
+
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ScriptSettingsForm");
+            if (dialog == null) return;
+            timer.Stop();
+            var leftOut = (CheckedListBox)dialog.GetType().GetField("checkedListBoxDisabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            leftOut.SetItemChecked(leftOut.Items.IndexOf("first"), true);
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+        };
+        try
+        {
+            timer.Start();
+            var popup = host.MenuBar.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "55263");
+            popup.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "55217").PerformClick();
+
+            Assert.Equal(new[] { "second" }, Get("ScriptNames").Cast<string>());
+            Assert.Equal(new[] { "select 2" }, Get("ScriptSQL").Cast<string>());
+            Assert.Equal(new[] { "False" }, Get("RunScript").Cast<string>());
+            Assert.Equal(new[] { "2" }, Get("ScriptPosition").Cast<string>());
+
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0];
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Custom Scripts");
+            menu.Close();
+            Assert.Equal(new[] { "second" }, scripts.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text));
+        }
+        finally
+        {
+            timer.Dispose();
             host.Close();
             Application.DoEvents();
         }
