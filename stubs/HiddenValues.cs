@@ -159,3 +159,25 @@ public static partial class IntConstants
 {
     public static int fl(int key) => key;
 }
+
+// part 012: the plan analyzer's rule numbers and texts
+public static partial class IntConstants
+{
+    public static double fo(int key) => key;
+}
+
+namespace SSMSToolsPackFeatures.TextSearch
+{
+    /// <summary>The plan analyzer rules' texts, not in the first commit; each answers its own name.</summary>
+    public static class LocalizedSearch
+    {
+        public const string EnterpriseRule_actualIsBeyondEstimated = nameof(EnterpriseRule_actualIsBeyondEstimated);
+        public const string EnterpriseRule_actualIsBeyondEstimated_Description = nameof(EnterpriseRule_actualIsBeyondEstimated_Description);
+        public const string EnterpriseRule_compileMemory1 = nameof(EnterpriseRule_compileMemory1);
+        public const string EnterpriseRule_compileMemory2 = nameof(EnterpriseRule_compileMemory2);
+        public const string EnterpriseRule_estimateVsActualEqual = nameof(EnterpriseRule_estimateVsActualEqual);
+        public const string EnterpriseRule_estimatedActualOperator = nameof(EnterpriseRule_estimatedActualOperator);
+        public const string EnterpriseRule_estimatedHighNumber1 = nameof(EnterpriseRule_estimatedHighNumber1);
+        public const string EnterpriseRule_estimatedHighNumber2 = nameof(EnterpriseRule_estimatedHighNumber2);
+    }
+}

@@ -154,3 +154,15 @@ namespace PostSharp.Aspects.Internals
     {
     }
 }
+
+// part 012: the woven static constructors of RecordState and ProductItem carry this marker
+namespace PostSharp.Aspects.Internals
+{
+    public sealed class DebuggerAspectGeneratedCodeAttribute : System.Attribute
+    {
+    }
+
+    public class Arguments<T0> : PostSharp.Aspects.Arguments<T0>
+    {
+    }
+}

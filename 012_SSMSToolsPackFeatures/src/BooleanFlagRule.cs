@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 sealed class BooleanFlagRule : Resolver
 {
-	public IList<ProductItem> EvaluateBooleanFlag(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

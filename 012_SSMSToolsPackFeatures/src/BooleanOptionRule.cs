@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 sealed class BooleanOptionRule : Resolver
 {
-	public IList<ProductItem> EvaluateBooleanOption(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

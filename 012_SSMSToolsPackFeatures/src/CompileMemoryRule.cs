@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 sealed class CompileMemoryRule : Resolver
 {
-	public IList<ProductItem> EvaluateCompileMemory(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

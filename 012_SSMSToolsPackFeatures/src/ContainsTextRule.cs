@@ -8,7 +8,7 @@ using System.Linq;
 /// </summary>
 sealed class ContainsTextRule : Resolver
 {
-	public IList<ProductItem> EvaluateContainsText(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

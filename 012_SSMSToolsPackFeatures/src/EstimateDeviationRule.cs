@@ -11,7 +11,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 sealed class EstimateDeviationRule : Resolver
 {
-	public IList<ProductItem> EvaluateEstimateDeviation(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

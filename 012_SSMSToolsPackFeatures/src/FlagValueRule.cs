@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 sealed class FlagValueRule : Resolver
 {
-	public IList<ProductItem> EvaluateFlagValue(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

@@ -12,7 +12,7 @@ internal sealed class MaxSortRowsRule : Resolver
     /// </summary>
     /// <param name="myQaiContext">RecordState class</param>
     /// <returns>List of Query Analysis Itens found</returns>
-    public IList<ProductItem> Validate(RecordState myQaiContext)
+    public IList<ProductItem> Resolve(RecordState myQaiContext)
     {
         List<ProductItem> results = new List<ProductItem>();
         if (!myQaiContext.GetMetadata().ContainsKey(StringTable.fh(15552)))

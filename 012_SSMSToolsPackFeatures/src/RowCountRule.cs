@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 sealed class RowCountRule : Resolver
 {
-	public IList<ProductItem> EvaluateRowCount(RecordState info)
+	public IList<ProductItem> Resolve(RecordState info)
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 

@@ -4,7 +4,7 @@ using System.Linq;
 
 internal sealed class ValueTotalRule : Filter
 {
-    public IList<ProductItem> Evaluate(IList<RecordState> records)
+    public IList<ProductItem> Apply(IList<RecordState> records)
     {
         List<ProductItem> wrns = new List<ProductItem>();
 
@@ -31,7 +31,7 @@ internal sealed class ValueTotalRule : Filter
 
 internal sealed class FirstValueRule : Filter
 {
-    public IList<ProductItem> Evaluate(IList<RecordState> records)
+    public IList<ProductItem> Apply(IList<RecordState> records)
     {
         string retVal =
             (from record in records
@@ -73,7 +73,7 @@ internal sealed partial class SequenceGapRule : Filter
         }
     }
 
-    public IList<ProductItem> Evaluate(IList<RecordState> records)
+    public IList<ProductItem> Apply(IList<RecordState> records)
     {
         RecordSpanState ss = new RecordSpanState();
         List<ProductItem> retWarnings = new List<ProductItem>();
@@ -114,7 +114,7 @@ internal sealed partial class SequenceGapRule : Filter
 
 internal sealed class OperatorCountRule : Filter
 {
-    public IList<ProductItem> Evaluate(IList<RecordState> records)
+    public IList<ProductItem> Apply(IList<RecordState> records)
     {
         List<ProductItem> retWarnings = new List<ProductItem>();
 

@@ -12,7 +12,7 @@ internal sealed class TokenPatternRule : Resolver
     /// </summary>
     /// <param name="myQaiContext">RecordState class</param>
     /// <returns>List of Query Analysis Itens found</returns>
-    public IList<ProductItem> Validate(RecordState myQaiContext)
+    public IList<ProductItem> Resolve(RecordState myQaiContext)
     {
         // An empty list means nothing was found; callers get a list rather than null when the
         // metadata key is absent.

@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.SqlEPA
     /// DefaultSettingValue text is parsed to the property type when no saved value exists.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class EPACustomSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class EPACustomSettings : global::System.Configuration.ApplicationSettingsBase
     {
         
         /// <summary>

@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Host;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
+using Xunit;
+
+public class PlanAnalyzerTests
+{
+    static object Call(object target, string method, params object[] args) => target.GetType().GetMethod(method).Invoke(target, args);
+
+    static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+    [Fact]
+    public void TheRulesReportTheNodesWhosePropertiesCrossTheirThresholds()
+    {
+        // The analyzer's runner, which turns the plan's nodes into records, can't be built (README), so the
+        // records are made here from the plan the host shows, as the runner makes them, and the rules engine runs over them.
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        try
+        {
+            host.Editor.Text = "select * from Orders join Customers on 1 = 1";
+            host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
+            var nodes = All(host.ActiveQuery).OfType<GraphControl>().Single().Nodes.Cast<NodeDisplay>().ToList();
+            nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // over the default 5000
+            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5000"));
+            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1003", "Scan"));
+            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1008", "10001"));            // rows over the default 10000
+
+            var recordType = Type.GetType("RecordState, SSMSAddIn");
+            var records = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(recordType));
+            foreach (var node in nodes)
+            {
+                var record = Activator.CreateInstance(recordType);
+                Call(record, "SetTimestamp", (long)node.ID);
+                Call(record, "SetTitle", node.DisplayName);
+                Call(record, "SetMetadata", node.NodeOriginal.Properties.Cast<PropertyDescriptor>().ToDictionary(p => p.Name, p => (string)p.GetValue(node.NodeOriginal)));
+                records.Add(record);
+            }
+            var found = (IDictionary)Call(Activator.CreateInstance(Type.GetType("PluginRegistry, SSMSAddIn")), "GroupByKey", records);
+
+            string Codes(long id) => string.Join(",", ((IEnumerable)found[id]).Cast<object>().Select(i => Call(i, "GetCode") + ":" + Call(i, "GetName")));
+            Assert.Equal(new long[] { -1, 1, 2 }, found.Keys.Cast<long>().OrderBy(k => k));
+            Assert.Equal("615:EnterpriseRule_compileMemory15000EnterpriseRule_compileMemory2", Codes(1));
+            Assert.Equal("839:EnterpriseRule_estimatedHighNumber110000EnterpriseRule_estimatedHighNumber2", Codes(2));
+            Assert.Equal("", Codes(-1));
+        }
+        finally { host.Close(); Application.DoEvents(); }
+    }
+}
