@@ -41,6 +41,8 @@ global using PackageContext = ReplacementTextsProvider;
 global using ReplacementEditorForm = ReplacementTextsForm;
 // custom scripts: 013's feature opens 016's page
 global using SettingsDialog2 = ScriptSettingsForm;
+// snippets: 013's feature keeps its entries as 015's DocumentInfo
+global using SnippetEntry = DocumentInfo;
 
 using EnvDTE;
 using EnvDTE80;
@@ -595,5 +597,79 @@ public static partial class ServiceLocator
     public static System.Windows.Forms.IWin32Window MainWindow
     {
         get { return MainShellWindow; }
+    }
+}
+
+// snippets: 013's SnippetSettingsPage reaches the command bars and the editor through these names
+public partial class AddInConnector
+{
+    public CommandBarSet CommandLayout
+    {
+        get { return this.Controller; }
+    }
+
+    /// <summary>The expander of the snippet feature, set when the feature is created.</summary>
+    internal SnippetExpander SnippetExpander { get; set; }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar CommandBars
+    {
+        get { return this.MainBar; }
+    }
+
+    public CommandBar MenuCommandBar
+    {
+        get { return this.EditBar; }
+    }
+
+    public CommandRegistry ButtonFactory
+    {
+        get { return this.Builder; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBarPopup FindCommandBarControl(CommandBar menuCommands, string caption)
+    {
+        return this.GetPopup(menuCommands, caption);
+    }
+
+    public CommandBinder AddCommandLayoutButton(vsCommandControlType type, string caption, string name, string toolTip, int bitmapId, string defaultBind)
+    {
+        return this.CreateCommand(type, name, caption, toolTip, bitmapId, defaultBind);
+    }
+
+    public CommandBinder AddStyledCommandLayoutButton(vsCommandControlType type, string caption, string name, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AddCommandLayout(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public void AddCommandBarButtonClickDelegate(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+
+    public CommandBarControl InsertCommandLayout(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static TextDocument GetActiveDocument(Window window)
+    {
+        return GetWindowTextDocument(window);
     }
 }

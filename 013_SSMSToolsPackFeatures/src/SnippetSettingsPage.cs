@@ -12,7 +12,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using SSMSToolsPackFeatures.SqlSnippet;
 
 [ComVisible(false)]
-public class SnippetSettingsPage : Quad
+public partial class SnippetSettingsPage : Quad
 {
     private Dictionary<string, SnippetEntry> lstSnippets;
     private ReplacementTextsProvider dlgCreator;
@@ -70,14 +70,14 @@ public class SnippetSettingsPage : Quad
     private void key_LastWriteTimeUtc(SnippetEntry lstSnippet)
     {
         if (lstSnippet == null) return;
-        if (!lstSnippet.GetLastUsed().HasValue)
+        if (!lstSnippet.GetExpiry().HasValue)
             return;
 
         //Load the xml document
         var xmlDoc = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
         // Matching is case-sensitive and takes the first element, so with duplicate shortcuts only
         // the first one's date is written.
-        var xmlNode = xmlDoc.Root.Elements("SqlSnippet").Where(q => q.Element("ShortCut").Value == lstSnippet.GetShortCut()).FirstOrDefault();
+        var xmlNode = xmlDoc.Root.Elements("SqlSnippet").Where(q => q.Element("ShortCut").Value == lstSnippet.GetName()).FirstOrDefault();
 
         if (xmlNode == null)
             return;
@@ -87,10 +87,10 @@ public class SnippetSettingsPage : Quad
         // The element already found is reused via Element again; either branch leaves exactly one
         // SortDate per matched snippet.
         if (xmlSortNode != null)
-            xmlNode.Element("SortDate").Value = lstSnippet.GetLastUsed().Value.Ticks.ToString();
+            xmlNode.Element("SortDate").Value = lstSnippet.GetExpiry().Value.Ticks.ToString();
         else
         {
-            xmlNode.Add(new XElement("SortDate", lstSnippet.GetLastUsed().Value.Ticks.ToString()));
+            xmlNode.Add(new XElement("SortDate", lstSnippet.GetExpiry().Value.Ticks.ToString()));
         }
 
         //Save the xml document back to settings
@@ -299,16 +299,16 @@ public class SnippetSettingsPage : Quad
         SqlSnippetSettings.GetInstance().Save();
     }
 
-    public override void ImportSettings(XmlDocument document)
+    public override void ReadXml(XmlDocument document)
     {
         // Emptying the combined XML first makes SaveSnippetSettings rebuild it from the lists that
         // the base import fills.
         SqlSnippetSettings.GetInstance().SqlSnippets = "";
-        base.ImportSettings(document);
+        base.ReadXml(document);
         SaveSnippetSettings();
     }
 
-    public override void ExportSettings(XmlTextWriter writer)
+    public override void WriteXml(XmlTextWriter writer)
     {
         // Export writes the parallel lists, so they are filled from the combined XML just for the
         // base export and emptied again afterwards so they stay empty between migrations.
@@ -329,7 +329,7 @@ public class SnippetSettingsPage : Quad
             SqlSnippetSettings.GetInstance().SqlSnippetText.Add(strSnippetText);
             SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Add(blnIgnorePromptDialog.ToString());
         }
-        base.ExportSettings(writer);
+        base.WriteXml(writer);
 
         SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
         SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();

@@ -46,6 +46,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ReplacementTextsProvider(this));
 			// custom scripts: run on the selected Object Explorer node, with its values for the script's keys
 			this.handlers.Add(new CustomScriptFeature(this));
+			// snippets: a shortcut in a query window expanded to its snippet on Tab
+			this.handlers.Add(new SnippetSettingsPage(this));
 		}
 	}
 }
