@@ -41,6 +41,8 @@ global using PackageContext = ReplacementTextsProvider;
 global using ReplacementEditorForm = ReplacementTextsForm;
 // custom scripts: 013's feature opens 016's page
 global using SettingsDialog2 = ScriptSettingsForm;
+// CRUD generator: 012's command reaches the replacement texts under its part's name
+global using ReplacementTextProcessor = ReplacementTextsProvider;
 
 using EnvDTE;
 using EnvDTE80;
@@ -596,4 +598,78 @@ public static partial class ServiceLocator
     {
         get { return MainShellWindow; }
     }
+}
+
+// CRUD generator
+public partial class ReplacementTextsProvider
+{
+    /// <summary>The keys replaced in the text, for the connection given by its connection string.</summary>
+    public string ApplyReplacements(string text, string connectionString, System.Collections.Generic.Dictionary<string, string> replacements)
+    {
+        var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString);
+        var connection = new UIConnectionInfo { ServerName = builder.DataSource, UserName = builder.UserID, Password = builder.Password };
+        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, builder.InitialCatalog);
+        return this.ReplaceTokens(text, connection, replacements);
+    }
+}
+
+public partial class DatabaseWorker
+{
+    /// <summary>The work's argument and then its result, under the name 012's generator uses.</summary>
+    public object Data
+    {
+        get { return this.Tag; }
+        set { this.Tag = value; }
+    }
+}
+
+public partial class AddInConnector
+{
+    public ScriptWindowManager Editor
+    {
+        get { return this.Mapper; }
+    }
+}
+
+public partial class ScriptWindowManager
+{
+    /// <summary>The active document's window; null when no document is open.</summary>
+    public EnvDTE.Window GetActiveWindow()
+    {
+        return _locator.Dte.ActiveDocument?.ActiveWindow;
+    }
+}
+
+public partial class CommandBarSet
+{
+    /// <summary>The query editor's context menu.</summary>
+    public CommandBar QueryContextBar
+    {
+        get { return this.Builder.h; }
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AddControlToMenu(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static TextDocument GetTextDocument(Window window)
+    {
+        return GetWindowTextDocument(window);
+    }
+}
+
+/// <summary>
+/// The aspect on 016's template store (its woven code is not in the first commit): it marks the
+/// members and adds nothing.
+/// </summary>
+[System.AttributeUsage(System.AttributeTargets.All)]
+public sealed class StateManagementAttribute : System.Attribute
+{
 }

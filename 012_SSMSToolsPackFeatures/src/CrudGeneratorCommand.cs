@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using EnvDTE;
+using PostSharp.Patterns.Diagnostics;
 using SSMSToolsPackFeatures.CrudGenerator;
 
 [ComVisible(false)]

@@ -130,7 +130,6 @@ internal sealed class CrudSettingsForm : Coupling
     /// added later show up in the grid with no rebinding.
     /// </summary>
     public CrudSettingsForm(PackageContext packageContext)
-        : base(packageContext)
     {
         this.packageContext = packageContext;
         this.templateStore = new ItemStore();
@@ -147,7 +146,7 @@ internal sealed class CrudSettingsForm : Coupling
     /// </summary>
     private void LoadSettings()
     {
-        base.a = CRUDGeneratorSettings.a();
+        base.LocalSettings = CRUDGeneratorSettings.a();
         this.LoadGeneralSettings();
         this.LoadSelectSettings();
         this.LoadInsertSettings();
@@ -190,11 +189,11 @@ internal sealed class CrudSettingsForm : Coupling
 
     private void ApplyControlsToTemplate(Template template)
     {
-        template.Select.c(this.selectPrefixTextBox, this.selectSuffixTextBox, this.selectTemplateTextBox, this.selectAllIfNullCheckBox, this.createSelectCheckBox);
-        template.Insert.c(this.insertPrefixTextBox, this.insertSuffixTextBox, this.insertTemplateTextBox, this.insertReturnRowCheckBox, this.createInsertCheckBox);
-        template.Update.c(this.updatePrefixTextBox, this.updateSuffixTextBox, this.updateTemplateTextBox, this.updateReturnRowCheckBox, this.createUpdateCheckBox);
+        template.Select.LoadFromControls(this.selectPrefixTextBox, this.selectSuffixTextBox, this.selectTemplateTextBox, this.selectAllIfNullCheckBox, this.createSelectCheckBox);
+        template.Insert.ReadFromControls(this.insertPrefixTextBox, this.insertSuffixTextBox, this.insertTemplateTextBox, this.insertReturnRowCheckBox, this.createInsertCheckBox);
+        template.Update.LoadFromControls(this.updatePrefixTextBox, this.updateSuffixTextBox, this.updateTemplateTextBox, this.updateReturnRowCheckBox, this.createUpdateCheckBox);
         // Delete passes one control fewer because that tab has no return-row check box.
-        template.Delete.c(this.deletePrefixTextBox, this.deleteSuffixTextBox, this.deleteTemplateTextBox, this.createDeleteCheckBox);
+        template.Delete.SetOutput(this.deletePrefixTextBox, this.deleteSuffixTextBox, this.deleteTemplateTextBox, this.createDeleteCheckBox);
     }
 
     private void InitializeTemplateGrid()
@@ -298,7 +297,7 @@ internal sealed class CrudSettingsForm : Coupling
     /// The flat settings are written first, then the template XML. The base save runs last, and its
     /// result is what the caller sees.
     /// </summary>
-    protected override bool SaveSettings()
+    protected override bool ApplySettings()
     {
         this.SaveGeneralSettings();
         this.SaveSelectSettings();
@@ -306,7 +305,7 @@ internal sealed class CrudSettingsForm : Coupling
         this.SaveUpdateSettings();
         this.SaveDeleteSettings();
         this.SaveTemplates();
-        return base.SaveSettings();
+        return base.ApplySettings();
     }
 
     private void SaveGeneralSettings()

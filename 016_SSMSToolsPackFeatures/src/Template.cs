@@ -110,7 +110,7 @@ public class Template
 
     public XElement ToXElement()
     {
-        return new XElement("sqlstatementDefinition", new XAttribute("templateName", TemplateName), new XAttribute("createdon", CreatedOn), Select.ToXElement(), Insert.ToXml(), Update.ToXml(), Delete.ToXml());
+        return new XElement("sqlstatementDefinition", new XAttribute("templateName", TemplateName), new XAttribute("createdon", CreatedOn), Select.ToXElement(), Insert.ToXml(), Update.ToXml(), Delete.Save());
     }
 
     public void LoadFrom(XElement defXml)
@@ -128,6 +128,6 @@ public class Template
         Select.LoadXml(defXml.Element("statements"));
         Insert.FromXml(defXml.Element("statements"));
         Update.FromXml(defXml.Element("statements"));
-        Delete.FromXml(defXml.Element("statements"));
+        Delete.Load(defXml.Element("statements"));
     }
 }

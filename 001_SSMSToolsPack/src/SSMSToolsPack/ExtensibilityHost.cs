@@ -46,6 +46,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ReplacementTextsProvider(this));
 			// custom scripts: run on the selected Object Explorer node, with its values for the script's keys
 			this.handlers.Add(new CustomScriptFeature(this));
+			// CRUD generator: the selected table's procedures from the Object Explorer's node menu
+			this.handlers.Add(new CrudGeneratorCommand(this));
 		}
 	}
 }
