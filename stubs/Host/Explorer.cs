@@ -40,16 +40,17 @@ namespace Host
 
     static class ExplorerTree
     {
-        /// <summary>Fills the tree with a server, its databases folder and master; selecting a node changes the explorer's
+        /// <summary>Fills the tree with a server, its databases folder, master and a table in it; selecting a node changes the explorer's
         /// context, and the context menu shows the node's menu items above the host's own.</summary>
         public static void Fill(TreeView tree, ObjectExplorerService service)
         {
-            var connection = new UIConnectionInfo { ServerName = "(local)" };
+            var connection = new UIConnectionInfo { ServerName = "(local)", AuthenticationType = 0 };    // Windows authentication
             var server = new ExplorerNode(null, "Server", "(local)", connection);
             var folder = new ExplorerNode(server, "DatabasesFolder", "Databases", connection);
             var master = new ExplorerNode(folder, "Database", "master", connection);
+            var table = new ExplorerNode(master, "Table", "Customers", connection);
             TreeNode Add(TreeNodeCollection nodes, ExplorerNode node) { var t = new TreeNode(node.Name) { Tag = node }; nodes.Add(t); return t; }
-            Add(Add(Add(tree.Nodes, server).Nodes, folder).Nodes, master);
+            Add(Add(Add(Add(tree.Nodes, server).Nodes, folder).Nodes, master).Nodes, table);
             var context = service.Container.Components.OfType<ContextService>().Single().ObjectExplorerContext;
             tree.AfterSelect += (s, e) => context.RaiseCurrentContextChanged(service, new NodesChangedEventArgs(new List<INodeInformation> { (INodeInformation)e.Node.Tag }));
             var added = new List<ToolStripItem>();

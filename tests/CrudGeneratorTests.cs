@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Host;
+using Xunit;
+
+public class CrudGeneratorTests
+{
+    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
+    {
+        foreach (ToolStripItem item in items)
+        {
+            yield return item;
+            if (item is ToolStripDropDownItem drop)
+                foreach (var sub in All(drop.DropDownItems)) yield return sub;
+        }
+    }
+
+    static ApplicationSettingsBase Settings =>
+        (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings, SSMSAddIn").GetMethod("GetProperties").Invoke(null, null);
+
+    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+    // The generator on a table node: its procedure runs on the node's connection in the background,
+    // which stops at the connection here (no SQL Server); the worker's error shows and nothing is
+    // inserted into the editor.
+    [Fact]
+    public void TheGeneratorOnATableNodeRunsUpToItsConnectionAndInsertsNothingWhenItFails()
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try
+        {
+            var query = host.ActiveQuery;
+            query.Editor.Text = "select 1";
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var generate = All(menu.Items).Single(i => i.Text == "CRUD Generator");
+            menu.Close();
+            generate.PerformClick();
+
+            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
+            var result = Field<Label>(progress, "resultLabel");
+            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.StartsWith("Task failed with following error:", result.Text);
+            Assert.Equal("select 1", query.Editor.Text);
+            progress.Close();
+        }
+        finally
+        {
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+}
