@@ -5,7 +5,7 @@ using System.Xml.Linq;
 /// One saved stored-procedure template; ToXElement and LoadFrom round-trip it through XML, with
 /// LoadFrom falling back to defaults for missing values.
 /// </summary>
-public class Template
+public partial class Template
 {
     /// <summary>
     /// New templates start with a unique GUID name and the current local time.
@@ -108,9 +108,12 @@ public class Template
         }
     }
 
+    /// <summary>
+    /// An unnamed template (the page's default one) is written without its name attribute.
+    /// </summary>
     public XElement ToXElement()
     {
-        return new XElement("sqlstatementDefinition", new XAttribute("templateName", TemplateName), new XAttribute("createdon", CreatedOn), Select.ToXElement(), Insert.ToXml(), Update.ToXml(), Delete.Save());
+        return new XElement("sqlstatementDefinition", TemplateName == null ? null : new XAttribute("templateName", TemplateName), new XAttribute("createdon", CreatedOn), Select.ToXElement(), Insert.ToXml(), Update.ToXml(), Delete.Save());
     }
 
     public void LoadFrom(XElement defXml)
