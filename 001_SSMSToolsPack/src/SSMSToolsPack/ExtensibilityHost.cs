@@ -48,6 +48,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CustomScriptFeature(this));
 			// snippets: a shortcut in a query window expanded to its snippet on Tab
 			this.handlers.Add(new SnippetSettingsPage(this));
+			// CRUD generator: the selected table's procedures from the Object Explorer's node menu
+			this.handlers.Add(new CrudGeneratorCommand(this));
 		}
 	}
 }
