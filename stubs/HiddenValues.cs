@@ -181,3 +181,9 @@ namespace SSMSToolsPackFeatures.TextSearch
         public const string EnterpriseRule_estimatedHighNumber2 = nameof(EnterpriseRule_estimatedHighNumber2);
     }
 }
+
+// part 012
+public static partial class IntConstants
+{
+    public static int Get(int key) => key;
+}

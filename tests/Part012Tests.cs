@@ -147,4 +147,37 @@ public class Part012Tests
             Application.DoEvents();
         }
     }
+
+    // The insert-statements feature, created at the start, puts its commands on its popup of the menu bar; after a query
+    // ran, the primary "insert statements" command (its caption is hidden: the key's digits) writes the focused grid's
+    // selected row as quoted literals at the top of the query window.
+    [Fact]
+    public void TheInsertStatementsCommandWritesTheSelectedRowOfTheFocusedGridToTheEditor()
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        Application.DoEvents();
+        try
+        {
+            host.EditorWindow.Activate();
+            host.Editor.Text = "select 'a'";
+            host.Dte.ExecuteCommand("Query.Execute");
+            var grid = host.Queries[0].Results;
+            grid.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1));
+            grid.Focus();
+            Application.DoEvents();
+            Items(host.MenuBar.Items).Single(i => i.Text == "49618").PerformClick();
+
+            Assert.StartsWith(@"'select \'a\''", host.Editor.Text);
+        }
+        finally
+        {
+            host.Close();
+            Application.DoEvents();
+        }
+    }
+
+    static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
+        items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? Items(d.DropDownItems) : new ToolStripItem[0]));
 }

@@ -749,3 +749,123 @@ public static partial class ServiceLocator
 public sealed class StateManagementAttribute : System.Attribute
 {
 }
+
+// insert statements: 012's CommandBarManager and its grid commands reach the bars, the query window and its grids
+public partial class CommandBarSet
+{
+    public CommandRegistry CommandHelper
+    {
+        get { return this.Builder; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBar MenuBar
+    {
+        get { return this.c; }
+    }
+
+    public CommandBarPopup FindPopup(CommandBar menuCommands, string caption)
+    {
+        return this.GetPopup(menuCommands, caption);
+    }
+
+    public CommandBinder AddStyledCommand(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AttachTo(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public void SetHandler(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+
+    public CommandBarControl AddTo(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+public partial class AddInConnector
+{
+    public TabControlLocator Current
+    {
+        get { return this.Watcher; }
+    }
+}
+
+public partial class TabControlLocator
+{
+    public void Refresh()
+    {
+        this.UpdateSelectedTab();
+    }
+
+    public GridTabLocator Window
+    {
+        get { return this.SelectedTab; }
+    }
+}
+
+public partial class GridTabLocator
+{
+    public TabGridHost Results
+    {
+        get { return this.GridTabHost; }
+    }
+}
+
+public partial class TabGridHost
+{
+    public System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> Grids
+    {
+        get { return this.GridControls; }
+    }
+}
+
+public partial class ScriptWindowManager
+{
+    public EnvDTE.Window h()
+    {
+        return this.GetActiveWindow();
+    }
+}
+
+public partial class DatabaseWorker
+{
+    /// <summary>The row total and then the script, under the name 012's grid exporter uses.</summary>
+    public object e
+    {
+        get { return this.Tag; }
+        set { this.Tag = value; }
+    }
+}
+
+namespace SSMSToolsPackFeatures.InsertStatements
+{
+    internal sealed partial class InsertStatementsSettings
+    {
+        public static InsertStatementsSettings GetInstance()
+        {
+            return Current();
+        }
+    }
+}
+
+namespace SSMSToolsPackFeatures.Logging
+{
+    /// <summary>The call-logging aspect on 012's grid commands (its woven code is not in the first commit): it marks them and adds nothing.</summary>
+    [System.AttributeUsage(System.AttributeTargets.All)]
+    public sealed class LogMethodCallsAttribute : System.Attribute
+    {
+    }
+}

@@ -4,7 +4,7 @@ using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.InsertStatements;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public class CommandBarManager : PackageBase
+public partial class CommandBarManager : PackageBase
 {
     private CommandBar commandBarSsmsToolsPackMenu;
     private CommandBar gridFocusMenu;

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 /// per cell with its .NET type.
 /// </summary>
 [LogMethodCalls]
-internal sealed class InsertStatementsCommand : GridCommandBase
+internal sealed partial class InsertStatementsCommand : GridCommandBase
 {
     /// <summary>
     /// arg selects the destination and must match Global.CopyRowToEditor or

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// same flow as InsertStatementsCommand.
 /// </summary>
 [LogMethodCalls]
-internal sealed class ScriptStatementsCommand : GridCommandBase
+internal sealed partial class ScriptStatementsCommand : GridCommandBase
 {
     public override void RunCommand(int arg)
     {

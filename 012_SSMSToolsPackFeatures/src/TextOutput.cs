@@ -3,7 +3,7 @@ using System.Text;
 using EnvDTE;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal class TextOutput
+internal partial class TextOutput
 {
 	protected int arg;
 

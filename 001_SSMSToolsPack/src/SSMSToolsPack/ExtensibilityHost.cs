@@ -50,6 +50,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new SnippetSettingsPage(this));
 			// CRUD generator: the selected table's procedures from the Object Explorer's node menu
 			this.handlers.Add(new CrudGeneratorCommand(this));
+			// insert statements (012): the result grid's rows as script, to the query window or the clipboard
+			this.handlers.Add(new CommandBarManager(this));
 		}
 	}
 }

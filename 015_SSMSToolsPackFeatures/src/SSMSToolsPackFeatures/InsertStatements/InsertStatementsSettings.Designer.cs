@@ -10,7 +10,7 @@ using System.Xml.Serialization;
 namespace SSMSToolsPackFeatures.InsertStatements
 {
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed class InsertStatementsSettings : ApplicationSettingsBase
+    internal sealed partial class InsertStatementsSettings : ApplicationSettingsBase
     {
         private static InsertStatementsSettings defaultInstance = (InsertStatementsSettings)SettingsBase.Synchronized(new InsertStatementsSettings());
 
