@@ -181,3 +181,11 @@ namespace SSMSToolsPackFeatures.TextSearch
         public const string EnterpriseRule_estimatedHighNumber2 = nameof(EnterpriseRule_estimatedHighNumber2);
     }
 }
+
+// part 012: the plan analyzer's command and search bar values, same rule
+public static partial class IntConstants
+{
+    public static int Value(int key) => key;
+
+    public static float fn(int key) => key;
+}

@@ -15,6 +15,7 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
         public int ID { get; }
         public Hashtable Root { get; } = new Hashtable();
         public PropertyDescriptorCollection Properties { get; set; }
+        public double RelativeCost { get; set; }
     }
     public class NodeDisplay
     {
@@ -22,6 +23,7 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
         public Node NodeOriginal { get; }
         public int ID => NodeOriginal.ID;
         public string DisplayName { get; }
+        public string Name => DisplayName;
         public Rectangle BoundingRect { get; }
     }
     public class GraphControl : Microsoft.AnalysisServices.Graphing.GraphCtrl

@@ -14,23 +14,29 @@ public class PlanAnalyzerTests
 
     static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
+    /// <summary>Query > Display Estimated Execution Plan in the host, its nodes given the properties the rules read.</summary>
+    static List<NodeDisplay> ShowPlan(HostWindow host)
+    {
+        host.Editor.Text = "select * from Orders join Customers on 1 = 1";
+        host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
+        var nodes = All(host.ActiveQuery).OfType<GraphControl>().Single().Nodes.Cast<NodeDisplay>().ToList();
+        nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // over the default 5000
+        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5000"));
+        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1003", "Scan"));
+        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1008", "10001"));            // rows over the default 10000
+        return nodes;
+    }
+
     [Fact]
     public void TheRulesReportTheNodesWhosePropertiesCrossTheirThresholds()
     {
-        // The analyzer's runner, which turns the plan's nodes into records, can't be built (README), so the
-        // records are made here from the plan the host shows, as the runner makes them, and the rules engine runs over them.
+        // The records are made here from the plan the host shows, as the runner makes them, and the rules engine runs over them.
         var host = new HostWindow();
         host.LoadAddIn();
         host.Show();
         try
         {
-            host.Editor.Text = "select * from Orders join Customers on 1 = 1";
-            host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
-            var nodes = All(host.ActiveQuery).OfType<GraphControl>().Single().Nodes.Cast<NodeDisplay>().ToList();
-            nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // over the default 5000
-            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5000"));
-            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1003", "Scan"));
-            nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1008", "10001"));            // rows over the default 10000
+            var nodes = ShowPlan(host);
 
             var recordType = Type.GetType("RecordState, SSMSAddIn");
             var records = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(recordType));
@@ -49,6 +55,28 @@ public class PlanAnalyzerTests
             Assert.Equal("615:EnterpriseRule_compileMemory15000EnterpriseRule_compileMemory2", Codes(1));
             Assert.Equal("839:EnterpriseRule_estimatedHighNumber110000EnterpriseRule_estimatedHighNumber2", Codes(2));
             Assert.Equal("", Codes(-1));
+        }
+        finally { host.Close(); Application.DoEvents(); }
+    }
+
+    [Fact]
+    public void TheAnalyzeCommandRunsTheRulesOverTheShownPlanAndListsWhatTheyFound()
+    {
+        var host = new HostWindow();
+        host.LoadAddIn();
+        host.Show();
+        try
+        {
+            ShowPlan(host);
+            var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+            settings.GetType().GetProperty("Enabled").SetValue(settings, true);
+
+            IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) => items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
+            Items(host.MenuBar.Items).First(i => i.Text == "5767").PerformClick();      // the analyze command on the add-in's menu
+
+            // The runner lists the rules' findings (name, then code) in its tip over the plan, the cheapest first.
+            var tip = All(host.ActiveQuery).Single(c => c.GetType().Name == "FloatingTip");
+            Assert.Equal(new[] { "615", "839" }, All(tip).OfType<RichTextBox>().Select(t => t.Text.Split('\n').Last()).OrderBy(c => c));
         }
         finally { host.Close(); Application.DoEvents(); }
     }

@@ -597,3 +597,77 @@ public static partial class ServiceLocator
         get { return MainShellWindow; }
     }
 }
+
+// plan analyzer
+public abstract partial class SettingsSerializer
+{
+    /// <summary>The owner, under the name 012's plan analyzer uses.</summary>
+    public AddInConnector Shell
+    {
+        get { return this.Owner; }
+    }
+}
+
+public partial class CommandBarSet
+{
+    public CommandBar ContextBar
+    {
+        get { return this.EditBar; }
+    }
+
+    public CommandBar ExtraBar
+    {
+        get { return this.ToolBar; }
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    public CommandBinder AddMenuCommand(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
+    {
+        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
+    }
+
+    public CommandBinder AddButton(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind)
+    {
+        return this.CreateCommand(type, name, caption, toolTip, bitmapId, defaultBind);
+    }
+
+    public CommandBarPopup FindPopup(CommandBar menuCommands, string caption)
+    {
+        return this.GetPopup(menuCommands, caption);
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl AttachTo(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public CommandBarControl InsertInto(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static System.Windows.Forms.IWin32Window OwnerWindow
+    {
+        get { return MainShellWindow; }
+    }
+}
+
+public partial class SettingsDialogBase
+{
+    /// <summary>The run the page starts (the plan analyzer's page, whose copies aren't built, holds its analyze button).</summary>
+    protected CommandBinder.ClickHandler RunHandler;
+
+    public SettingsDialogBase(CommandBinder.ClickHandler runHandler)
+        : this()
+    {
+        this.RunHandler = runHandler;
+    }
+}

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 
-internal sealed class EpaRunner
+internal sealed partial class EpaRunner
 {
     #region Private Members
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SSMSToolsPackC10;
 
 internal sealed class FindBarControl : UserControl
 {

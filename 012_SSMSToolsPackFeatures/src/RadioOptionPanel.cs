@@ -1,6 +1,7 @@
 using System;
 using SSMSToolsPackFeatures.Properties;
 using SSMSToolsPackFeatures.SqlEPA;
+using SSMSToolsPackC10;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

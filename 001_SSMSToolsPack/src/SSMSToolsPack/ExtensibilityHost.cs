@@ -46,6 +46,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ReplacementTextsProvider(this));
 			// custom scripts: run on the selected Object Explorer node, with its values for the script's keys
 			this.handlers.Add(new CustomScriptFeature(this));
+			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
+			this.handlers.Add(new EpaToolsPackage(this));
 		}
 	}
 }

@@ -26,8 +26,7 @@ namespace SSMSToolsPackFeatures.SqlEPA
         }
 
         /// <summary>
-        /// The property is named Enabled but stored under the key "EPAEnabled"; renaming either
-        /// side breaks access to the saved value.
+        /// Stored under its own name, as every setting is; renaming either side breaks access to the saved value.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
@@ -35,11 +34,11 @@ namespace SSMSToolsPackFeatures.SqlEPA
         {
             get
             {
-                return ((bool)(this["EPAEnabled"]));
+                return ((bool)(this["Enabled"]));
             }
             set
             {
-                this["EPAEnabled"] = value;
+                this["Enabled"] = value;
             }
         }
 
