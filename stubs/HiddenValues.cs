@@ -187,3 +187,11 @@ public static partial class IntConstants
 {
     public static int Get(int key) => key;
 }
+
+// part 012: the plan analyzer's command and search bar values, same rule
+public static partial class IntConstants
+{
+    public static int Value(int key) => key;
+
+    public static float fn(int key) => key;
+}

@@ -21,12 +21,14 @@ public class Part011Tests
     [Fact]
     public void TraceAspectWritesEntryAndExitToTheStartsLogOnlyWhileItIsOn()
     {
-        // Another test's start may still hold the log file open (the log drops its old listener unclosed).
-        ((System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Close();
         var host = new HostWindow();
         host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
-        string file = Path.Combine(Path.GetTempPath(), "debug-" + GarveBexUtil.AssemblyVersion.ToString(2) + ".txt");
-        long before = ReadLog(file, 0).Length;
+        // What the start's log source writes, read back through a listener of the test's own (the
+        // log file is shared with the earlier starts' listeners, which the log drops unclosed).
+        var source = (System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        var written = new StringWriter();
+        var listener = new System.Diagnostics.TextWriterTraceListener(written) { Filter = new System.Diagnostics.EventTypeFilter(System.Diagnostics.SourceLevels.All) };
+        source.Listeners.Add(listener);
         var aspect = new TraceAspect();
         var method = typeof(Part011Tests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         aspect.CompileTimeInitialize(method, new AspectInfo());
@@ -42,10 +44,11 @@ public class Part011Tests
         finally
         {
             TraceLogger.SetLoggingEnabled(false);
+            source.Listeners.Remove(listener);
             host.Close();
             Application.DoEvents();
         }
-        string log = ReadLog(file, before);
+        string log = written.ToString();
         Assert.Contains("Stop: ", log);     // the entry line
         Assert.Contains("Resume: ", log);   // the exit line
         Assert.Contains("0+ompTests.dll+aqpPart011Tests.ReadLog <Int32>7</Int32><String>x</String>", log);

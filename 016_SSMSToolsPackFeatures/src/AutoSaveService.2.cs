@@ -25,7 +25,12 @@ internal sealed partial class AutoSaveService
         checkChanges = new Timer(1000);
         checkChanges.Elapsed += OnTimerElapsed;
         checkChanges.Start();
+        // The host's shutdown ends the scans.
+        this.dteEvents = dte.Events.DTEEvents;
+        this.dteEvents.OnBeginShutdown += () => checkChanges.Enabled = false;
     }
+
+    private readonly DTEEvents dteEvents;
 
     private void InitializeStorage(string value)
     {

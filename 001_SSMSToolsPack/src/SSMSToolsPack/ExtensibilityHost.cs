@@ -52,6 +52,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CrudGeneratorCommand(this));
 			// insert statements (012): the result grid's rows as script, to the query window or the clipboard
 			this.handlers.Add(new CommandBarManager(this));
+			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
+			this.handlers.Add(new EpaToolsPackage(this));
 		}
 	}
 }
