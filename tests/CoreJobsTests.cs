@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,16 +14,6 @@ using Xunit;
 // The core's jobs (parts 002-011) that Part005Tests does not reach, each through the built copy.
 public class CoreJobsTests
 {
-    static void WithHost(Action<HostWindow, AddInConnector> body)
-    {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try { body(host, (AddInConnector)typeof(SSMSToolsPack.Connect).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Package)); }
-        finally { host.Close(); Application.DoEvents(); }
-    }
-
     static UIConnectionInfo Connection(string server, string database)
     {
         var ci = new UIConnectionInfo { ServerName = server, AuthenticationType = 1, UserName = "probe", Password = "probe" };

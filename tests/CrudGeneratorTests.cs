@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -9,16 +10,6 @@ using Xunit;
 
 public class CrudGeneratorTests
 {
-    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
-    {
-        foreach (ToolStripItem item in items)
-        {
-            yield return item;
-            if (item is ToolStripDropDownItem drop)
-                foreach (var sub in All(drop.DropDownItems)) yield return sub;
-        }
-    }
-
     static ApplicationSettingsBase Settings =>
         (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings, SSMSAddIn").GetMethod("GetProperties").Invoke(null, null);
 

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,9 +9,6 @@ using Xunit;
 
 public class OptionsDialogTests
 {
-    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items) =>
-        items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? All(d.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
-
     static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
     // The options command on the add-in's menu opens the options dialog with the built option

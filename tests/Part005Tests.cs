@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -21,16 +22,6 @@ using Xunit;
 // Part 005, the core: each job driven through the host stand-in, as the add-in's start joins it.
 public class Part005Tests
 {
-    static void WithHost(Action<HostWindow, AddInConnector> body)
-    {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try { body(host, (AddInConnector)typeof(SSMSToolsPack.Connect).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Package)); }
-        finally { host.Close(); Application.DoEvents(); }
-    }
-
     static void WaitFor(Func<bool> done)
     {
         var until = DateTime.Now.AddSeconds(30);

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Linq;
 using System.Text;
@@ -167,7 +168,7 @@ public class Part012Tests
             grid.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1));
             grid.Focus();
             Application.DoEvents();
-            Items(host.MenuBar.Items).Single(i => i.Text == "49618").PerformClick();
+            All(host.MenuBar.Items).Single(i => i.Text == "49618").PerformClick();
 
             Assert.StartsWith(@"'select \'a\''", host.Editor.Text);
         }
@@ -178,6 +179,4 @@ public class Part012Tests
         }
     }
 
-    static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
-        items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? Items(d.DropDownItems) : new ToolStripItem[0]));
 }

@@ -1,3 +1,4 @@
+using static TestHost;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -6,16 +7,6 @@ using Xunit;
 
 public class Part013Tests
 {
-    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
-    {
-        foreach (ToolStripItem item in items)
-        {
-            yield return item;
-            if (item is ToolStripDropDownItem drop)
-                foreach (var sub in All(drop.DropDownItems)) yield return sub;
-        }
-    }
-
     static HostWindow Start()
     {
         var host = new HostWindow();

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,8 +72,7 @@ public class PlanAnalyzerTests
             var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
             settings.GetType().GetProperty("Enabled").SetValue(settings, true);
 
-            IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) => items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
-            Items(host.MenuBar.Items).First(i => i.Text == "5767").PerformClick();      // the analyze command on the add-in's menu
+            TestHost.All(host.MenuBar.Items).First(i => i.Text == "5767").PerformClick();      // the analyze command on the add-in's menu
 
             // The runner lists the rules' findings (name, then code) in its tip over the plan, the cheapest first.
             var tip = All(host.ActiveQuery).Single(c => c.GetType().Name == "FloatingTip");

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -14,16 +15,6 @@ using Xunit;
 
 public class ReplacementTextsTests
 {
-    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
-    {
-        foreach (ToolStripItem item in items)
-        {
-            yield return item;
-            if (item is ToolStripDropDownItem drop)
-                foreach (var sub in All(drop.DropDownItems)) yield return sub;
-        }
-    }
-
     static ApplicationSettingsBase Settings =>
         (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
 

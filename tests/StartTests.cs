@@ -1,3 +1,4 @@
+using static TestHost;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,9 +10,6 @@ using Xunit;
 
 public class StartTests
 {
-    static IEnumerable<ToolStripItem> All(ToolStripItemCollection items) =>
-        items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? All(d.DropDownItems) : new ToolStripItem[0]));
-
     [Fact]
     public void HostLoadsTheAddInShowsItsMenuAndDisconnectsItOnClose()
     {
