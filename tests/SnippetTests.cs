@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Configuration;
 using System.Linq;
@@ -13,14 +14,6 @@ public class SnippetTests
     // the test gives the values under those names (the getters' keys, and the setter's key of the
     // snippets, under which the last use is written).
     const string Enabled = "25762", SqlSnippets = "26614", SqlSnippetsWritten = "26570";
-
-    static void Set(ApplicationSettingsBase settings, string name, object value)
-    {
-        if (settings.Properties[name] == null)
-            settings.Properties.Add(new SettingsProperty(name, value.GetType(), settings.Properties.Cast<SettingsProperty>().First().Provider,
-                false, value.ToString(), SettingsSerializeAs.String, new SettingsAttributeDictionary(), false, false));
-        settings[name] = value;
-    }
 
     [Fact]
     public void TabAfterAShortcutInTheQueryWindowPutsTheSnippetInItsPlace()

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Configuration;
 using System.IO;
@@ -13,14 +14,6 @@ public class TabAutoSaveTests
     // The logger settings read each value under a hidden key, and the stand-in answers the key's
     // digits; the test gives the settings values under those names (the getters' keys).
     const string Enabled = "16877", Interval = "16665", MainPath = "16715", DeleteLogFiles = "16495", SaveExistingFiles = "32349";
-
-    static void Set(ApplicationSettingsBase settings, string name, object value)
-    {
-        if (settings.Properties[name] == null)
-            settings.Properties.Add(new SettingsProperty(name, value.GetType(), settings.Properties.Cast<SettingsProperty>().First().Provider,
-                false, value.ToString(), SettingsSerializeAs.String, new SettingsAttributeDictionary(), false, false));
-        settings[name] = value;
-    }
 
     [Fact]
     public void AScanWritesTheQueryWindowsTextsAndLeavesUnchangedOnes()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,5 +20,14 @@ static class TestHost
         Application.DoEvents();
         try { body(host, (AddInConnector)typeof(SSMSToolsPack.Connect).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Package)); }
         finally { host.Close(); Application.DoEvents(); }
+    }
+
+    /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
+    public static void Set(ApplicationSettingsBase settings, string name, object value)
+    {
+        if (settings.Properties[name] == null)
+            settings.Properties.Add(new SettingsProperty(name, value.GetType(), settings.Properties.Cast<SettingsProperty>().First().Provider,
+                false, value.ToString(), SettingsSerializeAs.String, new SettingsAttributeDictionary(), false, false));
+        settings[name] = value;
     }
 }
