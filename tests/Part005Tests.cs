@@ -259,8 +259,6 @@ public class Part005Tests
             Application.OpenForms.OfType<ProgressForm>().Single().Close();
             catalog.SetEnabled(true, true);
             Assert.Empty(catalog.LookupEntries("127.0.0.1,1", "db", "", false));
-            // The failure was written to the start's log; a host opens it once a process, the tests start many: let the file go.
-            ((System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
         });
     }
 

@@ -23,8 +23,7 @@ public class Part011Tests
     {
         var host = new HostWindow();
         host.LoadAddIn();                 // the start opens the log (the connector's switch: off)
-        // What the start's log source writes, read back through a listener of the test's own (the
-        // log file is shared with the earlier starts' listeners, which the log drops unclosed).
+        // What the start's log source writes, read back through a listener of the test's own.
         var source = (System.Diagnostics.TraceSource)typeof(TraceLogger).GetField("traceSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
         var written = new StringWriter();
         var listener = new System.Diagnostics.TextWriterTraceListener(written) { Filter = new System.Diagnostics.EventTypeFilter(System.Diagnostics.SourceLevels.All) };

@@ -15,6 +15,7 @@ public partial class TraceLogger
 	{
 		try
 		{
+			traceSource.Close();
 			traceSource.Listeners.Clear();
 			TextWriterTraceListener textWriterTraceListener = new TextWriterTraceListener(Path.Combine(folder, string.Format("debug-{0:dd-MM-yyyy-HH-mm-ss}.txt", logName)), "default");
 			textWriterTraceListener.Filter = new EventTypeFilter(SourceLevels.All);
