@@ -10,14 +10,14 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
-    public interface INavigationContext { string Context { get; } }
+    public interface INavigationContext { string Context { get; } INavigationContext Parent { get; } }
     public interface INodeContext : INavigationContext { string UrnPath { get; } }
     public interface INodeInformation : INodeContext, IServiceProvider
     {
         string Name { get; }
         string InvariantName { get; }
         SqlOlapConnectionInfoBase Connection { get; }
-        INodeInformation Parent { get; }
+        new INodeInformation Parent { get; }
     }
     public interface IObjectExplorerService
     {
@@ -37,11 +37,18 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     {
         ToolStripItem[] GetMenuItems();
     }
-    public interface INavigableItem { INavigationContext Context { get; } }
+    public interface INavigableItem { string Name { get; } INavigationContext Context { get; } }
     public interface IExplorerHierarchy { INavigableItem Root { get; } }
     public interface IFilterStorage { }
     /// <summary>A tree node that draws its own icons (part 016's custom folders).</summary>
     public interface INodeWithIcon { System.Drawing.Icon Icon { get; } System.Drawing.Icon SelectedIcon { get; } int State { get; } }
+    /// <summary>A node of the explorer's tree: the item it shows (custom folders group the children of one on its expansion).</summary>
+    public class HierarchyTreeNode : TreeNode, INavigableItem
+    {
+        public HierarchyTreeNode(string name, INavigationContext context) : base(name) { Name = name; Context = context; }
+        public string Name { get; }
+        public INavigationContext Context { get; }
+    }
     /// <summary>Used by the add-in only to find this assembly.</summary>
     public class SupportedServerCollection { }
     public class HierarchyObject : IMenuHandler

@@ -933,3 +933,27 @@ public partial class SettingsDialogBase
         this.RunHandler = runHandler;
     }
 }
+
+// job custom folders: 013's CustomFoldersTree reaches the Object Explorer bridge and its tree
+public partial class AddInConnector
+{
+    public ObjectExplorerBridge t
+    {
+        get { return this.Hub; }
+    }
+}
+
+public partial class ObjectExplorerBridge
+{
+    public System.Windows.Forms.TreeView n
+    {
+        get { return this.ExplorerTree; }
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>A window message (the custom folders' form scrolls its tree while an item is dragged).</summary>
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    public static extern System.IntPtr SendMessage(System.IntPtr handle, uint message, System.IntPtr wParam, System.IntPtr lParam);
+}

@@ -294,14 +294,14 @@ public partial class CustomFoldersForm : Form
 
 		XDocument customFolders = XDocument.Parse(OeCustomFoldersSettings.GetSettings().CustomFolders);
 
-		// Finds the stored folder whose Path attribute equals the owner's name; an element without
+		// Finds the stored folder whose partname attribute equals the owner's name; an element without
 		// that attribute compares as null. When none matches, the new XML is added instead of
 		// replacing one.
 		var existing =
-			customFolders.Root.Elements("f")
+			customFolders.Root.Elements("scriptpart")
 				.Where(element =>
 				{
-					XAttribute path = element.Attribute("Path");
+					XAttribute path = element.Attribute("partname");
 					return (path == null ? null : path.Value) == folder.GetName();
 				})
 				.FirstOrDefault();

@@ -35,11 +35,11 @@ public partial class CustomFoldersTree : Quad
 
     private void AddMenuButton()
     {
-        if (base.b.z.h != null)
+        if (base.b.w.h != null)
         {
-            CommandBar local = base.b.z.m.m(base.b.z.h, "Item").CommandBar;
+            CommandBar local = base.b.w.k.m(base.b.w.h, "Item").CommandBar;
 
-            Doublet local2 = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            Doublet local2 = base.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 
@@ -69,9 +69,9 @@ public partial class CustomFoldersTree : Quad
         ItemGroup local = null;
 
         var local3 = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders)
-        .Root.Elements("CustomFolder").Where(item => 
+        .Root.Elements("scriptpart").Where(item => 
         {
-            var xAttribute = item.Attribute("Name");
+            var xAttribute = item.Attribute("partname");
 
             // Elements without a Name attribute compare as null, so they never match a non-null
             // name.
@@ -87,7 +87,7 @@ public partial class CustomFoldersTree : Quad
     {
         folders = new Dictionary<string, ItemGroup>();
         // Throws if the stored setting is empty or not well-formed XML; nothing here catches it.
-        foreach (XElement element in XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("CustomFolder"))
+        foreach (XElement element in XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("scriptpart"))
         {
             ItemGroup folder = ItemGroup.FromXml(element.ToString());
             if (folder != null)

@@ -7,7 +7,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
     /// Named set of folder rules; the field names follow the XML attribute names, which differ from
     /// the accessor names.
     /// </summary>
-    internal sealed class FilterSet
+    internal sealed partial class FilterSet
 {
     /// <summary>
     /// Never assigned in the code shown, so every list operation assumes it has been set elsewhere

@@ -158,10 +158,10 @@ internal sealed class ItemGroup
         var isExpandedFlag = bool.Parse(xdoc.Root.Attribute("isexecutable").Value);
         var group = new ItemGroup(name, title, isExpandedFlag);
 
-        // Only child elements named "scriptpart" are read as filter sets; other children are
-        // ignored. Items that FromXml returns as null, or that are already present, are dropped by
+        // Only child elements named "navigationItemsFilterData" (what FilterSet.Summarize writes)
+        // are read as filter sets; other children are ignored. Items that FromXml returns as null, or that are already present, are dropped by
         // AddItem.
-        foreach (var xelement in xdoc.Root.Elements().Where(p => p.Name == "scriptpart"))
+        foreach (var xelement in xdoc.Root.Elements().Where(p => p.Name == "navigationItemsFilterData"))
         {
             var item = FilterSet.FromXml(xelement);
             group.AddItem(item);

@@ -7,7 +7,7 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 /// Rule matching a connection by condition kind and value; both are fixed at construction since the
 /// setters are private.
 /// </summary>
-internal sealed class ConditionFilter : CustomFolderRule
+internal sealed partial class ConditionFilter : CustomFolderRule
 {
     private ConditionTypeEnum m_ConditionType;
     private string m_Value;

@@ -27,6 +27,7 @@ namespace Host
         public string Context { get; }
         public string UrnPath { get; }
         public INodeInformation Parent { get; }
+        INavigationContext INavigationContext.Parent => Parent;
         public NodeMenu Menu { get; } = new NodeMenu();
         public SqlOlapConnectionInfoBase Connection => UIConnectionInfoUtil.GetCoreConnectionInfo(connection, false);
         public object GetService(Type serviceType) => serviceType == typeof(IMenuHandler) ? Menu : null;
@@ -49,8 +50,13 @@ namespace Host
             var folder = new ExplorerNode(server, "DatabasesFolder", "Databases", connection);
             var master = new ExplorerNode(folder, "Database", "master", connection);
             var table = new ExplorerNode(master, "Table", "Customers", connection);
-            TreeNode Add(TreeNodeCollection nodes, ExplorerNode node) { var t = new TreeNode(node.Name) { Tag = node }; nodes.Add(t); return t; }
-            Add(Add(Add(Add(tree.Nodes, server).Nodes, folder).Nodes, master).Nodes, table);
+            TreeNode Add(TreeNodeCollection nodes, ExplorerNode node) { var t = new HierarchyTreeNode(node.Name, node) { Tag = node }; nodes.Add(t); return t; }
+            var masterNode = Add(Add(Add(tree.Nodes, server).Nodes, folder).Nodes, master);
+            Add(masterNode.Nodes, table);
+            // master's Tables folder, whose children the add-in's custom folders group on its expansion
+            var tables = new ExplorerNode(master, "TablesFolder", "Tables", connection);
+            var tablesNode = Add(masterNode.Nodes, tables);
+            foreach (var name in new[] { "dbo.OrderLines", "dbo.Orders", "dbo.Products" }) Add(tablesNode.Nodes, new ExplorerNode(tables, "Table", name, connection));
             var context = service.Container.Components.OfType<ContextService>().Single().ObjectExplorerContext;
             tree.AfterSelect += (s, e) => context.RaiseCurrentContextChanged(service, new NodesChangedEventArgs(new List<INodeInformation> { (INodeInformation)e.Node.Tag }));
             var added = new List<ToolStripItem>();

@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job custom folders (013): folders in the Object Explorer's nodes, edited from the node's menu
+			this.handlers.Add(new CustomFoldersTree(this));
 		}
 	}
 }

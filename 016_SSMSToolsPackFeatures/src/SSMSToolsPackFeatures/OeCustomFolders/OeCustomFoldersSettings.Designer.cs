@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.OeCustomFolders {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed class OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static OeCustomFoldersSettings defaultInstance = ((OeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new OeCustomFoldersSettings())));
         

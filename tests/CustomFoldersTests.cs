@@ -1,0 +1,58 @@
+using static TestHost;
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class CustomFoldersTests
+{
+    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+    static string[] Texts(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+
+    // "Custom folder" on the Tables node's menu opens the folders' form: a folder with a name
+    // condition groups the matching tables in the form's tree; OK saves it, and the Tables node's
+    // expansion puts the saved folder in the Object Explorer. The condition is saved in a format read
+    // from the hidden table, so it does not come back and the folder stays empty there.
+    [Fact]
+    public void AFolderWithANameConditionGroupsTheMatchingTables()
+    {
+        WithHost((host, connector) =>
+        {
+            var tables = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[1];    // (local) / Databases / master / Tables
+            host.Explorer.SelectedNode = tables;
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var open = All(menu.Items).Single(i => i.Text == "Custom folder");
+            menu.Close();
+            string[] grouped = null, root = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var form = Application.OpenForms.OfType<CustomFoldersForm>().FirstOrDefault();
+                if (form == null) return;
+                timer.Stop();
+                Field<TextBox>(form, "FolderNameTextBox").Text = "Orders";
+                var type = Field<ComboBox>(form, "ConditionType");
+                type.SelectedItem = type.Items.Cast<object>().Single(t => t.ToString() == "StartsWith");
+                Field<TextBox>(form, "CompareValue").Text = "dbo.order";
+                Field<Button>(form, "bAddConditionValue").PerformClick();
+                Field<Button>(form, "bCreateNewSubfolder").PerformClick();
+                var rootNode = Field<TreeView>(form, "treeView").Nodes[0];
+                root = Texts(rootNode.Nodes);
+                grouped = Texts(rootNode.Nodes[0].Nodes);
+                Field<Button>(form, "bSaveConfiguration").PerformClick();
+            };
+            timer.Start();
+            open.PerformClick();
+            Assert.Equal(new[] { "Orders (2)", "dbo.Products" }, root);
+            Assert.Equal(new[] { "dbo.OrderLines", "dbo.Orders" }, grouped);
+
+            // The bridge finds no NodeExpanded event on the tree (its lookup flags are a hidden value),
+            // so the expansion comes through the bridge's raise, which that event's handler calls.
+            connector.Hub.RaiseSelectionChanged(host.Explorer, new TreeViewEventArgs(tables, TreeViewAction.Expand));
+            Assert.Equal(new[] { "Orders (0)", "dbo.OrderLines", "dbo.Orders", "dbo.Products" }, Texts(tables.Nodes));
+        });
+    }
+}
