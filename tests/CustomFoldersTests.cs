@@ -11,6 +11,13 @@ public class CustomFoldersTests
 
     static string[] Texts(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
 
+    static System.Configuration.ApplicationSettingsBase Settings =>
+        (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
+
+    static TreeNode Tables(Host.HostWindow host) => host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[1];    // (local) / Databases / master / Tables
+
+    static void Expand(AddInConnector connector, TreeNode node) => connector.Hub.RaiseSelectionChanged(node.TreeView, new TreeViewEventArgs(node, TreeViewAction.Expand));
+
     // "Custom folder" on the Tables node's menu opens the folders' form: a folder with a name
     // condition groups the matching tables in the form's tree; OK saves it, and the Tables node's
     // expansion puts the saved folder in the Object Explorer. The condition is saved in a format read
@@ -18,9 +25,10 @@ public class CustomFoldersTests
     [Fact]
     public void AFolderWithANameConditionGroupsTheMatchingTables()
     {
+        Settings["CustomFolders"] = "<CF />";
         WithHost((host, connector) =>
         {
-            var tables = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[1];    // (local) / Databases / master / Tables
+            var tables = Tables(host);
             host.Explorer.SelectedNode = tables;
             var menu = host.Explorer.ContextMenuStrip;
             menu.Show(host.Explorer, 0, 0);
@@ -51,8 +59,41 @@ public class CustomFoldersTests
 
             // The bridge finds no NodeExpanded event on the tree (its lookup flags are a hidden value),
             // so the expansion comes through the bridge's raise, which that event's handler calls.
-            connector.Hub.RaiseSelectionChanged(host.Explorer, new TreeViewEventArgs(tables, TreeViewAction.Expand));
+            Expand(connector, tables);
             Assert.Equal(new[] { "Orders (0)", "dbo.OrderLines", "dbo.Orders", "dbo.Products" }, Texts(tables.Nodes));
+        });
+    }
+
+    // The feature's button on the add-in's toolbar opens its options: with the folders turned off,
+    // a node's expansion leaves its children as they are; turned on again, the saved folder shows.
+    [Fact]
+    public void TurnedOffInItsOptionsTheFoldersLeaveTheNodesAsTheyAre()
+    {
+        Settings["CustomFolders"] = "<CF><scriptpart partname=\"Server[@Name='(local)']/DatabasesFolder[@Name='Databases']/Database[@Name='master']/TablesFolder[@Name='Tables']\" description=\"Tables\" isexecutable=\"False\">"
+            + "<navigationItemsFilterData Title=\"Archive\" FiltersActionAnd=\"0\" FiltersActionOr=\"0\" ConnectionTimeout=\"1\" ShowUnfilteredResults=\"true\" /></scriptpart></CF>";
+        WithHost((host, connector) =>
+        {
+            var button = host.Controls.OfType<ToolStrip>().SelectMany(s => All(s.Items)).Single(i => i.Text == "SolutionToggleButton");
+            void SetEnabled(bool enabled)
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FolderDialog");
+                    if (dialog == null) return;
+                    timer.Stop();
+                    dialog.Controls.OfType<CheckBox>().Single().Checked = enabled;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                };
+                timer.Start();
+                button.PerformClick();
+            }
+            SetEnabled(false);
+            Expand(connector, Tables(host));
+            Assert.Equal(new[] { "dbo.OrderLines", "dbo.Orders", "dbo.Products" }, Texts(Tables(host).Nodes));
+            SetEnabled(true);
+            Expand(connector, Tables(host));
+            Assert.Equal(new[] { "Archive (0)", "dbo.OrderLines", "dbo.Orders", "dbo.Products" }, Texts(Tables(host).Nodes));
         });
     }
 }

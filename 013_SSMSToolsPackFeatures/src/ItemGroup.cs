@@ -159,8 +159,8 @@ internal sealed class ItemGroup
         var group = new ItemGroup(name, title, isExpandedFlag);
 
         // Only child elements named "navigationItemsFilterData" (what FilterSet.Summarize writes)
-        // are read as filter sets; other children are ignored. Items that FromXml returns as null, or that are already present, are dropped by
-        // AddItem.
+        // are read as filter sets; other children are ignored. Items that FromXml returns as null,
+        // or that are already present, are dropped by AddItem.
         foreach (var xelement in xdoc.Root.Elements().Where(p => p.Name == "navigationItemsFilterData"))
         {
             var item = FilterSet.FromXml(xelement);
