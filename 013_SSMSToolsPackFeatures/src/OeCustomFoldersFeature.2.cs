@@ -10,8 +10,10 @@ internal sealed partial class ConditionFilter
 {
     public override bool IsMatch(INavigableItem item, bool enabled)
     {
+        if (!enabled)
+            return false;
         string name = item.Name ?? "";
-        switch (enabled ? GetConditionType() : ConditionTypeEnum.ExecAnotherOEFolder)
+        switch (GetConditionType())
         {
             case ConditionTypeEnum.StartsWith:
                 return name.StartsWith(GetValue(), StringComparison.OrdinalIgnoreCase);
