@@ -23,6 +23,12 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public long OriginalY { get; }
     }
     public class BlockOfCellsCollection : List<BlockOfCells> { }
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs args);
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(BlockOfCellsCollection blocks) { SelectedBlocks = blocks; }
+        public BlockOfCellsCollection SelectedBlocks { get; }
+    }
     /// <summary>A result column: its SQL type name and the type of its values.</summary>
     public interface IColumnInfo
     {
@@ -53,7 +59,10 @@ namespace Microsoft.SqlServer.Management.UI.Grid
     {
         private Brush m_selectionFillColor = SystemBrushes.Highlight;
         private readonly List<string> headers = new List<string>();
-        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
+        private BlockOfCellsCollection selectedCells = new BlockOfCellsCollection();
+        /// <summary>The selected blocks; a new selection raises SelectionChanged.</summary>
+        public BlockOfCellsCollection SelectedCells { get => selectedCells; set { selectedCells = value; SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(value)); } }
+        public event SelectionChangedEventHandler SelectionChanged;
         public IGridStorage GridStorage { get; set; }
         public int ColumnsNumber => headers.Count;
         public void AddColumn(string header) { headers.Add(header); }

@@ -933,3 +933,41 @@ public partial class SettingsDialogBase
         this.RunHandler = runHandler;
     }
 }
+
+// job grid statistics: 015's GridWindowController reaches the connector's helpers by these names
+
+public partial class AddInConnector
+{
+    public TabControlLocator ad
+    {
+        get { return this.Watcher; }
+    }
+
+    public DTE2 q
+    {
+        get { return this.Dte; }
+    }
+}
+
+public partial class TabControlLocator
+{
+    /// <summary>The active query window's control.</summary>
+    public System.Windows.Forms.Control j
+    {
+        get { return this.connector.Mapper.j; }
+    }
+
+    /// <summary>The document whose view is the control.</summary>
+    public Document r(System.Windows.Forms.Control control)
+    {
+        return this.connector.Mapper.FindDocumentByControl(control);
+    }
+}
+
+public partial class GridTabLocator
+{
+    public TabGridHost e
+    {
+        get { return this.GridTabHost; }
+    }
+}

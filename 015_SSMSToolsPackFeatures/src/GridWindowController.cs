@@ -16,7 +16,7 @@ using SSMSToolsPackFeatures.GridDataOperations;
 /// Every entry point checks the feature's Enabled setting first.
 /// </summary>
 [ComVisible(false)]
-public class GridWindowController : Quadruple
+public partial class GridWindowController : Quadruple
 {
     private object gridOperationHelper;
 
@@ -35,14 +35,14 @@ public class GridWindowController : Quadruple
         {
             short numberOfDecimalPlaces = GridDataOperationsSettings.GetInstance().NumberOfDecimalPlaces;
             // -1 means no fixed number of places, so the value uses the invariant default
-            // ToString. Any other value builds an "N" format string from that many zeros.
+            // ToString. Any other value builds an "N" format string with that many places.
             if (numberOfDecimalPlaces == -1)
             {
                 result = a.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                string format = "N" + new string('0', numberOfDecimalPlaces);
+                string format = "N" + numberOfDecimalPlaces;
                 result = a.ToString(format, CultureInfo.InvariantCulture);
             }
         }
@@ -53,7 +53,7 @@ public class GridWindowController : Quadruple
         return result;
     }
 
-    public override ApplicationSettingsBase SettingsInstance
+    public override ApplicationSettingsBase Settings
     {
         get
         {
@@ -121,7 +121,7 @@ public class GridWindowController : Quadruple
                     flag = (activeDocument == null);
                     if (!flag)
                     {
-                        Color foreColor = WindowColoringHelpers.FindControlColor(control);
+                        Color foreColor = WindowColorResolver.GetControlColor(control);
                         string text = string.Format("Grid {0} on {1}", num, activeDocument.ActiveWindow.Caption);
                         this.gridDataOperationsWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid highlighted";
                         ((IGridAdapter)this.gridAdapter).a(gridControl, text, foreColor);
@@ -231,7 +231,7 @@ public class GridWindowController : Quadruple
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColoringHelpers.FindControlColor(base.b.z.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.b.z.j);
                             string text = base.b.q.ActiveWindow.Caption;
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid detached... " + text;
                             this.detachedGridWindow.Visible = true;
@@ -278,7 +278,7 @@ public class GridWindowController : Quadruple
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColoringHelpers.FindControlColor(base.b.z.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.b.z.j);
                             string text = base.b.q.ActiveWindow.Caption;
                             // This follows ShowDetachedGrid step for step. The two differ only in
                             // the caption text and in calling the helper's b instead of c.

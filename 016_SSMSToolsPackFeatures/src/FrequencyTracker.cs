@@ -51,7 +51,7 @@ public abstract class FrequencyTracker<TDimension> : SpanDescriptor
         // than 2N categories, entries appear in both lists.
         IEnumerable<KeyValuePair<string,long>> lowestTimings = 
             STimeCollection
-            .TakeLast(GridDataOperationsSettings.GetInstance().TopNValues)
+            .TakeLastItems(GridDataOperationsSettings.GetInstance().TopNValues)
             .Reverse()
             ;
         return 

@@ -25,7 +25,7 @@ public partial class GridDataSettingsForm : SettingsDialog
 
     private void InitializeSettings()
     {
-        base.Settings = GridDataOperationsSettings.GetInstance();
+        base.LocalSettings = GridDataOperationsSettings.GetInstance();
         Enabled.Checked = GridDataOperationsSettings.GetInstance().Enabled;
         // Assigning a NumericUpDown value outside its Minimum and Maximum throws, so stored
         // settings must stay within 1–750000, 1–10000 and 1–15. The defaults 100000, 40 and 3 do.

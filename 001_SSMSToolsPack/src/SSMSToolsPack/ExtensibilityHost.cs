@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job grid statistics (015): the grid data operations window and the statistics of the selected cells
+			this.handlers.Add(new GridWindowController(this));
 		}
 	}
 }

@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Xunit;
+using static TestHost;
+
+public class GridStatisticsTests
+{
+    static System.Configuration.ApplicationSettingsBase Settings() =>
+        (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings, SSMSAddIn", true).GetMethod("GetInstance").Invoke(null, null);
+
+    static BlockOfCellsCollection Rows(long first, long count) => new BlockOfCellsCollection { new BlockOfCells(first, 1) { Height = count } };
+
+    // The grid data operations feature, created at the start, puts its commands on its popup of the menu bar; with the
+    // results grid focused, "statistics" shows its selected cells' summary in the detached window, which then follows
+    // the grid's selection. The operations window's command shows that window.
+    [Fact]
+    public void TheStatisticsCommandSummarisesTheFocusedGridsSelectionAndFollowsIt() => WithHost((host, connector) =>
+    {
+        var query = host.Queries[0];
+        foreach (var cell in new[] { "1", "2", "3", "4", "NULL" }) query.Grid.Rows.Add(cell);
+        host.EditorWindow.Activate();
+        query.Results.SelectedCells = Rows(0, 5);
+        query.Results.Focus();
+        Application.DoEvents();
+        All(host.MenuBar.Items).Single(i => i.Text == "Statistics of the focused grid").PerformClick();
+
+        var windows = host.OwnedForms.Where(f => f.Controls.OfType<GridOperationHelper>().Any()).ToList();
+        Assert.Equal(2, windows.Count);
+        Assert.True(windows[1].Visible);
+        Func<string> readout = () => windows[1].Controls[0].Controls.OfType<TextBox>().Single().Text;
+        foreach (var line in new[] { "Cells: 5", "Values: 4", "Empty: 1", "Distinct: 4", "Sum: 10.000", "Minimum: 1.000", "Maximum: 4.000", "Average: 2.500", "Median: 2.500" })
+            Assert.Contains(line + Environment.NewLine, readout());
+
+        query.Results.SelectedCells = Rows(1, 2);
+        Assert.Contains("Sum: 5.000", readout());
+
+        Assert.False(windows[0].Visible);
+        All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations window").PerformClick();
+        Assert.True(windows[0].Visible);
+    });
+
+    // The summarizers: numbers give the sum, the average over the values, the median of the sorted values and the
+    // population deviation, formatted with the setting's decimal places; texts are ordered as texts ("10" before "9");
+    // the description lists the most frequent values, as many as the setting's TopNValues.
+    [Fact]
+    public void SummarizersFollowTheirRulesAndTheSettings()
+    {
+        var settings = Settings();
+        var places = settings["NumberOfDecimalPlaces"];
+        var top = settings["TopNValues"];
+        try
+        {
+            settings["NumberOfDecimalPlaces"] = (short)2;
+            settings["TopNValues"] = 1;
+            var numbers = (MeasurementRecord)new NumericSummarizer().SummarizeDoubles(new[] { 5.0, 1, 2, 2 }, 6);
+            Assert.Equal(new long[] { 6, 4, 2, 3 }, new[] { numbers.Upper, numbers.Lower, numbers.Range, ((SpanDescriptor)numbers).Offset });
+            Assert.Equal(new[] { "10.00", "2.50", "2.00", "1.50", "1.00", "5.00" },
+                new[] { numbers.Primary, numbers.Counts, numbers.Secondary, numbers.Offset, ((FrequencyTracker<double>)numbers).Primary, ((FrequencyTracker<double>)numbers).Secondary }.Select(numbers.FormatKey));
+            Assert.Equal("1,234.50", numbers.FormatKey(1234.5));
+            Assert.Contains("TOP LONGEST EXECUTION TIMES:" + Environment.NewLine + "2              ms -> 2.00" + Environment.NewLine + "TOP LOWEST", numbers.Describe());
+
+            var texts = (TextSummary)new ObjectSummarizer().SummarizeObjects(new object[] { "9", "10", "9" }, 3);
+            Assert.Equal(new object[] { "10", "9", 2L }, new object[] { texts.Primary, texts.Secondary, texts.Offset });
+        }
+        finally
+        {
+            settings["NumberOfDecimalPlaces"] = places;
+            settings["TopNValues"] = top;
+        }
+    }
+}
