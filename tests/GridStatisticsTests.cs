@@ -14,12 +14,12 @@ public class GridStatisticsTests
 
     // The grid data operations feature, created at the start, puts its commands on its popup of the menu bar; with the
     // results grid focused, "statistics" shows its selected cells' summary in the detached window, which then follows
-    // the grid's selection. The operations window's command shows that window.
+    // the grid's selection (numbers, texts with part 016's chart, dates). The operations window's command shows that window.
     [Fact]
     public void TheStatisticsCommandSummarisesTheFocusedGridsSelectionAndFollowsIt() => WithHost((host, connector) =>
     {
         var query = host.Queries[0];
-        foreach (var cell in new[] { "1", "2", "3", "4", "NULL" }) query.Grid.Rows.Add(cell);
+        foreach (var cell in new[] { "1", "2", "3", "4", "NULL", "pear", "apple", "2024-02-29 13:05:00", "2023-01-01" }) query.Grid.Rows.Add(cell);
         host.EditorWindow.Activate();
         query.Results.SelectedCells = Rows(0, 5);
         query.Results.Focus();
@@ -35,6 +35,11 @@ public class GridStatisticsTests
 
         query.Results.SelectedCells = Rows(1, 2);
         Assert.Contains("Sum: 5.000", readout());
+        query.Results.SelectedCells = Rows(4, 3);
+        Assert.Contains("Empty: 1" + Environment.NewLine + "Distinct: 2" + Environment.NewLine + "First: apple" + Environment.NewLine + "Last: pear", readout());
+        Assert.IsType<RangeChartView>(windows[1].Controls[0].Controls.OfType<Panel>().Single().Controls[0]);
+        query.Results.SelectedCells = Rows(7, 2);
+        Assert.Contains("Earliest: 2023-01-01 00:00:00" + Environment.NewLine + "Latest: 2024-02-29 13:05:00", readout());
 
         Assert.False(windows[0].Visible);
         All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations window").PerformClick();
@@ -42,7 +47,8 @@ public class GridStatisticsTests
     });
 
     // The summarizers: numbers give the sum, the average over the values, the median of the sorted values and the
-    // population deviation, formatted with the setting's decimal places; texts are ordered as texts ("10" before "9");
+    // population deviation, formatted with the setting's decimal places; texts are ordered as texts ("10" before "9"),
+    // by case ignored for the word analysis, which finds the shortest and longest value and the lengths' and words' means;
     // the description lists the most frequent values, as many as the setting's TopNValues.
     [Fact]
     public void SummarizersFollowTheirRulesAndTheSettings()
@@ -63,6 +69,11 @@ public class GridStatisticsTests
 
             var texts = (TextSummary)new ObjectSummarizer().SummarizeObjects(new object[] { "9", "10", "9" }, 3);
             Assert.Equal(new object[] { "10", "9", 2L }, new object[] { texts.Primary, texts.Secondary, texts.Offset });
+
+            var words = (LayoutSettings)new WordAnalyzer().AnalyzeWords(new[] { "one two three", "X", "one two three" }, 4);
+            Assert.Equal(new object[] { "one two three", "X", 2L, 2L, 1L, 1L, 13L, 9.0, 13.0, 3.0 },
+                new object[] { words.Primary, words.Secondary, words.Offset, words.ExtraRange.Key, words.ExtraRange.Value, words.HighRange.Key, words.HighRange.Value, words.Width, words.Height, words.Offset2 });
+            Assert.Equal("2.33", words.ToDictionary()["62527"]);   // the mean of the words, under its hidden key
         }
         finally
         {

@@ -23,7 +23,7 @@ public interface IGridAdapter
 /// The control of the grid data operations' tool windows (its class is in no part; the controller
 /// creates one in each window): it shows the count, the distinct values and the extremes of the
 /// cells selected in a results grid and, for numbers, their sum, average, median and standard
-/// deviation, worked out by the summarizers.
+/// deviation, for texts their lengths, worked out by the summarizers.
 /// </summary>
 [ComVisible(true)]
 public class GridOperationHelper : UserControl, IGridAdapter
@@ -32,11 +32,15 @@ public class GridOperationHelper : UserControl, IGridAdapter
 
     private readonly TextBox readout = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
 
+    /// <summary>Part 016's view of the summary, for texts and dates.</summary>
+    private readonly Panel chart = new Panel { Dock = DockStyle.Bottom, Height = 160 };
+
     private readonly Dictionary<GridControl, KeyValuePair<string, Color>> grids = new Dictionary<GridControl, KeyValuePair<string, Color>>();
 
     public GridOperationHelper()
     {
         this.Controls.Add(this.readout);
+        this.Controls.Add(this.chart);
         this.Controls.Add(this.header);
     }
 
@@ -49,6 +53,7 @@ public class GridOperationHelper : UserControl, IGridAdapter
         }
         this.header.Text = "";
         this.readout.Text = "";
+        this.chart.Controls.Clear();
     }
 
     /// <summary>The detached grid: its selection as it is now, not followed.</summary>
@@ -92,15 +97,23 @@ public class GridOperationHelper : UserControl, IGridAdapter
             .ToList();
         this.header.Text = text;
         this.header.BackColor = color.IsEmpty ? SystemColors.Control : color;
-        this.readout.Text = Summarize(cells);
+        Control view;
+        this.readout.Text = Summarize(cells, out view);
+        this.chart.Controls.Clear();
+        if (view != null)
+        {
+            this.chart.Controls.Add(view);
+        }
     }
 
     /// <summary>
     /// The summary of the cells: an empty cell or NULL counts as a cell without a value; the values
     /// are summarised as numbers when all are numbers, as dates when all are dates, else as texts.
+    /// Dates and texts also come with part 016's view of their summary.
     /// </summary>
-    public static string Summarize(IList<string> cells)
+    private static string Summarize(IList<string> cells, out Control view)
     {
+        view = null;
         List<string> values = cells.Where(cell => !string.IsNullOrEmpty(cell) && cell != "NULL").ToList();
         var text = new StringBuilder();
         double number;
@@ -123,13 +136,27 @@ public class GridOperationHelper : UserControl, IGridAdapter
             AddCounts(text, dates);
             AddLine(text, "Earliest", dates.FormatKey(dates.Primary));
             AddLine(text, "Latest", dates.FormatKey(dates.Secondary));
+            var footer = new FooterControl { Dock = DockStyle.Fill };
+            footer.Populate(dates);
+            view = footer;
         }
         else
         {
-            var texts = (TextSummary)new ObjectSummarizer().SummarizeObjects(values.Cast<object>().ToList(), cells.Count);
+            var texts = (LayoutSettings)new WordAnalyzer().AnalyzeWords(values, cells.Count);
             AddCounts(text, texts);
-            AddLine(text, "First", texts.FormatKey(texts.Primary));
-            AddLine(text, "Last", texts.FormatKey(texts.Secondary));
+            AddLine(text, "First", texts.Primary);
+            AddLine(text, "Last", texts.Secondary);
+            if (values.Count > 0)
+            {
+                AddLine(text, "Shortest", string.Format("{0} characters (value {1})", texts.ExtraRange.Value, texts.ExtraRange.Key));
+                AddLine(text, "Longest", string.Format("{0} characters (value {1})", texts.HighRange.Value, texts.HighRange.Key));
+                AddLine(text, "Average length", NumberFormatter.a(texts.Width));
+                AddLine(text, "Median length", NumberFormatter.a(texts.Height));
+                AddLine(text, "Average words", NumberFormatter.a(texts.Scale));
+                var chartView = new RangeChartView();
+                chartView.SetDataSource(texts);
+                view = chartView;
+            }
         }
         return text.ToString();
     }

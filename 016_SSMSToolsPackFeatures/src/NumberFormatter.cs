@@ -8,4 +8,9 @@ internal sealed partial class NumberFormatter
     {
         return GridWindowController.FormatDecimal(value);
     }
+
+    internal static string a(double value)
+    {
+        return Format(value);
+    }
 }

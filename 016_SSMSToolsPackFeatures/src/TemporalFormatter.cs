@@ -12,11 +12,11 @@ public class TemporalFormatter<T>: FrequencyTracker<T>
     {
         if (typeof(T) == typeof(DateTime))
         {
-            Lower = @"yyyy-MM-dd hh:mm:ss";
+            Lower = @"yyyy-MM-dd HH:mm:ss";
         }
         else if (typeof(T) == typeof(DateTimeOffset))
         {
-            Lower = @"yyyy-MM-dd hh:mm:ss zzz";
+            Lower = @"yyyy-MM-dd HH:mm:ss zzz";
         }
         else if (typeof(T) == typeof(TimeSpan))
         {
