@@ -56,6 +56,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new EpaToolsPackage(this));
 			// job custom folders (013): folders in the Object Explorer's nodes, edited from the node's menu
 			this.handlers.Add(new CustomFoldersTree(this));
+			// job grid statistics (015): the grid data operations window and the statistics of the selected cells
+			this.handlers.Add(new GridWindowController(this));
 		}
 	}
 }
