@@ -195,3 +195,23 @@ public static partial class IntConstants
 
     public static float fn(int key) => key;
 }
+
+// job general
+/// <summary>Part 013's licence values and the licence file's check, hidden in the first commit: they answer the default, so the check refuses.</summary>
+public static partial class Silent
+{
+    public static string machineKey => null;
+}
+
+public sealed class PayloadResolver
+{
+    public PayloadResolver(string machineKey) { }
+
+    public int b(string productPath) => 0;
+}
+
+/// <summary>Hides method bodies (part 013's settings resolver, the licence's product id); answers the default.</summary>
+public static class Invoker
+{
+    public static object o(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
+}

@@ -45,6 +45,8 @@ global using SettingsDialog2 = ScriptSettingsForm;
 global using SnippetEntry = DocumentInfo;
 // CRUD generator: 012's command reaches the replacement texts under its part's name
 global using ReplacementTextProcessor = ReplacementTextsProvider;
+// job general: the licence checker's registration dialog is the activation dialog (016)
+global using RegistrationDialog = SettingsForm;
 
 using EnvDTE;
 using EnvDTE80;

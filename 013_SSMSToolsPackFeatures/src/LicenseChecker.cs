@@ -10,7 +10,7 @@ using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.Licensing;
 
 [ComVisible(false)]
-public class LicenseChecker : Quad
+public partial class LicenseChecker : Quad
 {
   private IDictionary<string, string> contextItems;
   private string licenseFile;
@@ -101,15 +101,15 @@ public class LicenseChecker : Quad
 
   public void AddMenuButton()
   {
-    CommandBar commandBar = base.b.z.h;
+    CommandBar commandBar = base.b.w.g;
     // Without the host command bar no button is added and no click handler is wired.
     if (commandBar == null)
     {
       return;
     }
 
-    CommandBar toolsBar = base.b.z.m.m(base.b.z.h, StringTable.GetString(62322)).CommandBar;
-    Doublet button = base.b.z.m.e((vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(62276), StringTable.GetString(62295), StringTable.GetString(62251), ArrayDataAccess.GetIntElement(39), "");
+    CommandBar toolsBar = base.b.w.k.m(base.b.w.g, StringTable.GetString(62322)).CommandBar;
+    Doublet button = base.b.w.k.e((vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(62276), StringTable.GetString(62295), StringTable.GetString(62251), ArrayDataAccess.GetIntElement(39), "");
     button.c(toolsBar);
     button.a(new Doublet.ClickHandler(this.ShowRegistrationDialog));
   }

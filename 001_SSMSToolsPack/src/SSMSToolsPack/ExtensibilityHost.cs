@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job general: the licence checker's register button on the add-in's menu
+			this.handlers.Add(new LicenseChecker(this));
 		}
 	}
 }

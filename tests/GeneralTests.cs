@@ -1,0 +1,54 @@
+using static TestHost;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class GeneralTests
+{
+    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+    /// <summary>Runs the action on the first open form of that type once it shows (a modal dialog), while the click runs.</summary>
+    static void WhenOpen(string formType, Action<Form> act, Action click)
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType);
+            if (form == null) return;
+            timer.Stop();
+            try { act(form); } finally { form.Close(); }
+        };
+        try { timer.Start(); click(); }
+        finally { timer.Dispose(); }
+    }
+
+    // The licence checker, created at the start, puts its register button on the add-in's menu;
+    // the dialog it opens refuses a well-formed key (nothing grants a licence), and the checker's
+    // licence check refuses as well: it throws after deleting the licence file.
+    [Fact]
+    public void LicenceCheckerRegistersItsDialogAndRefuses()
+    {
+        WithHost((host, connector) =>
+        {
+            string result = null;
+            WhenOpen("SettingsForm", form =>
+            {
+                Field<TextBox>(form, "tbxActivationKey").Text = Guid.NewGuid().ToString();
+                Field<Button>(form, "btnActivateKey").PerformClick();
+                result = Field<TextBox>(form, "txtResult").Text;
+            }, () => All(host.MenuBar.Items).Single(i => i.Text == "62295").PerformClick());
+            Assert.StartsWith("ERROR:\r\nLicense activation NOT succeeded.", result);
+
+            var checker = connector.Sections.Single(s => s.GetType().Name == "LicenseChecker");
+            var file = Path.GetTempFileName();
+            checker.GetType().GetField("licenseFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(checker, file);
+            checker.GetType().GetField("productPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(checker, "product");
+            // (its message's parts sit at positions read from the hidden table, which here overrun it)
+            Assert.Throws<TargetInvocationException>(() => checker.GetType().GetMethod("Third", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(checker, null));
+            Assert.False(File.Exists(file));
+        });
+    }
+}
