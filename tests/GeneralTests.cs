@@ -51,4 +51,23 @@ public class GeneralTests
             Assert.False(File.Exists(file));
         });
     }
+
+    // The database cache's refresh, created at the start, on the add-in's menu: for the database
+    // selected in Object Explorer it starts the catalogue's refresh in the background, which stops
+    // at the connection here (no SQL Server).
+    [Fact]
+    public void RefreshDatabaseCacheRefreshesTheSelectedDatabaseUpToItsConnection()
+    {
+        WithHost((host, connector) =>
+        {
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
+            All(host.MenuBar.Items).Single(i => i.Text == "Refresh Database Cache").PerformClick();
+            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
+            Assert.Contains("master", progress.Message);
+            var result = Field<Label>(progress, "resultLabel");
+            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.StartsWith("Task failed with following error:", result.Text);
+            progress.Close();
+        });
+    }
 }

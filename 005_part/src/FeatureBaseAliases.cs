@@ -47,6 +47,8 @@ global using SnippetEntry = DocumentInfo;
 global using ReplacementTextProcessor = ReplacementTextsProvider;
 // job general: the licence checker's registration dialog is the activation dialog (016)
 global using RegistrationDialog = SettingsForm;
+// job general: the database cache's options dialog (no part declares it) is the add-in's options dialog
+global using ConnectionForm = OptionsForm;
 
 using EnvDTE;
 using EnvDTE80;

@@ -11,7 +11,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Windows.Forms;
 
-public class ObjectExplorerBridge
+public partial class ObjectExplorerBridge
 {
     public static string TypeNamePrefix = "Microsoft.SqlServer.Management.SqlStudio.Explorer";
     [Flags]

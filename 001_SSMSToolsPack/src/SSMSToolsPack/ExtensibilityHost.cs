@@ -56,6 +56,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new EpaToolsPackage(this));
 			// job general: the licence checker's register button on the add-in's menu
 			this.handlers.Add(new LicenseChecker(this));
+			// job general: the database cache's refresh and options on the add-in's menu
+			this.handlers.Add(new ConnectionDialogHandler(this));
 		}
 	}
 }

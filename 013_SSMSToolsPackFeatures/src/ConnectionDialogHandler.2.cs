@@ -1,0 +1,79 @@
+using System.Linq;
+using SSMSToolsPackFeatures.DatabaseCache;
+
+/// <summary>
+/// The database cache commands as the connector creates them at its start (no part registers
+/// them): the refresh of the database selected in Object Explorer and the options, on the
+/// add-in's menu.
+/// </summary>
+public partial class ConnectionDialogHandler
+{
+    public ConnectionDialogHandler(AddInConnector owner) : base(owner)
+    {
+        Doublet refresh = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackRefreshDatabaseCache", "Refresh Database Cache", "Refresh Database Cache", 0, "");
+        refresh.c(Host.Menus.g);
+        refresh.a(new Doublet.ClickHandler(this.TryGetConnectionDetails));
+        Doublet options = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackDatabaseCacheOptions", "Database Cache Options", "Database Cache Options", 0, "");
+        options.c(Host.Menus.g);
+        options.a(new Doublet.ClickHandler(this.SignIn));
+    }
+}
+
+namespace SSMSToolsPackFeatures.DatabaseCache
+{
+    /// <summary>The database cache's settings (no part declares them; none of their values is read in the first commit).</summary>
+    internal sealed class DbCacheSettings : System.Configuration.ApplicationSettingsBase
+    {
+        private static readonly DbCacheSettings defaultInstance = (DbCacheSettings)Synchronized(new DbCacheSettings());
+
+        public static DbCacheSettings GetInstance() => defaultInstance;
+    }
+}
+
+/// <summary>The database cache's options: no part holds its dialog, so the command opens the add-in's options dialog.</summary>
+internal sealed partial class OptionsForm
+{
+    public OptionsForm(AddInConnector host) : this(host.Sections.OfType<ToolSettings>().First())
+    {
+    }
+}
+
+public partial class ObjectExplorerBridge
+{
+    /// <summary>The connection of the node selected in Object Explorer, with the node's database; null without a selection.</summary>
+    public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo SelectedConnection
+    {
+        get
+        {
+            ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation[] nodes);
+            Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connection = count == 0 ? null : this.ConstantTable(nodes[0])?.Copy();
+            if (connection != null)
+            {
+                Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, new Microsoft.SqlServer.Management.Sdk.Sfc.Urn(nodes[0].Context).GetNameForType("Database"));
+            }
+            return connection;
+        }
+    }
+}
+
+public partial class AddInConnector
+{
+    public ObjectExplorerBridge ObjectExplorer
+    {
+        get { return this.Hub; }
+    }
+
+    public ServerCatalog ConnectionManager
+    {
+        get { return this.Dispatcher; }
+    }
+}
+
+public partial class ServerCatalog
+{
+    /// <summary>Refreshes the connection's database in the catalogue (an empty name is the connection's own).</summary>
+    public bool Connect(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo, string server, string database)
+    {
+        return this.TryConnectDatabase(connectionInfo, server, database);
+    }
+}
