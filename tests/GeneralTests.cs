@@ -70,4 +70,31 @@ public class GeneralTests
             progress.Close();
         });
     }
+
+    // What's new on the add-in's menu: the dialog lists its news items, and closing it without
+    // "Show this again" stores this version as shown.
+    [Fact]
+    public void WhatsNewListsItsItemsAndStoresTheVersionShown()
+    {
+        WithHost((host, connector) =>
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.General.GeneralSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+            settings["WhatsNewLastShownVersion"] = "";
+            string[] titles = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "WhatsNewForm");
+                if (form == null) return;
+                timer.Stop();
+                titles = Field<Panel>(form, "itemsPanel").Controls.Cast<Control>().Select(c => c.Controls[0].Text).ToArray();
+                Field<Button>(form, "closeButton").PerformClick();
+            };
+            timer.Start();
+            All(host.MenuBar.Items).Single(i => i.Text == "What's new").PerformClick();
+            timer.Dispose();
+            Assert.Equal(new[] { "News item 1", "News item 2", "News item 3", "News item 4" }, titles);
+            Assert.Equal(typeof(ToolSettings).Assembly.GetName().Version.ToString(), settings["WhatsNewLastShownVersion"]);
+        });
+    }
 }

@@ -18,6 +18,10 @@ public partial class ToolSettings
             CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackCheckForUpdates", "Check for updates", "Check for updates", 0, "");
             update.c(base.b.w.g);
             update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
+            // job general: the what's-new dialog (016), which no part opens
+            CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackWhatsNew", "What's new", "What's new", 0, "");
+            whatsNew.c(base.b.w.g);
+            whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
     }
 
