@@ -81,20 +81,64 @@ public class GeneralTests
             var settings = (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.General.GeneralSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
             settings["WhatsNewLastShownVersion"] = "";
             string[] titles = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            WhenOpen("WhatsNewForm", form =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "WhatsNewForm");
-                if (form == null) return;
-                timer.Stop();
                 titles = Field<Panel>(form, "itemsPanel").Controls.Cast<Control>().Select(c => c.Controls[0].Text).ToArray();
                 Field<Button>(form, "closeButton").PerformClick();
-            };
-            timer.Start();
-            All(host.MenuBar.Items).Single(i => i.Text == "What's new").PerformClick();
-            timer.Dispose();
+            }, () => All(host.MenuBar.Items).Single(i => i.Text == "What's new").PerformClick());
             Assert.Equal(new[] { "News item 1", "News item 2", "News item 3", "News item 4" }, titles);
             Assert.Equal(typeof(ToolSettings).Assembly.GetName().Version.ToString(), settings["WhatsNewLastShownVersion"]);
+        });
+    }
+
+    /// <summary>Answers the host's file dialogs (Mono's own form) with this path while the action runs.</summary>
+    static void WithFileDialogAnswer(string path, Action action)
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+            if (form == null) return;
+            var dialog = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+        };
+        try { timer.Start(); action(); }
+        finally { timer.Dispose(); }
+    }
+
+    // The settings backup from the options dialog: Export writes every feature's settings to the
+    // chosen file, and Import reads them back from it, so a setting changed in between returns to
+    // its exported value.
+    [Fact]
+    public void SettingsExportThenImportRestoresAChangedSetting()
+    {
+        WithHost((host, connector) =>
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.General.GeneralSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+            settings["PrependScript"] = "-- exported";
+            // The snippets' settings read each value under a hidden key (the stand-in answers its
+            // digits): the test gives their values under those names, so that their export runs.
+            var snippets = (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+            foreach (var key in new[] { "25750", "25676", "25616" })
+                snippets.Properties.Add(new System.Configuration.SettingsProperty(key, typeof(System.Collections.Specialized.StringCollection), snippets.Properties.Cast<System.Configuration.SettingsProperty>().First().Provider,
+                    false, "<ArrayOfString />", System.Configuration.SettingsSerializeAs.Xml, new System.Configuration.SettingsAttributeDictionary(), false, false));
+            Set(snippets, "26614", "<SqlSnippets />");
+            Set(snippets, "26570", "");
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            bool exported = false, imported = false;
+            WhenOpen("OptionsForm", form =>
+            {
+                WithFileDialogAnswer(file, () => Field<Button>(form, "btnExportSettings").PerformClick());
+                exported = Field<Label>(form, "lblExportDone").Visible;
+                settings["PrependScript"] = "-- changed";
+                WithFileDialogAnswer(file, () => Field<Button>(form, "btnImportSettings").PerformClick());
+                imported = Field<Label>(form, "lblImportDone").Visible;
+            }, () => All(host.MenuBar.Items).Single(i => i.Text == "Options").PerformClick());
+            Assert.True(exported && imported);
+            Assert.Contains("-- exported", File.ReadAllText(file));
+            Assert.Equal("-- exported", settings["PrependScript"]);
+            File.Delete(file);
         });
     }
 }
