@@ -1,3 +1,5 @@
+using SSMSToolsPackFeatures.General;
+using System.ComponentModel;
 /// <summary>
 /// The general options feature as the connector creates it at its start: the add-in's menu gets
 /// the options dialog, the about box and the version check, and the options dialog reaches the
@@ -22,6 +24,13 @@ public partial class ToolSettings
             CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackWhatsNew", "What's new", "What's new", 0, "");
             whatsNew.c(base.b.w.g);
             whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
+        }
+        // job general: the version check at the start, in the background, when the options ask for it
+        if (GeneralSettings.Current.CheckForUpdatesAtStartup)
+        {
+            var worker = new BackgroundWorker();
+            worker.DoWork += this.CheckForUpdates_DoWork;
+            worker.RunWorkerAsync();
         }
     }
 
