@@ -1,3 +1,5 @@
+using SSMSToolsPackFeatures.General;
+using System.ComponentModel;
 /// <summary>
 /// The general options feature as the connector creates it at its start: the add-in's menu gets
 /// the options dialog, the about box and the version check, and the options dialog reaches the
@@ -18,6 +20,17 @@ public partial class ToolSettings
             CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackCheckForUpdates", "Check for updates", "Check for updates", 0, "");
             update.c(base.b.w.g);
             update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
+            // job general: the what's-new dialog (016), which no part opens
+            CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackWhatsNew", "What's new", "What's new", 0, "");
+            whatsNew.c(base.b.w.g);
+            whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
+        }
+        // job general: the version check at the start, in the background, when the options ask for it
+        if (GeneralSettings.Current.CheckForUpdatesAtStartup)
+        {
+            var worker = new BackgroundWorker();
+            worker.DoWork += this.CheckForUpdates_DoWork;
+            worker.RunWorkerAsync();
         }
     }
 

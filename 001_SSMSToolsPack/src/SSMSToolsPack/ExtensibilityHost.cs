@@ -58,6 +58,10 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CustomFoldersTree(this));
 			// job grid statistics (015): the grid data operations window and the statistics of the selected cells
 			this.handlers.Add(new GridWindowController(this));
+			// job general: the licence checker's register button on the add-in's menu
+			this.handlers.Add(new LicenseChecker(this));
+			// job general: the database cache's refresh and options on the add-in's menu
+			this.handlers.Add(new ConnectionDialogHandler(this));
 		}
 	}
 }
