@@ -45,6 +45,9 @@ global using SettingsDialog2 = ScriptSettingsForm;
 global using SnippetEntry = DocumentInfo;
 // CRUD generator: 012's command reaches the replacement texts under its part's name
 global using ReplacementTextProcessor = ReplacementTextsProvider;
+// job SQL history: the history window's message box and its search results' view are 015's
+global using MessageForm = DraggableMessageForm;
+global using SearchResultsControl = RegexSearchView;
 
 using EnvDTE;
 using EnvDTE80;
@@ -931,5 +934,23 @@ public partial class SettingsDialogBase
         : this()
     {
         this.RunHandler = runHandler;
+    }
+}
+
+// job SQL history (012 SqlHistoryFeature): the active query window's connection group
+public partial class ScriptWindowManager
+{
+    public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionGroupInfo g
+    {
+        get { return this.ConnectionGroupInfo; }
+    }
+}
+
+// job SQL history: the logger options page's connection-string picker
+public partial class ItemPickerForm
+{
+    public string GetSelectedItem()
+    {
+        return this.SelectedItem == null ? "" : this.SelectedItem.Name;
     }
 }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 /// <summary>
 /// A borderless dialog for selecting an item from a list.
 /// </summary>
-public class ItemPickerForm : Form
+public partial class ItemPickerForm : Form
 {
     //-------------------------------------------------------
     // Construction

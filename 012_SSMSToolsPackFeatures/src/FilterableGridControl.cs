@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 [ComVisible(true)]
-public class FilterableGridControl : UserControl
+public partial class FilterableGridControl : UserControl
 {
 	/// <summary>
 	/// Global object used to lock the current control.

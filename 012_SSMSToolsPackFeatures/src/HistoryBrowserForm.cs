@@ -108,7 +108,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.tabResults.Visible = false;
         this.btnSearch.Enabled = false;
         this.btnCancel.Enabled = true;
-        this.searchResults.ClearAll();
+        this.searchResults.Reset();
         this.dgFilesSql.Rows.Clear();
         this.dgRuns.DataSource = null;
         this.txtSql.DataBindings.Clear();
@@ -176,22 +176,22 @@ internal sealed partial class HistoryBrowserForm : Form
         // can each take long.
         if (_worker.CancellationPending) return;
 
-        var files = _fileSearcher.FindFilesInRange(context.FromDate, context.ToDate,
+        var files = _fileSearcher.GetFilesBetween(context.FromDate, context.ToDate,
             ActionLoggerSettings.GetDefault().FileSaveMainPath, "*.*");
         if (_worker.CancellationPending) return;
 
-        context.Results = _fileSearcher.BuildSearchTable(files.ToArray(), context.Pattern, _worker);
+        context.Results = _fileSearcher.BuildTable(files.ToArray(), context.Pattern, -1, 0, _worker);
     }
 
     private void SearchTabContent(SearchContext context)
     {
         if (_worker.CancellationPending) return;
 
-        var files = _fileSearcher.FindFilesInRange(context.FromDate, context.ToDate,
+        var files = _fileSearcher.GetFilesBetween(context.FromDate, context.ToDate,
             ActionLoggerSettings.GetDefault().TabContentSaveMainPath, "*.*");
         if (_worker.CancellationPending) return;
 
-        context.SessionContent = _fileSearcher.FilterFilesByContent(files, context.Pattern, _worker);
+        context.SessionContent = _fileSearcher.FilterLines(files, context.Pattern, _worker);
     }
 
     private void CancelSearch(object sender, EventArgs e)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// Borderless-icon tool window whose results control fills the space above a bottom strip;
 /// KeyPreview lets the form see keys first.
 /// </summary>
-internal sealed class MainForm : Form
+internal sealed partial class MainForm : Form
 {
 	private IContainer components;
 

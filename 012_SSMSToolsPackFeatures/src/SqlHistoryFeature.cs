@@ -11,6 +11,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.VisualStudio.CommandBars;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
+using OptionsDialog = ActionLoggerOptionsPage;
 using SSMSToolsPackFeatures.SqlHistory;
 
 [ComVisible(false)]
@@ -24,7 +25,7 @@ public partial class SqlHistoryFeature : PackageBase
     public static string EscapeSpecialCharacters(string text)
     {
         string result = null;
-        var arguments = new Arguments<string>();
+        var arguments = new PostSharp.Aspects.Internals.Arguments<string>();
         arguments.Arg0 = text;
         var args = new MethodExecutionArgs(null, arguments);
         AspectMethodSet05.d.OnEntry(args);
@@ -73,7 +74,7 @@ public partial class SqlHistoryFeature : PackageBase
         return result;
     }
 
-    public override void SaveAll()
+    public override void Initialize()
     {
         var args = new MethodExecutionArgs(null, Arguments.Empty);
         AspectMethodSet05.h.OnEntry(args);
@@ -232,7 +233,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
     }
 
-    public override ApplicationSettingsBase ApplicationSettings
+    public override ApplicationSettingsBase Settings
     {
         get
         {

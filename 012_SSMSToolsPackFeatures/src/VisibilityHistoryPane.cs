@@ -1,7 +1,7 @@
 using Microsoft.VisualStudio.TextManager.Interop;
 using EnvDTE80;
 
-internal sealed class VisibilityHistoryPane
+internal sealed partial class VisibilityHistoryPane
 {
 	private object _textView;
 	private bool isFirstLoad;

@@ -399,7 +399,7 @@ internal sealed partial class RegexSearchView : UserControl
 	}
 
 	#region Variables
-	Dictionary<int, string> entryTexts;
+	Dictionary<int, string> entryTexts = new Dictionary<int, string>();
 	Action<string> openAction;
 	Regex searchRegex;
 	bool isSelecting;

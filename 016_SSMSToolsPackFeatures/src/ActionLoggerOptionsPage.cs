@@ -29,7 +29,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
     {
         // The page edits the shared settings instance directly. Apply writes into it, and the load
         // methods read back from it.
-        base.CurrentSettings = ActionLoggerSettings.GetInstance();
+        base.LocalSettings = ActionLoggerSettings.GetInstance();
         _loadFileSettings();
         _loadDbSettings();
         _loadTabSessionSettings();
@@ -264,7 +264,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
     /// <summary>
     /// Stores the edited settings.
     /// </summary>
-    protected override bool Apply()
+    protected override bool ApplySettings()
     {
         // Database settings are checked before anything else is stored. On failure no tab's values
         // are written, the database tab is brought forward with focus on the connection string,
@@ -278,7 +278,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
         _saveFileSettings();
         _saveTabSessionSettings();
         _saveHistorySettings();
-        return base.Apply();
+        return base.ApplySettings();
     }
 
     private void _pickDirectory(TextBox senderTextBox)

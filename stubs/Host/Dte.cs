@@ -69,6 +69,7 @@ namespace Host
         public string Caption { get => Document?.Name ?? caption ?? Control.Text; set => caption = value; }
         public IntPtr HWnd => Control.Handle;
         public string Kind => Document != null ? "Document" : "Tool";
+        public vsWindowType Type => Document != null ? vsWindowType.vsWindowTypeDocument : vsWindowType.vsWindowTypeToolWindow;
         public bool Visible { get => Control.Visible; set => Control.Visible = value; }
         public void Activate() { if (Document != null) host.ShowDocument(this); Control.Focus(); host.Dte.Activate(this); }
         public void SetFocus() => Activate();

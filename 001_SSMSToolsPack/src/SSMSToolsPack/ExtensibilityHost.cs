@@ -54,6 +54,16 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job SQL history (012): each run of a query logged to the history files, the history's window and options.
+			// Its settings are read under hidden keys; where they name no setting (the stand-in) its start stops, and is logged.
+			try
+			{
+				this.handlers.Add(new SqlHistoryFeature(this));
+			}
+			catch (Exception ex)
+			{
+				ErrorLogger.LogException("SqlHistoryFeature", "start", ex);
+			}
 		}
 	}
 }

@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.SqlHistory {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class ActionLoggerSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class ActionLoggerSettings : global::System.Configuration.ApplicationSettingsBase {
 		
         private static ActionLoggerSettings defaultInstance = ((ActionLoggerSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ActionLoggerSettings())));
 		

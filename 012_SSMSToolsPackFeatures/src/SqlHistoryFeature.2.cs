@@ -1,0 +1,69 @@
+using EnvDTE;
+
+public partial class SqlHistoryFeature
+{
+    /// <summary>
+    /// The connector creates the feature at its start: the history's commands go on the add-in's
+    /// menu and toolbar, and each run of a query (the host's Query.Execute) is logged before it
+    /// executes.
+    /// </summary>
+    public SqlHistoryFeature(AddInConnector owner) : base(owner)
+    {
+        this.sessionManager = new SessionManager(owner);
+        this.logWriter = new ActionLogWriter();
+        this.sqlLogger = new QueuedSqlLogger();
+        this.CreateHistoryMenu();
+        this.AddToolbarCommand();
+        this.historyPane = new VisibilityHistoryPane(owner);
+        owner.x.BindCommand("Query.Execute", this.OnBeforeExecute, null);
+    }
+
+    /// <summary>The background work of OnBackgroundWork; its body is in no part, and nothing starts that work.</summary>
+    private void c()
+    {
+    }
+}
+
+/// <summary>
+/// The history's session commands (declared in no part; 013 names it the manual loader): a text
+/// chosen in the history windows comes back here and opens in a new query window. The other
+/// commands' bodies (the toolbar's last executions, clearing, the save at shutdown) are in no part.
+/// </summary>
+internal sealed class SessionManager
+{
+    private readonly AddInConnector connector;
+
+    public SessionManager(AddInConnector connector)
+    {
+        this.connector = connector;
+    }
+
+    /// <summary>Opens the chosen text in a new query window on the active window's connection.</summary>
+    public void j(string text)
+    {
+        this.connector.Mapper.OpenScriptWindow(text, this.connector.Mapper.CurrentConnectionInfo);
+    }
+
+    /// <summary>The toolbar's command: it reports that it ran nothing.</summary>
+    public bool i()
+    {
+        return false;
+    }
+
+    /// <summary>The session command: true would show its message; nothing is cleared.</summary>
+    public bool e()
+    {
+        return false;
+    }
+
+    /// <summary>At shutdown.</summary>
+    public void k()
+    {
+    }
+}
+
+/// <summary>The aspects woven into SqlHistoryFeature's methods; PostSharp is not served, so they run as written.</summary>
+internal static class AspectMethodSet05
+{
+    internal static readonly LoggingStandardAspect d = new LoggingStandardAspect(), h = d, j = d, n = d, p = d, r = d, t = d, v = d, x = d, z = d, ab = d, ad = d, af = d;
+}
