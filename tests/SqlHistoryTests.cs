@@ -10,47 +10,88 @@ using Xunit;
 // SQL history (012 SqlHistoryFeature, created by the connector at the start)
 public class SqlHistoryTests
 {
-    [Fact]
-    public void AQueryTheWriterLogsIsFoundByTheHistoryWindowOpenedFromItsCommand()
+    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+    // The logger settings read each value under a hidden key, and the stand-in answers the key's
+    // digits; the tests give the values under those names (the getters' keys).
+    static void WithSettings(string folder, int fileSaveInterval, Action body)
     {
-        // The logger settings read each value under a hidden key, and the stand-in answers the key's
-        // digits; the test gives the values under those names (the getters' keys).
         var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
-        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
-        var values = new (string, object)[] { ("17017", true), ("17305", 0), ("17343", folder), ("17185", false), ("17159", 10), ("17251", "H"),
-            ("16523", "S"), ("32421", "T"), ("16627", false), ("32473", false), ("16715", folder + "-tabs"), ("16429", 1), ("16461", 0) };
+        var values = new (string, object)[] { ("17017", true), ("17305", fileSaveInterval), ("17343", folder), ("17185", false), ("17159", 10), ("17213", ""), ("17373", ""),
+            ("17251", "H"), ("16523", "S"), ("32421", "T"), ("16627", false), ("32473", false), ("32293", false), ("16715", folder + "-tabs"), ("16757", folder + "-sessions"),
+            ("16429", 1), ("16461", 0), ("16877", false), ("32727", false), ("32349", false), ("16665", 5), ("16577", 20), ("16777", 7), ("16817", 2), ("16495", false),
+            ("16867", 1m), ("32649", false), ("32687", "--") };
         foreach (var (name, value) in values) Set(settings, name, value);
         try
         {
-            WithHost((host, connector) =>
-            {
-                // The writer the feature logs each run with: one file a window and day, under the day's folder.
-                var entryType = Type.GetType("ActionLogEntry, SSMSAddIn");
-                object entry = Activator.CreateInstance(entryType);
-                foreach (var (field, value) in new (string, object)[] { ("a", DateTime.Now), ("b", "SQLQuery1.sql"), ("c", "select 42 as answer"), ("d", "user"), ("e", "machine - (local)") })
-                    entryType.GetField(field).SetValue(entry, value);
-                var writer = Activator.CreateInstance(Type.GetType("ActionLogWriter, SSMSAddIn"), true);
-                writer.GetType().GetMethod("Log").Invoke(writer, new[] { entry });
-                Assert.Single(Directory.GetFiles(Path.Combine(folder, DateTime.Today.ToString("yyyy-MM-dd")), "*.sqc"));
-
-                All(host.MenuBar.Items).Single(i => i.Text == "30324").PerformClick();      // "open history", its caption a hidden text
-                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "HistoryBrowserForm");
-                T Field<T>(string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Field<TextBox>("txtFilter").Text = "ANSWER";
-                Field<Button>("btnSearch").PerformClick();
-                for (var until = DateTime.Now.AddSeconds(20); !Field<Button>("btnSearch").Enabled && DateTime.Now < until; ) Application.DoEvents();
-
-                var runs = Field<DataGridView>("dgRuns");
-                Assert.Equal(1, runs.Rows.Count);
-                Assert.Equal("select 42 as answer", runs[0, 0].Value);
-                Assert.Equal("select 42 as answer", Field<RichTextBox>("txtSql").Text);
-                form.Close();
-            });
+            body();
         }
         finally
         {
             foreach (var (name, _) in values) { settings.Properties.Remove(name); settings.PropertyValues.Remove(name); }
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
         }
+    }
+
+    [Fact]
+    public void AQueryTheWriterLogsIsFoundByTheHistoryWindowOpenedFromItsCommand()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 0, () => WithHost((host, connector) =>
+        {
+            // The writer the feature logs each run with: one file a window and day, under the day's folder.
+            var entryType = Type.GetType("ActionLogEntry, SSMSAddIn");
+            object entry = Activator.CreateInstance(entryType);
+            foreach (var (field, value) in new (string, object)[] { ("a", DateTime.Now), ("b", "SQLQuery1.sql"), ("c", "select 42 as answer"), ("d", "user"), ("e", "machine - (local)") })
+                entryType.GetField(field).SetValue(entry, value);
+            var writer = Activator.CreateInstance(Type.GetType("ActionLogWriter, SSMSAddIn"), true);
+            writer.GetType().GetMethod("Log").Invoke(writer, new[] { entry });
+            Assert.Single(Directory.GetFiles(Path.Combine(folder, DateTime.Today.ToString("yyyy-MM-dd")), "*.sqc"));
+
+            All(host.MenuBar.Items).Single(i => i.Text == "30324").PerformClick();      // "open history", its caption a hidden text
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "HistoryBrowserForm");
+            Field<TextBox>(form, "txtFilter").Text = "ANSWER";
+            Field<Button>(form, "btnSearch").PerformClick();
+            for (var until = DateTime.Now.AddSeconds(20); !Field<Button>(form, "btnSearch").Enabled && DateTime.Now < until; ) Application.DoEvents();
+
+            var runs = Field<DataGridView>(form, "dgRuns");
+            Assert.Equal(1, runs.Rows.Count);
+            Assert.Equal("select 42 as answer", runs[0, 0].Value);
+            Assert.Equal("select 42 as answer", Field<RichTextBox>(form, "txtSql").Text);
+            form.Close();
+        }));
+    }
+
+    // The history's options command opens the logger's options page (016), loaded from the settings;
+    // a stored interval beyond the slider's range shows as its end.
+    [Fact]
+    public void TheHistoryOptionsCommandShowsTheLoggerSettings()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 250, () => WithHost((host, connector) =>
+        {
+            string path = null, interval = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var page = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ActionLoggerOptionsPage");
+                if (page == null) return;
+                timer.Stop();
+                path = Field<TextBox>(page, "txtFileSaveMainPath").Text;
+                interval = Field<TextBox>(page, "txtFileSaveInterval").Text;
+                page.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+            };
+            try
+            {
+                timer.Start();
+                All(host.MenuBar.Items).Single(i => i.Text == "30663").PerformClick();     // the history's "options"
+                Assert.Equal(folder, path);
+                Assert.Equal("180", interval);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }));
     }
 }
