@@ -7,9 +7,9 @@ internal sealed partial class FileSearcher
 {
     /// <summary>
     /// The rows of one history file (012 ActionLogWriter's .sqc: one actionInfo element per query
-    /// run) whose query text matches, in the table's column order: the query, the file, the window,
-    /// the start time, the connection, the duration (the log has none) and the database. The
-    /// duration filter (operator and amount) has nothing to compare in these files.
+    /// run) whose query text matches, in the order the table adds its columns: the file, the window,
+    /// the start time, the connection, the duration (the log has none) and the query, which the
+    /// table then puts first. The duration filter (operator and amount) has nothing to compare here.
     /// </summary>
     private IList<object[]> GetStatementHistory(string statementPath, Regex structuredCommentRegex, int days, int rows, Triple bgThread)
     {
