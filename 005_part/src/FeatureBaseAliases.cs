@@ -49,6 +49,9 @@ global using ReplacementTextProcessor = ReplacementTextsProvider;
 global using RegistrationDialog = SettingsForm;
 // job general: the database cache's options dialog (no part declares it) is the add-in's options dialog
 global using ConnectionForm = OptionsForm;
+// job SQL history: the history window's message box and its search results' view are 015's
+global using MessageForm = DraggableMessageForm;
+global using SearchResultsControl = RegexSearchView;
 
 using EnvDTE;
 using EnvDTE80;
@@ -997,5 +1000,23 @@ public partial class GridTabLocator
     public TabGridHost e
     {
         get { return this.GridTabHost; }
+    }
+}
+
+// job SQL history (012 SqlHistoryFeature): the active query window's connection group
+public partial class ScriptWindowManager
+{
+    public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionGroupInfo g
+    {
+        get { return this.ConnectionGroupInfo; }
+    }
+}
+
+// job SQL history: the logger options page's connection-string picker
+public partial class ItemPickerForm
+{
+    public string GetSelectedItem()
+    {
+        return this.SelectedItem == null ? "" : this.SelectedItem.Name;
     }
 }

@@ -1,6 +1,3 @@
-// The controller opens 016's options page as its options dialog.
-global using OptionsDialog = GridDataSettingsForm;
-
 using System.Collections.Generic;
 using EnvDTE;
 using EnvDTE80;

@@ -10,6 +10,7 @@ using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.Grid;
 using SSMSToolsPackFeatures.GridDataOperations;
+using OptionsDialog = GridDataSettingsForm;
 
 /// <summary>
 /// Controls the tool window that highlights result grids and the window that shows a detached grid.

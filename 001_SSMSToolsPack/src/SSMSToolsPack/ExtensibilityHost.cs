@@ -62,6 +62,16 @@ namespace SSMSToolsPack
 			this.handlers.Add(new LicenseChecker(this));
 			// job general: the database cache's refresh and options on the add-in's menu
 			this.handlers.Add(new ConnectionDialogHandler(this));
+			// job SQL history (012): each run of a query logged to the history files, the history's window and options.
+			// Its settings are read under hidden keys; where they name no setting (the stand-in) its start stops, and is logged.
+			try
+			{
+				this.handlers.Add(new SqlHistoryFeature(this));
+			}
+			catch (Exception ex)
+			{
+				ErrorLogger.LogException("SqlHistoryFeature", "start", ex);
+			}
 		}
 	}
 }
