@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
 
 [ComVisible(false)]
-public class ApplicationSettingsHost : Quad
+public partial class ApplicationSettingsHost : Quad
 {
     /// <summary>
     /// Runs once, before first use of this type, to put a context entry on the shared settings

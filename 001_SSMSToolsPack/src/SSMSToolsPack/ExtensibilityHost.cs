@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job multiscript: the active query window's script run on many databases, from the Object Explorer's node menu
+			this.handlers.Add(new ApplicationSettingsHost(this));
 		}
 	}
 }
