@@ -1,5 +1,8 @@
 using static TestHost;
 using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -24,5 +27,43 @@ public class MultiScriptTests
             Assert.IsType<Microsoft.SqlServer.Management.Common.ConnectionFailureException>(error);
             Assert.Equal(windows, host.Queries.Count);
         });
+    }
+
+    // Excel export of a table, from its node menu: the dialog takes the table, and the export runs
+    // in the background up to the database's connection, where it stops (no SQL Server) and the
+    // worker's error shows; no workbook is written.
+    [Fact]
+    public void ExportingATableToExcelRunsUpToItsConnection()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(folder);
+        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+        settings["LastUsedFolder"] = folder;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ExcelExportForm");
+            if (form == null) return;
+            timer.Stop();
+            ((Button)form.GetType().GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+        };
+        WithHost((host, connector) =>
+        {
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var export = All(menu.Items).Single(i => i.Text == "Export Tables to Excel");
+            menu.Close();
+            timer.Start();
+            export.PerformClick();
+
+            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
+            var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
+            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.StartsWith("Task failed with following error:\r\nSnix_Connect", result.Text);    // the SQL client's network layer
+            Assert.Empty(Directory.GetFiles(folder));
+            progress.Close();
+        });
+        timer.Dispose();
     }
 }

@@ -933,3 +933,15 @@ public partial class SettingsDialogBase
         this.RunHandler = runHandler;
     }
 }
+
+// job multiscript: the table export (012 ExcelExportForm) reads the settings under this name
+namespace SSMSToolsPackFeatures.ExcelExport
+{
+    internal sealed partial class ExcelExportSettings
+    {
+        public static ExcelExportSettings Instance()
+        {
+            return GetInstance();
+        }
+    }
+}

@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class ExcelExportForm : Form
+public partial class ExcelExportForm : Form
 {
 	private void LoadItems()
 	{

@@ -11,6 +11,7 @@ public partial class ExcelExportPage
     public ExcelExportPage(AddInConnector owner) : base(owner)
     {
         this.AddExportCommands();
+        this.AddTableExportCommand();
     }
 
     private void AddExportCommands()

@@ -5,7 +5,7 @@ namespace SSMSToolsPackFeatures.ExcelExport
 	/// provider, and edits here are lost if the file is regenerated.
 	/// </summary>
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-	internal sealed class ExcelExportSettings : global::System.Configuration.ApplicationSettingsBase
+	internal sealed partial class ExcelExportSettings : global::System.Configuration.ApplicationSettingsBase
 	{
 		/// <summary>
 		/// Wrapped by Synchronized so reads and writes from several threads go through one lock;
