@@ -66,4 +66,31 @@ public class MultiScriptTests
         });
         timer.Dispose();
     }
+
+    // Search data, from a database's node menu: the text selected in the query window is searched
+    // in the database's tables in the background, which stops at loading them (no SQL Server); the
+    // worker's error shows and no script window opens.
+    [Fact]
+    public void SearchingADatabasesDataRunsUpToItsConnection()
+    {
+        WithHost((host, connector) =>
+        {
+            host.ActiveQuery.Editor.Text = "select 'needle'";
+            host.ActiveQuery.Editor.Select(8, 6);
+            int windows = host.Queries.Count;
+            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
+            var menu = host.Explorer.ContextMenuStrip;
+            menu.Show(host.Explorer, 0, 0);
+            var search = All(menu.Items).Single(i => i.Text == "Search Data");
+            menu.Close();
+            search.PerformClick();
+
+            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
+            var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
+            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.StartsWith("Task failed with following error:", result.Text);    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
+            Assert.Equal(windows, host.Queries.Count);
+            progress.Close();
+        });
+    }
 }

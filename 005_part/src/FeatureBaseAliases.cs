@@ -945,3 +945,18 @@ namespace SSMSToolsPackFeatures.ExcelExport
         }
     }
 }
+
+// job multiscript: the data search (012 SchemaExporter) writes its detail line and reads the progress under these names
+public partial class DatabaseWorker
+{
+    public string f
+    {
+        get { return this.Message; }
+        set { this.Message = value; }
+    }
+
+    public int h
+    {
+        get { return this.Progress; }
+    }
+}

@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 /// <summary>
 /// Groups registrations under a parent group.
 /// </summary>
-internal sealed class ServerGroupNode
+internal sealed partial class ServerGroupNode
 {
     public ServerGroupInfo Parent;
     public string Name;

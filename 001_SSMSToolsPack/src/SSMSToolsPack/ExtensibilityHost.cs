@@ -56,6 +56,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new EpaToolsPackage(this));
 			// job multiscript: the active query window's script run on many databases, from the Object Explorer's node menu
 			this.handlers.Add(new ApplicationSettingsHost(this));
+			// job multiscript: the selected text searched in the selected node's data, from the Object Explorer's node menu
+			this.handlers.Add(new SchemaExporter(this));
 		}
 	}
 }

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+
+internal sealed partial class ServerGroupNode
+{
+    /// <summary>The search's options.</summary>
+    public SearchOptions a;
+
+    /// <summary>The server's connection string.</summary>
+    public string c;
+
+    public UIConnectionInfo d
+    {
+        get { return this.ConnectionInfo; }
+    }
+
+    /// <summary>The databases searched.</summary>
+    public IList<ServerRegistrationNode> e
+    {
+        get { return this.Children; }
+    }
+}
+
+/// <summary>
+/// What the data search looks for (declared in no part; its members are named as part 013's copy
+/// of the exporter reads them: SearchText, ReplaceText, ScriptReplace, DataTypes, UseFilters,
+/// IncludeAll).
+/// </summary>
+internal sealed class SearchOptions
+{
+    /// <summary>The text searched for.</summary>
+    public string a;
+
+    /// <summary>The text that the scripted replace statements put in its place.</summary>
+    public string b;
+
+    /// <summary>Whether replace statements are scripted too.</summary>
+    public bool c;
+
+    /// <summary>The column type codes searched (SchemaExporter.GetTypeCode), as flags.</summary>
+    public int e;
+
+    /// <summary>Whether the loaded objects and columns are filtered.</summary>
+    public bool f;
+
+    /// <summary>Whether everything is loaded, views too.</summary>
+    public bool g;
+}
