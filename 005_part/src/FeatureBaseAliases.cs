@@ -934,6 +934,68 @@ public partial class SettingsDialogBase
     }
 }
 
+// job custom folders: 013's CustomFoldersTree reaches the Object Explorer bridge and its tree
+public partial class AddInConnector
+{
+    public ObjectExplorerBridge t
+    {
+        get { return this.Hub; }
+    }
+}
+
+public partial class ObjectExplorerBridge
+{
+    public System.Windows.Forms.TreeView n
+    {
+        get { return this.ExplorerTree; }
+    }
+}
+
+public static partial class ServiceLocator
+{
+    /// <summary>A window message (the custom folders' form scrolls its tree while an item is dragged).</summary>
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    public static extern System.IntPtr SendMessage(System.IntPtr handle, uint message, System.IntPtr wParam, System.IntPtr lParam);
+}
+
+// job grid statistics: 015's GridWindowController reaches the connector's helpers by these names
+
+public partial class AddInConnector
+{
+    public TabControlLocator ad
+    {
+        get { return this.Watcher; }
+    }
+
+    public DTE2 q
+    {
+        get { return this.Dte; }
+    }
+}
+
+public partial class TabControlLocator
+{
+    /// <summary>The active query window's control.</summary>
+    public System.Windows.Forms.Control j
+    {
+        get { return this.connector.Mapper.j; }
+    }
+
+    /// <summary>The document whose view is the control.</summary>
+    public Document r(System.Windows.Forms.Control control)
+    {
+        return this.connector.Mapper.FindDocumentByControl(control);
+    }
+}
+
+public partial class GridTabLocator
+{
+    public TabGridHost e
+    {
+        get { return this.GridTabHost; }
+    }
+}
+
 // job multiscript: the table export (012 ExcelExportForm) reads the settings under this name
 namespace SSMSToolsPackFeatures.ExcelExport
 {

@@ -54,6 +54,10 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job custom folders (013): folders in the Object Explorer's nodes, edited from the node's menu
+			this.handlers.Add(new CustomFoldersTree(this));
+			// job grid statistics (015): the grid data operations window and the statistics of the selected cells
+			this.handlers.Add(new GridWindowController(this));
 			// job multiscript: the active query window's script run on many databases, from the Object Explorer's node menu
 			this.handlers.Add(new ApplicationSettingsHost(this));
 			// job multiscript: the selected text searched in the selected node's data, from the Object Explorer's node menu
