@@ -1020,3 +1020,30 @@ public partial class ItemPickerForm
         return this.SelectedItem == null ? "" : this.SelectedItem.Name;
     }
 }
+
+// job multiscript: the table export (012 ExcelExportForm) reads the settings under this name
+namespace SSMSToolsPackFeatures.ExcelExport
+{
+    internal sealed partial class ExcelExportSettings
+    {
+        public static ExcelExportSettings Instance()
+        {
+            return GetInstance();
+        }
+    }
+}
+
+// job multiscript: the data search (012 SchemaExporter) writes its detail line and reads the progress under these names
+public partial class DatabaseWorker
+{
+    public string f
+    {
+        get { return this.Message; }
+        set { this.Message = value; }
+    }
+
+    public int h
+    {
+        get { return this.Progress; }
+    }
+}

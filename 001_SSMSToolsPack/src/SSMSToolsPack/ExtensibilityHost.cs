@@ -72,6 +72,10 @@ namespace SSMSToolsPack
 			{
 				ErrorLogger.LogException("SqlHistoryFeature", "start", ex);
 			}
+			// job multiscript: the active query window's script run on many databases, from the Object Explorer's node menu
+			this.handlers.Add(new ApplicationSettingsHost(this));
+			// job multiscript: the selected text searched in the selected node's data, from the Object Explorer's node menu
+			this.handlers.Add(new SchemaExporter(this));
 		}
 	}
 }
