@@ -933,3 +933,27 @@ public partial class SettingsDialogBase
         this.RunHandler = runHandler;
     }
 }
+
+// job planrun: 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
+
+public partial class ScriptWindowManager
+{
+    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView d
+    {
+        get { return this.ActiveTextView; }
+    }
+
+    public Microsoft.VisualStudio.Text.Editor.IWpfTextView t(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return this.GetWpfTextView2(view);
+    }
+}
+
+public partial class AddInConnector
+{
+    /// <summary>Runs the active query window (its selection) on the window's own connection, the only one the runner passes (null).</summary>
+    public bool e(string connection)
+    {
+        return GarveBexUtil.TryExecuteCommand(this, "Query.Execute");
+    }
+}

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.EdPlus;
 using System;
 using System.Windows.Forms;
 
-internal sealed class StatementRunner
+internal sealed partial class StatementRunner
 {
 	private string _connection;
 

@@ -90,6 +90,7 @@ namespace Host
             ServiceSite.Add(typeof(SVsUIShell), new UIShell(this));
             ServiceSite.Add(typeof(IVsRunningDocumentTable), new RunningDocuments(this));
             ServiceSite.Add(typeof(IVsUIShellOpenDocument), new OpenDocuments(this));
+            ServiceSite.Add(typeof(Microsoft.VisualStudio.ComponentModelHost.SComponentModel), new ComponentModel());
             ObjectExplorer = new Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService(Explorer);
             ServiceSite.Add(typeof(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IObjectExplorerService), ObjectExplorer);
             ExplorerTree.Fill(Explorer, ObjectExplorer);

@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job planrun: run the statement at the caret (016 StatementRunner), on the Tools menu
+			new StatementRunner(this);
 		}
 	}
 }

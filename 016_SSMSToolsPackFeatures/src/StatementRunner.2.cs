@@ -1,0 +1,100 @@
+// 016's FrameTitleWriter is 015's WindowFrameTitles (the parse at the caret is below)
+global using FrameTitleWriter = WindowFrameTitles;
+using System.Collections.Generic;
+using System.IO;
+using EnvDTE80;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Microsoft.VisualStudio.Text;
+using SSMSToolsPackFeatures.EdPlus;
+
+/// <summary>
+/// The runner's other half, not in the first commit. Its two commands are registered by the EdPlus
+/// feature (013 EdPlusWorkspaceManager.AddCommands), which is not built (it needs the shell's WPF
+/// tab types); as with find in Object Explorer, the connector creates the runner, which registers
+/// the same two commands on the Tools menu.
+/// </summary>
+internal sealed partial class StatementRunner
+{
+    public StatementRunner(AddInConnector connector)
+    {
+        EditorHost.Connector = connector;
+        Doublet command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement at cursor", "Run statement", "Run statement", 0, connector.Settings.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementAtCursorShortcut, vsCommandStyle.vsCommandStyleText);
+        command.SetExecuteHandler(new Doublet.ClickHandler(this.RunStatementAtCursor));
+        command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, true);
+        command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement up to cursor", "Run up to cursor", "Run up to cursor", 0, connector.Settings.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementUpToCursorShortcut, vsCommandStyle.vsCommandStyleText);
+        command.SetExecuteHandler(new Doublet.ClickHandler(this.RunStatementUpToCursor));
+        command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
+    }
+}
+
+/// <summary>
+/// 016's way to the active query editor, declared nowhere: the connector's script windows (the
+/// active text view, <c>d</c>, and its WPF editor view, <c>t</c>) and the query run (<c>e</c>).
+/// </summary>
+internal static class EditorHost
+{
+    internal static AddInConnector Connector;
+
+    public static ScriptWindowManager ActiveEditorAccess
+    {
+        get { return Connector.Mapper; }
+    }
+
+    public static AddInConnector QueryExecutor
+    {
+        get { return Connector; }
+    }
+}
+
+/// <summary>016's positions of a parsed fragment and token in the editor (declared nowhere): the parser counts lines and columns from 1, the editor from 0.</summary>
+internal static partial class Match2
+{
+    internal static int m(TSqlFragment fragment)
+    {
+        return fragment.StartLine - 1;
+    }
+
+    internal static int n(TSqlFragment fragment)
+    {
+        return fragment.StartColumn - 1;
+    }
+
+    internal static int o(TSqlParserToken token)
+    {
+        return token.Line - 1;
+    }
+
+    internal static int p(TSqlParserToken token)
+    {
+        return token.Column - 1;
+    }
+}
+
+internal static partial class WindowFrameTitles
+{
+    /// <summary>
+    /// 016's parse at the caret (<c>FrameTitleWriter.l</c>): the snapshot's text from start over
+    /// length is parsed; the state holds the statement at the line and column (0-based), or the
+    /// first parse error, and the table variables the script declares.
+    /// </summary>
+    internal static ScriptParseState l(ITextSnapshot snapshot, int start, int length, int line, int column)
+    {
+        ScriptParseState state = new ScriptParseState();
+        TSqlFragment fragment;
+        IList<ParseError> errors;
+        using (StringReader reader = new StringReader(snapshot.GetText(start, length)))
+        {
+            fragment = new TSql150Parser(true).Parse(reader, out errors);
+        }
+        if (errors.Count > 0)
+        {
+            state.SetParseError(errors[0]);
+            return state;
+        }
+        VariableCollector statements = new VariableCollector(line, column);
+        fragment.Accept(statements);
+        state.SetFragment(statements.GetCurrentStatement());
+        state.GetItems().AddRange(statements.GetVariables());
+        return state;
+    }
+}
