@@ -1,7 +1,10 @@
 using static TestHost;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Host;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Xunit;
 
 public class PlanRunTests
@@ -20,5 +23,48 @@ public class PlanRunTests
         // The statement is selected (the caret stays at its end), and the host's Query.Execute ran the selection.
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.Editor.SelectedText);
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.ActiveQuery.Grid.Rows[0].Cells[0].Value);
+    });
+
+    static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+
+    static void SetProperty(NodeDisplay node, string name, string value)
+    {
+        var properties = node.NodeOriginal.Properties;
+        if (properties.Find(name, false) is System.ComponentModel.PropertyDescriptor old) properties.Remove(old);
+        properties.Add(new PlanProperty(name, value));
+    }
+
+    [Fact]
+    public void ThePlanWideRulesReportThePlansThatCrossTheirThresholds() => WithHost((host, connector) =>
+    {
+        var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var maxOperators = settings.GetType().GetProperty("MaxNumberOfPlanOperators");
+        var old = maxOperators.GetValue(settings);
+        settings.GetType().GetProperty("Enabled").SetValue(settings, true);
+        host.Editor.Text = "select * from a join b on 1 = 1 join c on 1 = 1 join d on 1 = 1";
+        host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
+        var nodes = Controls(host.ActiveQuery).OfType<GraphControl>().Single().Nodes.Cast<NodeDisplay>().ToList();   // 5 operators
+        SetProperty(nodes[1], "PhysicalOp", "Key Lookup");
+        SetProperty(nodes[3], "PhysicalOp", "Key Lookup");       // node 2 lies between the lookups
+        SetProperty(nodes[1], "2487", "4");                      // the summed cost (its key hidden: the key's digits), over 8
+        SetProperty(nodes[2], "2487", "5");
+        string[] Run()
+        {
+            All(host.MenuBar.Items).First(i => i.Text == "5767").PerformClick();
+            var tip = Controls(host.ActiveQuery).Single(c => c.GetType().Name == "FloatingTip");
+            return Controls(tip).OfType<RichTextBox>().Select(t => t.Text).ToArray();
+        }
+        try
+        {
+            maxOperators.SetValue(settings, 4);
+            var found = Run();
+            Assert.Equal(new[] { "1609", "1680", "2144" }, found.Select(t => t.Split('\n').Last()).OrderBy(c => c));
+            Assert.Contains("\n21565Table Scan\n", found.Single(t => t.EndsWith("1680")));
+
+            maxOperators.SetValue(settings, 5);                  // 5 operators are not over 5, a cost of 8 not over 8
+            SetProperty(nodes[2], "2487", "4");
+            Assert.Equal(new[] { "1680" }, Run().Select(t => t.Split('\n').Last()));
+        }
+        finally { maxOperators.SetValue(settings, old); }
     });
 }
