@@ -10,10 +10,9 @@ using Xunit;
 public class PlanRunTests
 {
     [Fact]
-    public void RunStatementAtCursorSelectsTheStatementUnderTheCaretAndExecutesIt() => WithHost((host, connector) =>
+    public void RunStatementAtCursorSelectsTheStatementUnderTheCaretAndExecutesIt() => WithEdPlus(host =>
     {
-        var settings = Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
-        settings.GetType().GetProperty("Enabled").SetValue(settings, true);
+        EdPlus("Enabled", true);
         host.Editor.Text = "select a from t\nupdate t\n  set a = 2\n  where a = 1\nselect b from u";
         host.EditorWindow.Activate();
         host.Editor.Select(host.Editor.Text.IndexOf("set a"), 0);       // the caret inside the second statement
@@ -23,6 +22,46 @@ public class PlanRunTests
         // The statement is selected (the caret stays at its end), and the host's Query.Execute ran the selection.
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.Editor.SelectedText);
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.ActiveQuery.Grid.Rows[0].Cells[0].Value);
+    });
+
+    static object EdPlusSettings => Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+    static void EdPlus(string name, object value) => EdPlusSettings.GetType().GetProperty(name).SetValue(EdPlusSettings, value);
+
+    static void WithEdPlus(Action<HostWindow> body) => WithHost((host, connector) =>
+    {
+        try { body(host); }
+        finally { EdPlus("Enabled", false); EdPlus("CheckForDeleteNoWhere", false); }
+    });
+
+    [Fact]
+    public void ARiskyStatementIsListedBeforeItRunsAndRunsOnlyWhenConfirmed() => WithEdPlus(host =>
+    {
+        EdPlus("Enabled", true);
+        EdPlus("CheckForDeleteNoWhere", true);
+        host.Editor.Text = "select a from t\ndelete from t\ndelete from u where a = 1";
+        host.EditorWindow.Activate();
+        string[] listed = null;
+        var answer = Keys.Enter;                                    // Enter cancels, Escape confirms (OK)
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "SelectionForm");
+            if (dialog == null) return;
+            listed = Controls(dialog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+            dialog.GetType().GetMethod("SelectionForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, new object[] { dialog, new KeyEventArgs(answer) });
+        };
+        try
+        {
+            timer.Start();
+            host.Dte.ExecuteCommand("Query.Execute");
+            Assert.Equal(new[] { "DELETE|delete from t|2 (Column l1)" }, listed);
+            Assert.Equal(0, host.ActiveQuery.Grid.Rows.Count);      // cancelled
+
+            answer = Keys.Escape;
+            host.Dte.ExecuteCommand("Query.Execute");
+            Assert.Equal(1, host.ActiveQuery.Grid.Rows.Count);      // confirmed: it ran
+        }
+        finally { timer.Dispose(); }
     });
 
     static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));

@@ -44,7 +44,7 @@ internal sealed class SelectionForm : Form
         this.promptLabel.Text = prompt;
         if (owner != null)
         {
-            Color color = WindowColorHelper.FindControlColor(owner);
+            Color color = WindowColorResolver.GetControlColor(owner);
             this.colorPanel.BackColor = color;
             // Keeps the prompt on white so it stays readable over the tinted panel.
             this.promptLabel.BackColor = Color.White;

@@ -138,6 +138,17 @@ namespace Host
             return VSConstants.S_OK;
         }
 
+        /// <summary>The selection's anchor and end (line and column, 0-based).</summary>
+        public int GetSelection(out int anchorLine, out int anchorColumn, out int endLine, out int endColumn)
+        {
+            var box = Window.Editor;
+            anchorLine = box.GetLineFromCharIndex(box.SelectionStart);
+            anchorColumn = box.SelectionStart - box.GetFirstCharIndexFromLine(anchorLine);
+            endLine = box.GetLineFromCharIndex(box.SelectionStart + box.SelectionLength);
+            endColumn = box.SelectionStart + box.SelectionLength - box.GetFirstCharIndexFromLine(endLine);
+            return VSConstants.S_OK;
+        }
+
         /// <summary>Runs a standard editor command through the chain; S_OK when a filter handled it.</summary>
         public int Exec(VSConstants.VSStd2KCmdID command, IntPtr argument = default(IntPtr))
         {

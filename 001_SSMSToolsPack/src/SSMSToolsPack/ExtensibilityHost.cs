@@ -56,6 +56,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new EpaToolsPackage(this));
 			// job planrun: run the statement at the caret (016 StatementRunner), on the Tools menu
 			new StatementRunner(this);
+			// job planrun: risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
+			new go(this);
 		}
 	}
 }
