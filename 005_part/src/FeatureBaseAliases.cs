@@ -924,7 +924,7 @@ public static partial class ServiceLocator
 
 public partial class SettingsDialogBase
 {
-    /// <summary>The run the page starts (the plan analyzer's page, whose copies aren't built, holds its analyze button).</summary>
+    /// <summary>The run the page starts (the plan analyzer's page, 016 EpaSettingsForm, is given the analyze command).</summary>
     protected CommandBinder.ClickHandler RunHandler;
 
     public SettingsDialogBase(CommandBinder.ClickHandler runHandler)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class DefaultSettings
+internal sealed partial class DefaultSettings
 {
 	internal static List<Setting> Settings;
 

@@ -45,10 +45,10 @@ public partial class EpaToolsPackage : PackageBase
 	private bool ShowSettings()
 	{
 		bool result;
-		SettingsDialog dialog;
+		EpaSettingsForm dialog;
 		// The dialog receives RunAnalysis as its click handler, so a run started from the dialog
 		// passes the same Enabled check as the menu command.
-		dialog = new SettingsDialog(new CommandControl.ClickHandler(this.RunAnalysis));
+		dialog = new EpaSettingsForm(new CommandControl.ClickHandler(this.RunAnalysis));
 		try
 		{
 			dialog.ShowDialog();

@@ -1,4 +1,4 @@
-internal sealed class Setting
+internal sealed partial class Setting
 {
 	private string name;
 	private string value;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// Options page for execution plan analysis. It loads the values from the shared EPACustomSettings
 /// instance and writes them back when the page is saved.
 /// </summary>
-internal sealed class EpaSettingsForm : SSMSToolsPackGeneral.h
+internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
 {
 	private IContainer components;
 
