@@ -45,6 +45,9 @@ global using SettingsDialog2 = ScriptSettingsForm;
 global using SnippetEntry = DocumentInfo;
 // CRUD generator: 012's command reaches the replacement texts under its part's name
 global using ReplacementTextProcessor = ReplacementTextsProvider;
+// job gridcopy: 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
+global using Duo = DatabaseWorker;
+global using Match2 = UiExtensions;
 
 using EnvDTE;
 using EnvDTE80;

@@ -10,7 +10,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.VisualStudio.Shell.Interop;
 
-public static class UiExtensions
+public static partial class UiExtensions
 {
     #region Controls
 

@@ -46,8 +46,8 @@ internal static class EditorHost
     }
 }
 
-/// <summary>016's positions of a parsed fragment and token in the editor (declared nowhere): the parser counts lines and columns from 1, the editor from 0.</summary>
-internal static partial class Match2
+/// <summary>016's positions of a parsed fragment and token in the editor (under 016's name Match2, declared nowhere): the parser counts lines and columns from 1, the editor from 0.</summary>
+public static partial class UiExtensions
 {
     internal static int m(TSqlFragment fragment)
     {
