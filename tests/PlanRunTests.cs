@@ -22,6 +22,12 @@ public class PlanRunTests
         // The statement is selected (the caret stays at its end), and the host's Query.Execute ran the selection.
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.Editor.SelectedText);
         Assert.Equal("update t\n  set a = 2\n  where a = 1", host.ActiveQuery.Grid.Rows[0].Cells[0].Value);
+
+        // Up to the cursor: from the statement's start to the caret (a setting of its own).
+        EdPlus("RunStatementAtCursorOnlyUpToCursor", true);
+        host.Editor.Select(host.Editor.Text.IndexOf("= 2"), 0);
+        All(host.MenuBar.Items).Single(i => i.Text == "Run up to cursor").PerformClick();
+        Assert.Equal("update t\n  set a ", host.ActiveQuery.Grid.Rows[1].Cells[0].Value);
     });
 
     static object EdPlusSettings => Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
@@ -30,7 +36,7 @@ public class PlanRunTests
     static void WithEdPlus(Action<HostWindow> body) => WithHost((host, connector) =>
     {
         try { body(host); }
-        finally { EdPlus("Enabled", false); EdPlus("CheckForDeleteNoWhere", false); }
+        finally { EdPlus("Enabled", false); EdPlus("CheckForDeleteNoWhere", false); EdPlus("RunStatementAtCursorOnlyUpToCursor", false); }
     });
 
     [Fact]
