@@ -52,6 +52,9 @@ global using ConnectionForm = OptionsForm;
 // job SQL history: the history window's message box and its search results' view are 015's
 global using MessageForm = DraggableMessageForm;
 global using SearchResultsControl = RegexSearchView;
+// job gridcopy: 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
+global using Duo = DatabaseWorker;
+global using Match2 = UiExtensions;
 
 using EnvDTE;
 using EnvDTE80;
@@ -931,7 +934,7 @@ public static partial class ServiceLocator
 
 public partial class SettingsDialogBase
 {
-    /// <summary>The run the page starts (the plan analyzer's page, whose copies aren't built, holds its analyze button).</summary>
+    /// <summary>The run the page starts (the plan analyzer's page, 016 EpaSettingsForm, is given the analyze command).</summary>
     protected CommandBinder.ClickHandler RunHandler;
 
     public SettingsDialogBase(CommandBinder.ClickHandler runHandler)
@@ -1045,5 +1048,29 @@ public partial class DatabaseWorker
     public int h
     {
         get { return this.Progress; }
+    }
+}
+
+// job planrun: 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
+
+public partial class ScriptWindowManager
+{
+    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView d
+    {
+        get { return this.ActiveTextView; }
+    }
+
+    public Microsoft.VisualStudio.Text.Editor.IWpfTextView t(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return this.GetWpfTextView2(view);
+    }
+}
+
+public partial class AddInConnector
+{
+    /// <summary>Runs the active query window (its selection) on the window's own connection, the only one the runner passes (null).</summary>
+    public bool e(string connection)
+    {
+        return GarveBexUtil.TryExecuteCommand(this, "Query.Execute");
     }
 }
