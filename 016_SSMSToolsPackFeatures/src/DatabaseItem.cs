@@ -35,8 +35,8 @@ internal sealed class DatabaseItem
 
 	public DatabaseItem(string serverName, string databaseName)
 	{
-		this.SetQuotedServerName("[" + DatabaseItem.EscapeIdentifier(serverName) + "].[");
-		this.SetQuotedDatabaseName("[" + DatabaseItem.EscapeIdentifier(databaseName) + "].[");
+		this.SetQuotedServerName("[" + DatabaseItem.EscapeIdentifier(serverName) + "]");
+		this.SetQuotedDatabaseName("[" + DatabaseItem.EscapeIdentifier(databaseName) + "]");
 		this.SetDatabaseName(databaseName);
 	}
 
