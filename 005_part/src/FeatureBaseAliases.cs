@@ -45,6 +45,9 @@ global using SettingsDialog2 = ScriptSettingsForm;
 global using SnippetEntry = DocumentInfo;
 // CRUD generator: 012's command reaches the replacement texts under its part's name
 global using ReplacementTextProcessor = ReplacementTextsProvider;
+// job gridcopy: 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
+global using Duo = DatabaseWorker;
+global using Match2 = UiExtensions;
 
 using EnvDTE;
 using EnvDTE80;
@@ -840,16 +843,6 @@ public partial class ScriptWindowManager
     }
 }
 
-public partial class DatabaseWorker
-{
-    /// <summary>The row total and then the script, under the name 012's grid exporter uses.</summary>
-    public object e
-    {
-        get { return this.Tag; }
-        set { this.Tag = value; }
-    }
-}
-
 namespace SSMSToolsPackFeatures.InsertStatements
 {
     internal sealed partial class InsertStatementsSettings
@@ -931,5 +924,42 @@ public partial class SettingsDialogBase
         : this()
     {
         this.RunHandler = runHandler;
+    }
+}
+
+// job gridcopy
+public partial class DatabaseWorker
+{
+    /// <summary>The rows of all grids, the payload 016's INSERT script generator starts with.</summary>
+    public long? GridRowsNumber
+    {
+        get { return this.Tag as long?; }
+    }
+
+    /// <summary>The generated script, in place of the row count.</summary>
+    public object Result
+    {
+        get { return this.Tag; }
+        set { this.Tag = value; }
+    }
+
+    public string JobDescription
+    {
+        get { return this.Status; }
+        set { this.Status = value; }
+    }
+
+    public int ProgressPercent
+    {
+        get { return this.Progress; }
+    }
+}
+
+public partial class AddInConnector
+{
+    /// <summary>The object catalogue, which the grid scripting switches off while it writes to the editor.</summary>
+    public ServerCatalog Events
+    {
+        get { return this.Dispatcher; }
     }
 }

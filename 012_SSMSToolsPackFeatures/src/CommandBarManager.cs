@@ -123,13 +123,13 @@ public partial class CommandBarManager : PackageBase
     /// </summary>
     private bool ExportGridPrimary()
     {
-        new GridExporter(Host).Execute(IntConstants.Get(18));
+        new GridInsertExporter(Host).Execute(IntConstants.Get(18));
         return IntConstants.Get(1) != 0;
     }
 
     private bool ExportGridSecondary()
     {
-        new GridExporter(Host).Execute(IntConstants.Get(19));
+        new GridInsertExporter(Host).Execute(IntConstants.Get(19));
         return IntConstants.Get(1) != 0;
     }
 

@@ -75,12 +75,6 @@ internal abstract class GridCommandBase : TextOutput
         return this.ToInsertStatementsMultiRowSql(grid, false);
     }
 
-    /// <summary>Appends the statements of the grid (number <paramref name="gridNumber"/>) to the script.</summary>
-    protected void CheckAndInsertSql(GridControl grid, int gridNumber, System.Text.StringBuilder script, DatabaseWorker worker, long rowsBefore, long totalRows)
-    {
-        script.AppendLine("-- " + gridNumber.ToString(CultureInfo.InvariantCulture)).Append(this.ToInsertStatementsSql(grid));
-    }
-
     private string RowValues(StorageViewBase storage, long row)
     {
         return string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(col =>

@@ -21,11 +21,6 @@ internal sealed partial class GridRowCopyCommand
     public GridRowCopyCommand(AddInConnector host) : base(host) { }
 }
 
-internal sealed partial class GridExporter
-{
-    public GridExporter(AddInConnector host) : base(host) { }
-}
-
 /// <summary>Never called (CommandBarManager.OpenStatementEditor has no caller); a grid command like the others.</summary>
 internal sealed class StatementEditor : GridCommandBase
 {

@@ -5,7 +5,7 @@ using LinqToVS.Settings;
 using Microsoft.SqlServer.Management.UI.Grid;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal sealed class GridInsertExporter : TextCopyBase
+internal sealed partial class GridInsertExporter : TextCopyBase
 {
     #region Backgroung job
 

@@ -1,0 +1,44 @@
+using static TestHost;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+// Results-grid scripting and copying: the variants joined to the grid menu of 012's CommandBarManager, run from the
+// host stand-in's results grid.
+public class GridCopyTests
+{
+    static Type AddInType(string name) => Type.GetType(name + ", SSMSAddIn", true);
+
+    static void WaitFor(Func<bool> done)
+    {
+        var until = DateTime.Now.AddSeconds(30);
+        while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        Assert.True(done(), "timed out");
+    }
+
+    // The export commands (016 GridInsertExporter) script every row of the query window's grids as INSERTs on a
+    // worker. The commands pass the hidden 18/19, neither destination (3 the editor, 4 the clipboard), so the
+    // script goes nowhere; with 3 it lands at the top of the query window.
+    [Fact]
+    public void TheExportCommandsScriptTheGridsRowsAsInserts()
+    {
+        WithHost((host, connector) =>
+        {
+            host.EditorWindow.Activate();
+            host.Editor.Text = "select 1";
+            host.Dte.ExecuteCommand("Query.Execute");
+            host.Editor.Text = "select 'a'";
+            host.Dte.ExecuteCommand("Query.Execute");
+
+            All(host.MenuBar.Items).Single(i => i.Text == "50373").PerformClick();
+            WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
+            Assert.Equal("select 'a'", host.Editor.Text);
+
+            AddInType("GridInsertExporter").GetMethod("Execute").Invoke(Activator.CreateInstance(AddInType("GridInsertExporter"), connector), new object[] { 3 });
+            WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
+            Assert.Contains("INSERT INTO select 1, [Result]);" + Environment.NewLine + "INSERT INTO select 'a', [Result]);", host.Editor.Text);
+            Assert.StartsWith("--RESULT SET #1.", host.Editor.Text);
+        });
+    }
+}
