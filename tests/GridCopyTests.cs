@@ -39,6 +39,23 @@ public class GridCopyTests
             WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
             Assert.Contains("INSERT INTO select 1, [Result]);" + Environment.NewLine + "INSERT INTO select 'a', [Result]);", host.Editor.Text);
             Assert.StartsWith("--RESULT SET #1.", host.Editor.Text);
+
+            // 4: the clipboard, with a notice
+            string notice = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                timer.Stop();
+                notice = box.Text;
+                box.Close();
+            };
+            timer.Start();
+            AddInType("GridInsertExporter").GetMethod("Execute").Invoke(Activator.CreateInstance(AddInType("GridInsertExporter"), connector), new object[] { 4 });
+            WaitFor(() => notice != null && !Application.OpenForms.OfType<ProgressForm>().Any());
+            Assert.Equal("Insert Statements Saved to File", notice);
+            Assert.Contains("INSERT INTO select 'a', [Result]);", Clipboard.GetText());
         });
     }
 }
