@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 
 namespace LinqToVS.Settings
 {
-    /// <summary>Where the scripted text goes: the editor (the grid commands' 3) or the clipboard (4).</summary>
+    /// <summary>Where the scripted text goes: the editor or the clipboard, the 3 and 4 of its twins (012 GridExporter, 016 ClipboardCopier).</summary>
     internal enum eOutputTargetSettings
     {
         None = 0,
