@@ -843,6 +843,16 @@ public partial class ScriptWindowManager
     }
 }
 
+public partial class DatabaseWorker
+{
+    /// <summary>The row total and then the script, under the name 012's grid exporter uses.</summary>
+    public object e
+    {
+        get { return this.Tag; }
+        set { this.Tag = value; }
+    }
+}
+
 namespace SSMSToolsPackFeatures.InsertStatements
 {
     internal sealed partial class InsertStatementsSettings
