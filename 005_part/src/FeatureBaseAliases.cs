@@ -1051,6 +1051,34 @@ public partial class DatabaseWorker
     }
 }
 
+// job gridcopy
+public partial class DatabaseWorker
+{
+    /// <summary>The rows of all grids, the payload 016's INSERT script generator starts with.</summary>
+    public long? GridRowsNumber
+    {
+        get { return this.Tag as long?; }
+    }
+
+    /// <summary>The generated script, in place of the row count.</summary>
+    public object Result
+    {
+        get { return this.Tag; }
+        set { this.Tag = value; }
+    }
+
+    public string JobDescription
+    {
+        get { return this.Status; }
+        set { this.Status = value; }
+    }
+
+    public int ProgressPercent
+    {
+        get { return this.Progress; }
+    }
+}
+
 // job planrun: 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
 
 public partial class ScriptWindowManager
@@ -1072,5 +1100,14 @@ public partial class AddInConnector
     public bool e(string connection)
     {
         return GarveBexUtil.TryExecuteCommand(this, "Query.Execute");
+    }
+}
+
+public partial class AddInConnector
+{
+    /// <summary>The object catalogue, which the grid scripting switches off while it writes to the editor.</summary>
+    public ServerCatalog Events
+    {
+        get { return this.Dispatcher; }
     }
 }
