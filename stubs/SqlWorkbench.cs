@@ -48,6 +48,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
     {
         public UIConnectionInfo Connection { get; private set; }
         public UIConnectionGroupInfo ConnectionInfoList { get; private set; }
+        /// <summary>The connection, under the name the add-in reads from a window's document view by reflection.</summary>
+        public UIConnectionInfo ConnectionInfo => Connection;
         public virtual void SetConnection(UIConnectionInfo connection, IDbConnection dbConnection)
         {
             Connection = connection;

@@ -21,5 +21,15 @@ namespace Microsoft.VisualStudio.Platform.WindowManagement
         public int SetGuidProperty(int propid, ref Guid rguid) => 0;
         public int QueryViewInterface(ref Guid riid, out IntPtr ppv) { ppv = IntPtr.Zero; return -2147467262; }
         public int IsOnScreen(out int pfOnScreen) { pfOnScreen = 1; return 0; }
+        /// <summary>The frame's view in the shell's window layout (window colouring, tab tools).</summary>
+        public Microsoft.VisualStudio.PlatformUI.Shell.View FrameView { get; set; }
+    }
+}
+
+namespace Microsoft.VisualStudio.Platform.WindowManagement.DTE
+{
+    /// <summary>The shell's own DTE window object (the host stand-in's windows are other objects).</summary>
+    public class WindowBase
+    {
     }
 }

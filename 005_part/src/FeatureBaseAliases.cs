@@ -933,3 +933,39 @@ public partial class SettingsDialogBase
         this.RunHandler = runHandler;
     }
 }
+
+// job coloring: 013's window colouring reaches the script windows and its settings by these names
+public partial class ScriptWindowManager
+{
+    /// <summary>The active document's editor control.</summary>
+    public System.Windows.Forms.Control ActiveWindow
+    {
+        get { return this.ActiveEditorControl; }
+    }
+
+    public Document GetDocument(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return this.FindDocumentByTextView(view);
+    }
+
+    /// <summary>The document's editor control, which the colouring's strip goes into.</summary>
+    public System.Windows.Forms.Control GetFrameView(Document document)
+    {
+        return this.GetDocumentControl(document);
+    }
+
+    public Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame GetQueryWindow(Document document)
+    {
+        return this.GetWindowFrame(document);
+    }
+}
+
+namespace SSMSToolsPackFeatures.WindowColoring
+{
+    internal sealed partial class WindowColoringSettings
+    {
+        public static WindowColoringSettings Default => Get();
+
+        public static WindowColoringSettings Instance => Get();
+    }
+}

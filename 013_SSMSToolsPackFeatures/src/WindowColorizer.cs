@@ -46,7 +46,7 @@ public partial class WindowColorizer : Quad
 
     #region Overrides
 
-    public override ApplicationSettingsBase CurrentSettings
+    public override ApplicationSettingsBase Settings
     {
         get
         {
@@ -161,9 +161,9 @@ public partial class WindowColorizer : Quad
 
             if (i >= WindowColoringSettings.Default.StripDock.Count)
             {
-                // The default dock value is a pipe-separated string, yet it is read below through
-                // Convert.ToInt32, which accepts only an integer string.
-                WindowColoringSettings.Default.StripDock.Add("1|8|64|32");
+                // The default dock is Top, written as an integer string as Convert.ToInt32 reads
+                // it below.
+                WindowColoringSettings.Default.StripDock.Add(((int)System.Windows.Forms.DockStyle.Top).ToString());
             }
 
             if (i >= WindowColoringSettings.Default.StripColor.Count)

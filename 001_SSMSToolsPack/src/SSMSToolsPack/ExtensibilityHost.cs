@@ -54,6 +54,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CommandBarManager(this));
 			// plan analyzer (012): the rules run over the active query window's plan, from the add-in's menu
 			this.handlers.Add(new EpaToolsPackage(this));
+			// job coloring: window colouring (013): query windows get a strip in the colour of the rule their connection matches
+			this.handlers.Add(new WindowColorizer(this));
 		}
 	}
 }

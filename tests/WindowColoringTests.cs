@@ -1,0 +1,67 @@
+using static TestHost;
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Host;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Xunit;
+
+// window colouring (013 WindowColorizer, created by the connector at the start)
+public class WindowColoringTests
+{
+    static StringCollection List(params string[] values) { var list = new StringCollection(); list.AddRange(values); return list; }
+
+    [Fact]
+    public void AfterARunEachQueryWindowGetsTheStripOfTheRuleItsConnectionMatches()
+    {
+        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings, SSMSAddIn").GetMethod("Get").Invoke(null, null);
+        // A server-only rule, a later server|database rule that wins for that database, and a regex rule;
+        // the colourizer reads the saved rules when it starts.
+        settings["Enabled"] = true;
+        settings["ServerName"] = List("PROD", "PROD|SALES", "TEST.*");
+        settings["StripIsRegex"] = List("False", "False", "True");
+        settings["ColoringEnabled"] = List("True", "True", "True");
+        settings["StripDock"] = List("1", "2", "3");
+        settings["StripColor"] = List(Color.Red.ToArgb().ToString(), Color.Blue.ToArgb().ToString(), Color.Green.ToArgb().ToString());
+        settings.Save();
+        try
+        {
+            WithHost((host, connector) =>
+            {
+                Assert.Contains(All(host.MenuBar.Items), i => i.Text == "Window Coloring");
+                QueryWindow Open(string server, string database)
+                {
+                    var connection = new UIConnectionInfo { ServerName = server };
+                    connection.AdvancedOptions["DATABASE"] = database;
+                    return host.OpenQueryWindow(Path.Combine(Path.GetTempPath(), "Color" + server + database + ".sql"), "select 1", connection, 0);
+                }
+                var prod = Open("prod", "master");
+                var sales = Open("prod", "sales");
+                var test = Open("test7", "master");
+                var other = Open("dev", "master");
+                Control Strip(QueryWindow window) => window.Controls.Cast<Control>().LastOrDefault(c => c.GetType().Name == "TabHeaderControl");
+                int Argb(QueryWindow window) => ((Color)Strip(window).GetType().GetMethod("GetBackColor").Invoke(Strip(window), null)).ToArgb();
+                Assert.Null(Strip(prod));
+
+                host.Dte.ExecuteCommand("Query.Execute");
+
+                Assert.Equal((Color.Red.ToArgb(), DockStyle.Top), (Argb(prod), Strip(prod).Dock));
+                Assert.Equal((Color.Blue.ToArgb(), DockStyle.Bottom), (Argb(sales), Strip(sales).Dock));
+                Assert.Equal(DockStyle.Left, Strip(test).Dock);
+                Assert.Null(Strip(other));
+
+                settings["Enabled"] = false;                   // colouring off: the strips are hidden
+                host.Dte.ExecuteCommand("Query.Execute");
+                Assert.False(Strip(prod).Visible);
+            });
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
+}
