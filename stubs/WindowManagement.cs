@@ -26,6 +26,18 @@ namespace Microsoft.VisualStudio.Platform.WindowManagement
     }
 }
 
+namespace Microsoft.VisualStudio.Platform.WindowManagement
+{
+    /// <summary>A view's title: what its tab shows.</summary>
+    public class WindowFrameTitle
+    {
+        string title;
+        public string Title { get => title; set { title = value; Changed?.Invoke(value); } }
+        public string AnnotatedTitle { get; set; }
+        public event Action<string> Changed;
+    }
+}
+
 namespace Microsoft.VisualStudio.Platform.WindowManagement.DTE
 {
     /// <summary>The shell's own DTE window object (the host stand-in's windows are other objects).</summary>

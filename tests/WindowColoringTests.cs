@@ -65,3 +65,43 @@ public class WindowColoringTests
         }
     }
 }
+
+// tab tools (013 TabRenamer, created by the connector at the start)
+public class TabToolsTests
+{
+    [Fact]
+    public void SortTabsOrdersTheQueryTabsByServerAndARunRenamesTheActiveTabFromItsScript()
+    {
+        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        settings["Enabled"] = true;
+        settings["TabSortingOrder"] = "Server asc,Active,Title";
+        settings["AutoRenameTabsToFirstNScriptChars"] = true;
+        settings["AutoRenameTabsChoice"] = 0;
+        settings["AutoRenameTabsToFirstNScriptCharsLineStart"] = 2;
+        settings["AutoRenameTabsTakeFirstNChars"] = 12;
+        try
+        {
+            WithHost((host, connector) =>
+            {
+                QueryWindow Open(string server, string text) =>
+                    host.OpenQueryWindow(Path.Combine(Path.GetTempPath(), "Tab" + server + ".sql"), text, new UIConnectionInfo { ServerName = server }, 0);
+                Open("srvC", "select 3");
+                Open("srvA", "select 1");
+                var b = Open("srvB", "\n\n   select name from sys.objects  ");
+
+                All(host.MenuBar.Items).First(i => i.Text == "Sort tabs").PerformClick();
+
+                // the first window has no connection and sorts first; the active one stays active
+                Assert.Equal(new[] { "SQLQuery1.sql", "TabsrvA.sql", "TabsrvB.sql", "TabsrvC.sql" }, host.Documents.TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Same(b, host.ActiveQuery);
+
+                host.Dte.ExecuteCommand("Query.Execute");  // line 2 is blank: the next line's first 12 characters
+                Assert.Equal("select name ", host.Documents.SelectedTab.Text);
+            });
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
+}

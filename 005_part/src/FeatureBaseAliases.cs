@@ -958,6 +958,34 @@ public partial class ScriptWindowManager
     {
         return this.GetWindowFrame(document);
     }
+
+    // the tab tools (013 TabRenamer)
+    public Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame d(EnvDTE.Window window)
+    {
+        return this.GetWindowFrame(window);
+    }
+
+    public UIConnectionInfo h(Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame windowFrame)
+    {
+        return this.GetConnectionInfo(windowFrame);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static TextDocument a(Window window)
+    {
+        return GetWindowTextDocument(window);
+    }
+
+    // the tab tools' borderless dialogs are dragged by their surface
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    public static extern bool ReleaseCapture();
+
+    public static System.IntPtr SendMessage(System.IntPtr handle, int message, int wParam, int lParam)
+    {
+        return NativeHelper.SendMessage(handle, message, wParam, lParam);
+    }
 }
 
 namespace SSMSToolsPackFeatures.WindowColoring

@@ -13,6 +13,7 @@ using Microsoft.VisualStudio.PlatformUI.Shell;
 using SSMSToolsPackFeatures.EdPlus;
 using View = Microsoft.VisualStudio.PlatformUI.Shell.View;
 using Window = EnvDTE.Window;
+using Expression = System.Linq.Expressions.Expression;
 
 internal sealed partial class TabRenamer
 {
@@ -181,7 +182,7 @@ internal sealed partial class TabRenamer
             if (control != null)
                 control.Tag = zq.EnteredText;
 
-            EdPlusWorkspaceManager.RenameWindowFrame(bsg.y.h as WindowFrame, zq.EnteredText);
+            EdPlusWorkspaceManager.RenameWindowFrame(bsg.y.ActiveWindowFrame as WindowFrame, zq.EnteredText);
         }
         return true;
     }
@@ -210,7 +211,7 @@ internal sealed partial class TabRenamer
         {
             string txt="";
             string txt2 = "";
-            var windowFrame = bsg.y.h as WindowFrame;
+            var windowFrame = bsg.y.ActiveWindowFrame as WindowFrame;
 
             // A configured start line past the end of the document skips renaming entirely, rather
             // than moving the edit point out of range.
@@ -284,7 +285,7 @@ internal sealed partial class TabRenamer
         var title = view.Title as WindowFrameTitle;
 
         string txt="";
-        var windowFrame = bsg.y.h as WindowFrame;
+        var windowFrame = bsg.y.ActiveWindowFrame as WindowFrame;
 
         var re = new Regex(EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
         EditPoint ep = doc.StartPoint.CreateEditPoint();

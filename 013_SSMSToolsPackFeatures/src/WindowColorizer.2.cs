@@ -94,6 +94,12 @@ public partial class WindowColorizer
         }
     }
 
+    /// <summary>Recolours the open windows (the tab tools call it for a window whose connection is now known).</summary>
+    internal void RecolorWindows()
+    {
+        CheckAllDocuments(null);
+    }
+
     private ThemeOption FindEntry(UIConnectionInfo con)
     {
         if (con == null || !WindowColoringSettings.Default.Enabled)

@@ -38,6 +38,8 @@ namespace Host
         public Microsoft.SqlServer.Management.SqlStudio.Explorer.ObjectExplorerService ObjectExplorer { get; }
         public Package Package { get; private set; }
         readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
+        /// <summary>The document well as the shell's window layout sees it: a view a query window, in tab order.</summary>
+        public Microsoft.VisualStudio.PlatformUI.Shell.ViewGroup DocumentViews { get; } = new Microsoft.VisualStudio.PlatformUI.Shell.ViewGroup();
 
         public HostWindow()
         {
@@ -57,7 +59,16 @@ namespace Host
             Editor.ContextMenuStrip = new ContextMenuStrip();
             ExplorerWindow = new Win(this, Explorer, null, "Object Explorer");
             Explorer.Enter += (s, e) => Dte.Activate(ExplorerWindow);
-            Documents.SelectedIndexChanged += (s, e) => { if (ActiveQuery != null) Dte.Activate(ActiveQuery.Window); };
+            Documents.SelectedIndexChanged += (s, e) => { if (ActiveQuery != null) { Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView = ActiveQuery.Frame.FrameView; Dte.Activate(ActiveQuery.Window); } };
+            DocumentViews.Selected += view => ShowDocument(((QueryWindow)((Microsoft.VisualStudio.PlatformUI.Shell.View)view).Content).Window);
+            DocumentViews.Reordered += () =>
+            {
+                var selected = Documents.SelectedTab;
+                var pages = DocumentViews.Children.Select(view => ((QueryWindow)((Microsoft.VisualStudio.PlatformUI.Shell.View)view).Content).Parent).ToArray();
+                for (int i = 0; i < pages.Length; i++) Documents.Controls.SetChildIndex(pages[i], i);
+                Documents.SelectedTab = selected;
+                Documents.Invalidate();
+            };
 
             var bars = Dte.CommandBars;
             var menu = bars.Map(new Bar(bars, "MenuBar", MenuBar.Items, true));
@@ -71,6 +82,8 @@ namespace Host
             var sqlEditor = bars.Add("SQL Editor", null, null, false);
             bars.Map(new Bar(bars, "SQL Files Editor Context", Editor.ContextMenuStrip.Items, true));
             bars.Map(new Bar(bars, "Object Explorer Context", Explorer.ContextMenuStrip.Items, true));
+            Documents.ContextMenuStrip = new ContextMenuStrip();
+            bars.Map(new Bar(bars, "Easy MDI Document Window", Documents.ContextMenuStrip.Items, true));
 
             var cmds = Dte.Commands;
             cmds.Add("View.ObjectExplorer", "&Object Explorer", "Object Explorer", Guid.Empty, () => ExplorerWindow.Activate())
@@ -105,6 +118,10 @@ namespace Host
             Queries.Add(query);
             var tab = new TabPage(query.Window.Caption);
             tab.Controls.Add(query);
+            var title = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle { Title = query.Window.Caption };
+            title.Changed += text => tab.Text = text;
+            query.Frame.FrameView = new Microsoft.VisualStudio.PlatformUI.Shell.View { Content = query, Title = title, Parent = DocumentViews };
+            DocumentViews.Children.Add(query.Frame.FrameView);
             Documents.TabPages.Add(tab);
             return query;
         }

@@ -1,6 +1,7 @@
 // Host stand-in: the query editor's text as the automation model hands it out (a document's
 // TextDocument, its selection and edit points) and the DTE's undo context. Offsets are 1-based, as
 // in the host.
+using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 
@@ -11,6 +12,8 @@ namespace Host
     {
         readonly TextBoxBase box;
         public TextDoc(TextBoxBase box) { this.box = box; Selection = new Sel(box); }
+        /// <summary>The host's documents are query windows.</summary>
+        public string Language => "SQL";
         public Sel Selection { get; }
         public Pt StartPoint => new Pt(box, 1);
         public Pt EndPoint => new Pt(box, box.TextLength + 1);
@@ -33,7 +36,15 @@ namespace Host
     {
         readonly TextBoxBase box;
         public Pt(TextBoxBase box, int offset) { this.box = box; AbsoluteCharOffset = offset; }
-        public int AbsoluteCharOffset { get; }
+        public int AbsoluteCharOffset { get; private set; }
+        /// <summary>The point's line (1-based) and the length of that line.</summary>
+        public int Line => box.Text.Substring(0, AbsoluteCharOffset - 1).Split('\n').Length;
+        public int LineLength => box.Text.Split('\n')[Line - 1].TrimEnd('\r').Length;
+        public int LineCharOffset => AbsoluteCharOffset - LineStart(Line) + 1;
+        public void MoveToLineAndOffset(int line, int offset) => AbsoluteCharOffset = LineStart(line) + offset - 1;
+        public void LineDown(int count = 1) => MoveToLineAndOffset(System.Math.Min(Line + count, box.Text.Split('\n').Length), LineCharOffset);
+        public void StartOfDocument() => AbsoluteCharOffset = 1;
+        int LineStart(int line) => box.Text.Split('\n').Take(line - 1).Sum(text => text.Length + 1) + 1;
         public Pt CreateEditPoint() => new Pt(box, AbsoluteCharOffset);
 
         /// <summary>The text between this point and another point, or the given number of characters after it.</summary>

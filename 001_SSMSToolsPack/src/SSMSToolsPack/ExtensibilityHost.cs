@@ -56,6 +56,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new EpaToolsPackage(this));
 			// job coloring: window colouring (013): query windows get a strip in the colour of the rule their connection matches
 			this.handlers.Add(new WindowColorizer(this));
+			// job coloring: tab tools (013): sort and rename the query tabs, pick a window
+			new TabRenamer(this);
 		}
 	}
 }

@@ -1,0 +1,98 @@
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.PlatformUI.Shell;
+using SSMSToolsPackFeatures.EdPlus;
+
+/// <summary>
+/// The other half of the tab tools: their commands, as EdPlusWorkspaceManager.AddCommands adds
+/// them (the workspace manager is not built: see README), and the names the tools reach the
+/// connector by.
+/// </summary>
+internal sealed partial class TabRenamer
+{
+    /// <summary>The connector's DTE and script windows, under the names this copy reaches them by.</summary>
+    private sealed class ShellAccess
+    {
+        public DTE2 p;
+        public ScriptWindowManager y;
+    }
+
+    private readonly ShellAccess bsg;
+    private readonly AddInConnector owner;
+
+    public TabRenamer(AddInConnector owner)
+    {
+        this.owner = owner;
+        this.bsg = new ShellAccess { p = owner.Dte, y = owner.Mapper };
+        CommandRegistry commands = owner.Controller.Builder;
+        string prefix = owner.Broker.ResolvedName;
+
+        CommandBar tabCommandBar = commands.a("Easy MDI Document Window", (int)MsoBarPosition.msoBarPopup);
+        CommandBinder command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "New tab", "New Tab", "New tab", 0, "", vsCommandStyle.vsCommandStyleText);
+        command.SetClickHandler(this.ApplyToActiveWindow);
+        command.AddButtonAt(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
+        command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "Rename tab", "Rename tab", "Rename tab", 0, prefix + EdPlusSettings.GetInstance().RenameTab, vsCommandStyle.vsCommandStyleText);
+        command.SetClickHandler(this.RenameTabFromTitle);
+        command.AddButtonAt(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
+        command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "Find a tab", "Find a tab", "Find a tab", 0, "", vsCommandStyle.vsCommandStyleText);
+        command.SetClickHandler(this.ApplyToAllWindows);
+        command.AddButtonAt(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
+
+        CommandBar commandBar = commands.i;
+        command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "Sort tabs", "Sort tabs", "Sort tabs", 0, prefix + EdPlusSettings.GetInstance().SortTabsShortCut, vsCommandStyle.vsCommandStylePictAndText);
+        command.SetClickHandler(this.RefreshTabOrder);
+        command.AddButtonAt(commandBar, commandBar.Controls.Count + 1, false);
+        command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "Close all tabs", "Close all tabs", "Close all tabs", 0, prefix + EdPlusSettings.GetInstance().FindTabShortCut, vsCommandStyle.vsCommandStylePictAndText);
+        command.SetClickHandler(this.ShowWindowSwitcher);
+        command.AddButtonAt(commandBar, commandBar.Controls.Count + 1, false);
+
+        // After a command the active tab is renamed from its script (EdPlusWorkspaceManager.RefreshAfterCommand).
+        owner.Broker.BindCommand("Query.Execute", null, (string guid, int id, ref object customIn, ref object customOut) =>
+        {
+            if (EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0)
+                RenameTabsByRegex();
+            else
+                RenameTabsFromScript();
+        });
+    }
+
+    /// <summary>
+    /// The workspace manager's two static helpers that the tools call (the manager is not built):
+    /// the frame's caption (its body is empty in the first commit; the tab shows the view's
+    /// title) and moving a document's tab.
+    /// </summary>
+    private static class EdPlusWorkspaceManager
+    {
+        public static void RenameWindowFrame(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caption)
+        {
+        }
+
+        public static void MoveDocumentTab(ViewElement element, int index)
+        {
+            DockOperations.MoveTab(element, index);
+        }
+    }
+
+    /// <summary>A document tab to sort: its caption, its window's connection and its view.</summary>
+    private sealed class gl
+    {
+        public string a;
+        public UIConnectionInfo b;
+        public View c;
+    }
+
+    /// <summary>
+    /// No copy holds this method (014's TabManager calls it ApplyWindowStyle). A window whose
+    /// connection is now known takes the colour of its connection's rule: the window colouring
+    /// recolours the open windows.
+    /// </summary>
+    private void RefreshConnectionForNewlyOpenedWindow(Window window)
+    {
+        foreach (SettingsSerializer feature in owner.Sections)
+        {
+            (feature as WindowColorizer)?.RecolorWindows();
+        }
+    }
+}
