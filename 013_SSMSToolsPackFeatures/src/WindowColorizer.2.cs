@@ -20,8 +20,14 @@ public partial class WindowColorizer
     {
         m_colorList = new SortedList<string, ThemeOption>();
         AddMenuButton();
-        // A run marks the window's strip as executing; after it the windows are recoloured.
-        owner.Broker.BindCommand("Query.Execute", (string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault) => SetColor(), OnAfterExecute);
+        // A run marks the window's strip as executing; after it the windows are recoloured and the
+        // run's tab takes its solid colour again.
+        owner.Broker.BindCommand("Query.Execute", (string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault) => SetColor(),
+            (string guid, int id, ref object customIn, ref object customOut) =>
+            {
+                OnAfterExecute(guid, id, ref customIn, ref customOut);
+                SetMSColor(Toll.ActiveTextView);
+            });
         OnDoWork(this, null);
     }
 
