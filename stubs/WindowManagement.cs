@@ -21,5 +21,27 @@ namespace Microsoft.VisualStudio.Platform.WindowManagement
         public int SetGuidProperty(int propid, ref Guid rguid) => 0;
         public int QueryViewInterface(ref Guid riid, out IntPtr ppv) { ppv = IntPtr.Zero; return -2147467262; }
         public int IsOnScreen(out int pfOnScreen) { pfOnScreen = 1; return 0; }
+        /// <summary>The frame's view in the shell's window layout (window colouring, tab tools).</summary>
+        public Microsoft.VisualStudio.PlatformUI.Shell.View FrameView { get; set; }
+    }
+}
+
+namespace Microsoft.VisualStudio.Platform.WindowManagement
+{
+    /// <summary>A view's title: what its tab shows.</summary>
+    public class WindowFrameTitle
+    {
+        string title;
+        public string Title { get => title; set { title = value; Changed?.Invoke(value); } }
+        public string AnnotatedTitle { get; set; }
+        public event Action<string> Changed;
+    }
+}
+
+namespace Microsoft.VisualStudio.Platform.WindowManagement.DTE
+{
+    /// <summary>The shell's own DTE window object (the host stand-in's windows are other objects).</summary>
+    public class WindowBase
+    {
     }
 }

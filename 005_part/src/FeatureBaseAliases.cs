@@ -1081,19 +1081,6 @@ public partial class DatabaseWorker
 
 // job planrun: 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
 
-public partial class ScriptWindowManager
-{
-    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView d
-    {
-        get { return this.ActiveTextView; }
-    }
-
-    public Microsoft.VisualStudio.Text.Editor.IWpfTextView t(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
-    {
-        return this.GetWpfTextView2(view);
-    }
-}
-
 public partial class AddInConnector
 {
     /// <summary>Runs the active query window (its selection) on the window's own connection, the only one the runner passes (null).</summary>
@@ -1109,5 +1096,70 @@ public partial class AddInConnector
     public ServerCatalog Events
     {
         get { return this.Dispatcher; }
+    }
+}
+
+
+// job coloring: 013's window colouring reaches the script windows and its settings by these names
+public partial class ScriptWindowManager
+{
+    /// <summary>The active document's editor control.</summary>
+    public System.Windows.Forms.Control ActiveWindow
+    {
+        get { return this.ActiveEditorControl; }
+    }
+
+    public Document GetDocument(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return this.FindDocumentByTextView(view);
+    }
+
+    /// <summary>The document's editor control, which the colouring's strip goes into.</summary>
+    public System.Windows.Forms.Control GetFrameView(Document document)
+    {
+        return this.GetDocumentControl(document);
+    }
+
+    public Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame GetQueryWindow(Document document)
+    {
+        return this.GetWindowFrame(document);
+    }
+
+    // the tab tools (013 TabRenamer)
+    public Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame d(EnvDTE.Window window)
+    {
+        return this.GetWindowFrame(window);
+    }
+
+    public UIConnectionInfo h(Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame windowFrame)
+    {
+        return this.GetConnectionInfo(windowFrame);
+    }
+}
+
+public static partial class ServiceLocator
+{
+    public static TextDocument a(Window window)
+    {
+        return GetWindowTextDocument(window);
+    }
+
+    // the tab tools' borderless dialogs are dragged by their surface
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    public static extern bool ReleaseCapture();
+
+    public static System.IntPtr SendMessage(System.IntPtr handle, int message, int wParam, int lParam)
+    {
+        return NativeHelper.SendMessage(handle, message, wParam, lParam);
+    }
+}
+
+namespace SSMSToolsPackFeatures.WindowColoring
+{
+    internal sealed partial class WindowColoringSettings
+    {
+        public static WindowColoringSettings Default => Get();
+
+        public static WindowColoringSettings Instance => Get();
     }
 }

@@ -35,9 +35,9 @@ internal static class EditorHost
 {
     internal static AddInConnector Connector;
 
-    public static ScriptWindowManager ActiveEditorAccess
+    public static ActiveEditor ActiveEditorAccess
     {
-        get { return Connector.Mapper; }
+        get { return new ActiveEditor(Connector.Mapper); }
     }
 
     public static AddInConnector QueryExecutor
@@ -96,5 +96,27 @@ internal static partial class WindowFrameTitles
         state.SetFragment(statements.GetCurrentStatement());
         state.GetItems().AddRange(statements.GetVariables());
         return state;
+    }
+}
+
+/// <summary>The active query editor, under the names the runner reaches it by (the script windows' own
+/// short names are taken by the tab tools).</summary>
+internal sealed class ActiveEditor
+{
+    private readonly ScriptWindowManager windows;
+
+    public ActiveEditor(ScriptWindowManager windows)
+    {
+        this.windows = windows;
+    }
+
+    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView d
+    {
+        get { return this.windows.ActiveTextView; }
+    }
+
+    public Microsoft.VisualStudio.Text.Editor.IWpfTextView t(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return this.windows.GetWpfTextView2(view);
     }
 }

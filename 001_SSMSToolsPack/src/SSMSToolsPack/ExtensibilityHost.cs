@@ -80,6 +80,10 @@ namespace SSMSToolsPack
 			new StatementRunner(this);
 			// job planrun: risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
 			new go(this);
+			// job coloring: window colouring (013): query windows get a strip in the colour of the rule their connection matches
+			this.handlers.Add(new WindowColorizer(this));
+			// job coloring: tab tools (013): sort and rename the query tabs, pick a window
+			new TabRenamer(this);
 		}
 	}
 }
