@@ -1074,3 +1074,10 @@ public partial class AddInConnector
         return GarveBexUtil.TryExecuteCommand(this, "Query.Execute");
     }
 }
+
+// job objsearch: the object search's form (016 SavedSearchForm) hands its request to its worker
+public partial class DatabaseWorker
+{
+    /// <summary>The request the worker's run reads (the form sets it before the run).</summary>
+    public object Argument { get; set; }
+}

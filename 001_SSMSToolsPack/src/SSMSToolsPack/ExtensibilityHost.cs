@@ -80,6 +80,8 @@ namespace SSMSToolsPack
 			new StatementRunner(this);
 			// job planrun: risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
 			new go(this);
+			// job objsearch: the object search with its saved searches (016 SavedSearchForm), from the Object Explorer's node menu
+			this.handlers.Add(new SearchService(this));
 		}
 	}
 }

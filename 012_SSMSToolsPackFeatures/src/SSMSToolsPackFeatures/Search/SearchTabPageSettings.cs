@@ -14,6 +14,33 @@ namespace SSMSToolsPackFeatures.Search {
             return defaultInstance;
         }
         
+        // the same settings under the names that 014/015's grid search and 016's object search use
+        public static SearchTabPageSettings GetDefault() {
+            return defaultInstance;
+        }
+        
+        public static SearchTabPageSettings Instance {
+            get { return defaultInstance; }
+        }
+        
+        public static SearchTabPageSettings Default {
+            get { return defaultInstance; }
+        }
+        
+        /// <summary>
+        /// The object search's saved searches (016 <c>SavedSearchForm</c>), each "name:search text".
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" />")]
+        public global::System.Collections.Specialized.StringCollection SavedSearchValues {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this["SavedSearchValues"]));
+            }
+            set {
+                this["SavedSearchValues"] = value;
+            }
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" />")]
         public global::System.Collections.Specialized.StringCollection SearchItems {
