@@ -21,6 +21,7 @@ public class ObjectSearchTests
         var saved = (StringCollection)settings.GetType().GetProperty("SavedSearchValues").GetValue(settings);
         saved.Clear();
         string error = null, loaded = null;
+        object results = null;
         bool searched = false;
         var timer = new Timer { Interval = 50 };
         timer.Tick += delegate
@@ -49,7 +50,7 @@ public class ObjectSearchTests
             Field<ComboBox>(form, "TB_SavedSearches").Text = "customers";
             Field<Button>(form, "btnLoad").PerformClick();
             loaded = Field<TextBox>(form, "TB_Search").Text;
-            Assert.Null(form.GetType().GetMethod("GetLoadedData").Invoke(form, null));
+            results = form.GetType().GetMethod("GetLoadedData").Invoke(form, null);
             Field<TextBox>(form, "TB_Search").Text = "Order";
             Field<Button>(form, "btnSave").PerformClick();    // under the same name: replaces it
             form.Close();
@@ -67,6 +68,7 @@ public class ObjectSearchTests
         timer.Dispose();
         Assert.Contains("There was a problem occured...", error);
         Assert.Equal("Cust", loaded);
+        Assert.Null(results);
         Assert.Equal(new[] { "customers:Order" }, saved.Cast<string>());
     }
 }
