@@ -1163,3 +1163,10 @@ namespace SSMSToolsPackFeatures.WindowColoring
         public static WindowColoringSettings Instance => Get();
     }
 }
+
+// job objsearch: the object search's form (016 SavedSearchForm) hands its request to its worker
+public partial class DatabaseWorker
+{
+    /// <summary>The request the worker's run reads (the form sets it before the run).</summary>
+    public object Argument { get; set; }
+}

@@ -84,6 +84,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new WindowColorizer(this));
 			// job coloring: tab tools (013): sort and rename the query tabs, pick a window
 			new TabRenamer(this);
+			// job objsearch: the object search with its saved searches (016 SavedSearchForm), from the Object Explorer's node menu
+			this.handlers.Add(new SearchService(this));
 		}
 	}
 }
