@@ -2,7 +2,7 @@ using System;
 
 internal sealed partial class MainForm
 {
-    /// <summary>The tab sessions' window; a text chosen in it goes to the callback.</summary>
+    /// <summary>The tab sessions' window. No part of the form hands a chosen text back, so the callback is not kept.</summary>
     public MainForm(AddInConnector connector, Action<string> loadText)
     {
         this.InitializeComponent();

@@ -35,9 +35,9 @@ public partial class CustomFoldersTree : Quad
 
     private void AddMenuButton()
     {
-        if (base.b.w.h != null)
+        if (base.b.w.g != null)
         {
-            CommandBar local = base.b.w.k.m(base.b.w.h, "Item").CommandBar;
+            CommandBar local = base.b.w.k.m(base.b.w.g, "Item").CommandBar;
 
             Doublet local2 = base.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
@@ -73,7 +73,7 @@ public partial class CustomFoldersTree : Quad
         {
             var xAttribute = item.Attribute("partname");
 
-            // Elements without a Name attribute compare as null, so they never match a non-null
+            // Elements without a partname attribute compare as null, so they never match a non-null
             // name.
             return ((xAttribute != null) ? xAttribute.Value : null) == name;
         }).FirstOrDefault<XElement>();

@@ -10,8 +10,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
     internal sealed partial class FilterSet
 {
     /// <summary>
-    /// Never assigned in the code shown, so every list operation assumes it has been set elsewhere
-    /// first.
+    /// Set by the constructor (FilterSet.2.cs); every list operation works on it.
     /// </summary>
     private BindingList<CustomFolderRule> _filters;
 

@@ -11,17 +11,17 @@ public partial class ToolSettings
     {
         if (base.b.w.g != null)
         {
-            CommandControl settings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackSettings", "Options", "Options", 0, "");
+            CommandControl settings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
             settings.d(base.b.w.g, base.b.w.g.Controls.Count + 1, true);
             settings.a(new CommandControl.ClickHandler(this.ShowSettingsDialog));
-            CommandControl about = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackAbout", "About", "About", 0, "");
+            CommandControl about = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
             about.c(base.b.w.g);
             about.a(new CommandControl.ClickHandler(this.ShowAboutDialog));
-            CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackCheckForUpdates", "Check for updates", "Check for updates", 0, "");
+            CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
             update.c(base.b.w.g);
             update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
             // job general: the what's-new dialog (016), which no part opens
-            CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "ssmsToolsPackWhatsNew", "What's new", "What's new", 0, "");
+            CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
             whatsNew.c(base.b.w.g);
             whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
