@@ -1170,3 +1170,33 @@ public partial class DatabaseWorker
     /// <summary>The request the worker's run reads (the form sets it before the run).</summary>
     public object Argument { get; set; }
 }
+
+// job bulkinsert: 015's bulk-insert scripter (InsertScriptGenerator, its base ExportBase) reaches the editor and the catalogue by these names
+public partial class AddInConnector
+{
+    public ScriptWindowManager ActiveDocumentProvider
+    {
+        get { return this.Mapper; }
+    }
+
+    public ServerCatalog ac
+    {
+        get { return this.Dispatcher; }
+    }
+}
+
+public partial class ScriptWindowManager
+{
+    public EnvDTE.Window n()
+    {
+        return this.GetActiveWindow();
+    }
+}
+
+public partial class ServerCatalog
+{
+    public void e(bool enabled, bool keepCache)
+    {
+        this.SetEnabled(enabled, keepCache);
+    }
+}

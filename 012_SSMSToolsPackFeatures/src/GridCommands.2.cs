@@ -21,10 +21,15 @@ internal sealed partial class GridRowCopyCommand
     public GridRowCopyCommand(AddInConnector host) : base(host) { }
 }
 
-/// <summary>Never called (CommandBarManager.OpenStatementEditor has no caller); a grid command like the others.</summary>
+/// <summary>The bulk-insert scripter's slot (CommandBarManager.OpenStatementEditor, on the node menu): it runs 015's InsertScriptGenerator.</summary>
 internal sealed class StatementEditor : GridCommandBase
 {
     public StatementEditor(AddInConnector host) : base(host) { }
+
+    public override void Execute(int arg)
+    {
+        new InsertScriptGenerator(this.ExplorerContext).Execute(arg);
+    }
 }
 
 /// <summary>The destinations the insert-statements commands pass: the primary command's (editor) and the secondary's (clipboard).</summary>

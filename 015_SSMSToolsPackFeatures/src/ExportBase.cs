@@ -1,12 +1,12 @@
 using EnvDTE;
 using PostSharp.Aspects;
-using PostSharp.Aspects.Internals;
+using DebuggerAspectGeneratedCode = PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute;
 using SSMSToolsPackFeatures.InsertStatements;
 using System;
 using System.IO;
 using System.Text;
 
-internal class ExportBase
+internal partial class ExportBase
 {
 	protected int savedIndex;
 
