@@ -30,7 +30,7 @@ public class BulkInsertTests
             var progress = Application.OpenForms.OfType<ProgressForm>().Single();
             var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
             for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:", result.Text);    // the SQL client opening its connection
+            Assert.StartsWith("Task failed with following error:", result.Text);    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
             Assert.False(File.Exists(file));
             progress.Close();
         });
