@@ -25,22 +25,17 @@ public class GeneralTests
         finally { timer.Dispose(); }
     }
 
-    // The licence checker, created at the start, puts its register button on the add-in's menu;
-    // the dialog it opens refuses a well-formed key (nothing grants a licence), and the checker's
-    // licence check refuses as well: it throws after deleting the licence file.
+    // The licence checker, created at the start, puts its register button on the add-in's menu,
+    // which opens the activation dialog (its refusals: Part016Tests); the checker's licence check
+    // refuses as well: it throws after deleting the licence file.
     [Fact]
     public void LicenceCheckerRegistersItsDialogAndRefuses()
     {
         WithHost((host, connector) =>
         {
-            string result = null;
-            WhenOpen("SettingsForm", form =>
-            {
-                Field<TextBox>(form, "tbxActivationKey").Text = Guid.NewGuid().ToString();
-                Field<Button>(form, "btnActivateKey").PerformClick();
-                result = Field<TextBox>(form, "txtResult").Text;
-            }, () => All(host.MenuBar.Items).Single(i => i.Text == "62295").PerformClick());
-            Assert.StartsWith("ERROR:\r\nLicense activation NOT succeeded.", result);
+            bool opened = false;
+            WhenOpen("SettingsForm", form => opened = true, () => All(host.MenuBar.Items).Single(i => i.Text == "62295").PerformClick());
+            Assert.True(opened);
 
             var checker = connector.Sections.Single(s => s.GetType().Name == "LicenseChecker");
             var file = Path.GetTempFileName();

@@ -51,15 +51,19 @@ public class Part016Tests
         {
             Set(settings, name, true);
         }
-        const string script = "BEGIN TRAN\nUPDATE t SET a = 1\nDELETE FROM #tmp\nDELETE FROM t WHERE a = 1\nDROP TABLE #a, b\n";
-        IList<ParseError> errors;
-        var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader(script), out errors);
-        Assert.Empty(errors);
-        var visitor = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DangerousStatementVisitor"), 0, 0);
-        fragment.Accept(visitor);
-        var findings = ((System.Collections.IEnumerable)visitor.GetType().GetMethod("GetOrderedFindings").Invoke(visitor, null)).Cast<object>()
-            .Select(f => (string)f.GetType().GetField("Name").GetValue(f) + ":" + f.GetType().GetField("Description").GetValue(f)).ToArray();
-        Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)", "UPDATE:2 (Column l1)", "DROP TABLE:5 (Column l1)" }, findings);
+        try
+        {
+            const string script = "BEGIN TRAN\nUPDATE t SET a = 1\nDELETE FROM #tmp\nDELETE FROM t WHERE a = 1\nDROP TABLE #a, b\n";
+            IList<ParseError> errors;
+            var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader(script), out errors);
+            Assert.Empty(errors);
+            var visitor = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DangerousStatementVisitor"), 0, 0);
+            fragment.Accept(visitor);
+            var findings = ((System.Collections.IEnumerable)visitor.GetType().GetMethod("GetOrderedFindings").Invoke(visitor, null)).Cast<object>()
+                .Select(f => (string)f.GetType().GetField("Name").GetValue(f) + ":" + f.GetType().GetField("Description").GetValue(f)).ToArray();
+            Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)", "UPDATE:2 (Column l1)", "DROP TABLE:5 (Column l1)" }, findings);
+        }
+        finally { ((System.Configuration.ApplicationSettingsBase)settings).Reset(); }   // later runs of Query.Execute see no checks
     }
 
     // The editor options page loads the settings into its controls and writes them back on OK;
@@ -75,8 +79,12 @@ public class Part016Tests
             Find<CheckBox>(form, "enabledCheckBox").Checked = true;
             Assert.True((bool)form.GetType().GetMethod("ApplySettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
         }
-        Assert.Equal(true, settings.GetType().GetProperty("Enabled").GetValue(settings));
-        Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
+        try
+        {
+            Assert.Equal(true, settings.GetType().GetProperty("Enabled").GetValue(settings));
+            Assert.Equal("PU \u001dPP ", settings.GetType().GetProperty("TabSortingOrder").GetValue(settings));
+        }
+        finally { ((System.Configuration.ApplicationSettingsBase)settings).Reset(); }
     }
 
     // The Excel export page turns fast save off when it has no folder to save to.
