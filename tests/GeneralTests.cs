@@ -89,6 +89,8 @@ public class GeneralTests
     /// <summary>Answers the host's file dialogs (Mono's own form) with this path while the action runs.</summary>
     static void WithFileDialogAnswer(string path, Action action)
     {
+        // Mono's dialog opens in its last folder, else the desktop; where neither exists it waits on a message box.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
         var timer = new Timer { Interval = 50 };
         timer.Tick += delegate
         {
