@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using SSMSToolsPackC10;
 
 internal sealed partial class ItemCard : UserControl
 {

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ValueFormatter
+internal sealed partial class ValueFormatter
 {
     public static string FormatScaled(double GridControlTimeElapsed)
     {

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>The slider's short members that the panel (PlanDiagramControl) calls, not in the first commit.</summary>
+internal sealed partial class ImageSlider
+{
+    internal void a(EventHandler<SampleArgs> handler)
+    {
+        this.ValueChanged += handler;
+    }
+
+    internal void f(int mode)
+    {
+        this.Mode = mode;
+    }
+
+    internal void g(double value)
+    {
+        this.SetValue(value);
+    }
+
+    /// <summary>The presets that mode 2 steps through: the starts of the bar's green, orange and red bands.</summary>
+    private void h()
+    {
+        this.values = new List<double> { 0.0, 0.25, 0.5 };
+    }
+}
