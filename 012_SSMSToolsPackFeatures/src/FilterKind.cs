@@ -1,22 +1,5 @@
 /// <summary>A card paired with its findings (PlanDiagramControl.UpdateContent), declared nowhere in the first commit.</summary>
-internal sealed class FilterKind<TFirst, TSecond>
+internal sealed class FilterKind<TFirst, TSecond> : PackageBase<TFirst, TSecond>
 {
-    private readonly TFirst first;
-    private readonly TSecond second;
-
-    internal FilterKind(TFirst first, TSecond second)
-    {
-        this.first = first;
-        this.second = second;
-    }
-
-    internal TFirst a()
-    {
-        return this.first;
-    }
-
-    internal TSecond b()
-    {
-        return this.second;
-    }
+    internal FilterKind(TFirst first, TSecond second) : base(first, second) { }
 }

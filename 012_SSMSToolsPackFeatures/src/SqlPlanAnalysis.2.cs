@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
-/// <summary>A record paired with one of its metadata entries, as the plan-wide rules pair them; not in the first commit.</summary>
-internal sealed class PackageBase<TFirst, TSecond>
+/// <summary>Two values paired: a record with one of its metadata entries, as the plan-wide rules pair them (not in the
+/// first commit); also the base of the other pairs that no part declares (FilterKind, Pair2).</summary>
+internal class PackageBase<TFirst, TSecond>
 {
     private readonly TFirst first;
     private readonly TSecond second;

@@ -49,24 +49,17 @@ internal sealed partial class FileSearcher
 }
 
 /// <summary>Two values joined (013's file searcher pairs a file with its short name).</summary>
-internal sealed class Pair2<T1, T2>
+internal sealed class Pair2<T1, T2> : PackageBase<T1, T2>
 {
-    private readonly T1 first;
-    private readonly T2 second;
-
-    public Pair2(T1 first, T2 second)
-    {
-        this.first = first;
-        this.second = second;
-    }
+    public Pair2(T1 first, T2 second) : base(first, second) { }
 
     public T1 First()
     {
-        return this.first;
+        return this.a();
     }
 
     public T2 Second()
     {
-        return this.second;
+        return this.b();
     }
 }
