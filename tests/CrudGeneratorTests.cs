@@ -13,7 +13,6 @@ public class CrudGeneratorTests
     static ApplicationSettingsBase Settings =>
         (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings, SSMSAddIn").GetMethod("GetProperties").Invoke(null, null);
 
-    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
     // The generator on a table node: its procedure runs on the node's connection in the background,
     // which stops at the connection here (no SQL Server); the worker's error shows and nothing is

@@ -8,23 +8,6 @@ using Xunit;
 
 public class GeneralTests
 {
-    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
-    /// <summary>Runs the action on the first open form of that type once it shows (a modal dialog), while the click runs.</summary>
-    static void WhenOpen(string formType, Action<Form> act, Action click)
-    {
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType);
-            if (form == null) return;
-            timer.Stop();
-            try { act(form); } finally { form.Close(); }
-        };
-        try { timer.Start(); click(); }
-        finally { timer.Dispose(); }
-    }
-
     // The licence checker, created at the start, puts its register button on the add-in's menu,
     // which opens the activation dialog (its refusals: Part016Tests); the checker's licence check
     // refuses as well: it throws after deleting the licence file.

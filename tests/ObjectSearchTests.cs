@@ -8,7 +8,6 @@ using Xunit;
 
 public class ObjectSearchTests
 {
-    static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
     // The object search, from a database's node menu: a search runs in the background on the node's
     // connection and stops there (no SQL Server), its error in a message box; then the page shows,

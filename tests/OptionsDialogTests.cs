@@ -9,7 +9,6 @@ using Xunit;
 
 public class OptionsDialogTests
 {
-    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
     // The options command on the add-in's menu opens the options dialog with the built option
     // pages beside General; a page's setting changed in the dialog is saved by the dialog's OK.

@@ -10,7 +10,6 @@ using Xunit;
 // SQL history (012 SqlHistoryFeature, created by the connector at the start)
 public class SqlHistoryTests
 {
-    static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
     // The logger settings read each value under a hidden key, and the stand-in answers the key's
     // digits; the tests give the values under those names (the getters' keys).

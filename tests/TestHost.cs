@@ -22,6 +22,24 @@ static class TestHost
         finally { host.Close(); Application.DoEvents(); }
     }
 
+    /// <summary>A form's own field.</summary>
+    public static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+    /// <summary>Runs the action on the first open form of that type once it shows (a modal dialog), while the click runs; then closes it.</summary>
+    public static void WhenOpen(string formType, Action<Form> act, Action click)
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType);
+            if (form == null) return;
+            timer.Stop();
+            try { act(form); } finally { form.Close(); }
+        };
+        try { timer.Start(); click(); }
+        finally { timer.Dispose(); }
+    }
+
     /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
     public static void Set(ApplicationSettingsBase settings, string name, object value)
     {
