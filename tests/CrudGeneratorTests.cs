@@ -20,11 +20,7 @@ public class CrudGeneratorTests
     [Fact]
     public void TheGeneratorOnATableNodeRunsUpToItsConnectionAndInsertsNothingWhenItFails()
     {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             var query = host.ActiveQuery;
             query.Editor.Text = "select 1";
@@ -41,50 +37,26 @@ public class CrudGeneratorTests
             Assert.StartsWith("Task failed with following error:", result.Text);
             Assert.Equal("select 1", query.Editor.Text);
             progress.Close();
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 
     // The settings page from the query editor's context menu: a template typed on the insert tab is
     // saved on Ok, and the page shows it when it opens again.
     [Fact]
-    public void ThePageSavesAnInsertTemplateAndShowsItAgain()
+    public void ThePageSavesAnInsertTemplateAndShowsItAgain() => WithHost((host, connector) =>
     {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
         string shown = null;
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
+        void Ok(Form dialog)
         {
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "CrudSettingsForm");
-            if (dialog == null) return;
-            timer.Stop();
             var template = Field<RichTextBox>(dialog, "insertTemplateTextBox");
             if (shown == null) { shown = template.Text; template.Text = "insert into {ObjectName}"; }
             else shown = template.Text;
             dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
-        try
-        {
-            var open = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "&CRUD Gen Sproc Context Menu");
-            timer.Start();
-            open.PerformClick();
-            Assert.Equal("insert into {ObjectName}", Settings["InsertTemplate"]);
-            timer.Start();
-            open.PerformClick();
-            Assert.Equal("insert into {ObjectName}", shown);
         }
-        finally
-        {
-            timer.Dispose();
-            host.Close();
-            Application.DoEvents();
-        }
-    }
+        var open = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "&CRUD Gen Sproc Context Menu");
+        WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+        Assert.Equal("insert into {ObjectName}", Settings["InsertTemplate"]);
+        WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+        Assert.Equal("insert into {ObjectName}", shown);
+    });
 }

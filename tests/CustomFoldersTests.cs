@@ -34,12 +34,8 @@ public class CustomFoldersTests
             var open = All(menu.Items).Single(i => i.Text == "Custom folder");
             menu.Close();
             string[] grouped = null, root = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            WhenOpen("CustomFoldersForm", form =>
             {
-                var form = Application.OpenForms.OfType<CustomFoldersForm>().FirstOrDefault();
-                if (form == null) return;
-                timer.Stop();
                 Field<TextBox>(form, "FolderNameTextBox").Text = "Orders";
                 var type = Field<ComboBox>(form, "ConditionType");
                 type.SelectedItem = type.Items.Cast<object>().Single(t => t.ToString() == "StartsWith");
@@ -50,9 +46,7 @@ public class CustomFoldersTests
                 root = Texts(rootNode.Nodes);
                 grouped = Texts(rootNode.Nodes[0].Nodes);
                 Field<Button>(form, "bSaveConfiguration").PerformClick();
-            };
-            timer.Start();
-            open.PerformClick();
+            }, open.PerformClick);
             Assert.Equal(new[] { "Orders (2)", "dbo.Products" }, root);
             Assert.Equal(new[] { "dbo.OrderLines", "dbo.Orders" }, grouped);
 
@@ -75,17 +69,11 @@ public class CustomFoldersTests
             var button = host.Controls.OfType<ToolStrip>().SelectMany(s => All(s.Items)).Single(i => i.Text == "SolutionToggleButton");
             void SetEnabled(bool enabled)
             {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += delegate
+                WhenOpen("FolderDialog", dialog =>
                 {
-                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FolderDialog");
-                    if (dialog == null) return;
-                    timer.Stop();
                     dialog.Controls.OfType<CheckBox>().Single().Checked = enabled;
                     dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                };
-                timer.Start();
-                button.PerformClick();
+                }, button.PerformClick);
             }
             SetEnabled(false);
             Expand(connector, Tables(host));

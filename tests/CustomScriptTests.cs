@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Collections.Specialized;
 using System.Linq;
@@ -28,11 +29,7 @@ public class CustomScriptTests
         Set("ScriptNodes", "0");
         Set("ScriptPosition", "1");
 
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
             var menu = host.Explorer.ContextMenuStrip;
@@ -51,12 +48,7 @@ public class CustomScriptTests
             // A script set to run is executed in its window (the host's execution gives back its text as a row).
             for (int i = 0; i < 50 && query.Grid.Rows.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.Equal(query.Editor.Text, query.Grid.Rows[0].Cells[0].Value);
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 
     // The settings page on the add-in's menu: a script checked in the left-out list is not saved, the
@@ -79,25 +71,15 @@ public class CustomScriptTests
         Set("ScriptNodes", "0", "0");
         Set("ScriptPosition", "1", "2");
 
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
+        WithHost((host, connector) =>
         {
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ScriptSettingsForm");
-            if (dialog == null) return;
-            timer.Stop();
-            var leftOut = (CheckedListBox)dialog.GetType().GetField("checkedListBoxDisabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-            leftOut.SetItemChecked(leftOut.Items.IndexOf("first"), true);
-            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
-        try
-        {
-            timer.Start();
             var popup = host.MenuBar.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "55263");
-            popup.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "55217").PerformClick();
+            WhenOpen("ScriptSettingsForm", dialog =>
+            {
+                var leftOut = Field<CheckedListBox>(dialog, "checkedListBoxDisabled");
+                leftOut.SetItemChecked(leftOut.Items.IndexOf("first"), true);
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+            }, popup.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "55217").PerformClick);
 
             Assert.Equal(new[] { "second" }, Get("ScriptNames").Cast<string>());
             Assert.Equal(new[] { "select 2" }, Get("ScriptSQL").Cast<string>());
@@ -110,12 +92,6 @@ public class CustomScriptTests
             var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Custom Scripts");
             menu.Close();
             Assert.Equal(new[] { "second" }, scripts.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text));
-        }
-        finally
-        {
-            timer.Dispose();
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 }

@@ -1,3 +1,4 @@
+using static TestHost;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,11 +10,7 @@ public class FeatureStartTests
     [Fact]
     public void TheFormatFeatureRegistersItsCommandAtStartAndTheHostRunsIt()
     {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             // Registered from the start: the command is in the host's command table and on the editor's menu.
             Assert.Contains(host.Dte.Commands.Cast<EnvDTE.Command>(), c => c.Name.EndsWith(".FormatKeywordsCommandID"));
@@ -34,11 +31,6 @@ public class FeatureStartTests
             host.EditorWindow.Activate();
             item.PerformClick();                // the host runs the command, as a click on its menu item does
             Assert.Equal("SELECT name FROM sys.tables", host.Editor.Text);
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 }

@@ -87,24 +87,17 @@ public class GridStatisticsTests
     [Fact]
     public void TheSettingsPageSetsTheStatisticsDecimalPlaces() => WithHost((host, connector) =>
     {
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            var page = Application.OpenForms.OfType<GridDataSettingsForm>().FirstOrDefault();
-            if (page == null) return;
-            timer.Stop();
-            ((NumericUpDown)typeof(GridDataSettingsForm).GetField("DecimalNumbers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page)).Value = 1;
-            page.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
         try
         {
-            timer.Start();
-            All(((ToolStripMenuItem)All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations")).DropDownItems).Single(i => i.Text == "Settings...").PerformClick();
+            WhenOpen("GridDataSettingsForm", page =>
+            {
+                Field<NumericUpDown>(page, "DecimalNumbers").Value = 1;
+                page.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+            }, All(((ToolStripMenuItem)All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations")).DropDownItems).Single(i => i.Text == "Settings...").PerformClick);
             Assert.Equal("1,234.6", GridWindowController.FormatDecimal(1234.56));
         }
         finally
         {
-            timer.Dispose();
             Settings()["NumberOfDecimalPlaces"] = (short)3;
         }
     });

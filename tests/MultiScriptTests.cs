@@ -39,14 +39,6 @@ public class MultiScriptTests
         Directory.CreateDirectory(folder);
         var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
         settings["LastUsedFolder"] = folder;
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ExcelExportForm");
-            if (form == null) return;
-            timer.Stop();
-            ((Button)form.GetType().GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
-        };
         WithHost((host, connector) =>
         {
             host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
@@ -54,8 +46,7 @@ public class MultiScriptTests
             menu.Show(host.Explorer, 0, 0);
             var export = All(menu.Items).Single(i => i.Text == "Export Tables to Excel");
             menu.Close();
-            timer.Start();
-            export.PerformClick();
+            WhenOpen("ExcelExportForm", form => Field<Button>(form, "okButton").PerformClick(), export.PerformClick);
 
             var progress = Application.OpenForms.OfType<ProgressForm>().Single();
             var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
@@ -64,7 +55,6 @@ public class MultiScriptTests
             Assert.Empty(Directory.GetFiles(folder));
             progress.Close();
         });
-        timer.Dispose();
     }
 
     // Search data, from a database's node menu: the text selected in the query window is searched

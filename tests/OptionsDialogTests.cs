@@ -15,40 +15,29 @@ public class OptionsDialogTests
     [Fact]
     public void TheOptionsCommandShowsTheBuiltPagesAndOkSavesAPageSetting()
     {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
         var settings = Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
         var enabled = settings.GetType().GetProperty("Enabled");
         enabled.SetValue(settings, false);
-        string[] tabs = null;
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            // The dialog is modal: the test acts in it once it is open.
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "OptionsForm");
-            if (dialog == null) return;
-            timer.Stop();
-            var pages = Field<TabControl>(dialog, "tabsFeatures");
-            tabs = pages.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
-            var editorPage = pages.TabPages[1].Controls.Cast<Control>().Single();
-            Field<CheckBox>(editorPage, "enabledCheckBox").Checked = true;
-            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
         try
         {
-            timer.Start();
-            All(host.MenuBar.Items).Single(i => i.Text == "Options").PerformClick();
-            Assert.Equal(new[] { "General", "Editor", "Insert Statements", "Excel Export", "Format T-SQL" }, tabs);
-            Assert.Equal(true, enabled.GetValue(settings));
+            WithHost((host, connector) =>
+            {
+                string[] tabs = null;
+                WhenOpen("OptionsForm", dialog =>
+                {
+                    var pages = Field<TabControl>(dialog, "tabsFeatures");
+                    tabs = pages.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
+                    var editorPage = pages.TabPages[1].Controls.Cast<Control>().Single();
+                    Field<CheckBox>(editorPage, "enabledCheckBox").Checked = true;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+                }, All(host.MenuBar.Items).Single(i => i.Text == "Options").PerformClick);
+                Assert.Equal(new[] { "General", "Editor", "Insert Statements", "Excel Export", "Format T-SQL" }, tabs);
+                Assert.Equal(true, enabled.GetValue(settings));
+            });
         }
         finally
         {
-            timer.Dispose();
             enabled.SetValue(settings, false);
-            host.Close();
-            Application.DoEvents();
         }
     }
 }

@@ -32,11 +32,7 @@ public class Part012Tests
         var saved = "<f><c i=\"" + Guid.NewGuid() + "\" t=\"1\" s=\"0\">" + ConnectionXml("favourite-server") + "</c></f>";
         connList.SetValue(settings, saved);
 
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             var view = host.OwnedForms.SelectMany(f => f.Controls.OfType<FavoritesView>()).Single();
             Assert.Equal(new object[] { "favourite-server" }, view.Controls.OfType<ListBox>().Single().Items.Cast<object>().ToArray());
@@ -68,12 +64,7 @@ public class Part012Tests
             Assert.Equal(saved, connList.GetValue(settings));
             var added = ((System.Collections.IList)view.GetType().GetField("connections", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))[1];
             Assert.Equal(System.Drawing.Color.FromArgb(-16744448), added.GetType().GetField("CustomColor").GetValue(added));
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 
     // The favourites' window: hidden at the start when the settings say so, shown by its command on
@@ -86,11 +77,7 @@ public class Part012Tests
         settings.GetType().GetProperty("ConnList").SetValue(settings, "<f/>");
         visible.SetValue(settings, false);
 
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             var window = host.OwnedForms.Single(f => f.Controls.OfType<FavoritesView>().Any());
             Assert.False(window.Visible);
@@ -98,12 +85,7 @@ public class Part012Tests
             Assert.True(window.Visible);
             host.UnloadAddIn();
             Assert.True((bool)visible.GetValue(settings));
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 
     // Search in the results grid: the command on the query editor's toolbar opens the search form;
@@ -155,11 +137,7 @@ public class Part012Tests
     [Fact]
     public void TheInsertStatementsCommandWritesTheSelectedRowOfTheFocusedGridToTheEditor()
     {
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        try
+        WithHost((host, connector) =>
         {
             host.EditorWindow.Activate();
             host.Editor.Text = "select 'a'";
@@ -171,12 +149,7 @@ public class Part012Tests
             All(host.MenuBar.Items).Single(i => i.Text == "49618").PerformClick();
 
             Assert.StartsWith(@"'select \'a\''", host.Editor.Text);
-        }
-        finally
-        {
-            host.Close();
-            Application.DoEvents();
-        }
+        });
     }
 
 }

@@ -117,30 +117,24 @@ public class PlanRunTests
 public class PlanAnalyzerSettingsTests
 {
     [Fact]
-    public void TheAnalyzersSettingsPageShowsTheThresholdsAndSavesThem() => TestHost.WithHost((host, connector) =>
+    public void TheAnalyzersSettingsPageShowsTheThresholdsAndSavesThem() => WithHost((host, connector) =>
     {
         var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
         var maxOperators = settings.GetType().GetProperty("MaxNumberOfPlanOperators");
         var old = maxOperators.GetValue(settings);
         string shown = null;
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "EpaSettingsForm");
-            if (dialog == null) return;
-            timer.Stop();
-            var box = (TextBox)dialog.GetType().GetField("maxPlanOperatorsTextBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
-            shown = box.Text;
-            box.Text = "7";
-            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
         try
         {
-            timer.Start();
-            host.Controls.OfType<ToolStrip>().SelectMany(t => TestHost.All(t.Items)).First(i => i.Text == "5849").PerformClick();     // the analyzer's settings, on the add-in's toolbar
+            WhenOpen("EpaSettingsForm", dialog =>
+            {
+                var box = Field<TextBox>(dialog, "maxPlanOperatorsTextBox");
+                shown = box.Text;
+                box.Text = "7";
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+            }, host.Controls.OfType<ToolStrip>().SelectMany(t => All(t.Items)).First(i => i.Text == "5849").PerformClick);     // the analyzer's settings, on the add-in's toolbar
             Assert.Equal(old.ToString(), shown);
             Assert.Equal(7, maxOperators.GetValue(settings));
         }
-        finally { timer.Dispose(); maxOperators.SetValue(settings, old); }
+        finally { maxOperators.SetValue(settings, old); }
     });
 }

@@ -39,34 +39,31 @@ public class ReplacementTextsTests
     public void TheQueryWindowsKeysGetTheirValuesAndASqlEntryRunsOnTheWindowsConnection()
     {
         SetEntries("#KEY#", "value of key", "False", "#SQL#", "select 1", "True");
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
         try
         {
-            // Port 1 on this machine: nothing listens, so the SQL entry stops at its connection.
-            var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
-            var query = host.OpenQueryWindow(null, "select '#KEY#', '$ServerName$'\r\nselect #SQL#", connection, OpenFileModeEnum.Normal);
-            var replace = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts");
-            replace.PerformClick();
+            WithHost((host, connector) =>
+            {
+                // Port 1 on this machine: nothing listens, so the SQL entry stops at its connection.
+                var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
+                var query = host.OpenQueryWindow(null, "select '#KEY#', '$ServerName$'\r\nselect #SQL#", connection, OpenFileModeEnum.Normal);
+                var replace = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts");
+                replace.PerformClick();
 
-            var lines = query.Editor.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-            // $ServerName$ is the connection's user name, as the provider's comment says.
-            Assert.Equal("select 'value of key', 'probe'", lines[0]);
-            Assert.StartsWith("--SSMSTOOLSPACKERROR: An error occured when replacing SQL QUERY: #SQL# with error: ", lines[1]);
+                var lines = query.Editor.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+                // $ServerName$ is the connection's user name, as the provider's comment says.
+                Assert.Equal("select 'value of key', 'probe'", lines[0]);
+                Assert.StartsWith("--SSMSTOOLSPACKERROR: An error occured when replacing SQL QUERY: #SQL# with error: ", lines[1]);
 
-            // Turned off, the feature leaves the text as it is.
-            Set("Enabled", false);
-            query.Editor.Text = "select '#KEY#'";
-            replace.PerformClick();
-            Assert.Equal("select '#KEY#'", query.Editor.Text);
+                // Turned off, the feature leaves the text as it is.
+                Set("Enabled", false);
+                query.Editor.Text = "select '#KEY#'";
+                replace.PerformClick();
+                Assert.Equal("select '#KEY#'", query.Editor.Text);
+            });
         }
         finally
         {
             Set("Enabled", true);
-            host.Close();
-            Application.DoEvents();
         }
     }
 
@@ -74,45 +71,33 @@ public class ReplacementTextsTests
     public void AnEntryAddedInTheEditorIsReplacedInTheQueryWindow()
     {
         SetEntries();
-        var host = new HostWindow();
-        host.LoadAddIn();
-        host.Show();
-        Application.DoEvents();
-        object shownDatabase = null;
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += delegate
-        {
-            // The editor is modal: the test acts in it once it is open.
-            var editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReplacementTextsForm");
-            if (editor == null) return;
-            timer.Stop();
-            var grid = (DataGridView)editor.GetType().GetField("ReplacementsDataGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
-            var table = (DataTable)grid.DataSource;
-            shownDatabase = table.Rows[0]["Value"];
-            table.Rows.Add("#NEW#", false, false, "new value");
-            editor.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
-        };
         try
         {
-            var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
-            UIConnectionInfoUtil.SetDatabaseName(connection, "db");
-            var query = host.OpenQueryWindow(null, "select '#NEW#'", connection, OpenFileModeEnum.Normal);
-            timer.Start();
-            All(host.MenuBar.Items).Single(i => i.Text == "Replacement Texts").PerformClick();
-            // The editor lists #DBNAME# first, with the active window's database.
-            Assert.Equal("db", shownDatabase);
+            WithHost((host, connector) =>
+            {
+                var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
+                UIConnectionInfoUtil.SetDatabaseName(connection, "db");
+                var query = host.OpenQueryWindow(null, "select '#NEW#'", connection, OpenFileModeEnum.Normal);
+                object shownDatabase = null;
+                WhenOpen("ReplacementTextsForm", editor =>
+                {
+                    var table = (DataTable)Field<DataGridView>(editor, "ReplacementsDataGridView").DataSource;
+                    shownDatabase = table.Rows[0]["Value"];
+                    table.Rows.Add("#NEW#", false, false, "new value");
+                    editor.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+                }, All(host.MenuBar.Items).Single(i => i.Text == "Replacement Texts").PerformClick);
+                // The editor lists #DBNAME# first, with the active window's database.
+                Assert.Equal("db", shownDatabase);
 
-            All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts").PerformClick();
-            Assert.Equal("select 'new value'", query.Editor.Text);
+                All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts").PerformClick();
+                Assert.Equal("select 'new value'", query.Editor.Text);
+            });
         }
         finally
         {
-            timer.Dispose();
             // The editor saved its entry in the user's settings: the test leaves none behind.
             SetEntries();
             Settings.Save();
-            host.Close();
-            Application.DoEvents();
         }
     }
 }

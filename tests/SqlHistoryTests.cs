@@ -70,27 +70,14 @@ public class SqlHistoryTests
         WithSettings(folder, 250, () => WithHost((host, connector) =>
         {
             string path = null, interval = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            WhenOpen("ActionLoggerOptionsPage", page =>
             {
-                var page = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ActionLoggerOptionsPage");
-                if (page == null) return;
-                timer.Stop();
                 path = Field<TextBox>(page, "txtFileSaveMainPath").Text;
                 interval = Field<TextBox>(page, "txtFileSaveInterval").Text;
                 page.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
-            };
-            try
-            {
-                timer.Start();
-                All(host.MenuBar.Items).Single(i => i.Text == "30663").PerformClick();     // the history's "options"
-                Assert.Equal(folder, path);
-                Assert.Equal("180", interval);
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, All(host.MenuBar.Items).Single(i => i.Text == "30663").PerformClick);     // the history's "options"
+            Assert.Equal(folder, path);
+            Assert.Equal("180", interval);
         }));
     }
 }
