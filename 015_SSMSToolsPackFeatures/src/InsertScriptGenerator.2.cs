@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Sdk.Sfc;
-using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using SSMSToolsPackFeatures.InsertStatements;
 
@@ -33,8 +32,7 @@ internal sealed partial class InsertScriptGenerator
             return;
         state.TableName = (state.SchemaName == null ? "" : QuoteName(state.SchemaName) + ".") + QuoteName(state.ObjectName);
         state.Text = Path.Combine(Path.GetTempPath(), state.TableName + ".sql");
-        state.Connection = this.PackageHost.Hub.ConstantTable(nodes[0]).Copy();
-        UIConnectionInfoUtil.SetDatabaseName(state.Connection, state.DatabaseName);
+        state.Connection = this.PackageHost.Hub.SelectedConnection;
         ProgressForm progress = new ProgressForm(this.RunExport, this.DeliverResult, "Insert Statements", InsertStatementsSettings.Current().ClosePleaseWait);
         progress.SetPayload(state);
         progress.Start();
