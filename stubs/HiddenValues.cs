@@ -64,6 +64,13 @@ public static partial class PayloadLoader
     public static string LookupPayload(int key) => key.ToString(CultureInfo.InvariantCulture);
 }
 
+// part 010
+public static partial class IntTable
+{
+    public static int GetInt(int key) => key;
+    public static float GetFloat(int key) => key;
+}
+
 // part 009
 public static partial class StringTable
 {
