@@ -12,13 +12,22 @@ public class Part012Tests
 {
     static object Settings(string type) => Type.GetType(type + ", SSMSAddIn").GetMethods().First(m => m.IsStatic && m.ReturnType.FullName == type).Invoke(null, null);
 
-    static string ConnectionXml(string server)
+    static string ConnectionXml(string server, string database = null)
     {
         var text = new StringBuilder();
+        var connection = new UIConnectionInfo { ServerName = server, UserName = "sa" };
+        if (database != null) connection.AdvancedOptions["DATABASE"] = database;
         using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
-            new UIConnectionInfo { ServerName = server, UserName = "sa" }.SaveToStream(writer, true);
+            connection.SaveToStream(writer, true);
         return System.Security.SecurityElement.Escape(text.ToString());
     }
+
+    // The favourites window shows a card (013 ConnectionBarControl) per saved connection.
+    static ConnectionBarControl[] Cards(FavoritesView view) => view.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<ConnectionBarControl>().ToArray();
+
+    static string TwoFavourites() =>
+        "<f><c i=\"" + Guid.NewGuid() + "\" t=\"1\" s=\"0\">" + ConnectionXml("first-server") + "</c>" +
+        "<c i=\"" + Guid.NewGuid() + "\" t=\"1\" s=\"1\">" + ConnectionXml("second-server", "master") + "</c></f>";
 
     // Favourite connections: at the start the feature creates its tool window and fills it from the
     // saved list; its command on the editor's menu adds the query window's connection, coloured by
@@ -35,7 +44,7 @@ public class Part012Tests
         WithHost((host, connector) =>
         {
             var view = host.OwnedForms.SelectMany(f => f.Controls.OfType<FavoritesView>()).Single();
-            Assert.Equal(new object[] { "favourite-server" }, view.Controls.OfType<ListBox>().Single().Items.Cast<object>().ToArray());
+            Assert.Equal(new[] { "favourite-server" }, Cards(view).Select(card => Field<TextBox>(card, "serverTextBox").Text));
 
             var add = host.Editor.ContextMenuStrip.Items.OfType<ToolStripMenuItem>()
                 .SelectMany(p => p.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "34263"); // its caption is hidden
@@ -85,6 +94,46 @@ public class Part012Tests
             Assert.True(window.Visible);
             host.UnloadAddIn();
             Assert.True((bool)visible.GetValue(settings));
+        });
+    }
+
+    // A favourite's card: new query opens a query window on its server and database.
+    [Fact]
+    public void NewQueryFromAFavouritesCardOpensAQueryWindowOnItsServer()
+    {
+        var settings = Settings("SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings");
+        settings.GetType().GetProperty("ConnList").SetValue(settings, TwoFavourites());
+
+        WithHost((host, connector) =>
+        {
+            var view = host.OwnedForms.SelectMany(f => f.Controls.OfType<FavoritesView>()).Single();
+            int before = host.Queries.Count;
+            Field<Button>(Cards(view)[1], "newQueryButton").PerformClick();
+            Assert.Equal(before + 1, host.Queries.Count);
+            Assert.Equal("second-server", host.Queries.Last().Connection.ServerName);
+            Assert.Equal("master", host.Queries.Last().Connection.AdvancedOptions["DATABASE"]);
+        });
+    }
+
+    // A favourite's card: delete, answered Yes, takes the favourite off the list and its card out of
+    // the window; saving the list then stops at the hidden element names (above), so the saved
+    // setting keeps it.
+    [Fact]
+    public void DeleteFromAFavouritesCardRemovesIt()
+    {
+        var settings = Settings("SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings");
+        var connList = settings.GetType().GetProperty("ConnList");
+        var saved = TwoFavourites();
+        connList.SetValue(settings, saved);
+
+        WithHost((host, connector) =>
+        {
+            var view = host.OwnedForms.SelectMany(f => f.Controls.OfType<FavoritesView>()).Single();
+            var delete = Field<Button>(Cards(view)[0], "deleteButton");
+            Assert.Throws<XmlException>(() => WhenOpen("MessageBoxForm", box => box.DialogResult = DialogResult.Yes, delete.PerformClick));
+            Assert.Equal(new[] { "second-server" }, Cards(view).Select(card => Field<TextBox>(card, "serverTextBox").Text));
+            Assert.Single(Field<System.Collections.IList>(view, "connections"));
+            Assert.Equal(saved, connList.GetValue(settings));
         });
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -20,17 +21,20 @@ internal interface IFavoritesView
 }
 
 /// <summary>
-/// The favourites tool window's content: the saved connections, one line per connection, in their
-/// sort order. Each change is written back to the settings at once.
+/// The favourites tool window's content, the pane of the cards: the saved connections, one card
+/// (013 ConnectionBarControl) per connection, in their sort order. Each change is written back to
+/// the settings at once.
 /// </summary>
 public class FavoritesView : UserControl, IFavoritesView
 {
     private readonly List<FavoriteConnection> connections = new List<FavoriteConnection>();
-    private readonly ListBox list = new ListBox { Dock = DockStyle.Fill };
+    private readonly FlowLayoutPanel cards = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
 
     public FavoritesView()
     {
-        this.Controls.Add(this.list);
+        this.cards.DragOver += (sender, e) => e.Effect = DragDropEffects.Move;
+        this.cards.DragDrop += this.Cards_DragDrop;
+        this.Controls.Add(this.cards);
     }
 
     void IFavoritesView.b(FavoriteConnection connection)
@@ -84,10 +88,48 @@ public class FavoritesView : UserControl, IFavoritesView
 
     private void ShowConnections()
     {
-        this.list.Items.Clear();
+        foreach (Control card in this.cards.Controls.Cast<Control>().ToArray())
+        {
+            card.Dispose();
+        }
         foreach (FavoriteConnection connection in this.connections)
         {
-            this.list.Items.Add(connection.ConnectionInfo.ServerName);
+            this.cards.Controls.Add(new ConnectionBarControl(connection));
         }
+    }
+
+    /// <summary>
+    /// A card's delete: the connection leaves the list and its card the window, and the list is
+    /// saved.
+    /// </summary>
+    internal void RemoveServer(FavoriteConnection connection)
+    {
+        this.connections.Remove(connection);
+        this.cards.Controls.Remove(this.cards.Controls.OfType<ConnectionBarControl>().Single(card => card.GetServerNode() == connection));
+        FavoritesOptionsPage.SerializeConnections(this.connections);
+    }
+
+    /// <summary>A card's strip starts a drag: the cards take it where it is dropped.</summary>
+    internal void BeginItemDrag()
+    {
+        this.cards.AllowDrop = true;
+    }
+
+    /// <summary>
+    /// The dragged card takes the place of the card it is dropped on (the last place between
+    /// cards); the list takes the cards' order as its sort order and is saved.
+    /// </summary>
+    private void Cards_DragDrop(object sender, DragEventArgs e)
+    {
+        var dragged = (ConnectionBarControl)e.Data.GetData(typeof(ConnectionBarControl));
+        Control target = this.cards.GetChildAtPoint(this.cards.PointToClient(new Point(e.X, e.Y)));
+        this.cards.Controls.SetChildIndex(dragged, target == null ? this.cards.Controls.Count - 1 : this.cards.Controls.GetChildIndex(target));
+        this.connections.Clear();
+        foreach (ConnectionBarControl card in this.cards.Controls)
+        {
+            card.GetServerNode().SortOrder = this.connections.Count;
+            this.connections.Add(card.GetServerNode());
+        }
+        FavoritesOptionsPage.SerializeConnections(this.connections);
     }
 }

@@ -7,6 +7,8 @@ using System.Text;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.Properties;                       
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using ServerNode = FavoriteConnection;
+using ExplorerPane = FavoritesView;
 
 
 
@@ -67,9 +69,9 @@ public partial class ConnectionBarControl : UserControl {
         // The database name can be null, so an empty string is shown instead.
         this.databaseTextBox.Text = Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.GetDatabaseName(this.GetServerNode().ConnectionInfo) ?? "";
         this.userTextBox.Text = this.GetServerNode().ConnectionInfo.UserName;
-        this.stripPanel.BackColor = node.Color;
+        this.stripPanel.BackColor = node.CustomColor;
         // A transparent strip has no visible color, so a border marks its place.
-        if (node.Color == Color.Transparent) {
+        if (node.CustomColor == Color.Transparent) {
             this.stripPanel.BorderStyle = BorderStyle.FixedSingle;
         }
 
