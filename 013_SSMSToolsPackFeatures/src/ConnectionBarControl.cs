@@ -205,7 +205,7 @@ public partial class ConnectionBarControl : UserControl {
         this.deleteButton.BackgroundImage = Resources.GetBitmap03();
         this.deleteButton.BackgroundImageLayout = ImageLayout.Center;
         this.deleteButton.FlatStyle = FlatStyle.Flat;
-        this.deleteButton.Location = new Point(0xfe, 0xfe);
+        this.deleteButton.Location = new Point(0x33, 0x33);
         this.deleteButton.Name = "button5";
         this.deleteButton.Size = new Size(0x16, 0x16);
         this.deleteButton.TabIndex = 6;
@@ -218,7 +218,7 @@ public partial class ConnectionBarControl : UserControl {
         this.objectExplorerButton.BackgroundImage =  Resources.GetBitmap05();
         this.objectExplorerButton.BackgroundImageLayout = ImageLayout.Center;
         this.objectExplorerButton.FlatStyle = FlatStyle.Flat;
-        this.objectExplorerButton.Location = new Point(0xfe, 5);
+        this.objectExplorerButton.Location = new Point(0x33, 5);
         this.objectExplorerButton.Name = "button2";
         this.objectExplorerButton.Size = new Size(0x16, 0x16);
         this.objectExplorerButton.TabIndex = 5;
@@ -231,7 +231,7 @@ public partial class ConnectionBarControl : UserControl {
         this.newQueryButton.BackgroundImage =  Resources.GetBitmap06();
         this.newQueryButton.BackgroundImageLayout = ImageLayout.Center;
         this.newQueryButton.FlatStyle = FlatStyle.Flat;
-        this.newQueryButton.Location = new Point(5, 0xfe);
+        this.newQueryButton.Location = new Point(5, 0x33);
         this.newQueryButton.Name = "button1";
         this.newQueryButton.Size = new Size(0x16, 0x16);
         this.newQueryButton.TabIndex = 4;
@@ -280,7 +280,7 @@ public partial class ConnectionBarControl : UserControl {
         this.userTextBox.BorderStyle = BorderStyle.None;
         this.userTextBox.ContextMenuStrip = this.contextMenu;
         this.userTextBox.Font = new Font("Microsoft Sans Serif", 9.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        this.userTextBox.Location = new Point(0x16, 0xb3);
+        this.userTextBox.Location = new Point(0x16, 0x29);
         this.userTextBox.Name = "textBoxDB";
         this.userTextBox.ReadOnly = true;
         this.userTextBox.Size = new Size(0x227, 15);
@@ -309,7 +309,7 @@ public partial class ConnectionBarControl : UserControl {
         this.Controls.Add(this.buttonPanel);
         this.Margin = new System.Windows.Forms.Padding(5);
         this.Name = "UC_ConnectionListItem";
-        this.Size = new System.Drawing.Size(110, 78);
+        this.Size = new System.Drawing.Size(0x22a, 78);
 
         this.buttonPanel.ResumeLayout(false);
         this.infoPanel.ResumeLayout(false);
