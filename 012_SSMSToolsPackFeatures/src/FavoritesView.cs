@@ -32,7 +32,7 @@ public class FavoritesView : UserControl, IFavoritesView
 
     public FavoritesView()
     {
-        this.cards.DragOver += (sender, e) => e.Effect = DragDropEffects.Move;
+        this.cards.DragOver += (sender, e) => e.Effect = e.Data.GetDataPresent(typeof(ConnectionBarControl)) ? DragDropEffects.Move : DragDropEffects.None;
         this.cards.DragDrop += this.Cards_DragDrop;
         this.Controls.Add(this.cards);
     }
