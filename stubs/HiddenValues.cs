@@ -215,3 +215,27 @@ public static class Invoker
 {
     public static object o(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
 }
+
+// job grid statistics
+namespace SSMSToolsPackFeatures.Properties
+{
+    /// <summary>Part 012's column filter panel's texts (its resources), not in the first commit; each answers its own name.</summary>
+    public static partial class Strings
+    {
+        public const string ResultRowsHighlightingTitle = nameof(ResultRowsHighlightingTitle);
+        public const string ColumnMatchingResultColumn = nameof(ColumnMatchingResultColumn);
+        public const string ErrorLink = nameof(ErrorLink);
+        /// <summary>The key ResetFilter removes: the name InitControl gives its notice.</summary>
+        public const string OverrideKey = ErrorLink;
+        public const string ResultRowsHighlightNoResultsNational = nameof(ResultRowsHighlightNoResultsNational);
+        public const string ResultRowsHighlightAddRow = nameof(ResultRowsHighlightAddRow);
+        public const string ColumnFilterAll = nameof(ColumnFilterAll);
+        public const string ColumnFilterBlue = nameof(ColumnFilterBlue);
+        public const string ColumnFilterRed = nameof(ColumnFilterRed);
+        public const string ColumnFilterGreen = nameof(ColumnFilterGreen);
+        public const string ColumnFilterOrange = nameof(ColumnFilterOrange);
+        public const string ColumnFilterViolet = nameof(ColumnFilterViolet);
+        public const string ColumnFilterColumn = nameof(ColumnFilterColumn);
+        public const string ColumnFilterFontName = nameof(ColumnFilterFontName);
+    }
+}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.Grid;
@@ -12,38 +13,73 @@ public class GridStatisticsTests
 
     static BlockOfCellsCollection Rows(long first, long count) => new BlockOfCellsCollection { new BlockOfCells(first, 1) { Height = count } };
 
+    static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c))).ToList();
+
+    static HistogramControl Histogram(Control panel) => Field<FlowLayoutPanel>(panel, "flp_Goofy").Controls.OfType<HistogramControl>().Single();
+
     // The grid data operations feature, created at the start, puts its commands on its popup of the menu bar; with the
-    // results grid focused, "statistics" shows its selected cells' summary in the detached window, which then follows
-    // the grid's selection (numbers, texts with part 016's chart, dates). The operations window's command shows that window.
+    // results grid focused, "statistics" shows the first commit's column filter panel (012 ColumnFilterPanel) in the
+    // detached window: a histogram for the selected cells' column, whose figures (016's summarizers) show when it opens:
+    // numbers, texts with part 016's chart, dates with its footer. The operations window's command shows that window.
     [Fact]
-    public void TheStatisticsCommandSummarisesTheFocusedGridsSelectionAndFollowsIt() => WithHost((host, connector) =>
+    public void TheStatisticsCommandShowsTheFocusedGridsSelectionInThePanel() => WithHost((host, connector) =>
     {
         var query = host.Queries[0];
         foreach (var cell in new[] { "1", "2", "3", "4", "NULL", "pear", "apple", "2024-02-29 13:05:00", "2023-01-01" }) query.Grid.Rows.Add(cell);
         host.EditorWindow.Activate();
-        query.Results.SelectedCells = Rows(0, 5);
-        query.Results.Focus();
-        Application.DoEvents();
-        All(host.MenuBar.Items).Single(i => i.Text == "Statistics of the focused grid").PerformClick();
-
-        var windows = host.OwnedForms.Where(f => f.Controls.OfType<GridOperationHelper>().Any()).ToList();
+        var windows = host.OwnedForms.Where(f => f.Controls.OfType<ColumnFilterPanel>().Any()).ToList();
         Assert.Equal(2, windows.Count);
-        Assert.True(windows[1].Visible);
-        Func<string> readout = () => windows[1].Controls[0].Controls.OfType<TextBox>().Single().Text;
-        foreach (var line in new[] { "Cells: 5", "Values: 4", "Empty: 1", "Distinct: 4", "Sum: 10.000", "Minimum: 1.000", "Maximum: 4.000", "Average: 2.500", "Median: 2.500" })
-            Assert.Contains(line + Environment.NewLine, readout());
+        Func<long, long, IEnumerable<string>> statistics = (first, count) =>
+        {
+            query.Results.SelectedCells = Rows(first, count);
+            host.Activate();
+            query.Results.Focus();
+            Application.DoEvents();
+            All(host.MenuBar.Items).Single(i => i.Text == "Statistics of the focused grid").PerformClick();
+            var histogram = Histogram(windows[1].Controls[0]);
+            Field<CheckBox>(histogram, "headerCheckBox").Checked = true;
+            return Texts(histogram);
+        };
 
-        query.Results.SelectedCells = Rows(1, 2);
-        Assert.Contains("Sum: 5.000", readout());
-        query.Results.SelectedCells = Rows(4, 3);
-        Assert.Contains("Empty: 1" + Environment.NewLine + "Distinct: 2" + Environment.NewLine + "First: apple" + Environment.NewLine + "Last: pear", readout());
-        Assert.IsType<RangeChartView>(windows[1].Controls[0].Controls.OfType<Panel>().Single().Controls[0]);
-        query.Results.SelectedCells = Rows(7, 2);
-        Assert.Contains("Earliest: 2023-01-01 00:00:00" + Environment.NewLine + "Latest: 2024-02-29 13:05:00", readout());
+        var numbers = statistics(0, 5);
+        Assert.True(windows[1].Visible);
+        foreach (var text in new[] { "Result 1 distribution", "Memory Used 10.00", "Start 1.00", "Total Memory 4.00", "2.50", "Cache Hit 1.12" })
+            Assert.Contains(text, numbers);
+        Assert.Contains("57508" + "4" + "57520" + "4" + "57539", numbers);   // values and distinct values, between hidden texts
+        var texts = statistics(4, 3);
+        Assert.Contains("Type: apple", texts);
+        Assert.Contains("Line #pear", texts);
+        var dates = statistics(7, 2);
+        Assert.Contains("Trued Checked Node in Row Property:2023-01-01 00:00:00", dates);
+        Assert.Contains("Trued Checked Node in Visible Filtered Rows For 2024-02-29 13:05:00", dates);
 
         Assert.False(windows[0].Visible);
         All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations window").PerformClick();
         Assert.True(windows[0].Visible);
+    });
+
+    // On the results grid's context menu, "Detach the focused grid" binds the panel with its histograms loaded: over two
+    // values, two bars; the panel's filter of the numbers' colour group hides their histogram and shows it again.
+    [Fact]
+    public void TheGridsContextMenuDetachesTheGridIntoThePanelWhoseFilterHidesItsHistogram() => WithHost((host, connector) =>
+    {
+        var query = host.Queries[0];
+        query.Grid.Rows.Add("1");
+        query.Grid.Rows.Add("2");
+        host.EditorWindow.Activate();
+        query.Results.SelectedCells = Rows(0, 2);
+        query.Results.Focus();
+        Application.DoEvents();
+        All(host.Grid.ContextMenuStrip.Items).Single(i => i.Text == "Detach the focused grid").PerformClick();
+
+        var panel = host.OwnedForms.Where(f => f.Visible).SelectMany(f => f.Controls.OfType<ColumnFilterPanel>()).Single();
+        var histogram = Histogram(panel);
+        Assert.True(histogram.IsExpanded);
+        Assert.Equal(2, Field<RadioButton>(histogram, "topBarsRadioButton").Tag);
+        Field<CheckBox>(panel, "chk_Blue").Checked = false;
+        Assert.False(histogram.Visible);
+        Field<CheckBox>(panel, "chk_Blue").Checked = true;
+        Assert.True(histogram.Visible);
     });
 
     // The summarizers: numbers give the sum, the average over the values, the median of the sorted values and the

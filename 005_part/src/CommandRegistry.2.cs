@@ -26,6 +26,11 @@ public sealed partial class CommandRegistry {
         get { return Bars["Query"]; }
     }
 
+    /// <summary>The results grid's context menu.</summary>
+    public CommandBar GridContextMenuBar {
+        get { return Bars["SQL Results Grid Tab Context"]; }
+    }
+
     /// <summary>
     /// The toolbar with this name, created temporary at the given MsoBarPosition when the host has
     /// none yet.

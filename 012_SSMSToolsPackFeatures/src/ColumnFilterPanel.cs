@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing.Drawing2D;
 using Microsoft.SqlServer.Management.UI.Grid;
+using SSMSToolsPackFeatures.Properties;
 
 [System.Runtime.InteropServices.ComVisible(true)]
 public partial class ColumnFilterPanel : UserControl

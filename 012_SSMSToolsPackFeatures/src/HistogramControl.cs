@@ -96,54 +96,54 @@ public class HistogramControl : UserControl
     /// Fills the summary strip, the detail panel and both bar charts for the current Series. source
     /// stays null if no branch matches, and Display then only clears the bars.
     /// </summary>
-    public void LoadData(RangeSummary summary)
+    public void LoadData(SpanDescriptor summary)
     {
         List<KeyValuePair<string, long>> source = null;
         this.IsExpanded = true;
         this.ShowSummary(summary);
         if ((int)this.Series.c == IntConstants.fl(431))
         {
-            Measurement measurement = summary as Measurement;
-            source = ((TallyMap<double>)measurement).Entries
+            MeasurementRecord measurement = summary as MeasurementRecord;
+            source = ((FrequencyTracker<double>)measurement).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key.ToString(StringTable.fh(40700)), m.Value))
                 .OrderByDescending(m => m.Value).ToList();
             this.Setup(measurement);
         }
         else if ((int)this.Series.c == IntConstants.fl(432))
         {
-            source = (summary as TextDistribution).Entries.OrderByDescending(m => m.Value).ToList();
-            this.Setup(summary as TextDistribution);
+            source = (summary as LayoutSettings).Counts.OrderByDescending(m => m.Value).ToList();
+            this.Setup(summary as LayoutSettings);
         }
         else if ((int)this.Series.c == IntConstants.fl(433))
         {
-            if (summary is DateStatisticsDescriptor)
+            if (summary is TemporalFormatter<DateTime>)
             {
-                source = (summary as DateStatisticsDescriptor).Entries
+                source = (summary as TemporalFormatter<DateTime>).Counts
                     .Select(m => new KeyValuePair<string, long>(m.Key.ToString(StringTable.fh(40455)), m.Value))
                     .OrderByDescending(m => m.Value).ToList();
-                this.Setup(summary as DateStatisticsDescriptor);
+                this.Setup(summary as TemporalFormatter<DateTime>);
             }
-            else if (summary is DurationSummary)
+            else if (summary is TemporalFormatter<TimeSpan>)
             {
-                source = (summary as DurationSummary).Entries
+                source = (summary as TemporalFormatter<TimeSpan>).Counts
                     .Select(m => new KeyValuePair<string, long>(m.Key.ToString(), m.Value))
                     .OrderByDescending(m => m.Value).ToList();
-                this.Setup(summary as DurationSummary);
+                this.Setup(summary as TemporalFormatter<TimeSpan>);
             }
         }
         else if ((int)this.Series.c == IntConstants.fl(434))
         {
-            source = ((TallyMap<string>)(summary as RangeCache)).Entries
+            source = (summary as LayoutSettings).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key, m.Value))
                 .OrderByDescending(m => m.Value).ToList();
-            this.Setup(summary as RangeCache);
+            this.Setup(summary as LayoutSettings);
         }
         else if ((int)this.Series.c == IntConstants.fl(435))
         {
-            source = (summary as ObjectStatisticsDescriptor).Entries
+            source = (summary as TextSummary).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key.ToString(), m.Value))
                 .OrderByDescending(m => m.Value).ToList();
-            this.Setup(summary as ObjectStatisticsDescriptor);
+            this.Setup(summary as TextSummary);
         }
         this.Display(source);
         // The copy text is built here, and the copy button is shown only after this, so it never
@@ -156,7 +156,7 @@ public class HistogramControl : UserControl
     /// The expanded size grows or shrinks by the same amount as the details panel, so expanding
     /// shows the whole detail control.
     /// </summary>
-    void Setup(Measurement measurement)
+    void Setup(MeasurementRecord measurement)
     {
         this.detailsPanel.Controls.Clear();
         RangeMeterControl control = new RangeMeterControl();
@@ -167,11 +167,11 @@ public class HistogramControl : UserControl
         this.detailsPanel.Controls.Add(control);
     }
 
-    void Setup(TextDistribution distribution)
+    void Setup(LayoutSettings distribution)
     {
         this.detailsPanel.Controls.Clear();
-        TextBar control = new TextBar();
-        control.a(distribution);
+        RangeChartView control = new RangeChartView();
+        control.SetDataSource(distribution);
         int heightChange = control.Height - this.detailsPanel.Height;
         this.detailsPanel.Height = control.Height;
         this.mSizeWithExpandedHistogram.Height += heightChange;
@@ -181,34 +181,23 @@ public class HistogramControl : UserControl
     /// <summary>
     /// The details panel is not resized here, so the expanded height stays as it was.
     /// </summary>
-    void Setup(DateStatisticsDescriptor dates)
+    void Setup(TemporalFormatter<DateTime> dates)
     {
         this.detailsPanel.Controls.Clear();
-        TimestampPanel control = new TimestampPanel();
-        control.UpdateDisplay(dates);
+        FooterControl control = new FooterControl();
+        control.Populate(dates);
         this.detailsPanel.Controls.Add(control);
     }
 
-    void Setup(DurationSummary durations)
+    void Setup(TemporalFormatter<TimeSpan> durations)
     {
         this.detailsPanel.Controls.Clear();
-        TimestampPanel control = new TimestampPanel();
-        control.UpdateElapsed(durations);
+        FooterControl control = new FooterControl();
+        control.Populate(durations);
         this.detailsPanel.Controls.Add(control);
     }
 
-    void Setup(RangeCache range)
-    {
-        this.detailsPanel.Controls.Clear();
-        RangeBarControl control = new RangeBarControl();
-        control.UpdateValues(range);
-        int heightChange = control.Height - this.detailsPanel.Height;
-        this.detailsPanel.Height = control.Height;
-        this.mSizeWithExpandedHistogram.Height += heightChange;
-        this.detailsPanel.Controls.Add(control);
-    }
-
-    void Setup(ObjectStatisticsDescriptor objects)
+    void Setup(TextSummary objects)
     {
         this.detailsPanel.Controls.Clear();
         ReadoutControl control = new ReadoutControl();
@@ -216,14 +205,14 @@ public class HistogramControl : UserControl
         this.detailsPanel.Controls.Add(control);
     }
 
-    void ShowSummary(RangeSummary summary)
+    void ShowSummary(SpanDescriptor summary)
     {
-        long spread = summary.Spread;
+        long spread = summary.Range;
         // This guard keeps the ratio from dividing by a zero or negative average; in that case the
         // bar collapses to zero width.
-        if (summary.Average > 0)
+        if (summary.Upper > 0)
         {
-            double ratio = spread / (summary.Average * IntConstants.fo(6));
+            double ratio = spread / (summary.Upper * IntConstants.fo(6));
             this.ratioBar.Width = Convert.ToInt32(this.ratioPanel.Width * ratio);
             this.statsLabel.Text = string.Format("Sum: {0}; Average: {1} ", spread, (ratio * IntConstants.fo(7)).ToString(StringTable.fh(57495)));
         }
@@ -235,8 +224,8 @@ public class HistogramControl : UserControl
         // statsLabel is AutoSize, so it is placed only after its text is set, which keeps it
         // right-aligned 3 pixels from the panel edge.
         this.statsLabel.Left = this.summaryPanel.Width - this.statsLabel.Width - 3;
-        this.averageLabel.Text = StringTable.fh(57537) + summary.Average.ToString();
-        this.rangeLabel.Text = StringTable.fh(57508) + summary.Low.ToString() + StringTable.fh(57520) + summary.High.ToString() + StringTable.fh(57539);
+        this.averageLabel.Text = StringTable.fh(57537) + summary.Upper.ToString();
+        this.rangeLabel.Text = StringTable.fh(57508) + summary.Lower.ToString() + StringTable.fh(57520) + summary.Offset.ToString() + StringTable.fh(57539);
         // Centred after its text is set, for the same reason.
         this.averageLabel.Left = (int)(this.summaryPanel.Width / 2.0 - this.averageLabel.Width / 2.0);
     }

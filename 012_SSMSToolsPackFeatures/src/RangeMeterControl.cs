@@ -13,28 +13,28 @@ public partial class RangeMeterControl
     /// <summary>
     ///     Update the controls
     /// </summary>
-    public void UpdateLevels(Measurement sample)
+    public void UpdateLevels(MeasurementRecord sample)
     {
         double ratio;
 
         panelRange.BackColor = Color.FromArgb(-2039584);
 
-        stMemUsed.Text = "Memory Used " + sample.Second.ToString("N2");
-        stTotalHeading.Text = "Start " + ((TallyMap<double>) sample).First.ToString("N2");
-        stRatioHeading3.Text = "Cache Hit " + sample.Depth.ToString("N2");
-        stNearZeroHeading4.Text = "" + sample.Entries.ToString("N2");
-        stUsedHeading2.Text = "Total Memory " + ((TallyMap<double>) sample).Second.ToString("N2");
+        stMemUsed.Text = "Memory Used " + sample.Primary.ToString("N2");
+        stTotalHeading.Text = "Start " + ((FrequencyTracker<double>) sample).Primary.ToString("N2");
+        stRatioHeading3.Text = "Cache Hit " + sample.Offset.ToString("N2");
+        stNearZeroHeading4.Text = "" + sample.Secondary.ToString("N2");
+        stUsedHeading2.Text = "Total Memory " + ((FrequencyTracker<double>) sample).Secondary.ToString("N2");
         stUsedHeading2.Left = panelStatMemory.Width - stUsedHeading2.Width - 19;
-        stRatio.Text = "" + sample.High.ToString("N2");
+        stRatio.Text = "" + sample.Counts.ToString("N2");
 
 
-        // Position of High within the First..Second span as a fraction; e.g. First 0, Second 200,
-        // High 50 gives 0.25, so the marker sits a quarter of the bar width from its left edge.
-        ratio = (sample.High - ((TallyMap<double>) sample).First)/
-                (((TallyMap<double>) sample).Second - ((TallyMap<double>) sample).First);
+        // Position of Counts within the minimum..maximum span as a fraction; e.g. minimum 0, maximum 200,
+        // Counts 50 gives 0.25, so the marker sits a quarter of the bar width from its left edge.
+        ratio = (sample.Counts - ((FrequencyTracker<double>) sample).Primary)/
+                (((FrequencyTracker<double>) sample).Secondary - ((FrequencyTracker<double>) sample).Primary);
 
 
-        // Equal First and Second divide by zero; the marker then falls back to the bar's left
+        // Equal minimum and maximum divide by zero; the marker then falls back to the bar's left
         // edge.
         if ((double.IsNaN(ratio) || double.IsInfinity(ratio)))
         {
@@ -61,9 +61,9 @@ public partial class RangeMeterControl
             stRatio.Left = panelEndRatio.Right;
         }
 
-        // Same mapping for Entries, placing the second marker and its label.
-        ratio = (sample.Entries - ((TallyMap<double>) sample).First)/
-                (((TallyMap<double>) sample).Second - ((TallyMap<double>) sample).First);
+        // Same mapping for Secondary, placing the second marker and its label.
+        ratio = (sample.Secondary - ((FrequencyTracker<double>) sample).Primary)/
+                (((FrequencyTracker<double>) sample).Secondary - ((FrequencyTracker<double>) sample).Primary);
         if ((double.IsNaN(ratio) || double.IsInfinity(ratio)))
         {
             ratio = 0;

@@ -12,12 +12,12 @@ public partial class ReadoutControl : UserControl
     /// <summary>
     ///     Update the controls
     /// </summary>
-    public void UpdateReadings(ObjectStatisticsDescriptor sample)
+    public void UpdateReadings(TextSummary sample)
     {
         // Resets the bar colour on every refresh.
         panelBar.BackColor = Color.FromArgb(-3355444);
-        stBytesSent.Text = "" + ((TallyMap<object>) sample).First.ToString();
-        stBytesReceived.Text = ("" + sample.Second.ToString());
+        stBytesSent.Text = "" + ((FrequencyTracker<object>) sample).Primary.ToString();
+        stBytesReceived.Text = ("" + sample.Secondary.ToString());
         // Keeps this reading 19 pixels from the panel's right edge; AutoSize has already set its
         // width from the new text.
         stBytesReceived.Left = panelWorkers.Width - stBytesReceived.Width - 19;

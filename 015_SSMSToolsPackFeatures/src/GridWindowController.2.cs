@@ -16,30 +16,34 @@ public partial class GridWindowController
 
     /// <summary>
     /// The connector creates the feature at its start: the feature creates its two tool windows
-    /// (hidden), puts its commands on its popup of the add-in's menu and follows the grids of each
+    /// (hidden), puts its commands on its popup of the add-in's menu and of the results grid's context menu, and follows the grids of each
     /// query window that becomes active.
     /// </summary>
     public GridWindowController(AddInConnector owner) : base(owner)
     {
         this.registeredGridHashCodes = new List<int>();
         Windows2 windows = (Windows2)this.Owner.Dte.Windows;
-        string location = typeof(GridOperationHelper).Assembly.Location, name = typeof(GridOperationHelper).FullName;
+        string location = typeof(ColumnFilterPanel).Assembly.Location, name = typeof(ColumnFilterPanel).FullName;
         this.gridDataOperationsWindow = (Window2)windows.CreateToolWindow2(this.Owner.CurrentAddIn, location, name, "Grid Data Operations", OperationsWindowGuid, ref this.gridAdapter);
         this.detachedGridWindow = (Window2)windows.CreateToolWindow2(this.Owner.CurrentAddIn, location, name, "Grid Data Operations", DetachedWindowGuid, ref this.gridOperationHelper);
         CommandBar bar = this.Owner.Controller.Builder.GetPopup(this.Owner.Controller.MainBar, "Grid Data Operations").CommandBar;
-        this.AddCommand(bar, "GridDataOperationsWindow", "Grid Data Operations window", this.ToggleWindow);
-        this.AddCommand(bar, "GridDataOperationsStatistics", "Statistics of the focused grid", this.ShowDetachedGrid);
-        this.AddCommand(bar, "GridDataOperationsDetach", "Detach the focused grid", this.DetachGrid);
+        // The grid commands also go on a popup of the results grid's context menu, as 013's copy puts them there.
+        CommandBar gridContextMenuBar = this.Owner.Controller.Builder.GridContextMenuBar;
+        CommandBar contextBar = this.Owner.Controller.Builder.AddPopup(gridContextMenuBar, "Grid Data Operations", gridContextMenuBar.Controls.Count + 1, false).CommandBar;
+        this.AddCommand(bar, "GridDataOperationsWindow", "Grid Data Operations window", this.ToggleWindow).AddButtonAt(contextBar, contextBar.Controls.Count + 1, false);
+        this.AddCommand(bar, "GridDataOperationsStatistics", "Statistics of the focused grid", this.ShowDetachedGrid).AddButtonAt(contextBar, contextBar.Controls.Count + 1, false);
+        this.AddCommand(bar, "GridDataOperationsDetach", "Detach the focused grid", this.DetachGrid).AddButtonAt(contextBar, contextBar.Controls.Count + 1, false);
         this.AddCommand(bar, "GridDataOperationsSettings", "Settings...", this.ShowOptionsDialog);
         this.windowEvents = this.Owner.Dte.Events.get_WindowEvents(null);
         this.windowEvents.WindowActivated += (gotFocus, lostFocus) => this.FollowGrids();
     }
 
-    private void AddCommand(CommandBar bar, string name, string caption, CommandBinder.ClickHandler handler)
+    private CommandBinder AddCommand(CommandBar bar, string name, string caption, CommandBinder.ClickHandler handler)
     {
         CommandBinder command = this.Owner.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, "", vsCommandStyle.vsCommandStyleText);
         command.SetClickHandler(handler);
         command.AddButton(bar);
+        return command;
     }
 
     /// <summary>The grids of the active query window tell the feature when they get the focus and when they go.</summary>

@@ -236,11 +236,11 @@ public partial class GridWindowController : Quadruple
                             string text = base.b.q.ActiveWindow.Caption;
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid detached... " + text;
                             this.detachedGridWindow.Visible = true;
-                            GridOperationHelper operationHelper = this.gridOperationHelper as GridOperationHelper;
+                            ColumnFilterPanel operationHelper = this.gridOperationHelper as ColumnFilterPanel;
                             // This call runs before the grid is handed over, in the same order as
                             // in DetachGrid.
-                            operationHelper.a();
-                            operationHelper.c(gridIndex, this.detachedGridWindow.Caption, gridControl, foreColor);
+                            operationHelper.ResetFilter();
+                            operationHelper.BindGrid(gridIndex, this.detachedGridWindow.Caption, gridControl, foreColor);
                             break;
                         }
                         gridIndex++;
@@ -282,12 +282,12 @@ public partial class GridWindowController : Quadruple
                             Color foreColor = WindowColorResolver.GetControlColor(base.b.z.j);
                             string text = base.b.q.ActiveWindow.Caption;
                             // This follows ShowDetachedGrid step for step. The two differ only in
-                            // the caption text and in calling the helper's b instead of c.
+                            // the caption text and in calling the panel's BindGridDone instead of BindGrid.
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Detaching grid " + text;
                             this.detachedGridWindow.Visible = true;
-                            GridOperationHelper operationHelper = this.gridOperationHelper as GridOperationHelper;
-                            operationHelper.a();
-                            operationHelper.b(gridIndex, this.detachedGridWindow.Caption, gridControl, foreColor);
+                            ColumnFilterPanel operationHelper = this.gridOperationHelper as ColumnFilterPanel;
+                            operationHelper.ResetFilter();
+                            operationHelper.BindGridDone(gridIndex, this.detachedGridWindow.Caption, gridControl, foreColor);
                             break;
                         }
                         gridIndex++;

@@ -84,6 +84,7 @@ namespace Host
             bars.Map(new Bar(bars, "Object Explorer Context", Explorer.ContextMenuStrip.Items, true));
             Documents.ContextMenuStrip = new ContextMenuStrip();
             bars.Map(new Bar(bars, "Easy MDI Document Window", Documents.ContextMenuStrip.Items, true));
+            bars.Map(new Bar(bars, "SQL Results Grid Tab Context", (Grid.ContextMenuStrip = new ContextMenuStrip()).Items, true));
 
             var cmds = Dte.Commands;
             cmds.Add("View.ObjectExplorer", "&Object Explorer", "Object Explorer", Guid.Empty, () => ExplorerWindow.Activate())

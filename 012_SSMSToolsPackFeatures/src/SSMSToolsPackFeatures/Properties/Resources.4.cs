@@ -4,5 +4,7 @@ namespace SSMSToolsPackFeatures.Properties {
     internal sealed partial class Resources {
         internal static System.Drawing.Bitmap p() { return Blank(38); }
         internal static System.Drawing.Bitmap q() { return Blank(38); }
+        // The column filter panel's histograms' copy button (012 HistogramControl), blank as well.
+        internal static System.Drawing.Bitmap h() { return Blank(16); }
     }
 }
