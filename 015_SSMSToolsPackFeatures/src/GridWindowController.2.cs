@@ -16,8 +16,8 @@ public partial class GridWindowController
 
     /// <summary>
     /// The connector creates the feature at its start: the feature creates its two tool windows
-    /// (hidden), puts its commands on its popup of the add-in's menu and of the results grid's context menu, and follows the grids of each
-    /// query window that becomes active.
+    /// (hidden), puts its commands on its popup of the add-in's menu and of the results grid's
+    /// context menu, and follows the grids of each query window that becomes active.
     /// </summary>
     public GridWindowController(AddInConnector owner) : base(owner)
     {
