@@ -55,6 +55,8 @@ global using SearchResultsControl = RegexSearchView;
 // job gridcopy: 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
 global using Duo = DatabaseWorker;
 global using Match2 = UiExtensions;
+// issue 26: 013's colouring helpers rename a frame through the tab tools' stand-in of the workspace manager
+global using EdPlusWorkspaceManager = TabRenamer.EdPlusWorkspaceManager;
 
 using EnvDTE;
 using EnvDTE80;
@@ -1198,5 +1200,72 @@ public partial class ServerCatalog
     public void e(bool enabled, bool keepCache)
     {
         this.SetEnabled(enabled, keepCache);
+    }
+}
+
+// issue 26: 013's ScriptDom formatter (TextFormatExtension) reaches the bars, its commands and the catalogue by these names
+public partial class CommandBarSet
+{
+    public CommandBar ParentMenu
+    {
+        get { return this.MainBar; }
+    }
+
+    /// <summary>The add-in's popup on the query editor's menu, where 012's formatter puts its command too.</summary>
+    public CommandBar SqlEditorCommandBar
+    {
+        get { return this.EditBar; }
+    }
+}
+
+public sealed partial class CommandBinder
+{
+    public CommandBarControl Create(CommandBar commandBar)
+    {
+        return this.AddButton(commandBar);
+    }
+
+    public void AttachMenuClickHandler(ClickHandler handler)
+    {
+        this.SetClickHandler(handler);
+    }
+
+    public CommandBarControl PlaceMenu(CommandBar commandBar, int position, bool beginGroup)
+    {
+        return this.AddButtonAt(commandBar, position, beginGroup);
+    }
+}
+
+public sealed partial class CommandRegistry
+{
+    /// <summary>The popup with this caption on the bar, added at its end when the bar has none.</summary>
+    public CommandBarPopup AddPopup(CommandBar menuCommands, string caption)
+    {
+        return this.GetPopup(menuCommands, caption);
+    }
+}
+
+public partial class AddInConnector
+{
+    /// <summary>The object catalogue, switched on while object formatting (or the editor's extras) needs it.</summary>
+    public ServerCatalog FormatButtons
+    {
+        get { return this.Dispatcher; }
+    }
+}
+
+public partial class ServerCatalog
+{
+    public void SetState(bool enabled, bool keepCache)
+    {
+        this.SetEnabled(enabled, keepCache);
+    }
+}
+
+namespace SSMSToolsPackFeatures.WindowColoring
+{
+    internal sealed partial class WindowColoringSettings
+    {
+        public static WindowColoringSettings GetInstance() => Get();
     }
 }

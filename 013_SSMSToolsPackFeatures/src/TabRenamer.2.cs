@@ -63,7 +63,7 @@ internal sealed partial class TabRenamer
     /// the frame's caption (its body is empty in the first commit; the tab shows the view's
     /// title) and moving a document's tab.
     /// </summary>
-    private static class EdPlusWorkspaceManager
+    internal static class EdPlusWorkspaceManager
     {
         public static void RenameWindowFrame(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caption)
         {

@@ -37,8 +37,8 @@ public partial class TextFormatExtension : Quad
 
     /// <summary>
     /// Fills the name-to-value map from every TSqlTokenType member, then resolves the cached tokens
-    /// by name. This requires _tokensByName to be created beforehand; a name missing from the enum
-    /// throws KeyNotFoundException.
+    /// by name. This requires _tokensByName to be created beforehand; the enum has no SUCCESS, so
+    /// that token stays None, which no generated token has.
     /// </summary>
     private void InitializeTokenHolders()
     {
@@ -57,7 +57,7 @@ public partial class TextFormatExtension : Quad
         _execToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["EXEC"]);
         _identityToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["IDENTITY"]);
         _rowCountToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["ROWCOUNT"]);
-        _successToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["SUCCESS"]);
+        _successToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName.TryGetValue("SUCCESS", out int success) ? success : 0);
         _insertToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["INSERT"]);
         _ifToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["IF"]);
         _rollbackToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["ROLLBACK"]);

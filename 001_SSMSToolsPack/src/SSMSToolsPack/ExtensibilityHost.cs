@@ -27,6 +27,8 @@ namespace SSMSToolsPack
 			// Each feature registers its commands when it is created; the connector lets it go at
 			// disconnect.
 			this.handlers.Add(new SqlFormatPackage(this));
+			// issue 26: the ScriptDom formatter (013): "Reformat T-SQL" and its formatting options
+			this.handlers.Add(new TextFormatExtension(this));
 			// part 012
 			this.handlers.Add(new FavoritesOptionsPage(this));
 			this.handlers.Add(new SearchGridController(this));

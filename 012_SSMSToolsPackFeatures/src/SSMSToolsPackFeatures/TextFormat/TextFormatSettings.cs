@@ -17,6 +17,10 @@ namespace SSMSToolsPackFeatures.TextFormat {
             return defaultInstance;
         }
         
+        public static TextFormatSettings GetInstance() {
+            return defaultInstance;
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool Enabled {
