@@ -132,7 +132,7 @@ namespace SSMSToolsPackFeatures.TextFormat
                 // cell does not hold the "special //" marker.
                 if (Row.Cells[0].Style.BackColor != Color.DarkRed &&
                     Row.Cells[0].Value != null &&
-                    Row.Cells[2].Value.ToString() == "special //")
+                    Row.Cells[2].Value?.ToString() == "special //")
                 {
                     // GetEditedFormattedValue reads what the grid is showing, including an edit
                     // still open in the current cell, so a checkbox just toggled counts even
