@@ -132,7 +132,7 @@ namespace SSMSToolsPackFeatures.TextFormat
                 // cell does not hold the "special //" marker.
                 if (Row.Cells[0].Style.BackColor != Color.DarkRed &&
                     Row.Cells[0].Value != null &&
-                    Row.Cells[2].Value.ToString() == "special //")
+                    Row.Cells[2].Value?.ToString() == "special //")
                 {
                     // GetEditedFormattedValue reads what the grid is showing, including an edit
                     // still open in the current cell, so a checkbox just toggled counts even
@@ -266,7 +266,7 @@ namespace SSMSToolsPackFeatures.TextFormat
                 return;
 
             DataGridViewCell varNameCell = (sender as DataGridView).Rows[e.RowIndex].Cells[0];
-            string varName = varNameCell.Value.ToString();
+            string varName = varNameCell.Value?.ToString();
             // A name that is non-empty and has no "<" is kept. An empty name, or one containing
             // "<", is replaced by the marker and painted dark red, so ApplySettings will leave it
             // out.
