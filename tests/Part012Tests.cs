@@ -59,8 +59,9 @@ public class Part012Tests
             var connection = new UIConnectionInfo { ServerName = "second-server" };
             connection.AdvancedOptions["DATABASE"] = "master";
             host.Queries[0].SetConnection(connection, null);
-            var error = Assert.Throws<XmlException>(() => add.PerformClick());
-            Assert.Contains("'3'", error.Message);
+            var error = ErrorShown(add.PerformClick);
+            Assert.StartsWith(typeof(XmlException).FullName, error);
+            Assert.Contains("'3'", error);
             Assert.Equal(saved, connList.GetValue(settings));
             var added = ((System.Collections.IList)view.GetType().GetField("connections", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))[1];
             Assert.Equal(System.Drawing.Color.FromArgb(-16744448), added.GetType().GetField("CustomColor").GetValue(added));

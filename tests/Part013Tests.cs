@@ -78,10 +78,11 @@ public class Part013Tests
             // is sent to the window's database; it looks up the tree's CheckIfAlreadyConnected with the hidden flags
             // (14, no Public/NonPublic bit), finds nothing and stops there.
             query.Editor.SelectionStart = query.Editor.Text.IndexOf("Customers") + 2;
-            var stop = Assert.Throws<System.NullReferenceException>(() => find.PerformClick());
-            Assert.Contains("CheckIfAlreadyConnected", stop.StackTrace);
+            var stop = ErrorShown(find.PerformClick);
+            Assert.StartsWith(typeof(System.NullReferenceException).FullName, stop);
+            Assert.Contains("CheckIfAlreadyConnected", stop);
             // The context menu's command takes the focused document's frame and stops at the same place.
-            Assert.Contains("CheckIfAlreadyConnected", Assert.Throws<System.NullReferenceException>(() => findFromContext.PerformClick()).StackTrace);
+            Assert.Contains("CheckIfAlreadyConnected", ErrorShown(findFromContext.PerformClick));
             Assert.Same(selected, host.Explorer.SelectedNode);
         }
         finally

@@ -40,6 +40,14 @@ static class TestHost
         finally { timer.Dispose(); }
     }
 
+    /// <summary>The error that the host shows in its message box (a failed command) while the click runs.</summary>
+    public static string ErrorShown(Action click)
+    {
+        string text = null;
+        WhenOpen("MessageBoxForm", box => text = Field<string>(box, "msgbox_text"), click);
+        return text;
+    }
+
     /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
     public static void Set(ApplicationSettingsBase settings, string name, object value)
     {

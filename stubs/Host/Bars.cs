@@ -93,7 +93,8 @@ namespace Host
         public Ctl(Bar bar, ToolStripItem item)
         {
             Parent = bar; Item = item; item.Tag = this;
-            if (GetType() == typeof(Ctl)) item.Click += (s, e) => Execute();
+            // A click runs the command; a command that fails shows its error, and the host goes on.
+            if (GetType() == typeof(Ctl)) item.Click += (s, e) => { try { Execute(); } catch (Exception x) { HostWindow.ShowError(x); } };
         }
         public static Ctl Of(Bar bar, ToolStripItem i) => i.Tag as Ctl
             ?? (i is ToolStripComboBox ? new Combo(bar, i) : i is ToolStripDropDownItem d && d.HasDropDownItems ? new Popup(bar, i) : new Ctl(bar, i));

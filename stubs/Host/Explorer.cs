@@ -29,6 +29,17 @@ namespace Host
         public INodeInformation Parent { get; }
         INavigationContext INavigationContext.Parent => Parent;
         public NodeMenu Menu { get; } = new NodeMenu();
+        /// <summary>The node's connection, on its database when the node is in one (File > New Query takes it).</summary>
+        public UIConnectionInfo UIConnection
+        {
+            get
+            {
+                var copy = connection.Copy();
+                for (var node = this; node != null; node = node.Parent as ExplorerNode)
+                    if (node.UrnPath.EndsWith("/Database")) { UIConnectionInfoUtil.SetDatabaseName(copy, node.Name); break; }
+                return copy;
+            }
+        }
         public SqlOlapConnectionInfoBase Connection => UIConnectionInfoUtil.GetCoreConnectionInfo(connection, false);
         public object GetService(Type serviceType) => serviceType == typeof(IMenuHandler) ? Menu : null;
     }

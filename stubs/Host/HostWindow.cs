@@ -19,6 +19,7 @@ namespace Host
 {
     public sealed class HostWindow : Form
     {
+        const string Caption = "SQL editor host (stand-in)";
         public MenuStrip MenuBar { get; } = new MenuStrip();
         public TreeView Explorer { get; } = new TreeView { Dock = DockStyle.Fill };
         /// <summary>The document well: one tab a query window.</summary>
@@ -28,6 +29,8 @@ namespace Host
         /// <summary>The first query window's editor and results grid.</summary>
         public RichTextBox Editor => Queries[0].Editor;
         public DataGridView Grid => Queries[0].Grid;
+        /// <summary>The query editors' context menu (the bar "SQL Files Editor Context"), on every query window's editor.</summary>
+        public ContextMenuStrip EditorMenu { get; } = new ContextMenuStrip();
         public ScriptFactory Scripts { get; }
         public Site ServiceSite { get; } = new Site();
         public Dte Dte { get; }
@@ -43,7 +46,7 @@ namespace Host
 
         public HostWindow()
         {
-            Text = "SQL editor host (stand-in)";
+            Text = Caption;
             Width = 1000; Height = 700;
             split.Panel1.Controls.Add(Explorer);
             split.Panel2.Controls.Add(Documents);
@@ -56,7 +59,6 @@ namespace Host
             Selection = new MonitorSelection(this);
             Scripts = new ScriptFactory(this);
             EditorWindow = AddQueryWindow(null).Window;
-            Editor.ContextMenuStrip = new ContextMenuStrip();
             ExplorerWindow = new Win(this, Explorer, null, "Object Explorer");
             Explorer.Enter += (s, e) => Dte.Activate(ExplorerWindow);
             Documents.SelectedIndexChanged += (s, e) => { if (ActiveQuery != null) { Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView = ActiveQuery.Frame.FrameView; Dte.Activate(ActiveQuery.Window); } };
@@ -80,7 +82,7 @@ namespace Host
             }
             var standard = bars.Add("Standard", null, null, false);
             var sqlEditor = bars.Add("SQL Editor", null, null, false);
-            bars.Map(new Bar(bars, "SQL Files Editor Context", Editor.ContextMenuStrip.Items, true));
+            bars.Map(new Bar(bars, "SQL Files Editor Context", EditorMenu.Items, true));
             bars.Map(new Bar(bars, "Object Explorer Context", Explorer.ContextMenuStrip.Items, true));
             Documents.ContextMenuStrip = new ContextMenuStrip();
             bars.Map(new Bar(bars, "Easy MDI Document Window", Documents.ContextMenuStrip.Items, true));
@@ -92,7 +94,8 @@ namespace Host
                 .AddControl(sqlEditor, 1);
             cmds.Add("Query.DisplayEstimatedExecutionPlan", "Display Estimated Execution &Plan", "Display Estimated Execution Plan", Guid.Empty, () => ActiveQuery?.ShowPlan())
                 .AddControl(sqlEditor, 2);
-            cmds.Add("File.Exit", "E&xit", "Exit", Guid.Empty, Close).AddControl(bars.get_Item("File"), 1);
+            cmds.Add("File.NewQuery", "&New Query", "New Query", Guid.Empty, () => NewQuery()).AddControl(bars.get_Item("File"), 1);
+            cmds.Add("File.Exit", "E&xit", "Exit", Guid.Empty, Close).AddControl(bars.get_Item("File"), 2);
 
             ServiceSite.Add(typeof(EnvDTE.DTE), Dte);
             ServiceSite.Add(typeof(SDTE), Dte);
@@ -113,6 +116,7 @@ namespace Host
         QueryWindow AddQueryWindow(string fileName)
         {
             var query = new QueryWindow();
+            query.Editor.ContextMenuStrip = EditorMenu;
             query.Window = new Win(this, query.Editor, fileName ?? Path.Combine(Path.GetTempPath(), "SQLQuery" + (Queries.Count + 1) + ".sql"));
             query.Editor.Enter += (s, e) => Dte.Activate(query.Window);
             query.Grid.Enter += (s, e) => Dte.Activate(query.Window);
@@ -138,6 +142,18 @@ namespace Host
             query.Window.Activate();
             Dte.Events.Docs.RaiseOpened(query.Window.Document);
             return query;
+        }
+
+        /// <summary>File > New Query: an empty query window on the connection of the selected Object Explorer node when the tree is the active
+        /// window (else of the active query window).</summary>
+        public QueryWindow NewQuery() => OpenQueryWindow(null, "",
+            Dte.ActiveWindow == ExplorerWindow && Explorer.SelectedNode?.Tag is ExplorerNode node ? node.UIConnection : ActiveQuery?.Connection, OpenFileModeEnum.Normal);
+
+        /// <summary>Shows a failed command's error (its first lines; all of it on the console), as the host does, and goes on.</summary>
+        public static void ShowError(Exception e)
+        {
+            Console.Error.WriteLine(e);
+            MessageBox.Show(string.Join("\n", e.ToString().Split('\n').Take(12)), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public QueryWindow FindQuery(string path) => Queries.FirstOrDefault(q => string.Equals(q.Window.Document.FullName, path, StringComparison.OrdinalIgnoreCase));
@@ -191,6 +207,7 @@ namespace Host
         {
             Application.EnableVisualStyles();
             var w = new HostWindow();
+            Application.ThreadException += (o, e) => HostWindow.ShowError(e.Exception);
             var secs = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("HOST_AUTOCLOSE");
             if (double.TryParse(secs, out var s) && s > 0)
             {

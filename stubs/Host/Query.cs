@@ -54,10 +54,12 @@ namespace Host
             View = new TextView(this);
             Frame.SetProperty((int)__VSFPROPID.VSFPROPID_DocView, this);
             // Enter and Tab go through the view's command chain first; a filter that handles one keeps it from the editor.
+            // A filter that throws has failed: the key goes on to the editor and the error to the console.
             Editor.KeyDown += (s, e) =>
             {
                 var cmd = e.KeyCode == Keys.Enter ? VSConstants.VSStd2KCmdID.RETURN : e.KeyCode == Keys.Tab ? VSConstants.VSStd2KCmdID.TAB : (VSConstants.VSStd2KCmdID?)null;
-                if (cmd != null && View.Exec(cmd.Value) == VSConstants.S_OK) e.SuppressKeyPress = true;
+                try { if (cmd != null && View.Exec(cmd.Value) == VSConstants.S_OK) e.SuppressKeyPress = true; }
+                catch (Exception x) { Console.Error.WriteLine(x); }
             };
         }
 
