@@ -24,6 +24,7 @@ public class CoreJobsTests
     [Fact]
     public void TextGoesIntoANewQueryWindowAndANamedCommandRunsIt()
     {
+        NewQueryTemplate["Enabled"] = false;
         WithHost((host, connector) =>
         {
             var ci = Connection("srv", "db");

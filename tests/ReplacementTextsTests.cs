@@ -100,4 +100,36 @@ public class ReplacementTextsTests
             Settings.Save();
         }
     }
+
+    // The new-query template: File > New Query opens an empty window, which gets the
+    // template with the replacement texts' keys replaced; with the template off it stays empty.
+    [Fact]
+    public void ANewQueryWindowHoldsTheTemplateWithItsKeysReplaced()
+    {
+        SetEntries("#KEY#", "value of key", "False");
+        var template = NewQueryTemplate;
+        var text = template["NewQueryTemplate"];
+        template["Enabled"] = true;
+        template["NewQueryTemplate"] = "-- #KEY#\r\nBEGIN TRAN\r\n\r\nROLLBACK";
+        try
+        {
+            WithHost((host, connector) =>
+            {
+                var newQuery = All(host.MenuBar.Items).Single(i => i.Text == "&New Query");
+                newQuery.PerformClick();
+                Assert.Equal(2, host.Queries.Count);
+                Assert.Equal("-- value of key\nBEGIN TRAN\n\nROLLBACK", host.ActiveQuery.Editor.Text);
+                Assert.Equal(host.ActiveQuery.Editor.GetFirstCharIndexFromLine(2), host.ActiveQuery.Editor.SelectionStart);    // line 3, column 1
+
+                template["Enabled"] = false;
+                newQuery.PerformClick();
+                Assert.Equal("", host.ActiveQuery.Editor.Text);
+            });
+        }
+        finally
+        {
+            template["NewQueryTemplate"] = text;
+            SetEntries();
+        }
+    }
 }

@@ -48,6 +48,10 @@ static class TestHost
         return text;
     }
 
+    /// <summary>The new-query template's settings (on by default): the tests that fill a window they open blank turn it off.</summary>
+    public static ApplicationSettingsBase NewQueryTemplate =>
+        (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
+
     /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
     public static void Set(ApplicationSettingsBase settings, string name, object value)
     {

@@ -10,6 +10,8 @@ using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
+using SSMSToolsPackFeatures.NewQueryTemplate;
+
 public partial class ReplacementTextsProvider
 {
     /// <summary>
@@ -26,6 +28,25 @@ public partial class ReplacementTextsProvider
         CommandBinder replace = this.Host.Menus.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "ReplaceTexts", "Replace Texts", "Replace Texts", 0, "");
         replace.AddButtonAt(this.Host.Menus.EditBar, this.Host.Menus.EditBar.Controls.Count + 1, true);
         replace.SetClickHandler(this.ReplaceInActiveWindow);
+        // The new-query template, whose page takes this feature as its context.
+        this.Host.Mapper.SubscribeDocumentEvents(null, this.ApplyNewQueryTemplate, null, null);
+    }
+
+    /// <summary>
+    /// When the template is on, a new, empty query window gets the new-query template with the keys
+    /// replaced, and its caret where the template's page left it.
+    /// </summary>
+    private bool ApplyNewQueryTemplate(Document document)
+    {
+        var template = NewQueryTemplateSettings.Instance();
+        TextDocument text = ServiceLocator.GetWindowTextDocument(document.ActiveWindow);
+        if (!template.Enabled || text == null || text.EndPoint.AbsoluteCharOffset > 1)
+        {
+            return false;
+        }
+        text.StartPoint.CreateEditPoint().Insert(this.ExpandTokens(template.NewQueryTemplate, this.ActiveConnection));
+        text.Selection.MoveToLineAndOffset(template.CaretLine, template.CaretColumn);
+        return true;
     }
 
     public override void OnLoaded()

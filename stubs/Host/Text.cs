@@ -29,6 +29,7 @@ namespace Host
         public Pt ActivePoint => new Pt(box, box.SelectionStart + box.SelectionLength + 1);
         public void EndOfDocument(bool extend) => MoveToAbsoluteOffset(box.TextLength + 1, extend);
         public void MoveToAbsoluteOffset(int offset, bool extend) => box.Select(offset - 1, 0);
+        public void MoveToLineAndOffset(int line, int offset, bool extend) { var point = new Pt(box, 1); point.MoveToLineAndOffset(line, offset); MoveToAbsoluteOffset(point.AbsoluteCharOffset, extend); }
     }
 
     [As(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint))]
