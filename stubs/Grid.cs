@@ -77,6 +77,8 @@ namespace Microsoft.SqlServer.Management.UI.Grid
             row = SelectedCells.Count > 0 ? SelectedCells[0].OriginalY : -1;
             column = SelectedCells.Count > 0 ? SelectedCells[0].OriginalX : -1;
         }
+        /// <summary>The stand-in's rows are a table inside the grid: the grid has focus while that table has it.</summary>
+        public new bool Focused => ContainsFocus;
         private void ClearBlockSelection() { SelectedCells = new BlockOfCellsCollection(); }
     }
 }

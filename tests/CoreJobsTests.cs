@@ -24,11 +24,11 @@ public class CoreJobsTests
     [Fact]
     public void TextGoesIntoANewQueryWindowAndANamedCommandRunsIt()
     {
-        NewQueryTemplate["Enabled"] = false;
         WithHost((host, connector) =>
         {
             var ci = Connection("srv", "db");
             Assert.True(GarveBexUtil.InsertTextIntoWindow(connector, "select 1", false, ci));
+            Application.DoEvents();
             var query = host.ActiveQuery;
             Assert.Equal("select 1", query.Editor.Text);
             Assert.Same(ci, query.Connection);

@@ -24,7 +24,6 @@ public class CustomScriptTests
         settings.GetType().GetProperty("Enabled").SetValue(settings, true);
         Set("ScriptNames", "Object info");
         Set("ScriptSQL", "use [/Database/]\\\"select '/Object/', '/Server/'");
-        NewQueryTemplate["Enabled"] = false;
         Set("RunScript", "True");
         Set("External", "False");
         Set("ScriptNodes", "0");

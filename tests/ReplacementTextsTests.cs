@@ -117,12 +117,14 @@ public class ReplacementTextsTests
             {
                 var newQuery = All(host.MenuBar.Items).Single(i => i.Text == "&New Query");
                 newQuery.PerformClick();
+                Application.DoEvents();
                 Assert.Equal(2, host.Queries.Count);
                 Assert.Equal("-- value of key\nBEGIN TRAN\n\nROLLBACK", host.ActiveQuery.Editor.Text);
                 Assert.Equal(host.ActiveQuery.Editor.GetFirstCharIndexFromLine(2), host.ActiveQuery.Editor.SelectionStart);    // line 3, column 1
 
                 template["Enabled"] = false;
                 newQuery.PerformClick();
+                Application.DoEvents();
                 Assert.Equal("", host.ActiveQuery.Editor.Text);
             });
         }

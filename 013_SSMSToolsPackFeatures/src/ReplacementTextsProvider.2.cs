@@ -38,15 +38,20 @@ public partial class ReplacementTextsProvider
     /// </summary>
     private bool ApplyNewQueryTemplate(Document document)
     {
+        // A job that opens a blank window fills it at once; the template waits for that, so only a window left empty gets it.
+        System.Threading.SynchronizationContext.Current?.Post(state => this.InsertNewQueryTemplate(document), null);
+        return false;
+    }
+    private void InsertNewQueryTemplate(Document document)
+    {
         var template = NewQueryTemplateSettings.Instance();
         TextDocument text = ServiceLocator.GetWindowTextDocument(document.ActiveWindow);
         if (!template.Enabled || text == null || text.EndPoint.AbsoluteCharOffset > 1)
         {
-            return false;
+            return;
         }
         text.StartPoint.CreateEditPoint().Insert(this.ExpandTokens(template.NewQueryTemplate, this.ActiveConnection));
         text.Selection.MoveToLineAndOffset(template.CaretLine, template.CaretColumn);
-        return true;
     }
 
     public override void OnLoaded()

@@ -43,6 +43,8 @@ namespace Host
             Results.AddColumn("");                    // storage column 0: the row numbers
             Results.AddColumn("Result");
             Results.GridStorage = new GridRows(Grid);
+            // Cells selected with the mouse are the grid's selected blocks (storage column 0 holds the row numbers).
+            Grid.SelectionChanged += (s, e) => { var blocks = new BlockOfCellsCollection(); blocks.AddRange(Grid.SelectedCells.Cast<DataGridViewCell>().Select(c => new BlockOfCells(c.RowIndex, c.ColumnIndex + 1))); Results.SelectedCells = blocks; };
             var results = new QueryResultsControl { Text = "Results" };
             results.Controls.Add(Results);
             var messages = new QueryResultsMessagesPanel { Text = "Messages" };
