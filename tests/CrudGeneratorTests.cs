@@ -49,7 +49,8 @@ public class CrudGeneratorTests
         void Ok(Form dialog)
         {
             var template = Field<RichTextBox>(dialog, "insertTemplateTextBox");
-            if (shown == null) { shown = template.Text; template.Text = "insert into {ObjectName}"; }
+            Field<TabControl>(dialog, "settingsTabControl").SelectedTab = (TabPage)template.Parent.Parent;
+            if (shown == null) { shown = template.Text; template.Text = "insert into {ObjectName}"; template.DataBindings["Text"].WriteValue(); }
             else shown = template.Text;
             dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
         }
@@ -58,5 +59,45 @@ public class CrudGeneratorTests
         Assert.Equal("insert into {ObjectName}", Settings["InsertTemplate"]);
         WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
         Assert.Equal("insert into {ObjectName}", shown);
+    });
+
+    // A template added on the page is saved with its four statements on Ok, and comes back with
+    // them when the page opens again.
+    [Fact]
+    public void ATemplateAddedOnThePageComesBackWithItsStatements() => WithHost((host, connector) =>
+    {
+        Settings["CrudTemplates"] = "<bookmarks />";
+        string[] boxes = { "selectTemplateTextBox", "insertTemplateTextBox", "updateTemplateTextBox", "deleteTemplateTextBox" };
+        string[] shown = null;
+        int opened = 0, rows = 0;
+        void Ok(Form dialog)
+        {
+            var templates = Field<BindingSource>(dialog, "templateBindingSource");
+            if (opened++ == 0)
+            {
+                Field<Button>(dialog, "addTemplateButton").PerformClick();
+                templates.Position = 1;
+                // On its tab, each box hands its text to the selected template as the focus leaves it.
+                foreach (var name in boxes)
+                {
+                    var box = Field<RichTextBox>(dialog, name);
+                    Field<TabControl>(dialog, "settingsTabControl").SelectedTab = (TabPage)box.Parent.Parent;
+                    box.Text = name;
+                    box.DataBindings["Text"].WriteValue();
+                }
+            }
+            else
+            {
+                rows = templates.Count;
+                templates.Position = 1;
+                shown = boxes.Select(box => Field<RichTextBox>(dialog, box).Text).ToArray();
+            }
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+        }
+        var open = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "&CRUD Gen Sproc Context Menu");
+        WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+        WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+        Assert.Equal(2, rows);
+        Assert.Equal(boxes, shown);
     });
 }

@@ -69,6 +69,23 @@ public class GeneralTests
         });
     }
 
+    // With "Enable activity logging" on, the start opens the add-in's log in the options' log
+    // folder and the add-in's lines go there (the SQL history's start stops on a hidden key and
+    // logs its error).
+    [Fact]
+    public void WithLoggingOnTheAddInsLinesGoToTheLogInTheOptionsFolder()
+    {
+        var settings = (System.Configuration.ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.General.GeneralSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
+        var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Directory.CreateDirectory(folder);
+        settings["LoggingEnabled"] = true;
+        settings["LogDirectory"] = folder;
+        try { WithHost((host, connector) => { }); }
+        finally { settings["LoggingEnabled"] = false; settings["LogDirectory"] = ""; }
+        using (var reader = new StreamReader(new FileStream(Directory.GetFiles(folder, "debug-*.txt").Single(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            Assert.Contains("SqlHistoryFeature start", reader.ReadToEnd());
+    }
+
     /// <summary>Answers the host's file dialogs (Mono's own form) with this path while the action runs.</summary>
     static void WithFileDialogAnswer(string path, Action action)
     {

@@ -11,8 +11,8 @@ public class ObjectSearchTests
 
     // The object search, from a database's node menu: a search runs in the background on the node's
     // connection and stops there (no SQL Server), its error in a message box; then the page shows,
-    // and the search text saved under a name comes back from the settings by that name (the SQL
-    // client stops at its pool identity, Windows-only under Mono).
+    // and the search text saved under a name comes back from the settings by that name, also after
+    // a restart (the SQL client stops at its pool identity, Windows-only under Mono).
     [Fact]
     public void SearchingObjectsRunsUpToTheConnectionAndItsSavedSearchesComeBack()
     {
@@ -68,6 +68,10 @@ public class ObjectSearchTests
         Assert.Contains("There was a problem occured...", error);
         Assert.Equal("Cust", loaded);
         Assert.Null(results);
+        Assert.Equal(new[] { "customers:Order" }, saved.Cast<string>());
+        // The next start reads them from user.config.
+        ((System.Configuration.ApplicationSettingsBase)settings).Reload();
+        saved = (StringCollection)settings.GetType().GetProperty("SavedSearchValues").GetValue(settings);
         Assert.Equal(new[] { "customers:Order" }, saved.Cast<string>());
     }
 }

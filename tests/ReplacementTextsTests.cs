@@ -50,8 +50,8 @@ public class ReplacementTextsTests
                 replace.PerformClick();
 
                 var lines = query.Editor.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-                // $ServerName$ is the connection's user name, as the provider's comment says.
-                Assert.Equal("select 'value of key', 'probe'", lines[0]);
+                // $ServerName$ is the server name of the window's connection.
+                Assert.Equal("select 'value of key', '127.0.0.1,1'", lines[0]);
                 Assert.StartsWith("--SSMSTOOLSPACKERROR: An error occured when replacing SQL QUERY: #SQL# with error: ", lines[1]);
 
                 // Turned off, the feature leaves the text as it is.

@@ -164,8 +164,7 @@ public partial class ReplacementTextsProvider : Quad
             this.replacementTextFuncs.Add("$Date$", new Func<string>(this.CurrentDate));
             this.replacementTextFuncs.Add("$Time$", new Func<string>(this.CurrentTime));
             this.replacementTextFuncs.Add("$Username$", new Func<string>(this.CurrentWindowsUser));
-            // The $ServerName$ token resolves to the connection user name, not the server name.
-            this.replacementTextFuncs.Add("$ServerName$", new Func<string>(this.CurrentConnectionUser));
+            this.replacementTextFuncs.Add("$ServerName$", new Func<string>(this.GetConnectionName));
         }
         catch (Exception exception)
         {

@@ -26,7 +26,7 @@ public class ItemStore
 	[StateManagement]
 	public void LoadItems(XDocument xml)
 	{
-		foreach (XElement item in xml.Root.Elements((XName)"bookmark"))
+		foreach (XElement item in xml.Root.Elements((XName)"sqlstatementDefinition"))
 		{
 			Template template = new Template();
 			template.LoadFrom(item);

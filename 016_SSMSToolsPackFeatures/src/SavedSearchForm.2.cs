@@ -79,6 +79,9 @@ internal sealed partial class SavedSearchForm
                 values.Remove(item.GetName() + ":" + item.GetValue());
         }
         values.Add(TB_SavedSearches.Text + ":" + TB_Search.Text);
+        // Set again, so that Save writes it: a list read from its default and changed only in place is
+        // written empty (Mono).
+        SearchTabPageSettings.GetDefault().SavedSearchValues = values;
         SearchTabPageSettings.GetDefault().Save();
         LoadCheckList();
     }

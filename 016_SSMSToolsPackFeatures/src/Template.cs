@@ -126,11 +126,10 @@ public partial class Template
         // back to the load time instead of throwing.
         var created = DateTime.TryParse(defXml.Attribute("createdon")?.Value, out dt);
         CreatedOn = created ? dt : DateTime.Now;
-        // All four settings read the same "statements" element, while ToXElement writes their
-        // elements directly under the root.
-        Select.LoadXml(defXml.Element("statements"));
-        Insert.FromXml(defXml.Element("statements"));
-        Update.FromXml(defXml.Element("statements"));
-        Delete.Load(defXml.Element("statements"));
+        // Each of the four settings reads the element ToXElement writes for it under the root.
+        Select.LoadXml(defXml.Element("namingConvention"));
+        Insert.FromXml(defXml.Element("DapperCodeGenDesignerModel"));
+        Update.FromXml(defXml.Element("SprocCreationParams"));
+        Delete.Load(defXml.Element("AsyncFileTableAlterViewSqlBuilder"));
     }
 }

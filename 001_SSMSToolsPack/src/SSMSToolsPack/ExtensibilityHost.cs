@@ -23,7 +23,7 @@ namespace SSMSToolsPack
 			this.dteInstance = (DTE2)application;
 			this.addInInstance = (AddIn)addInInst;
 			this.ReadHostVersion();
-			this.SetUpServices(this.IsVersionMatch(), this.addInInstance.Name, false, Path.GetTempPath());
+			this.SetUpServices(this.IsVersionMatch(), this.addInInstance.Name, ToolSettings.LoggingEnabled, ToolSettings.LogDirectory);
 			// Each feature registers its commands when it is created; the connector lets it go at
 			// disconnect.
 			this.handlers.Add(new SqlFormatPackage(this));
