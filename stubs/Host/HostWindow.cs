@@ -116,6 +116,7 @@ namespace Host
             query.Window = new Win(this, query.Editor, fileName ?? Path.Combine(Path.GetTempPath(), "SQLQuery" + (Queries.Count + 1) + ".sql"));
             query.Editor.Enter += (s, e) => Dte.Activate(query.Window);
             query.Grid.Enter += (s, e) => Dte.Activate(query.Window);
+            if (Queries.Count > 0) query.Editor.ContextMenuStrip = Editor.ContextMenuStrip;    // every query editor has the editor's context menu
             Queries.Add(query);
             var tab = new TabPage(query.Window.Caption);
             tab.Controls.Add(query);
