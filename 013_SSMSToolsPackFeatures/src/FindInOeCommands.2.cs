@@ -63,18 +63,32 @@ internal sealed partial class FindInOeCommands
         UIConnectionInfo connection = (view as SqlScriptEditorControl)?.Connection;
         if (textView == null || connection == null)
             return false;
-        textView.GetCaretPos(out int line, out int column);
-        textView.GetBuffer(out IVsTextLines buffer);
-        buffer.GetLengthOfLine(line, out int length);
-        buffer.GetLineText(line, 0, line, length, out string text);
-        Match word = Regex.Matches(text, @"[\w\.\[\]""#@$]+").Cast<Match>().FirstOrDefault(m => m.Index <= column && column <= m.Index + m.Length);
-        if (word == null)
-            return false;
-        SchemaObjectName name = ArgumentPacker.ab(false).ParseSchemaObjectName(new StringReader(word.Value), out var errors);
-        if (name == null || name.BaseIdentifier == null)
+        SchemaObjectName name = NameUnderCaret(textView, out _);
+        if (name == null)
             return false;
         string[] schema = name.SchemaIdentifier == null ? new string[0] : new[] { name.SchemaIdentifier.Value };
         ResourceNode node = this.Global.Dispatcher.LookupEntries(ArgumentPacker.u(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection), name.BaseIdentifier.Value, true, schema).FirstOrDefault();
         return this.navigator.ConnectOrActivate(connection, node) == ConnectionResult.Connected;
+    }
+
+    /// <summary>
+    /// The object name under the caret of the text view (ScriptDom), and its text; null where the
+    /// word there parses as no object name. The object definition's command (gm) reads it too.
+    /// </summary>
+    internal static SchemaObjectName NameUnderCaret(IVsTextView textView, out string word)
+    {
+        word = null;
+        textView.GetCaretPos(out int line, out int column);
+        textView.GetBuffer(out IVsTextLines buffer);
+        buffer.GetLengthOfLine(line, out int length);
+        buffer.GetLineText(line, 0, line, length, out string text);
+        Match match = Regex.Matches(text, @"[\w\.\[\]""#@$]+").Cast<Match>().FirstOrDefault(m => m.Index <= column && column <= m.Index + m.Length);
+        if (match == null)
+            return null;
+        SchemaObjectName name = ArgumentPacker.ab(false).ParseSchemaObjectName(new StringReader(match.Value), out var errors);
+        if (name == null || name.BaseIdentifier == null)
+            return null;
+        word = match.Value;
+        return name;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
@@ -48,9 +49,12 @@ internal sealed partial class TabRenamer
         command.SetClickHandler(this.ShowWindowSwitcher);
         command.AddButtonAt(commandBar, commandBar.Controls.Count + 1, false);
 
-        // After a command the active tab is renamed from its script (EdPlusWorkspaceManager.RefreshAfterCommand).
+        // After a command the start time shows in the status bar and the active tab is renamed from
+        // its script (EdPlusWorkspaceManager.RefreshAfterCommand).
         owner.Broker.BindCommand("Query.Execute", null, (string guid, int id, ref object customIn, ref object customOut) =>
         {
+            this.UpdateStartTimeStatus();
+
             if (EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0)
                 RenameTabsByRegex();
             else
@@ -73,6 +77,61 @@ internal sealed partial class TabRenamer
         {
             DockOperations.MoveTab(element, index);
         }
+    }
+
+    /// <summary>The start time's label in the status bar, under its own name (the workspace manager leaves its name unset).</summary>
+    private readonly string statusLabelName = "StartTimeStatus";
+
+    /// <summary>
+    /// The workspace manager's UpdateStartTimeStatus, as the Query.Execute binding's other half:
+    /// adds, updates or removes the start-time label in the active query window's status bar. It
+    /// does nothing while the add-in is disabled or the status strip is not available.
+    /// ShowStartTime 0 removes the label, 1 shows time of day with milliseconds, and any other
+    /// value shows the full current date and time.
+    /// </summary>
+    private void UpdateStartTimeStatus()
+    {
+        if (!EdPlusSettings.GetInstance().Enabled) return;
+
+        System.Windows.Forms.StatusStrip statusStrip = this.bsg.y.StatusBar;
+        if (statusStrip == null) return;
+
+        String text = "SSMSToolsPack - ";
+
+        // remove display of startup time in the statusbar
+        if (EdPlusSettings.GetInstance().ShowStartTime == 0)
+        {
+            if (statusStrip.Items.ContainsKey(this.statusLabelName))
+            {
+                statusStrip.Items.RemoveByKey(this.statusLabelName);
+            }
+            return;
+        }
+        else if (EdPlusSettings.GetInstance().ShowStartTime == 1)
+        {
+            // Gives a value such as "SSMSToolsPack - 14:03:07.125", 24-hour time with
+            // milliseconds.
+            text += DateTime.Now.ToString("HH:mm:ss.fff");
+        }
+        else
+        {
+            text += DateTime.Now.ToString();
+        }
+
+        // create pane if it does not exist yet
+        if (!statusStrip.Items.ContainsKey(this.statusLabelName))
+        {
+            System.Windows.Forms.ToolStripStatusLabel label = new System.Windows.Forms.ToolStripStatusLabel();
+            label.Name = this.statusLabelName;
+            // Inserted at index 1, not appended, so it sits right after the first status item.
+            // This assumes the strip already holds at least one item; Insert throws if the index
+            // is past the end.
+            statusStrip.Items.Insert(1, label);
+        }
+
+        // Reached only when ShowStartTime is not 0, so the label exists here. It was either found
+        // by key or inserted just above.
+        statusStrip.Items[this.statusLabelName].Text = text;
     }
 
     /// <summary>A document tab to sort: its caption, its window's connection and its view.</summary>

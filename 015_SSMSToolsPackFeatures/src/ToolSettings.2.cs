@@ -25,6 +25,14 @@ public partial class ToolSettings
             whatsNew.c(base.b.w.g);
             whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
+        // issue 25: the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
+        // that feature is not built) opens this feature's options dialog
+        if (base.b.w.CommandBars != null)
+        {
+            CommandControl toolsSettings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
+            toolsSettings.c(base.b.w.ToolsMenu);
+            toolsSettings.a(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
+        }
         // job general: the version check at the start, in the background, when the options ask for it
         if (GeneralSettings.Current.CheckForUpdatesAtStartup)
         {
@@ -32,6 +40,27 @@ public partial class ToolSettings
             worker.DoWork += this.CheckForUpdates_DoWork;
             worker.RunWorkerAsync();
         }
+    }
+
+    /// <summary>
+    /// The EdPlus feature's ShowSettingsDialog: the options dialog (its Editor tab is the page the
+    /// feature's <c>ge</c> names). Always returns true; only when the dialog closes with OK the window
+    /// colouring is applied again to the open query windows (a rule or the colouring switched off
+    /// hides its strip).
+    /// </summary>
+    private bool ShowSettingsDialogFromTools()
+    {
+        using (OptionsForm optionsDlg = new OptionsForm(this))
+        {
+            if (optionsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                foreach (SettingsSerializer feature in base.b.Sections)
+                {
+                    (feature as WindowColorizer)?.RecolorWindows();
+                }
+            }
+        }
+        return true;
     }
 
     /// <summary>The latest version as the add-in's web service gives it.</summary>

@@ -51,6 +51,7 @@ namespace Host
             ResultTabs.TabPages.Add(messages);
             Controls.Add(Editor);
             Controls.Add(ResultTabs);
+            Controls.Add(new StatusStrip { Items = { new ToolStripStatusLabel("Ready") } });
             View = new TextView(this);
             Frame.SetProperty((int)__VSFPROPID.VSFPROPID_DocView, this);
             // Enter and Tab go through the view's command chain first; a filter that handles one keeps it from the editor.

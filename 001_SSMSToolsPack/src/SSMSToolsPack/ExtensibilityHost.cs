@@ -76,6 +76,8 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ApplicationSettingsHost(this));
 			// job multiscript: the selected text searched in the selected node's data, from the Object Explorer's node menu
 			this.handlers.Add(new SchemaExporter(this));
+			// issue 25: show the definition of the object under the caret in a new query window (013's gm), on the Tools menu before the statement runner, as the EdPlus feature adds them
+			new gm(this);
 			// job planrun: run the statement at the caret (016 StatementRunner), on the Tools menu
 			new StatementRunner(this);
 			// job planrun: risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
