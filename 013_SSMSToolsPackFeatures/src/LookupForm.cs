@@ -69,7 +69,6 @@ public class LookupForm : Form
         if (e.KeyChar == (char)Keys.Enter)
         {
             e.Handled = true;
-            return;
         }
 
         if (e.KeyChar == (char)Keys.Enter || e.KeyChar == (char)Keys.Return)

@@ -276,7 +276,7 @@ public class ReplacementTextsForm : Coupling
 		this.ReplaceEnabledCheckBox.Text = "Replacements texts inside script tasks are enabled";
 		this.ReplaceEnabledCheckBox.UseVisualStyleBackColor = false;
 		base.AutoScaleDimensions = new SizeF(96f, 96f);
-		base.AutoScaleMode = AutoScaleMode.Font;
+		base.AutoScaleMode = AutoScaleMode.Dpi;
 		base.ClientSize = new Size(775, 755);
 		base.Controls.Add(this.ReplaceEnabledCheckBox);
 		base.Controls.Add(this.splitContainer1);

@@ -18,6 +18,9 @@ internal sealed partial class ScriptSettingsForm
     DataTable table = new DataTable();
     foreach (string column in new[] { "Nr", "Nodes", "Delete", "Position", "Saved name", "Saved position", "External", "Name", "Run", "SQL" })
       table.Columns.Add(column, column == "Delete" || column == "External" || column == "Run" ? typeof(bool) : typeof(string));
+    // A row the user adds starts unchecked in the check-box columns, which SaveSettings reads as booleans.
+    foreach (string column in new[] { "Delete", "External", "Run" })
+      table.Columns[column].DefaultValue = false;
     this.checkedListBoxDisabled.Items.Clear();
     foreach (string name in RunCustomScriptSettings.GetInstance().ScriptNames) {
       ScriptEntry entry = new ScriptEntry(name);

@@ -158,7 +158,7 @@ internal sealed partial class WindowColoringForm
         this.colColoringEnabled.HeaderText = "Enabled";
         this.colColoringEnabled.MinimumWidth = 60;
         this.colColoringEnabled.Name = "colColoringEnabled";
-        this.colColoringEnabled.Width = 58;
+        this.colColoringEnabled.Width = 60;
         // 
         // ddlDockingColumn
         // 

@@ -266,7 +266,7 @@ namespace SSMSToolsPackFeatures.TextFormat
                 return;
 
             DataGridViewCell varNameCell = (sender as DataGridView).Rows[e.RowIndex].Cells[0];
-            string varName = varNameCell.Value.ToString();
+            string varName = varNameCell.Value?.ToString();
             // A name that is non-empty and has no "<" is kept. An empty name, or one containing
             // "<", is replaced by the marker and painted dark red, so ApplySettings will leave it
             // out.
