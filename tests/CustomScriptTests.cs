@@ -1,6 +1,7 @@
 using static TestHost;
 using System;
 using System.Collections.Specialized;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -92,6 +93,41 @@ public class CustomScriptTests
             var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Custom Scripts");
             menu.Close();
             Assert.Equal(new[] { "second" }, scripts.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text));
+        });
+    }
+
+    // A script added on the page is saved unchecked (kept, not external, not run) with the SQL typed in its cell.
+    [Fact]
+    public void ThePageSavesAnAddedScriptWithTheSqlTypedInItsCell()
+    {
+        var settings = Type.GetType("SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
+        StringCollection Get(string name) => (StringCollection)settings.GetType().GetProperty(name).GetValue(settings);
+        foreach (string name in new[] { "ScriptNames", "ScriptSQL", "RunScript", "External", "ScriptNodes", "ScriptPosition" })
+            settings.GetType().GetProperty(name).SetValue(settings, new StringCollection());
+
+        WithHost((host, connector) =>
+        {
+            var popup = host.MenuBar.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "55263");
+            WhenOpen("ScriptSettingsForm", dialog =>
+            {
+                var grid = Field<DataGridView>(dialog, "dataGridViewParams");
+                var table = (DataTable)grid.DataSource;
+                var row = table.NewRow();    // as the grid's new row adds it
+                row["Name"] = "added";
+                table.Rows.Add(row);
+                var added = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem is DataRowView v && v.Row == row);
+                grid.CurrentCell = added.Cells[9];   // typed in the row's SQL cell, then the current cell moves on
+                grid.BeginEdit(false);
+                grid.EditingControl.Text = "select 3";
+                grid.NotifyCurrentCellDirty(true);
+                grid.CurrentCell = added.Cells[7];
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+            }, popup.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "55217").PerformClick);
+
+            int i = Get("ScriptNames").IndexOf("added");   // (Mono's grid also adds an empty row for its new-row line)
+            Assert.Equal("select 3", Get("ScriptSQL")[i]);
+            Assert.Equal("False", Get("RunScript")[i]);
+            Assert.Equal("False", Get("External")[i]);
         });
     }
 }

@@ -5,6 +5,7 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
@@ -97,6 +98,32 @@ public class TabToolsTests
 
                 host.Dte.ExecuteCommand("Query.Execute");  // line 2 is blank: the next line's first 12 characters
                 Assert.Equal("select name ", host.Documents.SelectedTab.Text);
+            });
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
+
+    // "Rename tab" on the document tabs' menu: Enter in the rename dialog's box renames the active tab.
+    [Fact]
+    public void EnterInTheRenameDialogRenamesTheActiveTab()
+    {
+        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        settings["Enabled"] = true;
+        try
+        {
+            WithHost((host, connector) =>
+            {
+                host.OpenQueryWindow(Path.Combine(Path.GetTempPath(), "TabRename.sql"), "select 1", null, 0);
+                WhenOpen("LookupForm", dialog =>
+                {
+                    var box = Field<TextBox>(dialog, "_newNameTextBox");
+                    box.Text = "Renamed";
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+                }, host.Documents.ContextMenuStrip.Items.OfType<ToolStripItem>().Single(i => i.Text == "Rename tab").PerformClick);
+                Assert.Equal("Renamed", host.Documents.SelectedTab.Text);
             });
         }
         finally

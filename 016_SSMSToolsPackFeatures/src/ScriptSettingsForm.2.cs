@@ -37,11 +37,13 @@ internal sealed partial class ScriptSettingsForm
   private void UpdateSelection(DataGridView grid) {
     if (this.isUpdating)
       return;
-    if (this.scriptRow != null && this.scriptRow.RowState != DataRowState.Detached)
+    // Only a script typed in the box goes back to its row, so SQL typed in the row's cell stays.
+    if (this.scriptRow != null && this.scriptRow.RowState != DataRowState.Detached && this.richTextBoxHelp.Modified)
       this.scriptRow[9] = this.richTextBoxHelp.Text;
     DataRowView current = grid.CurrentRow == null ? null : grid.CurrentRow.DataBoundItem as DataRowView;
     this.scriptRow = current == null ? null : current.Row;
     this.richTextBoxHelp.Text = this.scriptRow == null ? "" : this.scriptRow[9].ToString();
+    this.richTextBoxHelp.Modified = false;
   }
 
   /// <summary>A script checked in the list is left out when the settings are saved.</summary>
