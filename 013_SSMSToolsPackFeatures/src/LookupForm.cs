@@ -145,7 +145,7 @@ public class LookupForm : Form
         // 
         _okBtn.Anchor = AnchorStyles.Bottom;
         _okBtn.DialogResult = DialogResult.OK;
-        _okBtn.Location = new Point(73, 396);
+        _okBtn.Location = new Point(73, 96);
         _okBtn.Name = "_okBtn";
         _okBtn.Size = new Size(68, 56);
         _okBtn.TabIndex = 1;
@@ -157,7 +157,7 @@ public class LookupForm : Form
         // 
         _cancelButton.Anchor = AnchorStyles.Bottom;
         _cancelButton.DialogResult = DialogResult.Cancel;
-        _cancelButton.Location = new Point(445, 396);
+        _cancelButton.Location = new Point(445, 96);
         _cancelButton.Name = "_cancelButton";
         _cancelButton.Size = new Size(68, 56);
         _cancelButton.TabIndex = 2;
