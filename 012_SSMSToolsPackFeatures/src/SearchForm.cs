@@ -346,7 +346,7 @@ internal sealed partial class SearchForm : Form
         navigationPanel.SuspendLayout();
         optionsPanel.SuspendLayout();
         SuspendLayout();
-        searchTextBox.Location = new Point(36, 243);
+        searchTextBox.Location = new Point(36, 38);
         searchTextBox.Margin = new Padding(2);
         searchTextBox.Name = "TextSearchTool";
         searchTextBox.Size = new Size(341, 39);
