@@ -370,10 +370,10 @@ public partial class ExcelExportForm : Form
 			this.okButton.Font = new Font("Segoe UI Symbol", 10f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.okButton.ForeColor = SystemColors.ControlText;
 			this.okButton.ImageAlign = ContentAlignment.MiddleLeft;
-			this.okButton.Location = new Point(406, 333);
+			this.okButton.Location = new Point(286, 440);
 			this.okButton.Margin = new Padding(2);
 			this.okButton.Name = "btnOk";
-			this.okButton.Size = new Size(407, 53);
+			this.okButton.Size = new Size(75, 40);
 			this.okButton.TabIndex = 14;
 			this.okButton.Text = "OK";
 			this.okButton.UseVisualStyleBackColor = false;
@@ -449,7 +449,7 @@ public partial class ExcelExportForm : Form
 			this.browseButton.FlatAppearance.MouseDownBackColor = Color.White;
 			this.browseButton.FlatAppearance.MouseOverBackColor = Color.White;
 			this.browseButton.Font = new Font("Segoe UI Symbol", 10f, FontStyle.Regular, GraphicsUnit.Point, 0);
-			this.browseButton.Location = new Point(454, 1);
+			this.browseButton.Location = new Point(268, 1);
 			this.browseButton.Margin = new Padding(2);
 			this.browseButton.Name = "btnBrowse";
 			this.browseButton.Size = new Size(27, 31);
