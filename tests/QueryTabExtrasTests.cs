@@ -36,9 +36,10 @@ public class QueryTabExtrasTests
             query.Editor.SelectionStart = query.Editor.Text.IndexOf("Customers") + 2;
             int windows = host.Documents.TabCount;
 
-            var stop = Assert.Throws<NotImplementedException>(() => All(host.MenuBar.Items).Single(i => i.Text == "Show Object Definition").PerformClick());
+            var stop = ErrorShown(All(host.MenuBar.Items).Single(i => i.Text == "Show Object Definition").PerformClick);
 
-            Assert.Contains("DbConnectionPoolIdentity", stop.StackTrace);
+            Assert.Contains("NotImplementedException", stop);
+            Assert.Contains("DbConnectionPoolIdentity", stop);
             Assert.Equal(windows, host.Documents.TabCount);
         }
         finally { EdPlus["Enabled"] = false; }

@@ -44,7 +44,8 @@ public partial class ToolSettings
 
     /// <summary>
     /// The EdPlus feature's ShowSettingsDialog: the options dialog (its Editor tab is the page the
-    /// feature's <c>ge</c> names). Always returns true; only when the dialog closes with OK the window
+    /// feature's <c>ge</c> names). Always returns true; only when the dialog closes with OK the object
+    /// catalogue is switched as the feature switches it (on while a feature that uses it is on), and the window
     /// colouring is applied again to the open query windows (a rule or the colouring switched off
     /// hides its strip).
     /// </summary>
@@ -54,6 +55,8 @@ public partial class ToolSettings
         {
             if (optionsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                bool formatEnabled = WindowColorHelper.IsFormatEnabled();
+                base.b.FormatButtons.SetState(formatEnabled, !formatEnabled);
                 foreach (SettingsSerializer feature in base.b.Sections)
                 {
                     (feature as WindowColorizer)?.RecolorWindows();

@@ -18,6 +18,9 @@ internal sealed partial class ScriptSettingsForm
     DataTable table = new DataTable();
     foreach (string column in new[] { "Nr", "Nodes", "Delete", "Position", "Saved name", "Saved position", "External", "Name", "Run", "SQL" })
       table.Columns.Add(column, column == "Delete" || column == "External" || column == "Run" ? typeof(bool) : typeof(string));
+    // A row the user adds starts unchecked in the check-box columns, which SaveSettings reads as booleans.
+    foreach (string column in new[] { "Delete", "External", "Run" })
+      table.Columns[column].DefaultValue = false;
     this.checkedListBoxDisabled.Items.Clear();
     foreach (string name in RunCustomScriptSettings.GetInstance().ScriptNames) {
       ScriptEntry entry = new ScriptEntry(name);
@@ -34,11 +37,13 @@ internal sealed partial class ScriptSettingsForm
   private void UpdateSelection(DataGridView grid) {
     if (this.isUpdating)
       return;
-    if (this.scriptRow != null && this.scriptRow.RowState != DataRowState.Detached)
+    // Only a script typed in the box goes back to its row, so SQL typed in the row's cell stays.
+    if (this.scriptRow != null && this.scriptRow.RowState != DataRowState.Detached && this.richTextBoxHelp.Modified)
       this.scriptRow[9] = this.richTextBoxHelp.Text;
     DataRowView current = grid.CurrentRow == null ? null : grid.CurrentRow.DataBoundItem as DataRowView;
     this.scriptRow = current == null ? null : current.Row;
     this.richTextBoxHelp.Text = this.scriptRow == null ? "" : this.scriptRow[9].ToString();
+    this.richTextBoxHelp.Modified = false;
   }
 
   /// <summary>A script checked in the list is left out when the settings are saved.</summary>
