@@ -20,6 +20,7 @@ namespace Host
             var form = new Form { Text = caption, Owner = host, ShowInTaskbar = false, Visible = false };
             ((Control)control).Dock = DockStyle.Fill;
             form.Controls.Add((Control)control);
+            form.VisibleChanged += (s, e) => form.Location = new System.Drawing.Point(host.Right, host.Top);   // beside the main window, not over it
             form.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; form.Hide(); } };
             return new Win(host, form, null, caption);
         }
