@@ -62,6 +62,7 @@ namespace Host
             ExplorerWindow = new Win(this, Explorer, null, "Object Explorer");
             Explorer.Enter += (s, e) => Dte.Activate(ExplorerWindow);
             Documents.SelectedIndexChanged += (s, e) => { if (ActiveQuery != null) { Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView = ActiveQuery.Frame.FrameView; Dte.Activate(ActiveQuery.Window); } };
+            Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView = Queries[0].Frame.FrameView;   // the first query window is the active view at start
             DocumentViews.Selected += view => ShowDocument(((QueryWindow)((Microsoft.VisualStudio.PlatformUI.Shell.View)view).Content).Window);
             DocumentViews.Reordered += () =>
             {
