@@ -15,7 +15,7 @@ public class OptionsDialogTests
     [Fact]
     public void TheOptionsCommandShowsTheBuiltPagesAndOkSavesAPageSetting()
     {
-        var settings = Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var settings = EdPlus;
         var enabled = settings.GetType().GetProperty("Enabled");
         enabled.SetValue(settings, false);
         try

@@ -52,7 +52,7 @@ public class Part013Tests
     public void FindInObjectExplorerReadsTheNameUnderTheCaretAndStopsAtTheTreesConnectionCheck()
     {
         var host = Start();
-        var settings = System.Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var settings = EdPlus;
         void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
         try
         {

@@ -19,7 +19,7 @@ public class Part015Tests
         host.Show();
         Application.DoEvents();
         // The settings' defaults are not in the first commit (expansion starts off), so the test turns it on.
-        var settings = Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var settings = TestHost.EdPlus;
         void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
         try
         {

@@ -30,8 +30,7 @@ public class PlanRunTests
         Assert.Equal("update t\n  set a ", host.ActiveQuery.Grid.Rows[1].Cells[0].Value);
     });
 
-    static object EdPlusSettings => Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
-    static void EdPlus(string name, object value) => EdPlusSettings.GetType().GetProperty(name).SetValue(EdPlusSettings, value);
+    static void EdPlus(string name, object value) => TestHost.EdPlus[name] = value;
 
     static void WithEdPlus(Action<HostWindow> body) => WithHost((host, connector) =>
     {

@@ -14,8 +14,6 @@ using Xunit;
 // issue 25: the EdPlus feature's jobs that stand only in 013 EdPlusWorkspaceManager
 public class QueryTabExtrasTests
 {
-    static ApplicationSettingsBase EdPlus => (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
-
     static QueryWindow OpenOnMaster(HostWindow host)
     {
         var connection = new UIConnectionInfo { ServerName = "(local)", AuthenticationType = 0 };   // as the Object Explorer's server

@@ -107,7 +107,7 @@ public class ReplacementTextsTests
     public void ANewQueryWindowHoldsTheTemplateWithItsKeysReplaced()
     {
         SetEntries("#KEY#", "value of key", "False");
-        var template = NewQueryTemplate;
+        var template = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
         var text = template["NewQueryTemplate"];
         template["Enabled"] = true;
         template["NewQueryTemplate"] = "-- #KEY#\r\nBEGIN TRAN\r\n\r\nROLLBACK";

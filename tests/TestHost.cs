@@ -48,9 +48,8 @@ static class TestHost
         return text;
     }
 
-    /// <summary>The new-query template's settings (on by default): the tests that fill a window they open blank turn it off.</summary>
-    public static ApplicationSettingsBase NewQueryTemplate =>
-        (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings, SSMSAddIn").GetMethod("Instance").Invoke(null, null);
+    /// <summary>The query editor's extras' settings (EdPlus), which the editor's jobs switch on.</summary>
+    public static ApplicationSettingsBase EdPlus => (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
 
     /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
     public static void Set(ApplicationSettingsBase settings, string name, object value)

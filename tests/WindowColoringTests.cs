@@ -73,7 +73,7 @@ public class TabToolsTests
     [Fact]
     public void SortTabsOrdersTheQueryTabsByServerAndARunRenamesTheActiveTabFromItsScript()
     {
-        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var settings = EdPlus;
         settings["Enabled"] = true;
         settings["TabSortingOrder"] = "Server asc,Active,Title";
         settings["AutoRenameTabsToFirstNScriptChars"] = true;
@@ -110,13 +110,12 @@ public class TabToolsTests
     [Fact]
     public void EnterInTheRenameDialogRenamesTheActiveTab()
     {
-        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var settings = EdPlus;
         settings["Enabled"] = true;
         try
         {
             WithHost((host, connector) =>
             {
-                host.OpenQueryWindow(Path.Combine(Path.GetTempPath(), "TabRename.sql"), "select 1", null, 0);
                 WhenOpen("LookupForm", dialog =>
                 {
                     var box = Field<TextBox>(dialog, "_newNameTextBox");

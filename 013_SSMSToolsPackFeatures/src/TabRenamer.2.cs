@@ -80,58 +80,30 @@ internal sealed partial class TabRenamer
     }
 
     /// <summary>The start time's label in the status bar, under its own name (the workspace manager leaves its name unset).</summary>
-    private readonly string statusLabelName = "StartTimeStatus";
+    private const string StatusLabelName = "StartTimeStatus";
 
     /// <summary>
-    /// The workspace manager's UpdateStartTimeStatus, as the Query.Execute binding's other half:
-    /// adds, updates or removes the start-time label in the active query window's status bar. It
-    /// does nothing while the add-in is disabled or the status strip is not available.
-    /// ShowStartTime 0 removes the label, 1 shows time of day with milliseconds, and any other
-    /// value shows the full current date and time.
+    /// The workspace manager's UpdateStartTimeStatus, the Query.Execute binding's other half: the
+    /// start time in the active query window's status bar, after its first item (ShowStartTime 0
+    /// removes it, 1 shows the time of day with milliseconds, else the date and time).
     /// </summary>
     private void UpdateStartTimeStatus()
     {
         if (!EdPlusSettings.GetInstance().Enabled) return;
-
         System.Windows.Forms.StatusStrip statusStrip = this.bsg.y.StatusBar;
         if (statusStrip == null) return;
 
-        String text = "SSMSToolsPack - ";
-
-        // remove display of startup time in the statusbar
         if (EdPlusSettings.GetInstance().ShowStartTime == 0)
         {
-            if (statusStrip.Items.ContainsKey(this.statusLabelName))
-            {
-                statusStrip.Items.RemoveByKey(this.statusLabelName);
-            }
+            statusStrip.Items.RemoveByKey(StatusLabelName);
             return;
         }
-        else if (EdPlusSettings.GetInstance().ShowStartTime == 1)
+        string text = "SSMSToolsPack - " + (EdPlusSettings.GetInstance().ShowStartTime == 1 ? DateTime.Now.ToString("HH:mm:ss.fff") : DateTime.Now.ToString());
+        if (!statusStrip.Items.ContainsKey(StatusLabelName))
         {
-            // Gives a value such as "SSMSToolsPack - 14:03:07.125", 24-hour time with
-            // milliseconds.
-            text += DateTime.Now.ToString("HH:mm:ss.fff");
+            statusStrip.Items.Insert(1, new System.Windows.Forms.ToolStripStatusLabel { Name = StatusLabelName });
         }
-        else
-        {
-            text += DateTime.Now.ToString();
-        }
-
-        // create pane if it does not exist yet
-        if (!statusStrip.Items.ContainsKey(this.statusLabelName))
-        {
-            System.Windows.Forms.ToolStripStatusLabel label = new System.Windows.Forms.ToolStripStatusLabel();
-            label.Name = this.statusLabelName;
-            // Inserted at index 1, not appended, so it sits right after the first status item.
-            // This assumes the strip already holds at least one item; Insert throws if the index
-            // is past the end.
-            statusStrip.Items.Insert(1, label);
-        }
-
-        // Reached only when ShowStartTime is not 0, so the label exists here. It was either found
-        // by key or inserted just above.
-        statusStrip.Items[this.statusLabelName].Text = text;
+        statusStrip.Items[StatusLabelName].Text = text;
     }
 
     /// <summary>A document tab to sort: its caption, its window's connection and its view.</summary>
