@@ -20,19 +20,11 @@ public class BulkInsertTests
         {
             string file = Path.Combine(Path.GetTempPath(), "[Customers].sql");
             File.Delete(file);
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var script = All(menu.Items).Single(i => i.Text == "Generate Insert Statements");
-            menu.Close();
+            var script = NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0], "Generate Insert Statements");    // (local) / Databases / master / Customers
             script.PerformClick();
 
-            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
-            var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
-            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:", result.Text);    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
+            Assert.StartsWith("Task failed with following error:", ProgressResult());    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
             Assert.False(File.Exists(file));
-            progress.Close();
         });
     }
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Xunit;
@@ -24,19 +23,11 @@ public class CrudGeneratorTests
         {
             var query = host.ActiveQuery;
             query.Editor.Text = "select 1";
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var generate = All(menu.Items).Single(i => i.Text == "CRUD Generator");
-            menu.Close();
+            var generate = NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0], "CRUD Generator");    // (local) / Databases / master / Customers
             generate.PerformClick();
 
-            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
-            var result = Field<Label>(progress, "resultLabel");
-            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:", result.Text);
+            Assert.StartsWith("Task failed with following error:", ProgressResult());
             Assert.Equal("select 1", query.Editor.Text);
-            progress.Close();
         });
     }
 

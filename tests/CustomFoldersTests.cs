@@ -28,11 +28,7 @@ public class CustomFoldersTests
         WithHost((host, connector) =>
         {
             var tables = Tables(host);
-            host.Explorer.SelectedNode = tables;
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var open = All(menu.Items).Single(i => i.Text == "Custom folder");
-            menu.Close();
+            var open = NodeMenuItem(host, tables, "Custom folder");
             string[] grouped = null, root = null;
             WhenOpen("CustomFoldersForm", form =>
             {

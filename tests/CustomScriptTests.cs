@@ -3,7 +3,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
@@ -32,12 +31,7 @@ public class CustomScriptTests
 
         WithHost((host, connector) =>
         {
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
-                .Single(i => i.Text == "Custom Scripts");
-            menu.Close();
+            var scripts = (ToolStripMenuItem)NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0], "Custom Scripts");    // (local) / Databases / master
             scripts.DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == "Object info").PerformClick();
 
             var query = host.ActiveQuery;
@@ -87,11 +81,7 @@ public class CustomScriptTests
             Assert.Equal(new[] { "False" }, Get("RunScript").Cast<string>());
             Assert.Equal(new[] { "2" }, Get("ScriptPosition").Cast<string>());
 
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0];
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var scripts = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Custom Scripts");
-            menu.Close();
+            var scripts = (ToolStripMenuItem)NodeMenuItem(host, host.Explorer.Nodes[0], "Custom Scripts");
             Assert.Equal(new[] { "second" }, scripts.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text));
         });
     }

@@ -42,10 +42,7 @@ public class GeneralTests
             All(host.MenuBar.Items).Single(i => i.Text == "Refresh Database Cache").PerformClick();
             var progress = Application.OpenForms.OfType<ProgressForm>().Single();
             Assert.Contains("master", progress.Message);
-            var result = Field<Label>(progress, "resultLabel");
-            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:", result.Text);
-            progress.Close();
+            Assert.StartsWith("Task failed with following error:", ProgressResult());
         });
     }
 

@@ -2,7 +2,6 @@ using static TestHost;
 using System;
 using System.Configuration;
 using System.IO;
-using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -18,11 +17,7 @@ public class MultiScriptTests
         {
             host.ActiveQuery.Editor.Text = "select 1";
             int windows = host.Queries.Count;
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0];    // (local)
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var run = All(menu.Items).Single(i => i.Text == "Run Script on Multiple Databases");
-            menu.Close();
+            var run = NodeMenuItem(host, host.Explorer.Nodes[0], "Run Script on Multiple Databases");    // (local)
             var error = Record.Exception(() => run.PerformClick());
             Assert.IsType<Microsoft.SqlServer.Management.Common.ConnectionFailureException>(error);
             Assert.Equal(windows, host.Queries.Count);
@@ -41,19 +36,11 @@ public class MultiScriptTests
         settings["LastUsedFolder"] = folder;
         WithHost((host, connector) =>
         {
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master / Customers
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var export = All(menu.Items).Single(i => i.Text == "Export Tables to Excel");
-            menu.Close();
+            var export = NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[0], "Export Tables to Excel");    // (local) / Databases / master / Customers
             WhenOpen("ExcelExportForm", form => Field<Button>(form, "okButton").PerformClick(), export.PerformClick);
 
-            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
-            var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
-            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:\r\nSnix_Connect", result.Text);    // the SQL client's network layer
+            Assert.StartsWith("Task failed with following error:\r\nSnix_Connect", ProgressResult());    // the SQL client's network layer
             Assert.Empty(Directory.GetFiles(folder));
-            progress.Close();
         });
     }
 
@@ -68,19 +55,11 @@ public class MultiScriptTests
             host.ActiveQuery.Editor.Text = "select 'needle'";
             host.ActiveQuery.Editor.Select(8, 6);
             int windows = host.Queries.Count;
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var search = All(menu.Items).Single(i => i.Text == "Search Data");
-            menu.Close();
+            var search = NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0], "Search Data");    // (local) / Databases / master
             search.PerformClick();
 
-            var progress = Application.OpenForms.OfType<ProgressForm>().Single();
-            var result = (Label)typeof(ProgressForm).GetField("resultLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
-            for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Assert.StartsWith("Task failed with following error:", result.Text);    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
+            Assert.StartsWith("Task failed with following error:", ProgressResult());    // the SQL client opening its connection (its Windows-only pool identity, under Mono)
             Assert.Equal(windows, host.Queries.Count);
-            progress.Close();
         });
     }
 }

@@ -56,11 +56,7 @@ public class ObjectSearchTests
         };
         WithHost((host, connector) =>
         {
-            host.Explorer.SelectedNode = host.Explorer.Nodes[0].Nodes[0].Nodes[0];    // (local) / Databases / master
-            var menu = host.Explorer.ContextMenuStrip;
-            menu.Show(host.Explorer, 0, 0);
-            var search = All(menu.Items).Single(i => i.Text == "Search Objects");
-            menu.Close();
+            var search = NodeMenuItem(host, host.Explorer.Nodes[0].Nodes[0].Nodes[0], "Search Objects");    // (local) / Databases / master
             timer.Start();
             search.PerformClick();
         });

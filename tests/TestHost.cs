@@ -22,6 +22,27 @@ static class TestHost
         finally { host.Close(); Application.DoEvents(); }
     }
 
+    /// <summary>The item with this text on the Object Explorer's node menu of the node, as a right-click on it shows the menu.</summary>
+    public static ToolStripItem NodeMenuItem(HostWindow host, TreeNode node, string text)
+    {
+        host.Explorer.SelectedNode = node;
+        var menu = host.Explorer.ContextMenuStrip;
+        menu.Show(host.Explorer, 0, 0);
+        var item = All(menu.Items).Single(i => i.Text == text);
+        menu.Close();
+        return item;
+    }
+
+    /// <summary>The result of the background task that the open progress form runs, once it has one; the form is then closed.</summary>
+    public static string ProgressResult()
+    {
+        var progress = Application.OpenForms.OfType<ProgressForm>().Single();
+        var result = Field<Label>(progress, "resultLabel");
+        for (int i = 0; i < 1500 && (result.Text == "" || result.Text == "Running..."); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        progress.Close();
+        return result.Text;
+    }
+
     /// <summary>A form's own field.</summary>
     public static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
