@@ -1,5 +1,6 @@
 using static TestHost;
 using System;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -7,24 +8,35 @@ using Xunit;
 public class TextFormatTests
 {
     [Fact]
-    public void ReformatTSqlAddsTheSemicolonsAndOffersTheFirstParseError()
+    public void ReformatTSqlKeepsTheTextAddsOneSemicolonAStatementAndOffersTheFirstParseError()
     {
+        // The settings' defaults are not in the first commit (formatting starts off), so the test turns it on;
+        // the keyword index is built from the active keywords at the start.
+        var settings = Type.GetType("SSMSToolsPackFeatures.TextFormat.TextFormatSettings, SSMSAddIn").GetMethod("Settings").Invoke(null, null);
+        void Setting(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
+        Setting("Enabled", true);
+        Setting("AddSemicolonsToStatements", true);
+        Setting("FormatKeywords", false);
+        Setting("SetToUpper", true);
+        Setting("FullyQualifyKeywords", false);
+        Setting("ActiveKeyWords", new StringCollection { "SELECT" });
         WithHost((host, connector) =>
         {
-            // The settings' defaults are not in the first commit (formatting starts off), so the test turns it on.
-            var settings = Type.GetType("SSMSToolsPackFeatures.TextFormat.TextFormatSettings, SSMSAddIn").GetMethod("Settings").Invoke(null, null);
-            void Setting(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
-            Setting("Enabled", true);
-            Setting("AddSemicolonsToStatements", true);
-            Setting("FormatKeywords", false);
-            Setting("FullyQualifyKeywords", false);
             var reformat = host.Editor.ContextMenuStrip.Items.OfType<ToolStripMenuItem>()
                 .SelectMany(p => p.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "Reformat T-SQL");
-
-            host.Editor.Text = "select name from sys.tables\nselect 1";
             host.EditorWindow.Activate();
+
+            // The comment, the line breaks and the case stay; IF ... ELSE, its two statements and the last one end once each.
+            host.Editor.Text = "-- note\nif 1 = 1\n  select name from sys.tables\nelse\n  select 1;\nselect 2";
             reformat.PerformClick();
-            Assert.Equal("SELECT name\nFROM   sys.tables;\n\nSELECT 1;\n\n", host.Editor.Text.Replace(Environment.NewLine, "\n"));
+            Assert.Equal("-- note\nif 1 = 1\n  select name from sys.tables;\nelse\n  select 1;\nselect 2;", host.Editor.Text.Replace(Environment.NewLine, "\n"));
+
+            // Semicolons off: only the active keyword's case changes.
+            Setting("AddSemicolonsToStatements", false);
+            Setting("FormatKeywords", true);
+            host.Editor.Text = "-- note\nselect name from sys.tables select 1";
+            reformat.PerformClick();
+            Assert.Equal("-- note\nSELECT name from sys.tables SELECT 1", host.Editor.Text.Replace(Environment.NewLine, "\n"));
 
             // A text that doesn't parse stays as it is: the notice lists the errors, and Yes goes to the first one.
             host.Editor.Text = "select 1\nselect from where";

@@ -38,7 +38,7 @@ public partial class TextFormatExtension : Quad
     /// <summary>
     /// Fills the name-to-value map from every TSqlTokenType member, then resolves the cached tokens
     /// by name. This requires _tokensByName to be created beforehand; the enum has no SUCCESS, so
-    /// that token stays None, which no generated token has.
+    /// that token stays None, which no parsed token has.
     /// </summary>
     private void InitializeTokenHolders()
     {
