@@ -145,7 +145,7 @@ public class ExplorerNodeController
         MethodInfo objSelectedNodesChangedEventHandlerMethod = GetType().GetMethod("bcb", BindingFlags.Instance | BindingFlags.NonPublic);
         object objectExplorerService = Global.ObjectExplorerService;
         (objectExplorerService as IObjectExplorerService).GetSelectedNodes(out _, out var nodeIds);
-        var objSMOExplorerDocument = type.GetProperty("UIShell", BindingFlags.Instance | BindingFlags.Public).GetValue(objectExplorerService, null);
+        var objSMOExplorerDocument = objectExplorerService.GetType().GetProperty("UIShell", BindingFlags.Instance | BindingFlags.Public).GetValue(objectExplorerService, null);
         var component = (objSMOExplorerDocument.GetType().GetProperty("Components", BindingFlags.Instance | BindingFlags.Public).GetValue(objSMOExplorerDocument, null) as ComponentCollection).OfType<Component>()
             .Where(item => item.GetType().FullName.Contains("ObjectExplorer.VsIntegration__FS.ObjectExplorer.PublicVsIntegration__FS.NodeWrapper")).FirstOrDefault();
         if (component == null)
@@ -335,7 +335,7 @@ public class ExplorerNodeController
 
     /// <summary>
     /// Returns an empty string when no node or connection is known; otherwise MARS is appended, and
-    /// an Initial Catalog is added only when GetCurrentSchema is non-empty.
+    /// an Initial Catalog is added only when GetCurrentTypeName is non-empty.
     /// </summary>
     public string BuildConnectionString()
     {
@@ -345,9 +345,9 @@ public class ExplorerNodeController
             return "";
         }
         string text = parent.Connection.ConnectionString + "; MultipleActiveResultSets=True";
-        if (!string.IsNullOrEmpty(GetCurrentSchema()))
+        if (!string.IsNullOrEmpty(GetCurrentTypeName()))
         {
-            return text + "; Initial Catalog = " + GetCurrentSchema() + ";";
+            return text + "; Initial Catalog = " + GetCurrentTypeName() + ";";
         }
         return text;
     }
