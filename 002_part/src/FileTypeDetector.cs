@@ -176,7 +176,7 @@ public partial class FileTypeDetector
             return false;
         }
         // Ensures every byte read below lies inside the array.
-        if (headerOffset + IntConstants.fh(10) > data.Length)
+        if (headerOffset > data.Length - IntConstants.fh(10))
         {
             return false;
         }
