@@ -78,10 +78,10 @@ public class KeyShortcutForm : System.Windows.Forms.Form
         // The scope prefix is dropped so the remaining tokens match the drop-down item strings.
         var cleanMapTo = mappedTo.Replace("Global::", "");
 
-        // Any mapping containing "+" is parsed as a sequence: first chord "Mod+Key", then an
-        // optional second chord after a space. For example, "Ctrl+K Ctrl+C" gives Ctrl and K, then
+        // Any mapping containing a space is parsed as a sequence: first chord "Mod+Key", then the
+        // second chord after a space. For example, "Ctrl+K Ctrl+C" gives Ctrl and K, then
         // Ctrl and C.
-        if (cleanMapTo.Contains("+")) //sequence of chords
+        if (cleanMapTo.Contains(" ")) //sequence of chords
         {
             var choking = cleanMapTo.Split(' ');
 
