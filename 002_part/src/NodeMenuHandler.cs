@@ -135,6 +135,7 @@ public class NodeMenuHandler : IWinformsMenuHandler
 
 	private bool IsVisibleFor(NodeTypes nodeType)
 	{
+		menuItem.DropDownItems.Clear();
 		// Visible only when every flag of the clicked node type is among the allowed flags.
 		if ((allowedNodeTypes & nodeType) != nodeType)
 		{
