@@ -23,9 +23,9 @@ public sealed class RegistrySettings
 
   public static string ReadRegistryValue()
   {
-    // OpenSubKey returns null when the key is absent, which makes GetValue throw
-    // NullReferenceException here.
+    // OpenSubKey returns null when the key is absent, in which case the empty
+    // default is returned.
     using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Fabrikam Software\\SSMS-Boost10", true))
-      return registryKey.GetValue("UserId", (object) "").ToString();
+      return registryKey == null ? "" : registryKey.GetValue("UserId", (object) "").ToString();
   }
 }
