@@ -180,12 +180,12 @@ public static class Utilities
     {
       stringBuilder.Append("Exception Type: ").AppendLine(ex.GetType().ToString());
       stringBuilder.AppendLine("Exception Details").Append("Message: ").AppendLine(ex.Message);
-      // Data values are written with ToString, so a null value throws here.
+      // Data values are written with Convert.ToString, so a null value is written as empty.
       if (ex.Data.Count > 0)
       {
         stringBuilder.AppendLine("Data:");
         foreach (object key in (IEnumerable) ex.Data.Keys)
-          stringBuilder.Append("Exception Key: ").Append(key.ToString()).Append(" Value: ").AppendLine(ex.Data[key].ToString());
+          stringBuilder.Append("Exception Key: ").Append(key.ToString()).Append(" Value: ").AppendLine(Convert.ToString(ex.Data[key]));
       }
       stringBuilder.AppendLine("Stack Trace: ").AppendLine(ex.StackTrace).AppendLine();
       // Walks the whole InnerException chain, writing one block per exception, outermost first.
@@ -255,10 +255,10 @@ public static class Utilities
         {
           IPAddress ip;
           // IP addresses are kept as they are, because replacing "." with the machine name would
-          // corrupt them. Names have ".", "(local)" and "localhost" mapped to the machine name so
+          // corrupt them. Names have a bare "." host, "(local)" and "localhost" mapped to the machine name so
           // they dedupe against the registry entries.
           if (!IPAddress.TryParse(server.ServerName, out ip))
-            serverName = server.ServerName.Replace(".", Environment.MachineName).Replace("(local)", Environment.MachineName).Replace("localhost", Environment.MachineName).ToUpper();
+            serverName = (server.ServerName.StartsWith(".", StringComparison.Ordinal) && (server.ServerName.Length == 1 || server.ServerName[1] == '\\' || server.ServerName[1] == ',') ? Environment.MachineName + server.ServerName.Substring(1) : server.ServerName).Replace("(local)", Environment.MachineName).Replace("localhost", Environment.MachineName).ToUpper();
           else
             serverName = server.ServerName.ToUpper();
           if (!servers.Contains(serverName))
