@@ -117,9 +117,9 @@ public class ErrorReportForm : Form
 		{
 			entryGrid.Rows.Add(new object[3]
 			{
+				current["HelpText"].ToString(),
 				current["Message"].ToString(),
-				current["MessageDetail"].ToString(),
-				current["HelpText"].ToString()
+				current["MessageDetail"].ToString()
 			});
 		}
 	}
