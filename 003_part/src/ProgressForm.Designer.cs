@@ -380,7 +380,7 @@ public class ProgressForm : Form
     this.Margin = new System.Windows.Forms.Padding(2);
     this.MinimumSize = new System.Drawing.Size(580, 110);
     this.Name = "ProgressModalForm";
-    this.Opacity = 0D;
+    this.Opacity = 1D;
     this.ShowIcon = false;
     this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
     this.Text = "working...";
