@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Linq.Expressions;
 using System.Collections.Concurrent;
 
 public class PropertyAccessor
@@ -14,7 +15,8 @@ public class PropertyAccessor
     /// </summary>
     public static PropertyAccessor[] GetAccessors(Type type)
     {
-        return cache.GetOrAdd(type, t => t.GetProperties()
+        return cache.GetOrAdd(type, t => t.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
                     .Select(p => new PropertyAccessor
                     {
                         Name = p.Name,
@@ -24,14 +26,20 @@ public class PropertyAccessor
     }
 
     /// <summary>
-    /// Binds the getter as an open-instance delegate (declaring type to property type), so each
-    /// call skips MethodInfo.Invoke.
+    /// Binds the getter as an open-instance delegate (declaring type to property type), or as a
+    /// compiled expression for value types, so each call skips MethodInfo.Invoke.
     /// </summary>
     private static object CreateGetDelegate(PropertyInfo property)
     {
         var getMethod = property.GetGetMethod(true);
         var type1 = property.DeclaringType;
         var type2 = property.PropertyType;
+        if (type1.IsValueType)
+        {
+            var param = Expression.Parameter(typeof(object), "i");
+            var body = Expression.Convert(Expression.Property(Expression.Convert(param, type1), property), typeof(object));
+            return Expression.Lambda<Func<object, object>>(body, param).Compile();
+        }
         var delegateType = typeof(Func<,>).MakeGenericType(type1, type2);
         var getDelegate = Delegate.CreateDelegate(delegateType, getMethod);
         // The typed delegate is wrapped through a generic method because the property types are
