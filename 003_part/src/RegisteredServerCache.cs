@@ -378,6 +378,7 @@ public partial class RegisteredServerCache
         string databaseKey = (database.Server.Name + StringTable.fe(35491) + database.Name).ToLower();
 
         StreamWriter writer = null;
+        bool completed = false;
 
         if (this.persistedDatabaseNames.Contains(databaseKey))
         {
@@ -457,6 +458,7 @@ public partial class RegisteredServerCache
             }
 
             database.RecordCount = count;
+            completed = true;
         }
         catch (Exception ex)
         {
@@ -467,10 +469,15 @@ public partial class RegisteredServerCache
         }
         finally
         {
-            // The cache file is closed in every case, including cancellation and errors. Whatever
-            // rows were written up to that point stay in the file.
+            // The cache file is closed in every case, including cancellation and errors. A file
+            // left incomplete by cancellation or an error is deleted.
             if (writer != null)
+            {
                 writer.Dispose();
+
+                if (!completed)
+                    File.Delete(Path.Combine(this.cacheFolder, this.ToSafeFileName(databaseKey)));
+            }
 
             worker.SetResource(null);
         }
