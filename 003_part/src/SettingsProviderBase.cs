@@ -47,13 +47,17 @@ public abstract class SettingsProviderBase
 			writer.WriteAttributeString(StringTable.fe(38285), this.Settings.Context[(object)StringTable.fe(38272)].ToString());
 			foreach (SettingsProperty property in this.Settings.Properties)
 			{
+				if (this.Settings[property.Name] == null)
+				{
+					continue;
+				}
 				writer.WriteStartElement(StringTable.fe(38394));
 				writer.WriteStartElement(StringTable.fe(38368));
 				writer.WriteString(property.Name);
 				writer.WriteEndElement();
 				writer.WriteStartElement(StringTable.fe(38378));
 				// A StringCollection is written as one child element per entry; any other value is
-				// written as its ToString text.
+				// written as its invariant-culture text.
 				if (this.Settings[property.Name] is StringCollection)
 				{
 					foreach (string text in this.Settings[property.Name] as StringCollection)
@@ -65,8 +69,8 @@ public abstract class SettingsProviderBase
 				}
 				else
 				{
-					// A null setting value throws here, since ToString is called without a check.
-					writer.WriteString(this.Settings[property.Name].ToString());
+					// Invariant culture matches the culture used when reading the value back.
+					writer.WriteString(Convert.ToString(this.Settings[property.Name], (IFormatProvider)CultureInfo.InvariantCulture));
 				}
 				writer.WriteEndElement();
 				writer.WriteStartElement(StringTable.fe(38285));
