@@ -270,7 +270,7 @@ public partial class FormatDetector
         if (headerOffset < 0)
             return false;
 
-        if (headerOffset + ConstantTable.fi(22) > a.Length)
+        if (headerOffset > a.Length - ConstantTable.fi(22))
             return false;
 
         // Requires two specific bytes followed by two zero bytes at the header offset.
