@@ -9,6 +9,8 @@ using System.Text;
 /// </summary>
 public class CharFilterReader : StreamReader
 {
+	private int pending = -1, pendingLow = -1;
+
 	public CharFilterReader(Stream input) : base(input, true)
 	{
 	}
@@ -52,12 +54,28 @@ public class CharFilterReader : StreamReader
 	}
 	public override int Read()
 	{
+		int input;
+		if ((input = pending) != -1)
+		{
+			pending = -1;
+			return input;
+		}
+		if ((input = pendingLow) != -1)
+		{
+			pendingLow = -1;
+			return input;
+		}
 		while (true)
 		{
-			int input;
 			// End of stream (-1) is returned as is; disallowed chars are consumed and skipped.
 			if ((input = base.Read()) == -1 || IsFilteredChar(input))
 				return input;
+			else if (char.IsHighSurrogate((char)input) && char.IsLowSurrogate((char)base.Peek()))
+			{
+				// A surrogate pair is kept whole; its low half comes back from the next call.
+				pendingLow = base.Read();
+				return input;
+			}
 			else
 				continue;
 		}
@@ -65,9 +83,14 @@ public class CharFilterReader : StreamReader
 	public override int Peek()
 	{
 		int input;
+		if (pending != -1)
+			return pending;
+		if (pendingLow != -1)
+			return pendingLow;
 		// Consumes disallowed chars so the next Read() returns the value peeked here.
 		for (; (input = base.Peek()) != -1 && !IsFilteredChar(input); base.Read())
-			;
+			if (char.IsHighSurrogate((char)input))
+				return pending = Read();
 
 		return input;
 	}
