@@ -351,55 +351,55 @@ public class ExplorerNodeManager
 	}
 
 	/// <summary>
-	/// The match is exact and case-sensitive against the lowered input. Unmatched strings give
-	/// None.
+	/// The match is exact against the lowered input, so every literal is lower case. Unmatched
+	/// strings give None.
 	/// </summary>
 	public static NodeTypes ParseNodeType(string sType)
 	{
 		string curType = sType.ToLower();
 
-		if (curType == "Server")
+		if (curType == "server")
 			return NodeTypes.Server;
 
-		if (curType == "Databases")
+		if (curType == "databases")
 			return NodeTypes.Databases;
 
-		if (curType == "SystemDatabases")
+		if (curType == "systemdatabases")
 			return NodeTypes.SystemDatabases;
 
-		if (curType == "LinkedServerDatabase")
+		if (curType == "linkedserverdatabase")
 			return NodeTypes.LinkedServerDatabase;
 
-		if (curType == "Database")
+		if (curType == "database")
 			return NodeTypes.Database;
 
 		if (curType == ResourceStringLoader.GetString(21394))
 			return NodeTypes.Table;
-		if (curType == "Tables")
+		if (curType == "tables")
 			return NodeTypes.Tables;
 
-		if (curType == "View")
+		if (curType == "view")
 			return NodeTypes.View;
-		if (curType == "Views")
+		if (curType == "views")
 			return NodeTypes.Views;
 
-		if (curType == "StoredProcedures")
+		if (curType == "storedprocedures")
 			return NodeTypes.StoredProcedures;
-		if (curType == "StoredProcedure")
+		if (curType == "storedprocedure")
 			return NodeTypes.StoredProcedure;
 
-		if (curType == "UserDefinedFunction")
+		if (curType == "userdefinedfunction")
 			return NodeTypes.UDF;
-		if (curType == "Functions")
+		if (curType == "functions")
 			return NodeTypes.Functions;
 
-		if (curType == "Column")
+		if (curType == "column")
 			return NodeTypes.Column;
 
-		if (curType == "DatabaseRole")
+		if (curType == "databaserole")
 			return NodeTypes.DatabaseRole;
 
-		if (curType == "DatabaseUser")
+		if (curType == "databaseuser")
 			return NodeTypes.DatabaseUser;
 
 		return NodeTypes.None;
@@ -730,12 +730,12 @@ public class ExplorerNodeManager
 			return;
 		}
 
-		// For a restricted menu node, Parent follows every attach before the type check. An
+		// Parent follows every attach, before the type check. For a restricted menu node, an
 		// unknown node type still updates Parent but adds no menu entry.
+		branch.Parent = info.b;
 		if (branch.SupportedNodeTypes != NodeTypes.All)
 		{
 			NodeTypes newType = ParseNodeType(info.d);
-			branch.Parent = info.b;
 
 			if (newType == NodeTypes.None)
 			{
