@@ -51,7 +51,7 @@ public partial class HotkeyPickerForm : Form {
     hotkey = hotkey.Replace(Environment.NewLine, "");
     // Chord text is recognised by the "]_" joiner that UpdateHotkey writes between the two steps.
     if (hotkey.Contains("]_")) {
-      string[] chords = hotkey.Split(']');
+      string[] chords = hotkey.Split(new[] { "]_" }, StringSplitOptions.None);
       string[] parts = null;
       if (chords.Length == 1) {
         parts = chords[0].Split('.');
@@ -161,7 +161,7 @@ public partial class HotkeyPickerForm : Form {
       list.Add("");
     }
 
-    list.Add("DEL");
+    list.Add(Keys.Control.ToString());
     list.Add(Keys.Shift.ToString());
     list.Add(Keys.Alt.ToString());
     return list;
