@@ -254,10 +254,9 @@ public class PlanGraphViewer
                         // Draw the graph image above the control image
                         g.DrawImage(img, batch);
 
-                        // Shift down by the control snapshot's height so the second image starts
-                        // where the first one's height would end. The canvas height is treated as
-                        // the clipboard image's height, so the two may overlap or leave a gap.
-                        batch = new Point(batch.X, batch.Y + rightDest.Height);
+                        // Shift down by the clipboard image's height so the second image starts
+                        // where the first one ends.
+                        batch = new Point(batch.X, batch.Y + img.Height);
 
                         g.DrawImage(rightDest, batch);
                     }
