@@ -140,7 +140,7 @@ public class ProgressForm : Form
         if (!hidden)
         {
             // DoEvents lets the form paint before the worker starts.
-            base.Show(i.e);
+            base.Show(ServiceLocator.MainShellWindow);
             Application.DoEvents();
         }
         this.worker.RunWorkerAsync();
