@@ -48,7 +48,8 @@ public class PropertyAccessor
     public static PropertyAccessor[] GetAccessors(Type type)
     {
         return cache.GetOrAdd(type, targetType =>
-                targetType.GetProperties().Select(property => new
+                targetType.GetProperties().Where(property => property.GetIndexParameters().Length == 0)
+                .Select(property => new
                 {
                     Name = property.Name,
                     Info = property
@@ -78,6 +79,10 @@ public class PropertyAccessor
 
         var classType = property.DeclaringType;
         var propType = property.PropertyType;
+
+        // Static getters and struct instance getters cannot bind as Func<TClass, TResult>.
+        if (classType.IsValueType || getMethod.IsStatic)
+            return target => property.GetValue(target, null);
 
         // Binding the getter as a typed delegate avoids reflection on each read; a property
         // without a get method leaves getMethod null and this call throws.
