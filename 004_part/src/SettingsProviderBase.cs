@@ -67,7 +67,7 @@ public abstract class SettingsProviderBase
 			else
 			{
 				// Throws NullReferenceException if a setting value is null.
-				writer.WriteString(this.Settings[settingsProperty.Name].ToString());
+				writer.WriteString(Convert.ToString(this.Settings[settingsProperty.Name], CultureInfo.InvariantCulture));
 			}
 			writer.WriteEndElement();
 			writer.WriteStartElement(ResourceStringLoader.GetString(30518));
