@@ -90,7 +90,7 @@ public class TabGridSearcher
                 List<int> existingColumnIndices = null;
 
                 // With keepSelection, only columns that already hold a selected cell are searched;
-                // OriginalX is compared with storage indices.
+                // OriginalX is compared with on-screen column indices.
                 if (keepSelection)
                     existingColumnIndices = grid.SelectedCells.OfType<BlockOfCells>().Select(x => x.OriginalX).Distinct().ToList();
 
@@ -112,7 +112,7 @@ public class TabGridSearcher
                     {
                         if (existingColumnIndices != null)
                         {
-                            if (!existingColumnIndices.Contains(col))
+                            if (!existingColumnIndices.Contains(grid.GetUIColumnIndexByStorageIndex(col)))
                                 continue;
                         }
 
