@@ -97,12 +97,13 @@ public partial class CommandEventBinder
             foreach (ECommand command in (commands))
             {
                 string line = "";
+                string name = "";
 
                 // A command whose properties throw is still written, with the error message, so
                 // one bad entry does not stop the export.
                 try
                 {
-                    var name = command.Name;
+                    name = command.Name;
                     var guid = command.Guid;
                     var id = command.ID;
 
@@ -110,7 +111,7 @@ public partial class CommandEventBinder
                 }
                 catch (Exception ex)
                 {
-                    line = "Name: " + command.Name + "\r\nError: " + ex.Message;
+                    line = "Name: " + name + "\r\nError: " + ex.Message;
                     Console.WriteLine("Error: " + ex.Message);
                 }
 
