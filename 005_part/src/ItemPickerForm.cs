@@ -84,15 +84,10 @@ public partial class ItemPickerForm : Form
 
     private void _grid_KeyDown (object sender, KeyEventArgs e)
     {
-        // Navigation keys are marked handled on KeyDown, so the grid's own cursor movement is
-        // suppressed for them.
+        // Enter is marked handled on KeyDown, so the grid does not move the current cell before
+        // KeyUp reads it. Navigation keys keep the grid's own cursor movement.
         switch (e.KeyCode) {
-        case Keys.Up:
-        case Keys.Down:
-        case Keys.Home:
-        case Keys.End:
-        case Keys.PageUp:
-        case Keys.PageDown:
+        case Keys.Enter:
             e.Handled = true;
             break;
         }
