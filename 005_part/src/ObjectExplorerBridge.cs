@@ -111,7 +111,7 @@ public partial class ObjectExplorerBridge
         nodeTypeNames[LookupNodeType(174)] = StringResolver.ResolveString(7170);
         nodeTypeNames[LookupNodeType(41)] = StringResolver.ResolveString(7340);
         // The menu node starts with AllowedNodeTypes = All. While it stays All, NotifyNodeChanged
-        // never updates its Parent.
+        // updates its Parent without filtering by node type.
         currentNode = new ExplorerMenuNode(StringResolver.ResolveString(7383), NodeTypes.All);
         // The order matters: HookContextChanges can throw when no ContextService is found, and
         // that aborts construction before RegisterTreeEvents runs.
@@ -480,11 +480,11 @@ public partial class ObjectExplorerBridge
         // The copy is what gets modified, so setting the database below does not change the
         // connection held by the explorer.
         UIConnectionInfo uiconn = (connectionLookupMethod.Invoke(null, new object[] { parent }) as UIConnectionInfo).Copy();
-        // When no database is set, the name from the URN's Server segment (GetCurrentOwnerName) is
+        // When no database is set, the name from the URN's Database segment (GetCurrentSchemaName) is
         // used as the database name. Nothing changes when that name is empty too.
         if (String.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uiconn)))
         {
-            String ownerName = this.GetCurrentOwnerName();
+            String ownerName = this.GetCurrentSchemaName();
             if (!String.IsNullOrEmpty(ownerName)) UIConnectionInfoUtil.SetDatabaseName(uiconn, ownerName);
         }
         return uiconn;
@@ -503,10 +503,10 @@ public partial class ObjectExplorerBridge
 
         // Parent is updated before the None check. Even an unrecognised node becomes the context
         // for the Get* methods, but the menu is not attached for it.
+        currentNode.Parent = node.Information;
         if (currentNode.AllowedNodeTypes != NodeTypes.All)
         {
             var nodeType = ParseNodeType(node.UrnPath);
-            currentNode.Parent = node.Information;
             if (nodeType == NodeTypes.None) return;
         }
 
