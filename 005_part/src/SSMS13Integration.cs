@@ -197,7 +197,7 @@ public class ObjectExplorerConnector
         if (withMarkers)
             objectExplorerPathLastTry.Push(this.pathMarker);
         Urn parent = urn.Parent;
-        do
+        while (parent != null)
         {
             if (parent.Parent != null)
             {
@@ -207,7 +207,6 @@ public class ObjectExplorerConnector
             }
             parent = parent.Parent;
         }
-        while (parent != null);
     }
     /// <summary>
     /// Walks the pushed path from the outermost ancestor inward until a node has no tree node yet,
