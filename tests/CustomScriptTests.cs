@@ -68,6 +68,8 @@ public class CustomScriptTests
 
         WithHost((host, connector) =>
         {
+            // The node menu, opened once before the page, shows both scripts.
+            Assert.Equal(2, ((ToolStripMenuItem)NodeMenuItem(host, host.Explorer.Nodes[0], "Custom Scripts")).DropDownItems.Count);
             var popup = host.MenuBar.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "55263");
             WhenOpen("ScriptSettingsForm", dialog =>
             {

@@ -136,6 +136,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 		// recursively.
 		foreach (ExplorerMenuNode item in this.subMenuItems)
 		{
+			item.containerMenu.DropDownItems.Clear();
 			if (item.CanWorkOnType(workingType))
 			{
 				this.containerMenu.DropDownItems.Add(item.containerMenu);
