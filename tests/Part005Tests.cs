@@ -419,5 +419,41 @@ public class Part005Tests
         });
     }
 
+    [Fact]
+    public void ASettingsGroupWithAnUnsetValueRoundTripsUnderACommaDecimalCulture()
+    {
+        WithHost((host, connector) =>
+        {
+            var feature = connector.Handlers.OfType<CommandBarManager>().Single();
+            var settings = feature.Settings;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            object formats = settings["DateTimeFormats"], size = settings["MaxBinarySize"];
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                settings["DateTimeFormats"] = null;   // a string list with no value
+                settings["MaxBinarySize"] = 2.5m;
+                var text = new StringWriter();
+                using (var writer = new XmlTextWriter(text))
+                {
+                    writer.WriteStartElement("Settings");
+                    feature.WriteXml(writer);
+                    writer.WriteEndElement();
+                }
+                settings["MaxBinarySize"] = 5m;
+                var doc = new XmlDocument();
+                doc.LoadXml(text.ToString());
+                feature.ReadXml(doc);
+                Assert.Equal(2.5m, settings["MaxBinarySize"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                settings["DateTimeFormats"] = formats;
+                settings["MaxBinarySize"] = size;
+            }
+        });
+    }
+
     static StringCollection Strings(params string[] items) { var s = new StringCollection(); s.AddRange(items); return s; }
 }

@@ -57,6 +57,8 @@ public abstract partial class SettingsSerializer
 
         foreach (SettingsProperty prop in settings.Properties)
         {
+            if (settings[prop.Name] == null) continue;
+
             // A string list is written as one Item element per entry, so it can be read back item
             // by item instead of as a single text value.
             if (settings[prop.Name] is System.Collections.Specialized.StringCollection)
@@ -87,7 +89,7 @@ public abstract partial class SettingsSerializer
                 xmlWriter.WriteString(prop.Name);
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("Value");
-                xmlWriter.WriteString(settings[prop.Name].ToString());
+                xmlWriter.WriteString(Convert.ToString(settings[prop.Name], System.Globalization.CultureInfo.InvariantCulture));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("Name");
                 // The type's assembly-qualified name lets ReadXml pick the target type for
