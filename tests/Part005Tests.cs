@@ -213,6 +213,9 @@ public class Part005Tests
             Assert.Equal(1, tabs.GridTabHost.FindMatchingCells(@"^select \d$", MatchMode.RegEx, TabGridHost.SearchScope.Cells, false).Single().Value.OriginalY);
             // Storage column 0 holds the row numbers and is not searched.
             Assert.Empty(tabs.GridTabHost.FindMatchingCells("1", MatchMode.WholeColumn, TabGridHost.SearchScope.Cells, false));
+            // Within a selected block over both columns every column of the block is searched.
+            host.Queries[0].Results.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 0) { Width = 2, Height = 2 });
+            Assert.Equal(2, tabs.GridTabHost.FindMatchingCells("select", MatchMode.AnyColumn, TabGridHost.SearchScope.Cells, true).Count);
             Assert.Null(connector.Watcher.GetTabForDocument(null));
         });
     }

@@ -129,7 +129,7 @@ public partial class TabGridHost
                     // are ignored, so every row of those columns is searched.
                     selectedColumns = grid.SelectedCells
                                           .OfType<BlockOfCells>()
-                                          .Select(x => x.OriginalX)
+                                          .SelectMany(x => Enumerable.Range(x.X, x.Width))
                                           .Distinct()
                                           .ToList();
                 }
