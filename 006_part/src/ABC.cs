@@ -160,6 +160,8 @@ public abstract class SettingsXmlSerializerBase
         w.WriteAttributeString("context", this.AppSettings.Context["GroupName"].ToString());
         foreach (SettingsProperty item in this.AppSettings.Properties)
         {
+            if (this.AppSettings[item.Name] == null)
+                continue;
             w.WriteStartElement("setting");
             w.WriteStartElement("name");
             w.WriteString(item.Name);
