@@ -143,6 +143,10 @@ public class CommentAwareReader : StreamReader
    throw new ArgumentException();
   }
   int read = 0;
+  if (count == 0)
+  {
+   return read;
+  }
   while (true)
   {
    int num = this.Read();
