@@ -194,7 +194,7 @@ public partial class ConnectionCatalog
     ConnectionCatalog.ObjectRecord previous = new ConnectionCatalog.ObjectRecord();
     Dictionary<string, ConnectionCallback> byName = new Dictionary<string, ConnectionCallback>();
     Dictionary<int, ConnectionCallback> byId = new Dictionary<int, ConnectionCallback>();
-    string fileName = this.ToSafeFileName(database.server.Name + "_" + database.Name);
+    string fileName = this.ToSafeFileName(database.server.Name + "." + database.Name);
     string path = Path.Combine(this.folder, fileName);
     if (!File.Exists(path))
       return false;
@@ -292,6 +292,7 @@ public partial class ConnectionCatalog
     StreamWriter writer = null;
     ConnectionCatalog.ObjectRecord previous = new ConnectionCatalog.ObjectRecord();
     int count = 0;
+    bool completed = false;
     // The result is written to the compressed file only when server.database, in lower case, is in
     // the list set by LoadExcludedNames.
     if (this.excludedNames.Contains(lower))
@@ -368,6 +369,7 @@ public partial class ConnectionCatalog
           conn.Dispose();
       }
       database.RowCount = count;
+      completed = true;
     }
     catch (Exception ex)
     {
@@ -378,7 +380,11 @@ public partial class ConnectionCatalog
     finally
     {
       if (writer != null)
+      {
         writer.Dispose();
+        if (!completed)
+          File.Delete(Path.Combine(this.folder, this.ToSafeFileName(lower)));
+      }
       // The command is released from the worker so a later cancel cannot reach a disposed command.
       worker.SetResource(null);
     }
@@ -395,7 +401,7 @@ public partial class ConnectionCatalog
     int num = 0;
     // Consecutive rows with the same Id share one item, so rows must arrive grouped by Id; a later
     // non-adjacent repeat creates a second item and overwrites byId for that Id.
-    if (record.Id != previous.Id)
+    if (record.Id != previous.Id || !byId.ContainsKey(record.Id))
     {
       if (!byName.ContainsKey(record.Name))
       {
