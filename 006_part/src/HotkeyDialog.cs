@@ -81,13 +81,13 @@ public class HotkeyDialog : Form
     private void ApplyFilterText(string c, string t)
     {
         this.FC_Text.Text = c;
-        if (t == "") { return; }
+        if (t == "") { this.ToggleBasicAdvMode(false); return; }
         t = t.Replace("-", "");
-        // Any colon sends the text down the sequence path. Only colon-free text reaches the
-        // single-key branch.
-        if (t.Contains(":"))
+        // A space left by the step separator sends the text down the sequence path. Text
+        // without one reaches the single-key branch.
+        if (t.Contains(" "))
         {
-            string[] ss = t.Split(' ');
+            string[] ss = t.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             string[] y = ss[0].Split(':');
             FC_TypeThreeA.SelectedItem = y[0]; FC_TypeOne.SelectedItem = y[1];
             if (ss.Length != 1)
