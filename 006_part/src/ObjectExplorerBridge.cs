@@ -679,6 +679,7 @@ public class ObjectExplorerBridge
         // Find appropriate node type
         //--
         NodeTypes lenum_ThisNodeType = this.Selection.AllowedNodeTypes;
+        this.Selection.Parent = a_NodeContext.NodeInfo;
 
         // li_NodeType is always -1, so this branch runs unless AllowedNodeTypes equals All, whose
         // value as a long is also -1. Selection is built with All, so by default the branch is
