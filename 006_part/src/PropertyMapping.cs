@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 
 /// <summary>
-/// Builds and caches one boxed getter delegate per public property of a type, so values are read
+/// Builds and caches one boxed getter delegate per public non-indexed instance property of a type, so values are read
 /// without per-call reflection.
 /// </summary>
 public class PropertyMapping
@@ -25,7 +25,7 @@ public class PropertyMapping
     {
         // GetOrAdd may run the factory twice under a race; only one array is kept, and the type is
         // reflected only on first use.
-        return PropertyHelpersCache.GetOrAdd(type, x => x.GetProperties().Select(CreateMapping).ToArray());
+        return PropertyHelpersCache.GetOrAdd(type, x => x.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0).Select(CreateMapping).ToArray());
     }
 
     private static PropertyMapping CreateMapping(PropertyInfo property)
