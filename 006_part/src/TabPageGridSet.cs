@@ -92,7 +92,7 @@ public class TabPageGridSet
             while (enumerator.MoveNext())
             {
                 GridControl m_GridControl = enumerator.Current;
-                typeof(GridControl).GetField("selectedCellFont", BindingFlags.Static | BindingFlags.Public).SetValue(m_GridControl, new SolidBrush(Color.FromArgb(177, 178, 177)));
+                typeof(GridControl).GetField("m_selectionFillColor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m_GridControl, new SolidBrush(Color.FromArgb(177, 178, 177)));
                 BlockOfCellsCollection m_SelectedCellsA = new BlockOfCellsCollection();
                 if (option == SearchOption.BY_COLUMN)
                 {
