@@ -257,6 +257,7 @@ public class WorkerForm : Form
 		else {
 			// Without the close option the form stays open after finishing and takes focus so the
 			// user sees the result.
+			this.SetWorkingState(false);
 			this.Focus();
 		} // (else)
 	} // ()
