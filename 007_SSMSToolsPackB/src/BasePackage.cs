@@ -191,7 +191,7 @@ public abstract partial class SettingsStoreBase
             writer.WriteStartElement(CT_ATTVALUE);
 
             // A StringCollection is written as one child "value" element per string so LoadFromXml
-            // can rebuild it. Any other type is written as its ToString text.
+            // can rebuild it. Any other type is written as its invariant-culture text.
             if (Settings[pro.Name] is StringCollection)
             {
                 foreach (string _strValeur in (StringCollection)Settings[pro.Name])
@@ -203,13 +203,12 @@ public abstract partial class SettingsStoreBase
             }
             else
             {
-                writer.WriteString(Settings[pro.Name].ToString());
+                writer.WriteString(Convert.ToString(Settings[pro.Name], System.Globalization.CultureInfo.InvariantCulture));
             }
             writer.WriteEndElement();
             writer.WriteStartElement(CT_ATTNAME);
             // The assembly-qualified type name written here is what LoadFromXml passes to
-            // Type.GetType to pick the conversion. A null setting value throws here and at the
-            // ToString call above.
+            // Type.GetType to pick the conversion. A null setting value throws here.
             writer.WriteString(Settings[pro.Name].GetType().AssemblyQualifiedName);
             writer.WriteEndElement();
             writer.WriteEndElement();
