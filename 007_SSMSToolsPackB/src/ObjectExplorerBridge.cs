@@ -462,7 +462,8 @@ public class ObjectExplorerBridge
 
     public string GetSelectedDatabaseName()
     {
-        string name = SqlHelper.GetConnectionString(GetConnectionInfo());
+        UIConnectionInfo uiConn = GetConnectionInfo();
+        string name = uiConn != null ? UIConnectionInfoUtil.GetDatabaseName(uiConn) : null;
         // Callers always receive a string, never null.
         if (name == null) name = "";
         return name;
@@ -484,11 +485,11 @@ public class ObjectExplorerBridge
         // The connection is copied so that setting a database name below does not change the
         // connection held by the explorer node.
         UIConnectionInfo uiConn = (dGetItsUiConnMethod.Invoke(null, new object[] { m_oCurrentNode.Parent }) as UIConnectionInfo).Copy();
-        // When the connection names no database, the value from GetParentSchema is used as a
+        // When the connection names no database, the value from GetParentDatabaseName is used as a
         // fallback, but only if that value is non-empty.
         if (string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uiConn)))
         {
-            string dbName = GetParentSchema();
+            string dbName = GetParentDatabaseName();
             if (!string.IsNullOrEmpty(dbName))
                 UIConnectionInfoUtil.SetDatabaseName(uiConn, dbName);
         }
@@ -507,17 +508,17 @@ public class ObjectExplorerBridge
 
     /// <summary>
     /// Node types are only parsed while the menu node is restricted (AllowedNodeTypes is not All,
-    /// i.e. not -1). In that case Parent is updated before the None check, so Parent follows every
+    /// i.e. not -1). Parent is updated before any check, so Parent follows every
     /// selection, even a node this add-in does not support.
     /// </summary>
     public void AttachNode(ExplorerNode a_oNode)
     {
         if (a_oNode == null) return;
 
+        m_oCurrentNode.Parent = a_oNode.NodeInformation;
         if ((long)m_oCurrentNode.AllowedNodeTypes != -1L)
         {
             NodeTypes nodeType = ParseNodeType(a_oNode.UrnPath);
-            m_oCurrentNode.Parent = a_oNode.NodeInformation;
             if (nodeType == NodeTypes.None) return;
         }
 
