@@ -19,7 +19,7 @@ public class PropertyAccessor
     public static PropertyAccessor[] GetAccessors(Type type)
     {
         // Each type is scanned only once; later calls return the same cached array.
-        return _cache.GetOrAdd(type, t => type.GetProperties().Select(Create).ToArray());
+        return _cache.GetOrAdd(type, t => type.GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(Create).ToArray());
     }
 
     private static PropertyAccessor Create(PropertyInfo property)
@@ -29,6 +29,12 @@ public class PropertyAccessor
         MethodInfo getMethod = property.GetGetMethod(true);
         Type declaringType = property.DeclaringType;
         Type propertyType = property.PropertyType;
+
+        // Static getters and getters on value types cannot be opened as Func<TClass, TResult>.
+        if (getMethod != null && (getMethod.IsStatic || declaringType.IsValueType))
+        {
+            return new PropertyAccessor { Name = property.Name, Getter = instance => getMethod.Invoke(instance, null) };
+        }
 
         // Opens a strongly typed delegate over the getter, whose first argument is the instance.
         Delegate getterDelegate = Delegate.CreateDelegate(typeof(Func<,>).MakeGenericType(declaringType, propertyType), getMethod);
