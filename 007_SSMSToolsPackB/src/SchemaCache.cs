@@ -127,7 +127,10 @@ public partial class SchemaCache
 
 		internal void AddObject(string name, ResourceNode node)
 		{
-			objects.f(name.ToLower(), node);
+			lock (syncRoot)
+			{
+				objects.f(name.ToLower(), node);
+			}
 		}
 
 		/// <summary>
@@ -137,7 +140,11 @@ public partial class SchemaCache
 		/// </summary>
 		internal IEnumerable<ResourceNode> FindObjects(string name, bool matchPrefix, params string[] parentNames)
 		{
-			var matches = objects.a(name.ToLower(), matchPrefix);
+			IEnumerable<ResourceNode> matches;
+			lock (syncRoot)
+			{
+				matches = objects.a(name.ToLower(), matchPrefix).ToList();
+			}
 			if (!matches.Any())
 			{
 				return matches;
@@ -407,7 +414,7 @@ public partial class SchemaCache
 		}
 		// Dropping the entry first makes QueueLoad load the database again instead of keeping the
 		// old objects.
-		RegisterConnection(connectionInfo, serverName, databaseName);
+		RegisterConnection(connectionInfo, serverName ?? "", databaseName ?? "");
 		var request = new ConnectionRequest();
 		request.TextView = addIn.Settings.k;
 		request.ConnectionInfo = connectionInfo;
@@ -647,12 +654,15 @@ public partial class SchemaCache
 		var previous = new ObjectRecord();
 		var cacheKey = string.Concat(database.server.Name, "_", database.Name).ToLower();
 		StreamWriter streamWriter = null;
+		string cachePath = null;
+		var completed = false;
 		if (persistedDatabases.Contains(cacheKey))
 		{
 			var fileName = ToSafeFileName(cacheKey);
 			// The file is written only for databases listed in Configure, using the same name
 			// scheme LoadFromFile reads.
-			streamWriter = new StreamWriter(new GZipStream(File.Create(Path.Combine(cacheFolder, fileName)), CompressionMode.Compress));
+			cachePath = Path.Combine(cacheFolder, fileName);
+			streamWriter = new StreamWriter(new GZipStream(File.Create(cachePath), CompressionMode.Compress));
 		}
 		var objectsByName = new Dictionary<string, ResourceNode>();
 		var objectsById = new Dictionary<int, ResourceNode>();
@@ -718,6 +728,7 @@ public partial class SchemaCache
 				}
 			}
 			database.RecordCount = recordCount;
+			completed = true;
 		}
 		catch (Exception ex)
 		{
@@ -730,6 +741,10 @@ public partial class SchemaCache
 			if (streamWriter != null)
 			{
 				streamWriter.Dispose();
+				if (!completed)
+				{
+					File.Delete(cachePath);
+				}
 			}
 			worker.AttachResource(null);
 		}
