@@ -398,7 +398,7 @@ public class ScriptWindowManager
             if (VsServices.VsMonitorSelection == null)
                 return null;
 
-            VsServices.VsMonitorSelection.GetCurrentElementValue(5, ref _params0);
+            VsServices.VsMonitorSelection.GetCurrentElementValue(2, ref _params0);
 
             return _params0 as Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame;
         }
