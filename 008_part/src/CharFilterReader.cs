@@ -5,6 +5,9 @@ using System.IO;
 
 public class CharFilterReader : StreamReader
 {
+  private int heldHigh = -1;
+  private bool lowFollows;
+
   public CharFilterReader( Stream stream ) : base( stream, true )
   {
   }
@@ -62,6 +65,13 @@ public class CharFilterReader : StreamReader
   public override int Read()
   {
     int ch;
+    if( heldHigh != -1 )
+    {
+      ch = heldHigh;
+      heldHigh = -1;
+      lowFollows = true;
+      return ch;
+    }
     while( true )
     {
       int next = base.Read();
@@ -70,7 +80,22 @@ public class CharFilterReader : StreamReader
       {
         break;
       }
-      // Each UTF-16 unit is tested alone, so surrogate halves (U+D800–U+DFFF) are dropped.
+      if( lowFollows )
+      {
+        lowFollows = false;
+        return ch;
+      }
+      // Surrogate halves (U+D800–U+DFFF) are kept only as a high surrogate followed by a low one.
+      if( char.IsHighSurrogate( (char)ch ) )
+      {
+        int low = base.Peek();
+        if( low != -1 && char.IsLowSurrogate( (char)low ) )
+        {
+          lowFollows = true;
+          return ch;
+        }
+        continue;
+      }
       if( CharFilterReader.IsXmlChar( ch ) )
       {
         return ch;
@@ -85,9 +110,24 @@ public class CharFilterReader : StreamReader
   public override int Peek()
   {
     int ch;
+    if( heldHigh != -1 )
+      return heldHigh;
+    if( lowFollows )
+      return base.Peek();
     for( ; ; )
     {
       ch = base.Peek();
+      if( ch != -1 && char.IsHighSurrogate( (char)ch ) )
+      {
+        base.Read();
+        int low = base.Peek();
+        if( low != -1 && char.IsLowSurrogate( (char)low ) )
+        {
+          heldHigh = ch;
+          break;
+        }
+        continue;
+      }
       // End of stream (-1) fails the test and is returned through the Read branch.
       if( CharFilterReader.IsXmlChar( ch ) )
         break;
@@ -109,7 +149,7 @@ public class CharFilterReader : StreamReader
       throw new ArgumentException();
 
     int i = 0;
-    while( true )
+    while( i < count )
     {
       int c = Read();
       if( c == -1 )
@@ -118,7 +158,7 @@ public class CharFilterReader : StreamReader
       buffer[ index + i ] = (char)c;
       i += 1;
 
-      // Stops once count characters are stored, so count 0 still reads and stores one character.
+      // Stops once count characters are stored; count 0 reads nothing.
       if( i >= count )
         break;
     }
