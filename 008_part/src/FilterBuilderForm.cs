@@ -99,6 +99,7 @@ public class FilterBuilderForm : Form
 		descriptionLabel.Text = title;
 		if (hotkey == "")
 		{
+			SetChordMode(chordRadioButton.Checked);
 			return;
 		}
 		hotkey = hotkey.Replace(StringVault.LookupString(15759), "");
