@@ -106,7 +106,7 @@ public class GridPageHelper
       {
         List<int> selRange = null;
         if (limitToSelection)
-          selRange = grid.SelectedCells.OfType<BlockOfCells>().Select(a => a.OriginalX).Distinct().ToList();
+          selRange = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(a => Enumerable.Range(a.X, a.Right - a.X + 1)).Distinct().ToList();
 
         // Clears the current selection so that only the new matches end up highlighted.
         try { grid.SelectedCells = blockOfCells; }
@@ -122,7 +122,7 @@ public class GridPageHelper
           for (var col = 1; col < colEnd; col++)
           {
             if (selRange != null)
-              if (!selRange.Contains(col)) continue;
+              if (!selRange.Contains(grid.GetUIColumnIndexByStorageIndex(col))) continue;
             var cellData = grid.GridStorage.GetCellDataAsString(rows, col);
             if (!this.MatchText(cellData, findWhat, search)) continue;
 
