@@ -136,7 +136,7 @@ public class ObjectExplorerConnector {
 			pathStack.Push((object)expandMarker);
 		}
 		Microsoft.SqlServer.Management.Sdk.Sfc.Urn parent = urn.Parent;
-		do {
+		while (parent != (Microsoft.SqlServer.Management.Sdk.Sfc.Urn)null) {
 			if (parent.Parent != (Microsoft.SqlServer.Management.Sdk.Sfc.Urn)null) {
 				pathStack.Push((object)parent.Value);
 				if (withMarkers) {
@@ -144,7 +144,7 @@ public class ObjectExplorerConnector {
 				}
 			}
 			parent = parent.Parent;
-		} while (parent != (Microsoft.SqlServer.Management.Sdk.Sfc.Urn)null);
+		}
 	}
 
 	private void ProcessPathStack() {
