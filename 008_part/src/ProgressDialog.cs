@@ -504,7 +504,7 @@ public class ProgressDialog : Form
         this.Margin = new Padding(2, 2, 2, 2);
         this.MinimumSize = new System.Drawing.Size(477, 169);
         this.Name = "ProgressForm";
-        this.Opacity = 0D;
+        this.Opacity = 1D;
         this.ShowIcon = false;
         this.StartPosition = FormStartPosition.Manual;
         this.Text = "ProgressForm";
