@@ -57,8 +57,14 @@ public class PropertyAccessor {
 			System.Type declaringType = property.DeclaringType;
 			System.Type propertyType = property.PropertyType;
 			// Binding an open-instance getter to Func<Declaring, Property> needs an instance
-			// getter. A static or write-only property leaves no such method to bind, so building
-			// the accessors for that type fails.
+			// getter. A static or write-only property leaves no such method to bind, so those,
+			// indexers and getters on value types are read through reflection instead.
+			if (getMethod == null || getMethod.IsStatic || declaringType.IsValueType || property.GetIndexParameters().Length != 0) {
+				return new PropertyAccessor() {
+					Name = property.Name,
+					Getter = new System.Func<object, object>(target => property.GetValue(target, null))
+				};
+			}
 			System.Delegate typedGetter = System.Delegate.CreateDelegate(typeof(System.Func<,>).MakeGenericType(new System.Type[] { declaringType, propertyType }), getMethod);
 			System.Reflection.MethodInfo invoker = callInnerDelegateMethod.MakeGenericMethod(new System.Type[] { declaringType, propertyType });
 			System.Func<object, object> untypedGetter = (System.Func<object, object>)invoker.Invoke(null, new object[] { typedGetter });
