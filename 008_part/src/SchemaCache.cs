@@ -87,7 +87,7 @@ public partial class SchemaCache
     }
 
     public bool RefreshServer(UIConnectionInfo connectionInfo) {
-        return this.RefreshDatabase(connectionInfo, null, null);
+        return this.RefreshDatabase(connectionInfo, "", "");
     }
 
     /// <summary>
@@ -297,10 +297,13 @@ public partial class SchemaCache
         var previous = new SqlObjectRecord();
         int count = 0;
         StreamWriter writer = null;
+        string cachePath = null;
+        bool completed = false;
         // File.Create truncates any existing cache file before the query runs.
         if (this.cachedNames.Contains(key)) {
             string fileName = this.ToCacheFileName(key);
-            writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(this.cacheFolder, fileName)), CompressionMode.Compress));
+            cachePath = Path.Combine(this.cacheFolder, fileName);
+            writer = new StreamWriter(new GZipStream(File.Create(cachePath), CompressionMode.Compress));
         }
         var parents = new Dictionary<string, TreeNode2>();
         var nodesById = new Dictionary<int, TreeNode2>();
@@ -351,6 +354,7 @@ public partial class SchemaCache
                 }
             }
             database.ObjectCount = count;
+            completed = true;
         }
         catch (Exception ex) {
             database.Reset();
@@ -358,8 +362,11 @@ public partial class SchemaCache
             throw;
         }
         finally {
-            if (writer != null)
+            if (writer != null) {
                 writer.Dispose();
+                if (!completed)
+                    File.Delete(cachePath);
+            }
             worker.SetCommand(null);
         }
         return true;
