@@ -155,9 +155,10 @@ public class SelectionForm : Form
 
     private void ResizeWindow(object sender, EventArgs e)
     {
-        // First throws when the list is empty, so items must be added before the form loads.
-        TreeNode2 stringMax = (from t in items orderby t.Path.Length descending select t).First<TreeNode2>();
+        // With an empty list there is no longest path, so only the height is adjusted.
+        TreeNode2 stringMax = (from t in items orderby t.Path.Length descending select t).FirstOrDefault<TreeNode2>();
 
+        if (stringMax != null)
         using (Graphics g = grid.CreateGraphics())
         {
             // width of the text is the width of the column
