@@ -49,6 +49,10 @@ public abstract class SettingsSerializerBase
 		writer.WriteAttributeString(StringVault.LookupString(13758), Settings.Context[(object)StringVault.LookupString(13731)].ToString());
 		foreach (SettingsProperty property in Settings.Properties)
 		{
+			if (Settings[property.Name] == null)
+			{
+				continue;
+			}
 			writer.WriteStartElement(StringVault.LookupString(13779));
 			writer.WriteStartElement(StringVault.LookupString(13763));
 			writer.WriteString(property.Name);
@@ -68,12 +72,11 @@ public abstract class SettingsSerializerBase
 			}
 			else
 			{
-				writer.WriteString(Settings[property.Name].ToString());
+				writer.WriteString(Convert.ToString(Settings[property.Name], CultureInfo.InvariantCulture));
 			}
 			writer.WriteEndElement();
 			writer.WriteStartElement(StringVault.LookupString(13758));
-			// The runtime type name is stored so the value can be converted back when read; a null
-			// setting value throws here.
+			// The runtime type name is stored so the value can be converted back when read.
 			writer.WriteString(Settings[property.Name].GetType().AssemblyQualifiedName);
 			writer.WriteEndElement();
 			writer.WriteEndElement();
