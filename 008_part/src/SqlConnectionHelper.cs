@@ -140,7 +140,7 @@ public static class SqlConnectionHelper {
                 String myName = WindowsIdentity.GetCurrent().Name;
 
                 if (connectionInfo.UserName == myName) {
-                    xmlNode.SelectSingleNode("DataSource/SODesignation").InnerText = myName;
+                    xmlDocument.SelectSingleNode("DataSource/SODesignation").InnerText = myName;
                 }
             }
             result = xmlDocument.OuterXml.ToString();
