@@ -39,15 +39,15 @@ public class TabPageLocator
     TabPage tabPageMessages =
       _ssmsTabControl.TabPages.Cast<TabPage>().Where(a => a.GetType().Name == "MessagesPage").FirstOrDefault();
 
-    // GridPage wraps the page named MessagesPage and SecondaryPage the page named ResultsPage, so
+    // GridPage wraps the page named ResultsPage and SecondaryPage the page named MessagesPage, so
     // callers must check both for null.
     if(tabPageMessages != null)
-      _gridPage = new GridPageHelper(tabPageMessages);
+      _secondaryPage = new TabPageWrapper(tabPageMessages);
 
     TabPage tabPageResults =
       _ssmsTabControl.TabPages.Cast<TabPage>().Where(a => a.GetType().Name == "ResultsPage").FirstOrDefault();
 
     if(tabPageResults != null)
-      _secondaryPage = new TabPageWrapper(tabPageResults);
+      _gridPage = new GridPageHelper(tabPageResults);
   }
 }
