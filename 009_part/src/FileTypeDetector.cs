@@ -192,7 +192,7 @@ public partial class FileTypeDetector
 
         // Only the four "PE\0\0" bytes are compared below, so this length check is stricter than
         // it needs to be.
-        if ((peOffset + 6) > fileBytes.Length)
+        if (peOffset > (fileBytes.Length - 6))
         {
             return false;
         }
