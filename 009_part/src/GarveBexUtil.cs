@@ -234,7 +234,11 @@ public static partial class GarveBexUtil
 		{
 			foreach (DataRow row in dataTable.Rows)
 			{
-				list.Add(row["Server"].ToString().ToUpper());
+				string text2 = row["Name"].ToString().ToUpper();
+				if (!list.Contains(text2))
+				{
+					list.Add(text2);
+				}
 			}
 		}
 		// On a 64-bit OS the 32-bit registry view is opened explicitly, because the key is read
@@ -372,8 +376,8 @@ public static partial class GarveBexUtil
 
 	public static Stream CompressStream(Stream source)
 	{
-		using MemoryStream memoryStream = new MemoryStream();
-		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress))
+		MemoryStream memoryStream = new MemoryStream();
+		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true))
 		{
 			byte[] array = new byte[4096];
 			int num;
@@ -382,6 +386,7 @@ public static partial class GarveBexUtil
 				deflateStream.Write(array, 0, num);
 			}
 		}
+		memoryStream.Position = 0L;
 		return memoryStream;
 	}
 
