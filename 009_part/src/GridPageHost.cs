@@ -93,7 +93,7 @@ public class GridPageHost
                 {
                     // The selected columns are captured before the selection is cleared below, or
                     // they would be lost.
-                    selectedColumns = GridControl.SelectedCells.OfType<BlockOfCells>().Select(_ => _.OriginalX).Distinct().ToList();
+                    selectedColumns = GridControl.SelectedCells.OfType<BlockOfCells>().SelectMany(_ => Enumerable.Range(_.X, _.Width)).Distinct().ToList();
                 }
                 try
                 {
@@ -114,7 +114,7 @@ public class GridPageHost
                         // When selectedColumnsOnly is set but nothing is selected, the list is
                         // empty and every column is skipped.
                         if (selectedColumns != null)
-                            if (!selectedColumns.Contains(column))
+                            if (!selectedColumns.Contains(GridControl.GetUIColumnIndexByStorageIndex(column)))
                                 continue;
                         var valueInCell = GridControl.GridStorage.GetCellDataAsString(j, column);
                         if (MatchText(valueInCell, valueToMatch, matchType))
