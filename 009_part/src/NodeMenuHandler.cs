@@ -116,6 +116,7 @@ public class NodeMenuHandler : IWinformsMenuHandler, IMenuHandler
 			}
 		}
 		// Children are filtered against the same node kinds and attached in list order.
+		this.menuItem.DropDownItems.Clear();
 		foreach (NodeMenuHandler current in this.children)
 		{
 			if (current.BuildSubMenu(nodeTypes))
