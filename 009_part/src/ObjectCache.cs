@@ -152,9 +152,9 @@ public partial class ObjectCache
     public bool AddConnection(UIConnectionInfo connectionInfo, string serverName, string dbName)
     {
         // An empty name falls back to the connection's server or database name.
-        string serverName2 = serverName == "" ? GarveBexUtil.ReplaceMachineName(connectionInfo.ServerNameNoDot) : serverName;
+        string serverName2 = string.IsNullOrEmpty(serverName) ? GarveBexUtil.ReplaceMachineName(connectionInfo.ServerNameNoDot) : serverName;
 
-        string dbName2 = dbName == "" ? UIConnectionInfoUtil.GetDatabaseName(connectionInfo) : dbName;
+        string dbName2 = string.IsNullOrEmpty(dbName) ? UIConnectionInfoUtil.GetDatabaseName(connectionInfo) : dbName;
 
         if (null == serverName2 || null == dbName2)
         {
@@ -415,13 +415,16 @@ public partial class ObjectCache
         int count = 0;
 
         StreamWriter writer = null;
+        string cachePath = null;
+        bool completed = false;
 
         // Only databases whose lowercased server-and-database key appears in the list from
         // SetExcludedNames are written to a cache file. File.Create overwrites any earlier file.
         if (_storedNamesLower.Contains(key))
         {
             string fileName = ToSafeFileName(key);
-            writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(_storagePath, fileName)), CompressionMode.Compress));
+            cachePath = Path.Combine(_storagePath, fileName);
+            writer = new StreamWriter(new GZipStream(File.Create(cachePath), CompressionMode.Compress));
         }
 
         var byName = new Dictionary<string, ResourceNode>();
@@ -500,6 +503,7 @@ public partial class ObjectCache
             }
 
             database.ObjectCount = count;
+            completed = true;
         }
         catch (Exception ex)
         {
@@ -514,6 +518,11 @@ public partial class ObjectCache
             if (writer != null)
             {
                 writer.Dispose();
+
+                if (!completed)
+                {
+                    File.Delete(cachePath);
+                }
             }
 
             worker.SetCommand(null);
