@@ -296,15 +296,13 @@ public class ObjectExplorerExtension {
     }
 
     public static NodeTypes ParseNodeType(string nodeType) {
-        // The input is lower-cased before any comparison. Only the all-lowercase literals
-        // ("databasesfolderdata", "linkedserverdatabasedata", "explorerdatabaseuser",
-        // "explorerdatabaserole") can ever match. Every mixed-case literal below always fails, so
-        // those inputs fall through to None.
+        // The input is lower-cased before any comparison, so every literal below is written in
+        // lowercase.
         string lowerCase = nodeType.ToLower();
 
         nodeType = lowerCase;
 
-        if (nodeType == "Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.SqlServerNodeData"){
+        if (nodeType == "microsoft.sqlserver.management.ui.vsintegration.objectexplorer.sqlservernodedata"){
             return NodeTypes.Server;
         }
 
@@ -312,31 +310,31 @@ public class ObjectExplorerExtension {
             return NodeTypes.Databases;
         }
 
-        if (nodeType == "SystemDatabasesFolderData"){
+        if (nodeType == "systemdatabasesfolderdata"){
             return NodeTypes.SystemDatabases;
         }
 
-        if (nodeType == "ExplorerDatabaseData"){
+        if (nodeType == "explorerdatabasedata"){
             return NodeTypes.Database;
         }
 
-        if (nodeType == "ExplorerViewData"){
+        if (nodeType == "explorerviewdata"){
             return NodeTypes.View;
         }
 
-        if (nodeType == "ExplorerTableData"){
+        if (nodeType == "explorertabledata"){
             return NodeTypes.Table;
         }
 
-        if (nodeType == "FunctionsFolderData"){
+        if (nodeType == "functionsfolderdata"){
             return NodeTypes.Functions;
         }
 
-        if (nodeType == "ExplorerUDFData"){
+        if (nodeType == "explorerudfdata"){
             return NodeTypes.UDF;
         }
 
-        if (nodeType == "ExplorerStoredProcData"){
+        if (nodeType == "explorerstoredprocdata"){
             return NodeTypes.StoredProcedure;
         }
 
@@ -344,7 +342,7 @@ public class ObjectExplorerExtension {
             return NodeTypes.LinkedServerDatabase;
         }
 
-        if (nodeType == "TablesFolderData"){
+        if (nodeType == "tablesfolderdata"){
             return NodeTypes.Tables;
         }
 
@@ -356,19 +354,19 @@ public class ObjectExplorerExtension {
             return NodeTypes.DatabaseRole;
         }
 
-        if (nodeType == "StoredProceduresFolderData"){
+        if (nodeType == "storedproceduresfolderdata"){
             return NodeTypes.StoredProcedures;
         }
 
-        if (nodeType == "ViewsFolderData"){
+        if (nodeType == "viewsfolderdata"){
             return NodeTypes.Views;
         }
 
-        if (nodeType == "ExplorerColumnData"){
+        if (nodeType == "explorercolumndata"){
             return NodeTypes.Column;
         }
 
-        // Unknown, or unmatched because of case, node types map to None. AddChildNode then stops
+        // Unknown node types map to None. AddChildNode then stops
         // before adding the child.
         return NodeTypes.None;
     }
@@ -570,7 +568,7 @@ public class ObjectExplorerExtension {
         if (!string.IsNullOrEmpty(
             UIConnectionInfoUtil.GetDatabaseName(uiConnectionInfo2)))
             return uiConnectionInfo2;
-        string str5 = this.GetNodeLocalName();
+        string str5 = new ObjectUrn(((INodeContext) currentNode.Parent).Context).GetNameForType("Database");
         if (!string.IsNullOrEmpty(str5))
             UIConnectionInfoUtil.SetDatabaseName(uiConnectionInfo2, str5);
 
