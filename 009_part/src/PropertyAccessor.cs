@@ -45,10 +45,19 @@ public class PropertyAccessor
 	{
 		// The lambda ignores key and captures type, which is the same value; GetOrAdd may run it
 		// more than once under contention, but only one array is kept per type.
-		return cache.GetOrAdd(type, (Type key) => type.GetProperties().Select(delegate(PropertyInfo property)
+		return cache.GetOrAdd(type, (Type key) => type.GetProperties().Where((PropertyInfo p) => p.GetIndexParameters().Length == 0 && p.GetGetMethod(ConstantTable.fi(1) != 0) != null).Select(delegate(PropertyInfo property)
 		{
 			Type declaringType = property.DeclaringType;
 			Type propertyType = property.PropertyType;
+			if (declaringType.IsValueType || property.GetGetMethod(ConstantTable.fi(1) != 0).IsStatic)
+			{
+				// Struct and static getters do not bind to Func<TClass, TResult>, so read them through reflection.
+				return new PropertyAccessor
+				{
+					Name = property.Name,
+					Getter = (object a) => property.GetValue(a, null)
+				};
+			}
 			Delegate typedGetter = Delegate.CreateDelegate(typeof(Func<, >).MakeGenericType(declaringType, propertyType), property.GetGetMethod(ConstantTable.fi(1) != 0));
 			// The typed delegate is wrapped through a generic helper so each call is a cast plus a
 			// direct delegate call rather than MethodInfo.Invoke.
