@@ -97,8 +97,14 @@ public class CommandRegistry
         CommandID _cmdId =
             _commandIDs["FakePaste"];
 
-        EnvDTE.Command _command =
-            _vsh.Application.Commands.Item(_cmdId.Guid, _cmdId.ID);
+        EnvDTE.Command _command = null;
+
+        try
+        {
+            _command =
+                _vsh.Application.Commands.Item(_cmdId.Guid, _cmdId.ID);
+        }
+        catch { }
 
         // Label stays empty when the command or its binding cannot be found.
         if (_command == null)
