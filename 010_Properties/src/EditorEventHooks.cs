@@ -185,7 +185,8 @@ public class EditorEventHooks
         try
         {
 
-            return Convert.ToBoolean(_getParseSqlCmdFieldInfo.GetValue(ssec));
+            object _button = _getParseSqlCmdFieldInfo.GetValue(ssec);
+            return Convert.ToBoolean(_button.GetType().GetProperty("Checked").GetValue(_button, null));
 
         }
         catch
