@@ -52,10 +52,9 @@ public class KeySelectorForm : Form
 
         if (byPassWriteControllerVariable.Contains("+"))
         {
-            // Chord text is "A_B+C_D"; after the "€" strip a chord has no spaces, but SetTextBox
-            // writes " + ", so the halves keep those spaces and may not match any list item. Each
-            // half must hold an underscore, or the [1] index throws.
-            ctrlAltShift = byPassWriteControllerVariable.Split('+');
+            // Chord text is "A_B+C_D"; SetTextBox writes " + ", so each half is trimmed of those
+            // spaces. Each half must hold an underscore, or the [1] index throws.
+            ctrlAltShift = byPassWriteControllerVariable.Split('+').Select(p => p.Trim()).ToArray();
 
             // Split on a string that contains '+' always gives at least two parts, so this branch
             // is reached only if the separator rule changes.
