@@ -26,13 +26,13 @@ public class LineColumnTextBox : RichTextBox
     }
 
     /// <summary>
-    /// 1-based column of the selection end on the current line.
+    /// 1-based column of the selection end on the line where the selection stops.
     /// </summary>
     public int SelectionColumn
     {
         get
         {
-            return SelectionStart + SelectionLength - GetFirstCharIndexOfCurrentLine() + 1;
+            return SelectionStart + SelectionLength - GetFirstCharIndexFromLine(GetLineFromCharIndex(SelectionStart + SelectionLength)) + 1;
         }
     }
 
