@@ -343,9 +343,8 @@ public partial class FileTypeDetector
         {
             return false;
         }
-        // peOffset + 6 can overflow to a negative number for offsets near int.MaxValue, which
-        // would let this check pass.
-        if (peOffset + 6 > data.Length)
+        // Compared against data.Length - 6 so offsets near int.MaxValue cannot overflow the sum.
+        if (peOffset > data.Length - 6)
         {
             return false;
         }
@@ -539,9 +538,8 @@ public abstract class SettingsSerializerBase
             XmlNode xmlNode2 = childNode.ChildNodes[0];
             XmlNode xmlNode3 = childNode.ChildNodes[1];
             XmlNode xmlNode4 = childNode.ChildNodes[2];
-            // Every "pe" in the stored type name is replaced with "e" before resolving it; an
-            // unresolved type yields null here.
-            Type type = Type.GetType(xmlNode4.InnerText.Replace("pe", "e"));
+            // The stored type name is resolved as written; an unresolved type yields null here.
+            Type type = Type.GetType(xmlNode4.InnerText);
             if (type == typeof(StringCollection))
             {
                 StringCollection stringCollection = new StringCollection();
