@@ -181,8 +181,8 @@ public class ScriptWindowManager
         if (frame.GetProperty((int)__VSFPROPID.VSFPROPID_IsNewDocument, out object isNewValue) != VSConstants.S_OK)
             return false;
 
-        // The cast throws if the property value is not an int.
-        _ = (int)isNewValue;
+        // The cast throws if the property value is not a bool.
+        _ = (bool)isNewValue;
 
         if (frame.GetProperty((int)__VSFPROPID.VSFPROPID_DocData, out object docData) != VSConstants.S_OK)
             return false;
@@ -299,7 +299,7 @@ public class ScriptWindowManager
 
     public StatusStrip StatusBar
     {
-        get { return this.FrameControl.Controls.OfType<StatusStrip>().FirstOrDefault(); }
+        get { return this.FrameControl?.Controls.OfType<StatusStrip>().FirstOrDefault(); }
     }
 
     public Control GetFrameControl(IVsWindowFrame frame)
