@@ -134,7 +134,7 @@ public class TabGridSelector
                     {
                         // A null list means every column is searched; an empty list (nothing
                         // selected) means none are.
-                        if (columnToApplyFilterTo != null && !columnToApplyFilterTo.Contains(minor))
+                        if (columnToApplyFilterTo != null && !columnToApplyFilterTo.Contains(gridControl.GetUIColumnIndexByStorageIndex(minor)))
                         {
                             continue;
                         }
