@@ -26,6 +26,7 @@ public class XmlEscapeReader : TextReader
         Dictionary<char, string> dictionary = new Dictionary<char, string>();
         dictionary[(char)132] = "\"";
         dictionary[(char)147] = "\"";
+        dictionary[(char)148] = "\"";
         dictionary[(char)150] = "-";
         dictionary[(char)145] = "'";
         dictionary[(char)146] = "'";
