@@ -112,9 +112,9 @@ public class GridCellSelector
                 {
                     // The selected columns must be read before the selection is replaced below,
                     // because assigning the still-empty collection clears the user's selection. On
-                    // the grids' side these are OriginalX values, compared against storage indexes
-                    // in the loop.
-                    selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().Select(block => block.OriginalX).Distinct().ToList();
+                    // the grids' side these are UI column indexes covering each block, compared
+                    // against the UI index of each storage column in the loop.
+                    selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(block => Enumerable.Range(block.X, block.Width)).Distinct().ToList();
                 }
 
                 try
@@ -139,7 +139,7 @@ public class GridCellSelector
                     {
                         // A null list means all columns are searched. An empty list, when nothing
                         // was selected, means no cell matches.
-                        if (selectedColumns != null && !selectedColumns.Contains(column))
+                        if (selectedColumns != null && !selectedColumns.Contains(grid.GetUIColumnIndexByStorageIndex(column)))
                         {
                             continue;
                         }
