@@ -701,12 +701,15 @@ public partial class MetadataCache
     int total = 0;
     string cacheName = string.Concat(database.server.Name, PayloadLoader.LookupPayload(30979), database.Name).ToLower();
     StreamWriter writer = null;
+    string cacheFilePath = null;
+    bool completed = false;
     // A cache file is written only for server/database pairs listed through SetExcludedNames. The
     // key is lower-cased here, matching the lower-cased list.
     if (cachedNames.Contains(cacheName))
     {
       string fileName = SanitizeFileName(cacheName);
-      writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(cacheFolder, fileName)), CompressionMode.Compress));
+      cacheFilePath = Path.Combine(cacheFolder, fileName);
+      writer = new StreamWriter(new GZipStream(File.Create(cacheFilePath), CompressionMode.Compress));
     }
 
     var objectsByName = new Dictionary<string, ScriptObject>();
@@ -762,6 +765,7 @@ public partial class MetadataCache
           }
       }
       database.ScriptCount = total;
+      completed = true;
     }
     catch (Exception ex)
     {
@@ -772,6 +776,8 @@ public partial class MetadataCache
     finally
     {
       writer?.Dispose();
+      if (!completed && writer != null && File.Exists(cacheFilePath))
+        File.Delete(cacheFilePath);
       worker.SetCommand(null);
     }
 
