@@ -25,7 +25,7 @@ public class PropertyAccessor
 	private static readonly MethodInfo callInnerDelegateMethod = typeof(PropertyAccessor).GetMethod("CallInnerDelegate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
 	/// <summary>Returns properties for a given type, cached to minimize repeated reflection.</summary>
-	public static PropertyAccessor[] GetAccessors(Type type) => accessorCache.GetOrAdd(type, t => t.GetProperties().Select(p =>
+	public static PropertyAccessor[] GetAccessors(Type type) => accessorCache.GetOrAdd(type, t => t.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && !p.GetGetMethod(true).IsStatic).Select(p =>
 	{
 		// Create a delegate to access the getter dynamically
 		Type instanceType = p.DeclaringType;
@@ -35,7 +35,7 @@ public class PropertyAccessor
 		Type valueType = p.PropertyType;
 
 		// Compile a getter delegate: Func<object, object>
-		Func<object, object> getter = (Func<object, object>)callInnerDelegateMethod
+		Func<object, object> getter = instanceType.IsValueType ? (obj => p.GetValue(obj)) : (Func<object, object>)callInnerDelegateMethod
 			.MakeGenericMethod(instanceType, valueType)
 			.Invoke(null, new object[] { Delegate.CreateDelegate(
 				typeof(Func<,>).MakeGenericType(instanceType, valueType),
