@@ -280,9 +280,11 @@ public class ScriptWindowManager
         string pbstrMkDocumentNew;
         int pfSaveCanceled;
         int errorCode = vsPersistDocData.SaveDocData((VSSAVEFLAGS)IntTable.fg(5), out pbstrMkDocumentNew, out pfSaveCanceled);
-        // The document is marked clean whatever SaveDocData returned, so a failed or cancelled
-        // save still clears the dirty flag; only the returned result reflects the failure.
-        vsPersistDocData.SetDocDataDirty(0);
+        // The document is marked clean only when the save succeeded and was not cancelled.
+        if (ErrorHandler.Succeeded(errorCode) && pfSaveCanceled == 0)
+        {
+            vsPersistDocData.SetDocDataDirty(0);
+        }
         return ErrorHandler.Succeeded(errorCode);
     }
 
