@@ -32,11 +32,11 @@ public class ServerConnector
 
 	private void ConnectAndNavigate(string text, UIConnectionInfo connectionInfo)
 	{
+		this.BuildPathStack(text, true);
 		// The handler is attached before connecting so tree expansion events raised by the
 		// connection already drive navigation.
 		this.AttachTreeHandler();
 		ServiceLocator.ObjectExplorerService.ConnectToServer(connectionInfo);
-		this.BuildPathStack(text, true);
 	}
 
 	private void NavigateToNode(string urn)
@@ -102,7 +102,12 @@ public class ServerConnector
 		bool result = false;
 		ObjectUrn filterItem = new ObjectUrn(urn);
 		string prefix = string.Concat(PayloadLoader.LookupPayload(17587), filterItem.GetNameForType(PayloadLoader.LookupPayload(17570)), PayloadLoader.LookupPayload(17577));
-		IFilterStorage filterStorage = ((System.IServiceProvider)ServiceLocator.ObjectExplorerService.FindNode(prefix)).GetService(typeof(IFilterStorage)) as IFilterStorage;
+		INodeInformation prefixNode = ServiceLocator.ObjectExplorerService.FindNode(prefix);
+		if (prefixNode == null)
+		{
+			return result;
+		}
+		IFilterStorage filterStorage = ((System.IServiceProvider)prefixNode).GetService(typeof(IFilterStorage)) as IFilterStorage;
 		if (filterStorage == null)
 		{
 			return result;
