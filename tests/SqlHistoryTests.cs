@@ -61,6 +61,29 @@ public class SqlHistoryTests
         }));
     }
 
+    // The feature makes its writer once, at the start: with file saving off then and turned on
+    // later in the options, the queries logged after that are written.
+    [Fact]
+    public void AWriterMadeWhileFileSavingIsOffWritesTheQueriesLoggedOnceItIsTurnedOn()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 0, () =>
+        {
+            var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
+            var entryType = Type.GetType("ActionLogEntry, SSMSAddIn");
+            object entry = Activator.CreateInstance(entryType);
+            foreach (var (field, value) in new (string, object)[] { ("a", DateTime.Now), ("b", "SQLQuery1.sql"), ("c", "select 1"), ("d", "user"), ("e", "machine") })
+                entryType.GetField(field).SetValue(entry, value);
+            settings["17017"] = false;                  // FileSaveEnabled
+            var writer = Activator.CreateInstance(Type.GetType("ActionLogWriter, SSMSAddIn"), true);
+            writer.GetType().GetMethod("Log").Invoke(writer, new[] { entry });
+            settings["17017"] = true;
+            writer.GetType().GetMethod("Log").Invoke(writer, new[] { entry });
+            writer.GetType().GetMethod("Stop").Invoke(writer, null);
+            Assert.Single(Directory.GetFiles(Path.Combine(folder, DateTime.Today.ToString("yyyy-MM-dd")), "*.sqc"));
+        });
+    }
+
     // The history's options command opens the logger's options page (016), loaded from the settings;
     // a stored interval beyond the slider's range shows as its end.
     [Fact]

@@ -35,13 +35,13 @@ internal sealed class ActionLogWriter
 
         _writePool = new Queue<ActionLogEntry>();
 
-        // When file saving is off at construction time, no timer is created, so any later call to
-        // Log or Stop reaches a null _timer.
-        if (!ActionLoggerSettings.GetDefault().FileSaveEnabled) return;
-
         _timer = new Timer();
         _timer.Elapsed += StorageTimerElapsed;
         _timer.AutoReset = true;
+
+        // When file saving is off at construction time, the timer is created but not started, so
+        // Log and Stop find it, also after saving is turned on.
+        if (!ActionLoggerSettings.GetDefault().FileSaveEnabled) return;
 
         if (ActionLoggerSettings.GetDefault().FileSaveInterval > 0)
         {
@@ -71,12 +71,18 @@ internal sealed class ActionLogWriter
         }
 
         // Помещаем комманду в очередь.
-        _writePool.Enqueue(capturedAction);
+        lock (_storageLocker)
+        {
+            _writePool.Enqueue(capturedAction);
+        }
 
         if (ActionLoggerSettings.GetDefault().FileSaveInterval <= 0)
         {
             // Если сохранение не назначено по расписанию, то сразу сохраняем данные.
-            Flush();
+            lock (_storageLocker)
+            {
+                Flush();
+            }
             _timer.Enabled = false;
             return;
         }
