@@ -33,7 +33,8 @@ internal sealed class CellContextMenu : ContextMenuStrip
         // With no active window the click does nothing.
         if (activeWindow != null)
         {
-            InsertToNewTabDoc(tabText, activeWindow.Document);
+            Window newWindow = activeWindow.DTE.ItemOperations.NewFile();
+            InsertToNewTabDoc(tabText, newWindow.Document);
         }
     }
 
