@@ -83,6 +83,7 @@ public partial class ColumnFilterPanel : UserControl
         // The steps below undo what BindGrid and InitControl set: the column color and text,
         // tooltips, visibility of both flow panels, and all charts.
         Controls.RemoveByKey(Strings.OverrideKey);
+        Controls.RemoveByKey(Strings.ErrorLink);
         pnl_Column.BackColor = SystemColors.Control;
         m_selected = null;
         flp_Goofy.Show();
