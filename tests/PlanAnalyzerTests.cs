@@ -21,8 +21,9 @@ public class PlanAnalyzerTests
         host.Editor.Text = "select * from Orders join Customers on 1 = 1";
         host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
         var nodes = All(host.ActiveQuery).OfType<GraphControl>().Single().Nodes.Cast<NodeDisplay>().ToList();
-        nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // over the default 5000
-        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5000"));
+        nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_memory", "5001"));   // over the default 5000
+        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_memory", "5000"));
+        nodes[2].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // a compile time is no memory
         nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1003", "Scan"));
         nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1008", "10001"));            // rows over the default 10000
         return nodes;

@@ -27,7 +27,7 @@ public class PlanPanelTests
         host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
         var graph = Controls(host.ActiveQuery).OfType<GraphControl>().Single();
         var nodes = graph.Nodes.Cast<NodeDisplay>().ToList();
-        nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_time", "5001"));     // over the default 5000
+        nodes[1].NodeOriginal.Properties.Add(new PlanProperty("Compile_memory", "5001"));   // over the default 5000
         nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1003", "Scan"));
         nodes[2].NodeOriginal.Properties.Add(new PlanProperty("1008", "10001"));            // rows over the default 10000
         // The shown cards: node id, the codes of its findings, the colour of its strip.
@@ -45,7 +45,7 @@ public class PlanPanelTests
             Assert.Equal(new[] { "1:615:DarkRed", "2:839:DarkRed" }, Run());
             Assert.Equal("2/3", Controls(graph.Parent).OfType<Label>().Single(l => l.Name == "highestPenaltyLabel").Text);
 
-            nodes[1].NodeOriginal.Properties.Remove(nodes[1].NodeOriginal.Properties.Find("Compile_time", false));
+            nodes[1].NodeOriginal.Properties.Remove(nodes[1].NodeOriginal.Properties.Find("Compile_memory", false));
             Assert.Equal(new[] { "2:839:DarkRed" }, Run());                                     // the same panel, its cards re-laid
         }
         finally { enabled.SetValue(settings, old); }

@@ -11,12 +11,12 @@ sealed class CompileMemoryRule : Resolver
 	{
 		List<ProductItem> lst = new List<ProductItem>();
 
-		if (info.GetMetadata().ContainsKey("Compile_time") == false)
+		if (info.GetMetadata().ContainsKey("Compile_memory") == false)
 			return lst;
 
 		// The value must parse as a whole number; text such as a decimal makes the conversion
 		// throw.
-		if (Convert.ToInt32(info.GetMetadata()["Compile_time"]) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().MaxCompileMemory)
+		if (Convert.ToInt32(info.GetMetadata()["Compile_memory"]) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().MaxCompileMemory)
 		{
 			ProductItem issue = new ProductItem();
 			issue.SetPrice(IntConstants.fo(15));
