@@ -40,7 +40,7 @@ internal sealed class FindBarControl : UserControl
 	{
 		if (value.Length > 3)
 		{
-			this.resultLabel.Text = "almaaaaaa kecskeee";
+			this.resultLabel.Text = value;
 		}
 		else
 		{
