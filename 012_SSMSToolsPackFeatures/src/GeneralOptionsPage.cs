@@ -64,9 +64,11 @@ public partial class GeneralOptionsPage : PackageBase
             latestNightlyBuildInfo = "Version, InstallerBackup.Enabled, TSQLBeautifer.Enabled, UpdateWS.Enabled, UpdateExt.Enabled\n" + Resources.Resource.NetworkIssue;
         }
 
-        // The Version constructor needs a dotted numeric string; the fallback text set above is
-        // not one, so on a failed fetch this line throws rather than comparing.
-        var latestVersion = new Version(latestNightlyBuildInfo);
+        // The Version parse needs a dotted numeric string; the fallback text set above is
+        // not one, so on a failed fetch no comparison is made.
+        Version latestVersion;
+        if (!Version.TryParse(latestNightlyBuildInfo, out latestVersion))
+            return false;
         var currentVersion = Assembly.GetExecutingAssembly().GetName().Version;
         // Only a strictly greater published version prompts; an equal or older one falls through
         // to the up-to-date message.
