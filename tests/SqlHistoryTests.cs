@@ -61,6 +61,23 @@ public class SqlHistoryTests
         }));
     }
 
+    // A filter that is no regular expression, with the RegEx box ticked, is reported and starts no search.
+    [Fact]
+    public void TheHistoryWindowReportsAFilterThatIsNoRegularExpression()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 0, () => WithHost((host, connector) =>
+        {
+            All(host.MenuBar.Items).Single(i => i.Text == "30324").PerformClick();
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "HistoryBrowserForm");
+            Field<CheckBox>(form, "cbUseRegEx").Checked = true;
+            Field<TextBox>(form, "txtFilter").Text = "select [name";
+            Assert.Contains("[name", ErrorShown(Field<Button>(form, "btnSearch").PerformClick));
+            Assert.True(Field<Button>(form, "btnSearch").Enabled);
+            form.Close();
+        }));
+    }
+
     // The feature makes its writer once, at the start: with file saving off then and turned on
     // later in the options, the queries logged after that are written.
     [Fact]

@@ -97,11 +97,20 @@ internal sealed partial class HistoryBrowserForm : Form
         if (_worker.IsBusy) return;
 
         // The pattern is built on the UI thread before any state changes, so a regex that fails to
-        // parse throws here and leaves the form as it was.
-        if (this.cbUseRegEx.Checked)
-            _pattern = new Regex(this.txtFilter.Text, RegexOptions.IgnoreCase);
-        else
-            _pattern = new Regex(Regex.Escape(this.txtFilter.Text), RegexOptions.IgnoreCase);
+        // parse is reported here and leaves the form as it was.
+        try
+        {
+            if (this.cbUseRegEx.Checked)
+                _pattern = new Regex(this.txtFilter.Text, RegexOptions.IgnoreCase);
+            else
+                _pattern = new Regex(Regex.Escape(this.txtFilter.Text), RegexOptions.IgnoreCase);
+        }
+        catch (ArgumentException ex)
+        {
+            MessageBox.Show(ex.Message, "SQL History", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            this.txtFilter.Focus();
+            return;
+        }
 
         this.lblSearching.Text = GetRandomMessage();
         this.lblSearching.Visible = true;
