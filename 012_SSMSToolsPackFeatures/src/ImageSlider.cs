@@ -124,10 +124,10 @@ internal sealed partial class ImageSlider : UserControl
 		{
 			return;
 		}
-		this.markerPosition = e.X;
 		Panel panel = sender as Panel;
-		// MouseUp does not clamp e.X, so releasing outside the panel can give a value below 0 or
-		// above 1.
+		this.markerPosition = Math.Min(Math.Max(e.X, 0), panel.Width - 1);
+		// MouseUp clamps e.X to the panel as MouseMove does, so releasing outside the panel keeps
+		// the value between 0 and 1.
 		this.Value = this.markerPosition * 1.0 / panel.Width;
 		this.Refresh();
 		this.OnValueChanged();
