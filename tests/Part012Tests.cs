@@ -198,7 +198,7 @@ public class Part012Tests
             Application.DoEvents();
             All(host.MenuBar.Items).Single(i => i.Text == "49618").PerformClick();
 
-            Assert.StartsWith(@"'select \'a\''", host.Editor.Text);
+            Assert.StartsWith("'select ''a'''", host.Editor.Text);
         });
     }
 

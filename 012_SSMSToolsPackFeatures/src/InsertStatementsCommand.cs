@@ -53,25 +53,25 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
             switch (value[iPos])
             {
                 case '\\':
-                    sb.Append(@"\\");
+                    sb.Append('\\');
                     break;
                 case '\'':
-                    sb.Append(@"\'");
+                    sb.Append("''");
                     break;
                 case '\b':
-                    sb.Append(@"\b");
+                    sb.Append('\b');
                     break;
                 case '\f':
-                    sb.Append(@"\f");
+                    sb.Append('\f');
                     break;
                 case '\n':
-                    sb.Append(@"\n");
+                    sb.Append('\n');
                     break;
                 case '\r':
-                    sb.Append(@"\r");
+                    sb.Append('\r');
                     break;
                 case '\t':
-                    sb.Append(@"\t");
+                    sb.Append('\t');
                     break;
                 default:
                     // Other control characters become their decimal code point, for example char 1
@@ -107,7 +107,7 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
     }
 
     /// <summary>
-    /// Every branch except numbers and booleans wraps the value in single quotes; data is assumed
+    /// Every branch except numbers, binary data and booleans wraps the value in single quotes; data is assumed
     /// non-null, since ToString or a cast would throw on null.
     /// </summary>
     protected override string FormatValue(Type dataType, object data, bool unicodeOption, string timeFormat)
@@ -130,8 +130,8 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
             {
                 if (dataType == typeof(byte[]))
                 {
-                    // Binary data is quoted as Base64, so 0x01 0x02 0x03 becomes 'AQID'.
-                    temp = "'" + Convert.ToBase64String((byte[])data) + "'";
+                    // Binary data is written as a hex literal, so 0x01 0x02 0x03 becomes 0x010203.
+                    temp = "0x" + BitConverter.ToString((byte[])data).Replace("-", "");
                 }
                 else
                 {
@@ -203,13 +203,13 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
                                         {
                                             if ((bool)data == false)
                                             {
-                                                // Gives the lower-case words true and false rather
+                                                // Gives the bit values 0 and 1 rather
                                                 // than .NET's True and False.
-                                                temp = false.ToString().ToLower();
+                                                temp = "0";
                                             }
                                             else
                                             {
-                                                temp = true.ToString().ToLower();
+                                                temp = "1";
                                             }
                                         }
                                         else if (dataType == typeof(System.Int16) ||
