@@ -39,6 +39,8 @@ public class DateStatisticsCalculator
             stats.Entries[el] += 1;
         }
 
+        stats.High = stats.Entries.Count;
+
         return stats;
     }
 }
