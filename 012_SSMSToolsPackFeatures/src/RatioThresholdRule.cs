@@ -36,11 +36,11 @@ internal sealed class RatioThresholdRule : Resolver
             return results;
         }
 
-        // Parsing uses the current culture, so decimal separators follow the user's locale and a
-        // malformed value throws.
-        double numerator = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16293)], CultureInfo.CurrentCulture);
-        double firstFactor = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16306)], CultureInfo.CurrentCulture);
-        double secondFactor = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16317)], CultureInfo.CurrentCulture);
+        // Parsing uses the invariant culture, so a point is the decimal separator regardless of the
+        // user's locale and a malformed value throws.
+        double numerator = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16293)], CultureInfo.InvariantCulture);
+        double firstFactor = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16306)], CultureInfo.InvariantCulture);
+        double secondFactor = Convert.ToDouble(myQaiContext.GetMetadata()[StringTable.fh(16317)], CultureInfo.InvariantCulture);
         // A zero product gives infinity or NaN; infinity exceeds the upper bound, while NaN fails
         // both comparisons and reports nothing.
         double ratio = numerator / (firstFactor * secondFactor);
