@@ -296,7 +296,7 @@ internal sealed partial class RunScriptForm : Form
     {
         foreach (SavedGroup group in groupsComboBox.Items.OfType<SavedGroup>())
         {
-            string entry = string.Concat(serverName, StringTable.fh(9017), group.GroupName, StringTable.fh(9022));
+            string entry = string.Concat(serverName, StringTable.fh(9017), group.GroupName.Replace("{", "{{").Replace("}", "}}"), StringTable.fh(9022));
             if (group.CheckAllDbs)
             {
                 entry = string.Format(entry, StringTable.fh(9035),
