@@ -65,7 +65,7 @@ internal sealed class ScriptEntry
             // A script saved before it had a display order gets the next free slot. For saved
             // positions "2" and "5", "6" is appended. Unparsable entries count as 0, and an empty
             // list yields "1".
-            if (pos >= RunCustomScriptSettings.GetSettings().ScriptPosition.Count)
+            while (pos >= RunCustomScriptSettings.GetSettings().ScriptPosition.Count)
             {
                 int max = 0;
                 List<int> positions = RunCustomScriptSettings.GetSettings()
@@ -79,8 +79,8 @@ internal sealed class ScriptEntry
                 {
                     max = positions.Max();
                 }
-                // The new slot is appended at the end of ScriptPosition, so it sits at pos only
-                // when pos equals the old count.
+                // The new slot is appended at the end of ScriptPosition. The loop repeats until an
+                // entry sits at pos.
                 RunCustomScriptSettings.GetSettings().ScriptPosition.Add((max + Convert.ToInt32(
                     true)).ToString());
             }
