@@ -516,6 +516,7 @@ internal sealed partial class SearchForm : Form
         StartPosition = FormStartPosition.CenterScreen;
         Text = "Text Search";
         Load += SearchForm_Load;
+        FormClosing += SearchForm_FormClosing;
         KeyDown += SearchForm_KeyDown;
         navigationPanel.ResumeLayout(false);
         navigationPanel.PerformLayout();
