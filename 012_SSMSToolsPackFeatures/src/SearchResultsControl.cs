@@ -138,7 +138,7 @@ internal sealed partial class SearchResultsControl : UserControl
         if ((int)e.KeyCode == IntConstants.fl(152) || (int)e.KeyCode == IntConstants.fl(83))
         {
             List<ImagePreviewControl> entries = this.entriesPanel.Controls.OfType<ImagePreviewControl>().ToList();
-            if (entries.Count == IntConstants.fl(1))
+            if (entries.Count <= IntConstants.fl(1))
             {
                 return;
             }
