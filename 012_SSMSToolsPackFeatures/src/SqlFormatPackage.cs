@@ -239,11 +239,11 @@ public partial class SqlFormatPackage : PackageBase
             // A comment match that starts exactly where the previous range ended is merged into
             // that range. For example, (0,5) followed by a match at 5 of length 3 becomes (0,8).
             // In that case previousIndex stays on the merged key.
-            if (((match.Value[0] != '-') || (lastEnd != match.Index)))
+            if (((!match.Groups["InComment"].Success) || (lastEnd != match.Index)))
             {
                 skippedRanges.Add(match.Index, match.Length);
                 lastEnd = (match.Index + match.Length);
-                if ((match.Value[0] != '-'))
+                if ((!match.Groups["InComment"].Success))
                 {
                     // Batch separators go into both lists. SkipBatchSeparator is checked first in
                     // FormatText.
