@@ -84,6 +84,7 @@ public class PlanRunTests
         var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
         var maxOperators = settings.GetType().GetProperty("MaxNumberOfPlanOperators");
         var old = maxOperators.GetValue(settings);
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
         settings.GetType().GetProperty("Enabled").SetValue(settings, true);
         host.Editor.Text = "select * from a join b on 1 = 1 join c on 1 = 1 join d on 1 = 1";
         host.Dte.ExecuteCommand("Query.DisplayEstimatedExecutionPlan");
@@ -108,8 +109,12 @@ public class PlanRunTests
             maxOperators.SetValue(settings, 5);                  // 5 operators are not over 5, a cost of 8 not over 8
             SetProperty(nodes[2], "2487", "4");
             Assert.Equal(new[] { "1680" }, Run().Select(t => t.Split('\n').Last()));
+
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            SetProperty(nodes[2], "2487", "3.5");                // the plan's decimal point on a comma-decimal locale: 7.5, not 39
+            Assert.Equal(new[] { "1680" }, Run().Select(t => t.Split('\n').Last()));
         }
-        finally { maxOperators.SetValue(settings, old); }
+        finally { maxOperators.SetValue(settings, old); System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
     });
 }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 internal sealed class ValueTotalRule : Filter
 {
@@ -12,7 +13,7 @@ internal sealed class ValueTotalRule : Filter
             from record in records
             from valuePair in record.GetMetadata()
             where valuePair.Key == StringTable.fh(2487)
-            select Convert.ToDouble(valuePair.Value);
+            select Convert.ToDouble(valuePair.Value, CultureInfo.InvariantCulture);
 
         double totalSubTreeCost = vals.Sum();
 
