@@ -56,14 +56,13 @@ public partial class SqlSnippetImportForm : Form
 			int existingIndex = shortcuts.IndexOf(shortcut.ToLower());
 			if (existingIndex >= 0)
 			{
-				// The column mapping is crossed: the XML's second node ("sqlValue") lands in the
-				// Boolean "Sql" column and its third node in "SQLFile", while "FilePath" holds the
-				// existing snippet text found by the matching index.
-				table.Rows.Add(true, shortcut, sqlFile, sqlValue, SqlSnippetSettings.GetDefault().SqlSnippetText[existingIndex]);
+				// The XML's second node ("sqlValue") goes into "FilePath" and its third node into
+				// "SQLFile"; the Boolean "Sql" column keeps its default of true.
+				table.Rows.Add(true, shortcut, sqlFile, true, sqlValue);
 			}
 			else
 			{
-				table.Rows.Add(true, shortcut, sqlFile, sqlValue, "");
+				table.Rows.Add(true, shortcut, sqlFile, true, sqlValue);
 			}
 		}
 
