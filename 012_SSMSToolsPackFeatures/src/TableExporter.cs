@@ -138,7 +138,7 @@ public partial class TableExporter
 
   private void WriteWorkbook(string topLevelQueryName, IList<GridControl> queryGridList, bool andTheHeader)
   {
-    string queryResultTableFilename = topLevelQueryName + ".xml";
+    string queryResultTableFilename = topLevelQueryName + ".xlsx";
     string xlsFilePath = System.IO.Path.Combine(this.outputFolder, queryResultTableFilename);
     using (Package slPackage = Package.Open(xlsFilePath, FileMode.Create))
     {
@@ -265,7 +265,7 @@ public partial class TableExporter
       for (long row = block.Y; row < block.Y + block.Height; ++row)
       {
         for (int column = block.X; column < block.X + block.Width; ++column)
-          yield return new TableExporter.CellRange() { RowIndex = row, ColumnIndex = column - 1 };
+          yield return new TableExporter.CellRange() { RowIndex = row, ColumnIndex = column };
       }
     }
   }
