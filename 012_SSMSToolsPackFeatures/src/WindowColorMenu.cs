@@ -141,6 +141,10 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void ChangeStripOrder(DockStyle direction)
     {
+        if (this._colourIndex < 0)
+        {
+            return;
+        }
         // Saves the dock side as the enum's integer value in text form, e.g. DockStyle.Top is
         // stored as "1".
         WindowColoringSettings.Current.StripDock[this._colourIndex] = ((int)direction).ToString();
