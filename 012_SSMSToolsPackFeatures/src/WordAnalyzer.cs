@@ -23,8 +23,8 @@ public class WordAnalyzer
 		result.First = values[0];
 		result.Second = values[0];
 		List<int> wordCounts = new List<int>();
-		result.j = new KeyValuePair<long, long>(-1L, 0L);
-		result.l = new KeyValuePair<long, long>(-1L, 0L);
+		result.j = new KeyValuePair<long, long>(-1L, long.MaxValue);
+		result.l = new KeyValuePair<long, long>(-1L, long.MaxValue);
 		result.k = new KeyValuePair<long, long>(-1L, -1L);
 		result.i = new KeyValuePair<long, long>(-1L, -1L);
 
