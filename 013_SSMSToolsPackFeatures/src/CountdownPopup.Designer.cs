@@ -50,7 +50,7 @@ partial class CountdownPopup
         btnSkip.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         btnSkip.FlatAppearance.BorderSize = 0;
         btnSkip.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        btnSkip.Location = new System.Drawing.Point(461, 2);
+        btnSkip.Location = new System.Drawing.Point(336, 2);
         btnSkip.Name = "btnSkip";
         btnSkip.Size = new System.Drawing.Size(50, 50);
         btnSkip.TabIndex = 0;
