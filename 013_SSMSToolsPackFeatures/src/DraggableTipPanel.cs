@@ -82,7 +82,7 @@ internal sealed class DraggableTipPanel : UserControl {
     closeButton.FlatAppearance.BorderSize = 0;
     closeButton.FlatStyle = FlatStyle.Flat;
     closeButton.Image = Resources.GetBitmap04();
-    closeButton.Location = new Point(350, 4);
+    closeButton.Location = new Point(331, 4);
     closeButton.Name = "closeButton";
     closeButton.Size = new Size(13, 13);
     closeButton.TabIndex = 0;
