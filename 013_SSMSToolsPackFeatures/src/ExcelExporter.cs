@@ -330,7 +330,7 @@ public partial class ExcelExporter
             }
             // Progress is reported on row 0 and then every progressInterval rows. Another report
             // after the loop gives the final count.
-            if ((this.processedRows % (long)this.progressInterval) == 0L)
+            if (this.worker != null && (this.processedRows % (long)this.progressInterval) == 0L)
             {
                 this.worker.g = "Processing row " + this.processedRows.ToString();
                 ((BackgroundWorker)this.worker).ReportProgress(this.worker.i);
@@ -340,8 +340,11 @@ public partial class ExcelExporter
             // them.
             yield return row;
         }
-        this.worker.g = "Processing row " + this.processedRows.ToString();
-        ((BackgroundWorker)this.worker).ReportProgress(this.worker.i);
+        if (this.worker != null)
+        {
+            this.worker.g = "Processing row " + this.processedRows.ToString();
+            ((BackgroundWorker)this.worker).ReportProgress(this.worker.i);
+        }
     }
 
     private void SetCellValue(ExportColumn column, object value, Type fieldType)
@@ -580,10 +583,10 @@ public partial class ExcelExporter
         using (StreamWriter writerSharedStrings = new StreamWriter(sharedStringsPart.GetStream(FileMode.Create, FileAccess.Write)))
         {
             // The x14ac namespace is declared as ignorable only when Excel tables are enabled.
-            string mcIgnorable = this.createExcelTable ? " mc:Ignorable=\"x14ac\" xmlns:x14ac=\"http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac\"" : "";
+            string mcIgnorable = this.createExcelTable ? " xmlns:mc=\"http://schemas.openxmlformats.org/markup-compatibility/2006\" mc:Ignorable=\"x14ac\" xmlns:x14ac=\"http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac\"" : "";
             writerSharedStrings.Write(
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
-                "<x:sst xmlns:x=\"" + spreadsheetNamespace + "\"" + mcIgnorable + ">");
+                "<x:sst xmlns:x=\"" + spreadsheetNamespace + "\"" + mcIgnorable + "></x:sst>");
         }
 
         #endregion
@@ -599,7 +602,7 @@ public partial class ExcelExporter
     {
         string headerWorksheetPart =
                     "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
-                                "<x:worksheet xmlns:x=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\">" +
+                                "<x:worksheet xmlns:x=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\">" +
                                 "<x:cols>" +
                                 "<x:col min=\"1\" max=\"2\" width=\"40\" bestFit=\"1\"/>" +
                                 "</x:cols>" +
