@@ -156,10 +156,10 @@ internal sealed partial class ImageViewer
 		{
 			return;
 		}
-		this.mouseLastDownX = e.X;
 		Panel panel = sender as Panel;
+		this.mouseLastDownX = Math.Min(Math.Max(e.X, ArrayDataAccess.GetIntElement(0)), panel.Width);
 		// Scale is pixel position over panel width times the upper bound; at that bound the
-		// position equals the width. The value is not clamped here, unlike in ApplyScale.
+		// position equals the width. The position is kept within 0 through the panel width.
 		this.SetScale(this.mouseLastDownX * ArrayDataAccess.GetDoubleElement(7) / panel.Width);
 		this.Refresh();
 		this.OnScaleChanged();
