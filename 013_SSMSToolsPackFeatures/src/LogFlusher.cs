@@ -45,7 +45,10 @@ internal sealed class LogFlusher
       return;
     }
 
-    _commandLogQueue.Enqueue(e);
+    lock (_syncLock)
+    {
+      _commandLogQueue.Enqueue(e);
+    }
 
     // An interval of zero or less means every entry is written at once, with no timer.
     if (ActionLoggerSettings.Instance.FileSaveInterval <= 0)
