@@ -144,7 +144,7 @@ public class LookupForm : Form
         // _okBtn
         // 
         _okBtn.Anchor = AnchorStyles.Bottom;
-        _okBtn.DialogResult = DialogResult.OK;
+        _okBtn.DialogResult = DialogResult.None;
         _okBtn.Location = new Point(73, 96);
         _okBtn.Name = "_okBtn";
         _okBtn.Size = new Size(68, 56);
