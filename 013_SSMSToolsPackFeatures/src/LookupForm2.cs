@@ -264,9 +264,23 @@ internal sealed class LookupForm2 : Form
 	/// <param name="e">The <see cref="System.Windows.Forms.KeyEventArgs"/> instance containing the event data.</param>
 	private void GridKeyUp(object sender, KeyEventArgs e)
 	{
-		// Enter is acted on when released in the grid. Any other key released there records the
+		// Enter is acted on when pressed in the grid. Any other key released there records the
 		// selected row without closing.
 		KeyPressed(e);
+	}
+
+	/// <summary>
+	/// Take Enter in the grid before the grid moves to the next row
+	/// </summary>
+	/// <param name="sender">The sender.</param>
+	/// <param name="e">The <see cref="System.Windows.Forms.KeyEventArgs"/> instance containing the event data.</param>
+	private void GridKeyDown(object sender, KeyEventArgs e)
+	{
+		if (e.KeyCode == Keys.Enter)
+		{
+			e.Handled = true;
+			KeyPressed(e);
+		}
 	}
 
 	/// <summary>
@@ -340,6 +354,7 @@ internal sealed class LookupForm2 : Form
 		this.dgNodates.TabIndex = 1;
 		this.dgNodates.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.GridCellDoubleClicked);
 		this.dgNodates.KeyUp += new System.Windows.Forms.KeyEventHandler(this.GridKeyUp);
+		this.dgNodates.KeyDown += new System.Windows.Forms.KeyEventHandler(this.GridKeyDown);
 		// 
 		// idDataGridViewTextBoxColumn
 		// 
