@@ -13,6 +13,7 @@ sealed class OpenTransactionGuard:PositionMatchVisitor
     List<StateHolder2> results;
     int IsOpenTrans;
     TransactionStatement transStart;
+    HashSet<string> savepoints = new HashSet<string>();
 
     public OpenTransactionGuard(int BatchOffset, int BatchFraLine)
         : base(BatchOffset, BatchFraLine)
@@ -54,7 +55,7 @@ sealed class OpenTransactionGuard:PositionMatchVisitor
         {
             if (transStart == null)
                 transStart = stmt;
-            IsOpenTrans += 1;
+            savepoints.Add(stmt.Name.Value);
         }
     }
 
@@ -71,13 +72,14 @@ sealed class OpenTransactionGuard:PositionMatchVisitor
         if (EdPlusSettings.GetInstance().CheckForOpenTx)
         {
             // A rollback with no name undoes every open level, so the count resets and a later
-            // BEGIN becomes the reported start; a named rollback only lowers the count by one.
+            // BEGIN becomes the reported start; a rollback to a savepoint leaves the count, and
+            // another named rollback only lowers it by one.
             if (stmt.Name == null)
             {
                 IsOpenTrans = 0;
                 transStart = null;
             }
-            else
+            else if (!savepoints.Contains(stmt.Name.Value))
             {
                 IsOpenTrans -= 1;
             }
