@@ -311,7 +311,7 @@ internal sealed class PageListDialog : Form
         //
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.CancelButton = this.btnOk;
+        this.CancelButton = this.btnCancel;
         this.ClientSize = new Size(400, 300);
         this.Controls.Add(this.pnlMain);
         this.FormBorderStyle = FormBorderStyle.None;
