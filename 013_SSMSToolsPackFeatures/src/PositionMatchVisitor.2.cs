@@ -32,7 +32,7 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
                     // Quote types other than the two handled here return the identifier unchanged.
                     if (qtType == QuoteType.SquareBracket)
                     {
-                        sIdentifier = '\'' + sIdentifier + '\'';
+                        sIdentifier = "[" + sIdentifier + "]";
                     }
                     else if (qtType == QuoteType.DoubleQuote)
                     {
