@@ -181,9 +181,9 @@ public partial class SqlHistoryPackage : Quad
 
     bool ClearExecutionHistory()
     {
-        if (m_actionLoggerManualLoader.ClearSavedResults())
+        if (MessageBox.Show("Are you sure you want to delete the persisted history from the files ?", ConstantStrings.Title_SSMSTools, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
-            MessageBox.Show("Are you sure you want to delete the persisted history from the files ?", ConstantStrings.Title_SSMSTools, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            m_actionLoggerManualLoader.ClearSavedResults();
         }
 
         return true;
