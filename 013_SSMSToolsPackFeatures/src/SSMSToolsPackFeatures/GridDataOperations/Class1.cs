@@ -40,7 +40,7 @@ public partial class GridOperationsCommandHost : Quad
         if (numberDecimalPlaces == -1)
             return value.ToString(CultureInfo.InvariantCulture);
 
-        var format = "f" + new String('0', numberDecimalPlaces);
+        var format = "f" + numberDecimalPlaces.ToString(CultureInfo.InvariantCulture);
 
         return value.ToString(format, CultureInfo.InvariantCulture);
     }
