@@ -77,7 +77,7 @@ internal sealed class SearchBox :
     internal void SetPreviewText(string text)
     {
         if (text.Length > 3) {
-            dateTimeLabel.Text = "Searching...";
+            dateTimeLabel.Text = text;
             return;
         }
         dateTimeLabel.Text = text;
