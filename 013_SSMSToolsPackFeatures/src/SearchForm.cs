@@ -153,10 +153,19 @@ internal sealed partial class SearchForm : Form
         if (bw.IsBusy) return;
 
         //Prepare regex
-        if (checkBoxRegExp.Checked)
-            regex = new Regex(tbSearch.Text, RegexOptions.IgnoreCase);
-        else
-            regex = new Regex(Regex.Escape(tbSearch.Text), RegexOptions.IgnoreCase);
+        try
+        {
+            if (checkBoxRegExp.Checked)
+                regex = new Regex(tbSearch.Text, RegexOptions.IgnoreCase);
+            else
+                regex = new Regex(Regex.Escape(tbSearch.Text), RegexOptions.IgnoreCase);
+        }
+        catch (ArgumentException ex)
+        {
+            MessageBox.Show(ex.Message, "Warning!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            tbSearch.Focus();
+            return;
+        }
 
         // The results tab is hidden and the busy label shown until the worker completes. Search is
         // disabled and Cancel enabled, so only one run is active at a time.
@@ -402,9 +411,9 @@ internal sealed partial class SearchForm : Form
     {
         if (e.RowIndex < 0) return;
         DataGridView dgv = sender as DataGridView;
-        this.UpdateTabAreaWithDgvLogContent(this.richTextBoxLogEntry);
         dgv.EndEdit();
         this.richTextBoxLogEntry.Text = System.IO.File.ReadAllText((dgv[0, e.RowIndex].Value.ToString()));
+        this.UpdateTabAreaWithDgvLogContent(this.richTextBoxLogEntry);
     }
 
     private void richTextBoxQuery_TextChanged(object sender, EventArgs e)
