@@ -95,8 +95,8 @@ internal sealed partial class TreeViewHost
             System.Windows.Forms.TreeNode result = null;
 
             // Recursion follows LastNode while nodes are expanded; an expanded node with no
-            // children passes null and the next IsExpanded check throws.
-            if (!node.IsExpanded)
+            // children is itself the last visible node.
+            if (!node.IsExpanded || node.LastNode == null)
                 result = node;
             else
                 result = this.GetLastVisibleNode(node.LastNode);
