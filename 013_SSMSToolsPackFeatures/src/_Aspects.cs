@@ -60,13 +60,13 @@ internal sealed class RowCountRule : ItemHandler
 		{
 			// A directly stated row count takes precedence; the product of count and factor is
 			// used only when it is absent.
-			if (Convert.ToDouble(values[StringTable.GetString(9071)], CultureInfo.CurrentCulture) > EPACustomSettings.GetInstance().HighNumberOfRows)
+			if (Convert.ToDouble(values[StringTable.GetString(9071)], CultureInfo.InvariantCulture) > EPACustomSettings.GetInstance().HighNumberOfRows)
 				isHigh = true;
 		}
 		else if (values.ContainsKey(StringTable.GetString(9056)) && values.ContainsKey(StringTable.GetString(9079)))
 		{
-			double rows = Convert.ToDouble(values[StringTable.GetString(9056)], CultureInfo.CurrentCulture);
-			double factor = Convert.ToDouble(values[StringTable.GetString(9079)], CultureInfo.CurrentCulture);
+			double rows = Convert.ToDouble(values[StringTable.GetString(9056)], CultureInfo.InvariantCulture);
+			double factor = Convert.ToDouble(values[StringTable.GetString(9079)], CultureInfo.InvariantCulture);
 
 			// Estimated total rows, e.g. 1000 rows * 50 = 50000, which is then compared against
 			// the custom limit.
@@ -196,9 +196,9 @@ internal sealed class RatioRule : ItemHandler
 				(!values.ContainsKey(StringTable.GetString(16288))))
 			return warnings;
 
-		double numerator = Convert.ToDouble(values[StringTable.GetString(16344)], CultureInfo.CurrentCulture);
-		double first = Convert.ToDouble(values[StringTable.GetString(16301)], CultureInfo.CurrentCulture);
-		double second = Convert.ToDouble(values[StringTable.GetString(16288)], CultureInfo.CurrentCulture);
+		double numerator = Convert.ToDouble(values[StringTable.GetString(16344)], CultureInfo.InvariantCulture);
+		double first = Convert.ToDouble(values[StringTable.GetString(16301)], CultureInfo.InvariantCulture);
+		double second = Convert.ToDouble(values[StringTable.GetString(16288)], CultureInfo.InvariantCulture);
 		// Ratio of the numerator to the product of the two operands, e.g. 50 / (10 * 2) = 2.5. A
 		// zero product gives Infinity or NaN rather than an exception; Infinity exceeds the upper
 		// bound, while NaN fails both comparisons and produces no warning.
@@ -245,15 +245,15 @@ internal sealed class SortRowsRule : ItemHandler
 		if (values.ContainsKey(StringTable.GetString(16015)))
 		{
 			// A direct row value wins over the row/factor pair, and the factor is then ignored.
-			rows = Convert.ToDouble(values[StringTable.GetString(16015)], CultureInfo.CurrentCulture);
+			rows = Convert.ToDouble(values[StringTable.GetString(16015)], CultureInfo.InvariantCulture);
 		}
 		else if (values.ContainsKey(StringTable.GetString(16000)))
 		{
-			rows = Convert.ToDouble(values[StringTable.GetString(16000)], CultureInfo.CurrentCulture);
+			rows = Convert.ToDouble(values[StringTable.GetString(16000)], CultureInfo.InvariantCulture);
 
 			if (values.ContainsKey(StringTable.GetString(16023)))
 			{
-				double factor = Convert.ToDouble(values[StringTable.GetString(16023)], CultureInfo.CurrentCulture);
+				double factor = Convert.ToDouble(values[StringTable.GetString(16023)], CultureInfo.InvariantCulture);
 
 				// The factor multiplies the rows only when it exceeds that same default value;
 				// otherwise the single-pass row count stands.
