@@ -50,7 +50,7 @@ sealed class ActionLogSaver
             return;
         }
 
-        pendingEntries.Enqueue(entry);
+        lock (syncRoot) pendingEntries.Enqueue(entry);
 
         if (ActionLoggerSettings.a().FileSaveInterval > 0)
         {
