@@ -47,7 +47,7 @@ internal sealed class ConfigCatalog
 
         item = new ConfigItem();
         item.SetTitle(@"Bit");
-        item.SetValue(@"BIT:[""Bit:CHAR(1),"","" ]");
+        item.SetValue(@"BIT:[""Bit:BIT,"","" ]");
         item.SetNote("");
         item.SetEnabled(true);
         Items.Add(item);
