@@ -31,7 +31,7 @@ public partial class CustomFoldersForm : Form
                                            });
         _routineColumnIndex = dataGridViewOperations.Columns.Add(new DataGridViewCheckBoxColumn()
         {
-            DataPropertyName = @"Select All"
+            DataPropertyName = @"ToBeDeleted"
             ,
             HeaderText = @""
             ,
