@@ -430,10 +430,10 @@ public class EdPlusTabExtension : Quad
                     statusBar.Items.RemoveByKey(this.statusLabelName);
                 return;
             }
-            // A value of 1 appends only the "tt" AM/PM designator and a space. Any other non-zero
+            // A value of 1 appends the time of day, as the options page shows it. Any other non-zero
             // value appends the full default date and time of the current culture.
             if (EdPlusSettings.Instance.ShowStartTime == (byte) 1)
-                text += DateTime.Now.ToString("tt ");
+                text += DateTime.Now.ToString("h:mm:ss tt");
             else
                 text += DateTime.Now.ToString();
             // The label is looked up by name, so repeated runs update one label instead of adding
