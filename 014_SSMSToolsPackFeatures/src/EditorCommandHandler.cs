@@ -54,10 +54,10 @@ internal sealed partial class EditorCommandHandler
 		if (iColumn <= 1)
 		{
 			// At column 0 or 1 only one character before the caret is read; for column 0 the start
-			// index is -1, and expansion continues only when that character is a comma.
+			// index is -1, and expansion continues only when that character is a star.
 			vtlLines.GetLineText(iLine, iColumn - 1, iLine, iColumn, out strLine);
 
-			if (strLine != ",")
+			if (strLine != "*")
 			{
 				return false;
 			}
