@@ -856,8 +856,9 @@ public partial class ExcelExporter
 
 		// Any other type whose name contains "binary" or "byte" is written as a formula string
 		// ("str") rather than inline text.
-		if (columnType.Name.ToLower().Contains(@"binary")
-			|| columnType.Name.ToLower().Contains(@"byte"))
+		if (columnType != typeof(Byte)
+			&& (columnType.Name.ToLower().Contains(@"binary")
+			|| columnType.Name.ToLower().Contains(@"byte")))
 		{
 			return BinaryCellType;
 		}
@@ -884,6 +885,12 @@ public partial class ExcelExporter
 			// WriteRow both test for it.
 			return "";
 		}
+
+
+		if (columnType == typeof(DateTime)
+			|| columnType == typeof(DateTimeOffset)
+			|| columnType == typeof(TimeSpan))
+			return DateCellType;
 
 
 		return StringCellType;
@@ -1155,7 +1162,7 @@ public partial class ExcelExporter
 
 			// The r prefix is declared in WorksheetHeader; the tablePart must follow sheetData
 			// inside the worksheet.
-			formatted = @"<tablePart r:id=""" + relation.Id + @""" />";
+			formatted = @"<tableParts count=""1""><tablePart r:id=""" + relation.Id + @""" /></tableParts>";
 		}
 
 		var foot = @"</sheetData>"
