@@ -129,8 +129,8 @@ internal sealed partial class FocusedGridCopier : GridCopierBase
         }
         else if (t == typeof (byte[]))
         {
-            // Binary values are written as quoted Base64, not as hex.
-            stringValue = "\'" + Convert.ToBase64String((byte[])v) + "\'";
+            // Binary values are written as an unquoted hex literal.
+            stringValue = "0x" + BitConverter.ToString((byte[])v).Replace("-", "");
         }
         else if (t == typeof (DateTime))
         {
@@ -187,12 +187,12 @@ internal sealed partial class FocusedGridCopier : GridCopierBase
         {
             if ((bool) v)
             {
-                // Produces lowercase true/false, unquoted.
-                stringValue = Boolean.TrueString.ToLower();
+                // Produces 1/0, unquoted.
+                stringValue = "1";
             }
             else
             {
-                stringValue = Boolean.FalseString.ToLower();
+                stringValue = "0";
             }
         }
         else if (t == typeof (short) 
