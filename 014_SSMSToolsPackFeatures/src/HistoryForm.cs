@@ -127,9 +127,18 @@ internal sealed partial class HistoryForm : Form
         }
         if (this.regexCheckBox.Checked)
         {
-            // In regex mode the text is used as a pattern directly, so an invalid pattern throws
-            // here on the UI thread before any controls are changed.
-            this.searchRegex = new Regex(this.filterTextBox.Text, RegexOptions.IgnoreCase);
+            // In regex mode the text is used as a pattern directly, so an invalid pattern is
+            // reported here on the UI thread before any controls are changed.
+            try
+            {
+                this.searchRegex = new Regex(this.filterTextBox.Text, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException argumentException)
+            {
+                MessageBox.Show(argumentException.Message, "Invalid regular expression", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.filterTextBox.Focus();
+                return;
+            }
         }
         else
         {
@@ -161,11 +170,11 @@ internal sealed partial class HistoryForm : Form
         // operator index is passed through unchanged.
         arguments.OperatorIndex = (this.durationCheckBox.Checked ? this.durationOperatorComboBox.SelectedIndex : -1);
         int selectedIndex = this.durationUnitComboBox.SelectedIndex;
-        if (selectedIndex != 0)
+        if (selectedIndex != 2)
         {
             if (selectedIndex == 1)
             {
-                arguments.DurationMs = (int)this.durationNumericUpDown.Value * 1000;
+                arguments.DurationMs = (int)Math.Min((long)this.durationNumericUpDown.Value * 1000, int.MaxValue);
             }
             else
             {
@@ -174,11 +183,11 @@ internal sealed partial class HistoryForm : Form
         }
         else
         {
-            // Unit index 0 is treated as minutes here, 1 as seconds and anything else, including
-            // -1 when no unit is selected, as milliseconds. Example: 5 with index 0 gives 5 * 1000
-            // * 60 = 300000 ms. The int product can overflow for large inputs such as the maximum
-            // of 99999999.
-            arguments.DurationMs = (int)this.durationNumericUpDown.Value * 1000 * 60;
+            // Unit index 2 is treated as minutes here, 1 as seconds and anything else, including
+            // -1 when no unit is selected, as milliseconds. Example: 5 with index 2 gives 5 * 1000
+            // * 60 = 300000 ms. Products beyond the int range, such as for the maximum of
+            // 99999999, are capped at int.MaxValue.
+            arguments.DurationMs = (int)Math.Min((long)this.durationNumericUpDown.Value * 1000 * 60, int.MaxValue);
         }
         arguments.ResultTable = new DataTable();
         arguments.ContentMatches = new List<string>();
