@@ -131,7 +131,7 @@ sealed class RegisteredServersTreeHost
             controller = colorController;
             BorderStyle = BorderStyle.None;
             this.DoubleBuffered = true;
-            this.Dock = DockStyle.Fill;
+            this.Dock = DockStyle.Left;
             this.Width = 15;
             this.Paint += OnPaint;
         }
