@@ -157,7 +157,7 @@ public partial class SettingsManager : Quad
             openFileDialog.Title = "Please Select Name and Location to Import";
             openFileDialog.RestoreDirectory = false; //this means it will be the last one opened.
             openFileDialog.Multiselect = false;
-            openFileDialog.Filter = "SSMSToolsPackMyCodeSharedSettings.DLL.xml";
+            openFileDialog.Filter = ResourceStringLoader.GetString(77677);
             if (openFileDialog.ShowDialog() != DialogResult.OK)
             {
                 return false;
