@@ -187,7 +187,14 @@ public class SnippetImportForm : Form
             }
             this.filePathTextBox.Text = dialog.FileName;
         }
-        this.LoadSnippets(this.filePathTextBox.Text);
+        try
+        {
+            this.LoadSnippets(this.filePathTextBox.Text);
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(this, "The file could not be loaded: " + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void SnippetsGrid_CellClick(object sender, DataGridViewCellEventArgs e)
