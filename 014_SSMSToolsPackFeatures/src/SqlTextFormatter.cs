@@ -404,15 +404,15 @@ public partial class SqlTextFormatter : Quad
 			}
 			else if (token.TokenType == columnTokenType)
 			{
-				result = new TSqlParserToken(assemblyHintTokenType, token.Offset, "sys.all_columns AS dbo_synonym_column", token.Line, token.Column);
+				result = token;
 			}
 			else if (token.TokenType == indexTokenType)
 			{
-				result = new TSqlParserToken(indexHintTokenType, token.Offset, "sys.all_objects dbo_synonym_object INDEX", token.Line, token.Column);
+				result = token;
 			}
 			else if (token.TokenType == commitTokenType)
 			{
-				result = new TSqlParserToken(rollbackTokenType, token.Offset, "sys", token.Line, token.Column);
+				result = token;
 			}
 			else
 			{
