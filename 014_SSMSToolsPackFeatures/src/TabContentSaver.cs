@@ -89,6 +89,7 @@ internal sealed partial class TabContentSaver {
     // Disables the timer before the first immediate save.
     this.saveTimer.Enabled = false;
     this.SaveIfEnabled();
+    this.saveTimer.Enabled = true;
   }
 
   /// <summary>
