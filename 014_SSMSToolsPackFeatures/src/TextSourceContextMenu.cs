@@ -19,7 +19,11 @@ internal sealed class TextSourceContextMenu : ContextMenuStrip
 
     private void CopyToClipboard_Click(object sender, EventArgs e)
     {
-        Clipboard.SetText(this.GetSelectedText());
+        string text = this.GetSelectedText();
+        if (!string.IsNullOrEmpty(text))
+        {
+            Clipboard.SetText(text);
+        }
     }
 
     private void ReplaceWindowText_Click(object sender, EventArgs e)
