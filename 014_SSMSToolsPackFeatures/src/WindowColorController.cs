@@ -93,7 +93,7 @@ public partial class WindowColorController : Quad
     {
         // Runs on the background worker. Process matching is done before the rules are rebuilt.
         FindMatchingProcesses();
-        ReloadSettings();
+        System.Windows.Application.Current.Dispatcher.Invoke(new Action(ReloadSettings));
     }
 
     private void ReloadSettings()
