@@ -42,6 +42,10 @@ internal sealed partial class WindowColoringMenu : ContextMenuStrip
 
     private void SetDock(DockStyle dockStyle)
     {
+        if (serverIndex < 0)
+        {
+            return;
+        }
         // Dock is stored as the DockStyle's integer value in text form.
         WindowColoringSettings.Default.StripDock[serverIndex] = ((int)dockStyle).ToString();
         SaveSettings();
@@ -57,6 +61,10 @@ internal sealed partial class WindowColoringMenu : ContextMenuStrip
 
     private void ChangeColorMenuItem_Click(object sender, EventArgs e)
     {
+        if (serverIndex < 0)
+        {
+            return;
+        }
         using ColorDialog colorDialog = new ColorDialog();
         colorDialog.AllowFullOpen = true;
         colorDialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
@@ -76,6 +84,10 @@ internal sealed partial class WindowColoringMenu : ContextMenuStrip
 
     private void PreviewColorMenuItem_Click(object sender, EventArgs e)
     {
+        if (serverIndex < 0)
+        {
+            return;
+        }
         using ColorDialog colorDialog = new ColorDialog();
         colorDialog.AllowFullOpen = true;
         colorDialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
