@@ -16,10 +16,10 @@ internal sealed class EstimateDeviationRule : ItemProvider
 		{
 			return list;
 		}
-		// Parsing uses the current culture and throws if the text does not match the allowed
+		// Parsing uses the invariant culture and throws if the text does not match the allowed
 		// number styles.
-		decimal actualRows = decimal.Parse(node.a()[ResourceStringLoader.GetString(20307)], (NumberStyles)ResourceLookup.GetIntAt(117), CultureInfo.CurrentCulture);
-		decimal estimatedRows = decimal.Parse(node.a()[ResourceStringLoader.GetString(20324)], (NumberStyles)ResourceLookup.GetIntAt(117), CultureInfo.CurrentCulture);
+		decimal actualRows = decimal.Parse(node.a()[ResourceStringLoader.GetString(20307)], (NumberStyles)ResourceLookup.GetIntAt(117), CultureInfo.InvariantCulture);
+		decimal estimatedRows = decimal.Parse(node.a()[ResourceStringLoader.GetString(20324)], (NumberStyles)ResourceLookup.GetIntAt(117), CultureInfo.InvariantCulture);
 		// Turns the configured setting into a fraction: if the tolerance comes out at 0.5 and the
 		// estimate is 100, actual values below 50 or above 150 are flagged.
 		decimal tolerance = Convert.ToDecimal(SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator) / new decimal(ResourceLookup.GetIntAt(66));
