@@ -44,7 +44,13 @@ sealed class ActionLogWriter
     {
         if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveEnabled == true)
         {
-            _logQueue.Enqueue(log);
+            lock (_syncLock) _logQueue.Enqueue(log);
+            if (_timer == null)
+            {
+                _timer = new System.Timers.Timer();
+                _timer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerElapsed);
+                _timer.AutoReset = true;
+            }
             if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
             {
                 // The interval is set again only when the setting has changed, so the running
@@ -58,7 +64,7 @@ sealed class ActionLogWriter
             else
             {
                 // An interval of 0 or less means write at once, with the timer off.
-                SaveQueue();
+                lock (_syncLock) SaveQueue();
                 _timer.Enabled = false;
             }
         }
