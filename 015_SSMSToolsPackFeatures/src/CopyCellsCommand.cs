@@ -128,7 +128,7 @@ internal sealed partial class CopyCellsCommand : SqlValueFormatterBase
 
 
     /// <summary>
-    /// Maps a cell value to literal text. Strings, guids, binary, dates and times are quoted, while
+    /// Maps a cell value to literal text. Strings, guids, dates and times are quoted, while binary,
     /// numbers and booleans are not. Types not listed fall back to quoted, escaped ToString text. A
     /// null someObject throws on every branch except the integer one's boxing path.
     /// </summary>
@@ -146,8 +146,8 @@ internal sealed partial class CopyCellsCommand : SqlValueFormatterBase
         }
         else if (type == typeof(byte[]))
         {
-            // Binary is written as a Base64 text literal, not as a hex literal.
-            returnString = "'" + Convert.ToBase64String((byte[])someObject) + "'";
+            // Binary is written as an unquoted hex literal.
+            returnString = "0x" + BitConverter.ToString((byte[])someObject).Replace("-", "");
         }
         else if (type == typeof(DateTime))
         {
