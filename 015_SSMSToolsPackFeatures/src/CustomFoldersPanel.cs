@@ -61,9 +61,9 @@ public partial class CustomFoldersPanel : OeCustomFolders_Base
 	private void CacheCustomFolderSettings()
 	{
 		_customFolders = new Dictionary<string, Workspace>();
-		// Reads elements named "Items", while FindFolderByName reads "Item"; only elements
+		// Reads the elements Workspace.ToXml writes ("filter"); only elements
 		// matching this name are cached.
-		foreach (XElement item in XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("Items"))
+		foreach (XElement item in XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("filter"))
 		{
 			Workspace oeCustomFolder = Workspace.Parse(item.ToString());
 			if (oeCustomFolder != null)
