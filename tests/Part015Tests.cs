@@ -54,6 +54,8 @@ public class Part015Tests
     [InlineData(1, "DECLARE @t TABLE (id int)\nSELECT d.* FROM @t x, (SELECT 1 AS n) d", "DECLARE @t TABLE (id int)\nSELECT d.n FROM @t x, (SELECT 1 AS n) d")]
     // A common table expression lists its columns in the script.
     [InlineData(1, "WITH c AS (SELECT 1 AS a, 2 AS b) SELECT * FROM c", "WITH c AS (SELECT 1 AS a, 2 AS b) SELECT a, b FROM c")]
+    // A derived table's own column list names its columns.
+    [InlineData(1, "SELECT * FROM (SELECT 1 AS x, 2 AS y) d(a, b)", "SELECT a, b FROM (SELECT 1 AS x, 2 AS y) d(a, b)")]
     public void TheStarTakesTheColumnsOfTheTablesItStandsFor(int expandOn, string script, string expected)
     {
         Assert.Equal(expected, ExpandInEditor(expandOn, script, expandOn == 2 ? Enter : Tab, out bool handled));

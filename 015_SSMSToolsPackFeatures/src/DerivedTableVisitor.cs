@@ -55,14 +55,14 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 			db.quotedAlias = this.WrapWithQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
 			db.alias = this.derivedTable.Alias.Value + ".";
 		}
-		// An explicit column list after the alias is placed first; the select elements are still
-		// appended after it.
+		// An explicit column list after the alias names the columns; the select elements are only
+		// read when there is no such list.
 		db.columns = (from x in this.derivedTable.Columns
 			select this.WrapWithQuotes(x)).ToList<string>();
 		this.GetResults().Add(db);
 		using (IEnumerator<SelectElement> enumerator = a.SelectElements.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (this.derivedTable.Columns.Count == 0 && enumerator.MoveNext())
 			{
 				SelectElement selectElement = enumerator.Current;
 				if (!(selectElement is SelectScalarExpression))
