@@ -105,7 +105,7 @@ internal sealed class DraggableNoticeControl : UserControl
         close.FlatAppearance.BorderSize = 0;
         close.FlatStyle = FlatStyle.Flat;
         close.Image = SSMSToolsPackFeatures.Properties.Resources.LoadBitmap4();
-        close.Location = new Point(350, 4);
+        close.Location = new Point(suggestionHead.Width - 27 - 4, 4);
         close.Name = "close";
         close.Size = new Size(27, 27);
         close.TabIndex = 0;
