@@ -23,10 +23,10 @@ internal sealed class EstimateMismatchRule : AnalysisRule
             return recommendations;
         }
 
-        // Parsing uses the current culture, so separators in the plan text must match the user's
-        // locale or Parse throws.
-        actualRows = decimal.Parse(planOperator.GetPages()["ActualRows"], (NumberStyles)ResourceTables.GetInt(117), System.Globalization.CultureInfo.CurrentCulture);
-        estimatedRows = decimal.Parse(planOperator.GetPages()["EstimateRows"], (NumberStyles)ResourceTables.GetInt(117), System.Globalization.CultureInfo.CurrentCulture);
+        // Parsing uses the invariant culture, since the plan text is written independently of the
+        // user's locale.
+        actualRows = decimal.Parse(planOperator.GetPages()["ActualRows"], (NumberStyles)ResourceTables.GetInt(117), System.Globalization.CultureInfo.InvariantCulture);
+        estimatedRows = decimal.Parse(planOperator.GetPages()["EstimateRows"], (NumberStyles)ResourceTables.GetInt(117), System.Globalization.CultureInfo.InvariantCulture);
 
         // Converts the setting into a fraction. For example, with 20 and a divisor of 100 the band
         // for 1000 estimated rows is 800 to 1200 actual rows.
