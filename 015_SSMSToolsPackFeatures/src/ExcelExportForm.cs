@@ -47,6 +47,7 @@ public partial class ExcelExportForm : Form
     {
         if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
         {
+            this.RowLimitTextBox_Leave(sender, EventArgs.Empty);
             this.Export();
         }
     }
@@ -98,8 +99,8 @@ public partial class ExcelExportForm : Form
     {
         get
         {
-            // Relies on the Leave handler having normalised the text; if Export is reached with
-            // Enter before focus leaves, the raw text is converted as typed.
+            // Relies on the Leave handler having normalised the text; pressing Enter in the box
+            // runs that handler before exporting.
             return Convert.ToUInt64(_rowLimitTextBox.Text);
         }
     }
