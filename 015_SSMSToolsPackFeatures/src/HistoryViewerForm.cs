@@ -140,11 +140,22 @@ internal sealed partial class HistoryViewerForm : Form
         {
             // When the box is unchecked, the text is escaped and matched literally, ignoring case.
             // When it is checked, the text is used as a regular expression, and an invalid pattern
-            // throws at this point.
+            // is reported at this point and no search starts.
             if (!ExcludeCheckBox.Checked)
                 _filterRegexp = new Regex(Regex.Escape(ExcludeTextBox.Text), RegexOptions.IgnoreCase);
             else
-                _filterRegexp = new Regex(ExcludeTextBox.Text, RegexOptions.IgnoreCase);
+            {
+                try
+                {
+                    _filterRegexp = new Regex(ExcludeTextBox.Text, RegexOptions.IgnoreCase);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show(ex.Message, @"Pattern error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    ExcludeTextBox.Focus();
+                    return;
+                }
+            }
             labelMessage.Text = makeRandomString();
 
             // The message label covers the tabs while the worker runs. All earlier results are
