@@ -108,11 +108,11 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 // Separators go only between rows; the last row of a full batch gets none, so each
                 // batch's statement is complete on its own.
-                this.c((row < batchSize - 1UL) ? "UNION ALL " + Environment.NewLine : Environment.NewLine, writer);
+                this.c((row < batchSize - 1UL) ? " , " + Environment.NewLine : Environment.NewLine, writer);
             }
             else
             {
-                this.c((row < batchSize - 1UL) ? " , " + Environment.NewLine : "", writer);
+                this.c((row < batchSize - 1UL) ? "UNION ALL " + Environment.NewLine : "", writer);
             }
             // Cancellation returns before the COMMIT and GO lines, so a cancelled script can end
             // inside an open transaction.
@@ -132,7 +132,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
                 item.GetLabel(),
                 " Parts Inserted ",
                 batchNumber.ToString(),
-                " EROR: '+CAST(@@error as char) " + " ,Current time: '+convert(varchar(255),getdate(),108) " + Environment.NewLine,
+                " EROR: '+CAST(@@error as char) " + "+' ,Current time: '+convert(varchar(255),getdate(),108) " + Environment.NewLine,
             }), writer);
         }
         if (InsertStatementsSettings.Current().AddGO)
