@@ -50,7 +50,7 @@ public class ProgressView : UserControl
 		secondaryLabel.Text = "# operations since the beginning: " + text2;
 		usedLabel.Text = "gc used : " + stats.Third.ToString("N0");
 		freeLabel.Text = "free: " + stats.Weight.ToString("N0");
-		double num = (stats.Third - stats.Counts.Value) / ((stats.Secondary.Value - stats.Counts.Value) * 100.0);
+		double num = (stats.Third - stats.Counts.Value) / (double)(stats.Secondary.Value - stats.Counts.Value);
 		// When the span between Secondary.Value and Counts.Value is zero, the division yields NaN
 		// or Infinity. Reset to 0 so the marker sits at the bar's left edge instead of making
 		// Convert.ToInt32 throw.
@@ -74,7 +74,7 @@ public class ProgressView : UserControl
 		{
 			usedLabel.Left = usedMarker.Right;
 		}
-		num = (stats.Weight - stats.Counts.Value) / ((stats.Secondary.Value - stats.Counts.Value) * 100.0);
+		num = (stats.Weight - stats.Counts.Value) / (double)(stats.Secondary.Value - stats.Counts.Value);
 		if (double.IsNaN(num) || double.IsInfinity(num))
 		{
 			num = 0.0;
