@@ -166,7 +166,7 @@ public partial class ReplacementSettings : Quadruple
 
     internal String GetCurrentTime()
     {
-        return DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss");
+        return DateTime.UtcNow.ToString("yyyy-MM-dd HH_mm_ss");
     }
 
     /// <summary>
