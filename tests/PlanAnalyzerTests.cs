@@ -78,6 +78,8 @@ public class PlanAnalyzerTests
             // The runner lists the rules' findings (name, then code) in its tip over the plan, the cheapest first.
             var tip = All(host.ActiveQuery).Single(c => c.GetType().Name == "FloatingTip");
             Assert.Equal(new[] { "615", "839" }, All(tip).OfType<RichTextBox>().Select(t => t.Text.Split('\n').Last()).OrderBy(c => c));
+            var close = All(tip).OfType<Button>().Single(b => b.Name == "btnClose");             // its close button lies within it
+            Assert.True(close.Left >= 0 && close.Right <= close.Parent.ClientSize.Width, close.Bounds + " in " + close.Parent.ClientSize);
         }
         finally { host.Close(); Application.DoEvents(); }
     }

@@ -90,7 +90,7 @@ internal sealed class FloatingTip : UserControl
 		closeButton.FlatAppearance.BorderSize = 0;
 		closeButton.FlatStyle = FlatStyle.Flat;
 		closeButton.Image = Resources.e();
-		closeButton.Location = new Point(324, 4);
+		closeButton.Location = new Point(298, 4);
 		closeButton.Name = "btnClose";
 		closeButton.Size = new Size(20, 20);
 		closeButton.TabIndex = 0;
