@@ -19,14 +19,14 @@ sealed class RowCountRule : Resolver
 		// A direct value takes precedence; the product is used only when that value is missing.
 		if (info.GetMetadata().ContainsKey(StringTable.fh(1008)))
 		{
-			if (Convert.ToDouble(info.GetMetadata()[StringTable.fh(1008)], System.Globalization.CultureInfo.CurrentCulture) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().HighNumberOfRows)
+			if (Convert.ToDouble(info.GetMetadata()[StringTable.fh(1008)], System.Globalization.CultureInfo.InvariantCulture) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().HighNumberOfRows)
 				isHighNumberOfRows = true;
 		}
 		else if (info.GetMetadata().ContainsKey("Estimated_rows")
 			&& info.GetMetadata().ContainsKey("Number_of_Executions"))
 		{
-			double estimatedRows = Convert.ToDouble(info.GetMetadata()["Estimated_rows"], System.Globalization.CultureInfo.CurrentCulture);
-			double executions = Convert.ToDouble(info.GetMetadata()["Number_of_Executions"], System.Globalization.CultureInfo.CurrentCulture);
+			double estimatedRows = Convert.ToDouble(info.GetMetadata()["Estimated_rows"], System.Globalization.CultureInfo.InvariantCulture);
+			double executions = Convert.ToDouble(info.GetMetadata()["Number_of_Executions"], System.Globalization.CultureInfo.InvariantCulture);
 
 			// Estimated rows are per execution, so 5000 rows over 40 executions gives 200000, and
 			// that total is compared against the limit.
