@@ -32,15 +32,15 @@ internal sealed class MaxSortRowsRule : Resolver
         // exist.
         if (myQaiContext.GetMetadata().ContainsKey("TotalSortRowsIn"))
         {
-            // Current-culture parsing; a value the locale cannot read throws instead of skipping
-            // the rule.
-            manySortsRowsIn = Convert.ToDouble(myQaiContext.GetMetadata()["TotalSortRowsIn"], CultureInfo.CurrentCulture);
+            // Invariant-culture parsing, as the plan writes its numbers; a value that does not
+            // parse throws instead of skipping the rule.
+            manySortsRowsIn = Convert.ToDouble(myQaiContext.GetMetadata()["TotalSortRowsIn"], CultureInfo.InvariantCulture);
         }
         else 
         {
             if (myQaiContext.GetMetadata().ContainsKey("RowsIn"))
             {
-                manySortsRowsIn = Convert.ToDouble(myQaiContext.GetMetadata()["RowsIn"], CultureInfo.CurrentCulture);
+                manySortsRowsIn = Convert.ToDouble(myQaiContext.GetMetadata()["RowsIn"], CultureInfo.InvariantCulture);
             }
         }
 
