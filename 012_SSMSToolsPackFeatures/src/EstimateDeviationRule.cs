@@ -20,11 +20,11 @@ sealed class EstimateDeviationRule : Resolver
 			|| info.GetMetadata().ContainsKey("Estimated_scan_rows") == false)
 			return lst;
 
-		decimal actualNumberOfRows = Decimal.Parse(info.GetMetadata()["Actual_rows"], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture);
+		decimal actualNumberOfRows = Decimal.Parse(info.GetMetadata()["Actual_rows"], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 		// The setting is a percentage, so 20 gives a coefficient of 0.2 and a band from 0.8 to 1.2
 		// times the estimate.
 		decimal percentCoef = Convert.ToDecimal(SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator) / 100;
-		decimal estimatedNumberOfRows = Decimal.Parse(info.GetMetadata()["Estimated_scan_rows"], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture);
+		decimal estimatedNumberOfRows = Decimal.Parse(info.GetMetadata()["Estimated_scan_rows"], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 
 		// Both ends are strict, so a value exactly on an edge passes. With 1000 estimated and a
 		// 20% setting, 799 or 1201 actual rows are reported while 800 and 1200 are not.
