@@ -54,7 +54,7 @@ internal sealed partial class EpaRunner
             return "";
 
         // Strings and whole numbers pass through unchanged; other values are reparsed as doubles
-        // to be shown in the current culture.
+        // and written in the invariant culture, as the plan's text and the rules have them.
         if (o.GetType() == typeof (string)
             || o.GetType() == typeof (int)
             || o.GetType() == typeof (long)
@@ -65,7 +65,7 @@ internal sealed partial class EpaRunner
         if (double.TryParse(o.ToString(), NumberStyles.Float | NumberStyles.AllowThousands
                         , NumberFormatInfo.CurrentInfo, out outResult))
         {
-            return outResult.ToString(System.Globalization.CultureInfo.CurrentCulture);
+            return outResult.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         return o.ToString();
     }
