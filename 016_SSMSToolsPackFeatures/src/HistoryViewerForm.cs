@@ -139,10 +139,19 @@ internal sealed partial class HistoryViewerForm : Form
 		{
 			if (chkRegex.Checked)
 			{
-				// In pattern mode the text is used as given, so an invalid pattern throws here,
+				// In pattern mode the text is used as given, so an invalid pattern is reported here,
 				// before any controls are reset. In plain mode the text is escaped so it matches
 				// literally. Both modes ignore case.
-				this.searchRegex = new Regex(txtSearch.Text, RegexOptions.IgnoreCase);
+				try
+				{
+					this.searchRegex = new Regex(txtSearch.Text, RegexOptions.IgnoreCase);
+				}
+				catch (ArgumentException ex)
+				{
+					MessageBox.Show(ex.Message, "Check this out", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					txtSearch.Focus();
+					return;
+				}
 			}
 			else
 			{
