@@ -45,12 +45,18 @@
             {
                 if (ActionLoggerSettings.a().FileSaveEnabled)
                 {
-                    queue.Enqueue(entry);
+                    lock (syncRoot)
+                    {
+                        queue.Enqueue(entry);
+                    }
                     // An interval of zero or less means each entry is written at once, and the
                     // timer is no longer needed.
                     if (ActionLoggerSettings.a().FileSaveInterval <= 0)
                     {
-                        Flush();
+                        lock (syncRoot)
+                        {
+                            Flush();
+                        }
                         timer.Enabled = false;
                     }
                     else
