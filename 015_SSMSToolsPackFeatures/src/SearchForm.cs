@@ -449,6 +449,7 @@ internal sealed partial class SearchForm : Form
     this.StartPosition = FormStartPosition.CenterScreen;
     this.Text = StringTable.fh(41618);
     this.Load += new EventHandler(this.SearchForm_Load);
+    this.FormClosing += new FormClosingEventHandler(this.SearchForm_FormClosing);
     this.KeyDown += new KeyEventHandler(this.SearchForm_KeyDown);
     this.OKCancel_Panel.ResumeLayout(false);
     this.OKCancel_Panel.PerformLayout();
