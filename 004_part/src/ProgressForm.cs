@@ -390,7 +390,7 @@ public class ProgressForm : Form
         base.Margin = new Padding(2);
         base.MinimumSize = new Size(89, 90);
         base.Name = "DialogSplash";
-        base.Opacity = 0;
+        base.Opacity = 1;
         base.ShowIcon = false;
         base.StartPosition = FormStartPosition.Manual;
         this.Text = "Processing";
