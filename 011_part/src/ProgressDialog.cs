@@ -414,7 +414,7 @@ public class ProgressDialog : Form
         Margin = new System.Windows.Forms.Padding(2);
         MinimumSize = new Size(465, 175);
         Name = PayloadLoader.LookupPayload(23376);
-        Opacity = 0.01;
+        Opacity = 1D;
         ShowIcon = false;
         StartPosition = FormStartPosition.Manual;
         Text = PayloadLoader.LookupPayload(23391);
