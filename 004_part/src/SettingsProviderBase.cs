@@ -48,6 +48,10 @@ public abstract class SettingsProviderBase
 		writer.WriteAttributeString(ResourceStringLoader.GetString(30518), this.Settings.Context[ResourceStringLoader.GetString(30669)].ToString());
 		foreach (SettingsProperty settingsProperty in this.Settings.Properties)
 		{
+			if (this.Settings[settingsProperty.Name] == null)
+			{
+				continue;
+			}
 			writer.WriteStartElement(ResourceStringLoader.GetString(30663));
 			writer.WriteStartElement(ResourceStringLoader.GetString(30679));
 			writer.WriteString(settingsProperty.Name);
@@ -66,7 +70,6 @@ public abstract class SettingsProviderBase
 			}
 			else
 			{
-				// Throws NullReferenceException if a setting value is null.
 				writer.WriteString(Convert.ToString(this.Settings[settingsProperty.Name], CultureInfo.InvariantCulture));
 			}
 			writer.WriteEndElement();
