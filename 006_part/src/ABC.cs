@@ -168,7 +168,7 @@ public abstract class SettingsXmlSerializerBase
             w.WriteEndElement();
             w.WriteStartElement("value");
             // A StringCollection is written as one string element per entry so ReadXml can rebuild
-            // it item by item; any other value is written as its ToString text.
+            // it item by item; any other value is written as its invariant-culture text.
             if (this.AppSettings[item.Name] is StringCollection)
             {
                 foreach (string s in this.AppSettings[item.Name] as StringCollection)
@@ -179,7 +179,7 @@ public abstract class SettingsXmlSerializerBase
                 }
             }
             else
-                w.WriteString(this.AppSettings[item.Name].ToString());
+                w.WriteString(Convert.ToString(this.AppSettings[item.Name], System.Globalization.CultureInfo.InvariantCulture));
             w.WriteEndElement();
             w.WriteStartElement("context");
             // The runtime type of the value is recorded so ReadXml knows what to convert the text
