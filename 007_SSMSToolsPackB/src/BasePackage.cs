@@ -184,6 +184,8 @@ public abstract partial class SettingsStoreBase
 
         foreach (SettingsProperty pro in Settings.Properties)
         {
+            if (Settings[pro.Name] == null)
+                continue;
             writer.WriteStartElement(CT_ITEM_NAME);
             writer.WriteStartElement(CT_ITEM_KEY);
             writer.WriteString(pro.Name);
@@ -208,7 +210,7 @@ public abstract partial class SettingsStoreBase
             writer.WriteEndElement();
             writer.WriteStartElement(CT_ATTNAME);
             // The assembly-qualified type name written here is what LoadFromXml passes to
-            // Type.GetType to pick the conversion. A null setting value throws here.
+            // Type.GetType to pick the conversion.
             writer.WriteString(Settings[pro.Name].GetType().AssemblyQualifiedName);
             writer.WriteEndElement();
             writer.WriteEndElement();
