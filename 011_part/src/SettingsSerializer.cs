@@ -62,7 +62,7 @@ public abstract class SettingsSerializer
 
             writer.WriteStartElement(PayloadLoader.LookupPayload(21145));
             // A StringCollection is written as one child element per item; any other value is
-            // written as its ToString text.
+            // written as its invariant-culture text.
             if (Settings[property.Name] is StringCollection items)
             {
                 foreach (string item in items)
@@ -74,7 +74,7 @@ public abstract class SettingsSerializer
             }
             else
             {
-                writer.WriteString(Settings[property.Name].ToString());
+                writer.WriteString(Convert.ToString(Settings[property.Name], CultureInfo.InvariantCulture));
             }
             writer.WriteEndElement();
 
