@@ -54,6 +54,11 @@ public abstract class SettingsSerializer
         // ReadXml reads them by position, so this order must not change.
         foreach (SettingsProperty property in Settings.Properties)
         {
+            if (Settings[property.Name] == null)
+            {
+                continue;
+            }
+
             writer.WriteStartElement(PayloadLoader.LookupPayload(21347));
 
             writer.WriteStartElement(PayloadLoader.LookupPayload(21139));
@@ -79,8 +84,7 @@ public abstract class SettingsSerializer
             writer.WriteEndElement();
 
             writer.WriteStartElement(PayloadLoader.LookupPayload(21364));
-            // The type name is taken from the runtime value, so a null setting value cannot be
-            // written here.
+            // The type name is taken from the runtime value.
             writer.WriteString(Settings[property.Name].GetType().AssemblyQualifiedName);
             writer.WriteEndElement();
 
