@@ -488,7 +488,7 @@ public abstract class SettingsSerializerBase
             dest.WriteEndElement();
             dest.WriteStartElement("value");
             // String lists are written as one item element each so entries keep their boundaries;
-            // other values use ToString.
+            // other values use their invariant-culture text.
             if (this.Settings[property.Name] is StringCollection item)
             {
                 foreach (string item2 in item)
@@ -500,11 +500,11 @@ public abstract class SettingsSerializerBase
             }
             else
             {
-                dest.WriteString(this.Settings[property.Name].ToString());
+                dest.WriteString(Convert.ToString(this.Settings[property.Name], CultureInfo.InvariantCulture));
             }
             dest.WriteEndElement();
             dest.WriteStartElement("type");
-            // A null setting value throws here and at the ToString call above.
+            // A null setting value throws here.
             dest.WriteString(this.Settings[property.Name].GetType().AssemblyQualifiedName);
             dest.WriteEndElement();
             dest.WriteEndElement();
