@@ -482,6 +482,10 @@ public abstract class SettingsSerializerBase
         dest.WriteAttributeString("type", this.Settings.Context["RealPageName"].ToString());
         foreach (SettingsProperty property in this.Settings.Properties)
         {
+            if (this.Settings[property.Name] == null)
+            {
+                continue;
+            }
             dest.WriteStartElement("setting");
             dest.WriteStartElement("name");
             dest.WriteString(property.Name);
@@ -504,7 +508,6 @@ public abstract class SettingsSerializerBase
             }
             dest.WriteEndElement();
             dest.WriteStartElement("type");
-            // A null setting value throws here.
             dest.WriteString(this.Settings[property.Name].GetType().AssemblyQualifiedName);
             dest.WriteEndElement();
             dest.WriteEndElement();
