@@ -190,10 +190,10 @@ public class ScriptWindowManager
         if (!(docData is IVsPersistDocData2 docDataVS))
             return false;
 
-        // The dirty flag is cleared whatever the save returned. Only the save result decides the
-        // return value.
-        int result1 = docDataVS.SaveDocData(VSSAVEFLAGS.VSSAVE_Save, out _, out _);
-        docDataVS.SetDocDataDirty(0);
+        // The document is marked clean only when the save succeeded and was not cancelled.
+        int result1 = docDataVS.SaveDocData(VSSAVEFLAGS.VSSAVE_Save, out _, out int saveCanceled);
+        if (ErrorHandler.Succeeded(result1) && saveCanceled == 0)
+            docDataVS.SetDocDataDirty(0);
         return ErrorHandler.Succeeded(result1);
     }
 
