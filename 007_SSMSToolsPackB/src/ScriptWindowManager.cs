@@ -468,10 +468,12 @@ public class ScriptWindowManager
     {
         get
         {
-            // FrameControl is null when no window frame has focus, and this then throws
-            // NullReferenceException. Only direct child controls are searched, and the first
-            // status strip is returned.
-            return this.FrameControl.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault();
+            // FrameControl is null when no window frame has focus, and null is then returned.
+            // Only direct child controls are searched, and the first status strip is returned.
+            Control frameControl = this.FrameControl;
+            if (frameControl == null)
+                return null;
+            return frameControl.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault();
         }
     }
 
