@@ -387,9 +387,13 @@ public class ScriptWindowManager
 	{
 		get
 		{
-			// Throws when no window control is active; returns null when the control holds no
-			// status strip.
-			return this.ActiveWindowControl.Controls.OfType<StatusStrip>().FirstOrDefault<StatusStrip>();
+			// Returns null when no window control is active or the control holds no status strip.
+			Control windowControl = this.ActiveWindowControl;
+			if (windowControl == null)
+			{
+				return null;
+			}
+			return windowControl.Controls.OfType<StatusStrip>().FirstOrDefault<StatusStrip>();
 		}
 	}
 
