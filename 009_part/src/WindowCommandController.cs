@@ -408,9 +408,14 @@ public class WindowCommandController
     {
         get
         {
-            // Throws when there is no FrameControl; otherwise returns the first StatusStrip
+            // Returns null when there is no FrameControl; otherwise the first StatusStrip
             // directly inside it, or null.
-            return Enumerable.FirstOrDefault<StatusStrip>(Enumerable.OfType<System.Windows.Forms.StatusStrip>(this.FrameControl.Controls));
+            Control frameControl = this.FrameControl;
+            if (frameControl == null)
+            {
+                return null;
+            }
+            return Enumerable.FirstOrDefault<StatusStrip>(Enumerable.OfType<System.Windows.Forms.StatusStrip>(frameControl.Controls));
         }
     }
 
