@@ -241,8 +241,10 @@ public class ScriptWindowManager {
     public System.Windows.Forms.StatusBar StatusBar {
         get {
             System.Windows.Forms.Control activeDocumentWindow = this.WindowFrameControl;
-            // This expects the status bar at child index 1; it throws if there is no current
-            // window control.
+            // This expects the status bar at child index 1; with no current window control there
+            // is none.
+            if (activeDocumentWindow == null)
+                return null;
             return activeDocumentWindow.Controls[1] as System.Windows.Forms.StatusBar;
         }
     }
