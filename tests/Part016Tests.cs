@@ -42,7 +42,7 @@ public class Part016Tests
 
     // Risky statements near the caret: UPDATE without WHERE and DROP TABLE of a real table are
     // found, a DELETE on a temp table and one with WHERE are not, and an unclosed BEGIN TRAN is
-    // reported at its place, all in script order.
+    // reported at its place, all in script order; a savepoint is no transaction of its own.
     [Fact]
     public void DangerousStatementVisitorFindsRiskyStatementsInScriptOrder()
     {
@@ -53,15 +53,21 @@ public class Part016Tests
         }
         try
         {
-            const string script = "BEGIN TRAN\nUPDATE t SET a = 1\nDELETE FROM #tmp\nDELETE FROM t WHERE a = 1\nDROP TABLE #a, b\n";
-            IList<ParseError> errors;
-            var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader(script), out errors);
-            Assert.Empty(errors);
-            var visitor = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DangerousStatementVisitor"), 0, 0);
-            fragment.Accept(visitor);
-            var findings = ((System.Collections.IEnumerable)visitor.GetType().GetMethod("GetOrderedFindings").Invoke(visitor, null)).Cast<object>()
-                .Select(f => (string)f.GetType().GetField("Name").GetValue(f) + ":" + f.GetType().GetField("Description").GetValue(f)).ToArray();
-            Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)", "UPDATE:2 (Column l1)", "DROP TABLE:5 (Column l1)" }, findings);
+            string[] Findings(string script)
+            {
+                IList<ParseError> errors;
+                var fragment = new TSql150Parser(false).Parse(new System.IO.StringReader(script), out errors);
+                Assert.Empty(errors);
+                var visitor = (TSqlFragmentVisitor)Activator.CreateInstance(AddInType("DangerousStatementVisitor"), 0, 0);
+                fragment.Accept(visitor);
+                return ((System.Collections.IEnumerable)visitor.GetType().GetMethod("GetOrderedFindings").Invoke(visitor, null)).Cast<object>()
+                    .Select(f => (string)f.GetType().GetField("Name").GetValue(f) + ":" + f.GetType().GetField("Description").GetValue(f)).ToArray();
+            }
+            Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)", "UPDATE:2 (Column l1)", "DROP TABLE:5 (Column l1)" },
+                Findings("BEGIN TRAN\nUPDATE t SET a = 1\nDELETE FROM #tmp\nDELETE FROM t WHERE a = 1\nDROP TABLE #a, b\n"));
+            // A savepoint opens no transaction: committed, the script leaves none open; rolled back to, it stays open.
+            Assert.Empty(Findings("BEGIN TRAN\nSAVE TRAN s\nCOMMIT\n"));
+            Assert.Equal(new[] { "OPEN TRANSACTION:1 (Column l1)" }, Findings("BEGIN TRAN\nSAVE TRAN s\nROLLBACK TRAN s\n"));
         }
         finally { ((System.Configuration.ApplicationSettingsBase)settings).Reset(); }   // later runs of Query.Execute see no checks
     }

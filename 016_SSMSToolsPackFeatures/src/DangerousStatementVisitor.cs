@@ -9,6 +9,7 @@ class DangerousStatementVisitor : TokenRangeVisitor
 	List<ListEntry> _statements;
 	int _openTransactionCount;
 	TransactionStatement _openTransactionStatement;
+	HashSet<string> _savepoints = new HashSet<string>();
 
 	public DangerousStatementVisitor(int startLine, int startColumn) : base(startLine, startColumn)
 	{
@@ -60,7 +61,7 @@ class DangerousStatementVisitor : TokenRangeVisitor
 				_openTransactionStatement = node;
 			}
 
-			_openTransactionCount++;
+			_savepoints.Add(node.Name.Value);
 		}
 	}
 
@@ -78,13 +79,14 @@ class DangerousStatementVisitor : TokenRangeVisitor
 		{
 
 			// A ROLLBACK with no name undoes all nesting, so the count and the remembered
-			// statement are both reset. A named rollback lowers the count by only one.
+			// statement are both reset. A rollback to a savepoint leaves the count; another named
+			// rollback lowers it by only one.
 			if (node.Name == null)
 			{
 				_openTransactionCount = 0;
 				_openTransactionStatement = null;
 			}
-			else
+			else if (!_savepoints.Contains(node.Name.Value))
 			{
 				_openTransactionCount--;
 			}
