@@ -32,6 +32,7 @@ internal sealed partial class AutoSaveService
         checkChanges.Enabled = false;
 
         ScanOpenTabs();
+        checkChanges.Enabled = true;
     }
 
     private void ScanOpenTabs()
