@@ -335,7 +335,7 @@ internal sealed partial class MultiTargetScriptForm : Form
         {
             // Each string is written as server||name||mode||db1#;#db2, with the names sorted. For
             // example: S1||Nightly||__User selection__||a#;#b.
-            var saveStr = string.Concat(_serverName, "||", item.GroupName, "||{0}||{1}");
+            var saveStr = string.Concat(_serverName, "||", item.GroupName.Replace("{", "{{").Replace("}", "}}"), "||{0}||{1}");
 
             if (item.UseNewWindow)
                 saveStr = string.Format(saveStr, "__Multiple DBs__", string.Join("#;#", item.OriginalDatabaseNames.OrderBy(p => p).ToArray()));
