@@ -64,9 +64,12 @@ public partial class ToolSettings : Quadruple
             version = "0.0.0.0";
         }
 
-        // new Version throws on text that is not two to four numeric parts, so a malformed reply
-        // from VersionCheck surfaces here as an exception.
-        webVersion = new Version(version);
+        // Text that is not two to four numeric parts (a malformed reply from VersionCheck) is
+        // compared as no version, like an empty one.
+        if (!Version.TryParse(version, out webVersion))
+        {
+            webVersion = new Version(0, 0, 0, 0);
+        }
 
         // Get the current local version
         localVersion = typeof(ToolSettings).Assembly.GetName().Version;
