@@ -101,6 +101,28 @@ public class GeneralTests
         finally { timer.Dispose(); }
     }
 
+    // The options dialog's version check: the reply it reads here is no version (the stand-in's
+    // hidden default), which counts as none, so the check is done and offers no update.
+    [Fact]
+    public void TheOptionsVersionCheckTakesAReplyThatIsNoVersionAsNone()
+    {
+        WithHost((host, connector) =>
+        {
+            Exception error = null;
+            bool done = false, offered = true;
+            WhenOpen("OptionsForm", form =>
+            {
+                try { Field<Button>(form, "btnCheckForNow").PerformClick(); }
+                catch (Exception e) { error = e; }
+                done = Field<Label>(form, "lblVersionCheckDone").Visible;
+                offered = Field<Button>(form, "btnOpenUpdatesWebsite").Visible;
+            }, () => All(host.MenuBar.Items).Single(i => i.Text == "Options").PerformClick());
+            Assert.Null(error);
+            Assert.True(done);
+            Assert.False(offered);
+        });
+    }
+
     // The settings backup from the options dialog: Export writes every feature's settings to the
     // chosen file, and Import reads them back from it, so a setting changed in between returns to
     // its exported value.

@@ -52,7 +52,8 @@ internal sealed partial class OptionsForm
     {
         string latest = this.helper.GetLatestVersion();
         // A newer version than this one offers the button that opens the updates site.
-        this.btnOpenUpdatesWebsite.Visible = !string.IsNullOrEmpty(latest) && new Version(latest) > base.GetType().Assembly.GetName().Version;
+        Version version;
+        this.btnOpenUpdatesWebsite.Visible = Version.TryParse(latest, out version) && version > base.GetType().Assembly.GetName().Version;
         this.lblVersionCheckDone.Visible = true;
     }
 }
