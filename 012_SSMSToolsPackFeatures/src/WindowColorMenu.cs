@@ -162,6 +162,10 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void OpenColourPicker(object sender, EventArgs e)
     {
+        if (this._colourIndex < 0)
+        {
+            return;
+        }
         using (var dlg = new ColorDialog())
         {
             // Allows the user to define custom colors.
@@ -198,6 +202,10 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void OpenCustomColourPicker(object sender, EventArgs e)
     {
+        if (this._colourIndex < 0)
+        {
+            return;
+        }
         using (var dlg = new ColorDialog())
         {
             dlg.AllowFullOpen = true;
