@@ -147,8 +147,8 @@ sealed class RegisteredServersTreeHost
         TreeNode GetLastVisibleNode(TreeNode node)
         {
             // Follows the last child through each expanded level. An expanded node with no
-            // children would pass null here.
-            if (node.IsExpanded)
+            // children is itself the last visible node.
+            if (node.IsExpanded && node.LastNode != null)
                 return GetLastVisibleNode(node.LastNode);
             else
                 return node;
