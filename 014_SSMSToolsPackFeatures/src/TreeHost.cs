@@ -102,7 +102,7 @@ internal sealed partial class TreeHost
         {
             // A collapsed node ends the visible chain; recursion follows LastNode down through
             // expanded nodes to the deepest one shown.
-            if (!node.IsExpanded)
+            if (!node.IsExpanded || node.LastNode == null)
                 return node;
 
             return GetLastVisibleNode(node.LastNode);
