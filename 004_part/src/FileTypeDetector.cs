@@ -214,7 +214,7 @@ public partial class FileTypeDetector
         // anywhere, so it is range-checked next.
         int peOffset = BitConverter.ToInt32( fileBytes, 0x3C );
         // Six bytes are required although only four are compared.
-        if (peOffset < 0 || peOffset + 6 > fileBytes.Length)
+        if (peOffset < 0 || peOffset > fileBytes.Length - 6)
         {
             return false;
         }
