@@ -176,7 +176,7 @@ public partial class FileTypeDetector
 			return false;
 		}
 		// Six bytes past the offset must exist before the four signature bytes are compared.
-		if (headerOffset + 6 > data.Length) {
+		if (headerOffset > data.Length - 6) {
 			return false;
 		}
 		if (data [headerOffset] != IntConstants.fi (97) || data [headerOffset + 1] != IntConstants.fi (172)) {
