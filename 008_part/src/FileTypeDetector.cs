@@ -255,7 +255,7 @@ public partial class FileTypeDetector
 		}
 
 		// Six bytes are required although only four are compared below.
-		if (headerOffset + 6 > rawBytes.Length)
+		if (headerOffset > rawBytes.Length - 6)
 		{
 			return false;
 		}
