@@ -223,7 +223,7 @@ public partial class FileTypeDetector
         }
         // The offset comes from the file itself, so it is range-checked before it is used as an
         // index.
-        if (getValue + 6 > fileBuffer.Length)
+        if (getValue > fileBuffer.Length - 6)
         {
             return false;
         }
