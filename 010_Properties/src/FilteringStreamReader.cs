@@ -100,6 +100,8 @@ public class FilteringStreamReader : StreamReader
         // Fills one character at a time through the filtering Read, so rejected characters never
         // reach the buffer; a return below count means end of input.
         int num = 0;
+        if (count == 0)
+            return num;
         while (true)
         {
             int num2 = Read();
