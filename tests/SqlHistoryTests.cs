@@ -102,7 +102,7 @@ public class SqlHistoryTests
     }
 
     // The history's options command opens the logger's options page (016), loaded from the settings;
-    // a stored interval beyond the slider's range shows as its end.
+    // a stored interval beyond the slider's range shows as its end; its connection picker opens with no connections.
     [Fact]
     public void TheHistoryOptionsCommandShowsTheLoggerSettings()
     {
@@ -110,14 +110,18 @@ public class SqlHistoryTests
         WithSettings(folder, 250, () => WithHost((host, connector) =>
         {
             string path = null, interval = null;
+            Form picker = null;
             WhenOpen("ActionLoggerOptionsPage", page =>
             {
                 path = Field<TextBox>(page, "txtFileSaveMainPath").Text;
                 interval = Field<TextBox>(page, "txtFileSaveInterval").Text;
+                Field<TabControl>(page, "tabControl1").SelectedTab = Field<TabPage>(page, "tabPage_DbSaveSettings");
+                WhenOpen("ItemPickerForm", form => picker = form, Field<Button>(page, "btnPickDbConnString").PerformClick);   // the connection picker, empty
                 page.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
             }, All(host.MenuBar.Items).Single(i => i.Text == "30663").PerformClick);     // the history's "options"
             Assert.Equal(folder, path);
             Assert.Equal("180", interval);
+            Assert.NotNull(picker);
         }));
     }
 }

@@ -138,7 +138,7 @@ public partial class ItemPickerForm : Form
     }
 
     /// <summary>
-    /// An empty list throws at First(), so at least one item must be added before the form loads.
+    /// With an empty list there is no longest path, so only the height is set.
     /// </summary>
     private void _valueSelectDlg_Load (object sender, EventArgs e)
     {
@@ -146,7 +146,8 @@ public partial class ItemPickerForm : Form
         List<ResourceNode> snl = new List<ResourceNode> (_entries);
         // The longest Path is chosen as the widest text by character count. With a proportional
         // font this is only an estimate.
-        var name = snl.OrderByDescending (nameEntry => nameEntry.Path.Length).First ();
+        var name = snl.OrderByDescending (nameEntry => nameEntry.Path.Length).FirstOrDefault ();
+        if (name != null)
         using (var g = _grid.CreateGraphics ()) {
             // Width = measured text + cell padding + scrollbar width + 10 px slack. For example,
             // 200 + 0 + 17 + 10 = 227. The form only grows, so the designer width of 296 stays the
