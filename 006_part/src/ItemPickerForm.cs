@@ -134,10 +134,10 @@ public class ItemPickerForm : System.Windows.Forms.Form
 
     private void OnFormLoad(object sender, EventArgs e)
     {
-        // First() throws on an empty list, so at least one item must be added before the form is
-        // shown.
-        ConnectionCallback longestItem = items.OrderByDescending(item => item.f.Length).First();
-        int textWidth;
+        // With an empty list there is no longest item, so only the height is set.
+        ConnectionCallback longestItem = items.OrderByDescending(item => item.f.Length).FirstOrDefault();
+        int textWidth = 0;
+        if (longestItem != null)
         using (Graphics graphics = itemsGrid.CreateGraphics())
         {
             textWidth = DataGridViewCell.MeasureTextWidth(graphics,
