@@ -141,10 +141,10 @@ public class SelectionDialog : System.Windows.Forms.Form
 
 	private void OnDialogLoad(object sender, System.EventArgs e)
 	{
-		// First() throws on an empty list, so at least one item must be added before the form is
-		// shown.
-		ResourceNode longest = this.items.OrderByDescending(item => item.Path.Length).First();
+		// With an empty list there is no longest path, so only the height is set.
+		ResourceNode longest = this.items.OrderByDescending(item => item.Path.Length).FirstOrDefault();
 		int textWidth = ConstantTable.fi(0);
+		if (longest != null)
 		using (System.Drawing.Graphics graphics = this.grid.CreateGraphics())
 		{
 			textWidth = System.Windows.Forms.DataGridViewCell.MeasureTextWidth(graphics, longest.Path, this.grid.DefaultCellStyle.Font, this.grid.RowTemplate.Height, (System.Windows.Forms.TextFormatFlags)ConstantTable.fi(0));
