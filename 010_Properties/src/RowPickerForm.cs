@@ -137,9 +137,10 @@ public class RowPickerForm : Form
 
 	private void OnFormLoad(object sender, EventArgs e)
 	{
-		// First throws when the list is empty, so at least one item must be added before showing.
-		ResourceNode longestItem = items.OrderByDescending(item => item.Path.Length).First();
+		// With an empty list there is no longest path, so only the height is set.
+		ResourceNode longestItem = items.OrderByDescending(item => item.Path.Length).FirstOrDefault();
 		int textWidth = 0;
+		if (longestItem != null)
 		using (Graphics graphics = itemsGrid.CreateGraphics())
 		{
 			textWidth = DataGridViewCell.MeasureTextWidth(graphics, longestItem.Path, itemsGrid.DefaultCellStyle.Font, itemsGrid.RowTemplate.Height, TextFormatFlags.Default);
