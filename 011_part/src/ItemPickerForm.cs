@@ -137,9 +137,9 @@ public class ItemPickerForm : System.Windows.Forms.Form
 
     private void Seesaw_Load(object sender, EventArgs e)
     {
-        // First throws on an empty list, so the form must be given at least one item before it
-        // loads. The longest result text sets the width.
-        var oRec = _dataList.OrderByDescending(p => p.result.Length).First();
+        // The longest result text sets the width; with an empty list only the height is set.
+        var oRec = _dataList.OrderByDescending(p => p.result.Length).FirstOrDefault();
+        if (oRec != null)
         using (var g = dataGrid.CreateGraphics())
         {
             var mWidth = DataGridViewCell.MeasureTextWidth(g, oRec.result, dataGrid.DefaultCellStyle.Font, dataGrid.RowTemplate.Height, TextFormatFlags.Default);
