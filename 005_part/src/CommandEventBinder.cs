@@ -46,7 +46,12 @@ public partial class CommandEventBinder
 
     private void ReadBindingScope()
     {
-        var command = this.connector.Dte.Commands.Item("Global.SSMSTools", 47);
+        ECommand command = null;
+        try
+        {
+            command = this.connector.Dte.Commands.Item("Global.SSMSTools", 47);
+        }
+        catch { }
         if (command == null) return;
 
         var bindings = (object[])command.Bindings;
