@@ -43,7 +43,10 @@ public class CommandBinder {
 	/// binding "xSy" gives "xS".
 	/// </summary>
 	private void LoadBindingPrefix() {
-		Command command = this.addIn.AddInGlobals.Commands.Item(EmbeddedResourceLoader.GetDataValue(5713), 47);
+		Command command = null;
+		try {
+			command = this.addIn.AddInGlobals.Commands.Item(EmbeddedResourceLoader.GetDataValue(5713), 47);
+		} catch { }
 		if (command == null) {
 			return;
 		}
