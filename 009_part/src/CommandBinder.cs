@@ -49,7 +49,14 @@ public class CommandBinder
 
 	private void ReadBindingScope()
 	{
-		Command command = m_Connector.AddInState.Commands.Item(StringTable.fe(3722), ConstantTable.fi(47));
+		Command command = null;
+		try
+		{
+			command = m_Connector.AddInState.Commands.Item(StringTable.fe(3722), ConstantTable.fi(47));
+		}
+		catch
+		{
+		}
 		if (command == null)
 		{
 			return;
