@@ -87,14 +87,15 @@ public class CommandBinder {
 		using (StreamWriter streamWriter = File.CreateText(path)) {
 			foreach (Command command in commands as IEnumerable) {
 				string line = string.Empty;
+				string name = string.Empty;
 
 				try {
 					int id = command.ID;
 					string guid = command.Guid;
-					string name = command.Name;
+					name = command.Name;
 					line = string.Format(EmbeddedResourceLoader.GetDataValue(6111), name, guid, id);
 				} catch (Exception e) {
-					line = EmbeddedResourceLoader.GetDataValue(5950) + command.Name + EmbeddedResourceLoader.GetDataValue(5889) + e.Message;
+					line = EmbeddedResourceLoader.GetDataValue(5950) + name + EmbeddedResourceLoader.GetDataValue(5889) + e.Message;
 
 					Console.WriteLine(EmbeddedResourceLoader.GetDataValue(5890) + e.Message);
 				}
