@@ -71,9 +71,10 @@ public class CommandBinder
 			foreach (Command pCommand in pCommands)
 			{
 				string s = "";
+				string sName = "";
 				try
 				{
-					string sName = pCommand.Name;
+					sName = pCommand.Name;
 					string sGuid = pCommand.Guid;
 					int nID = pCommand.ID;
 					s = string.Format("'{0}'  ,@guid = '{1}', @ID = {2}", sName, sGuid, nID);
@@ -82,7 +83,7 @@ public class CommandBinder
 				{
 					// A command whose properties throw still gets a line, so the file keeps one
 					// entry per command.
-					s = "---- error dumping command to file ==== [" + pCommand.Name + "][" + exc.Message;
+					s = "---- error dumping command to file ==== [" + sName + "][" + exc.Message;
 					Console.WriteLine("error command name caused probelm " + exc.Message);
 				}
 				writer.WriteLine(s);
