@@ -106,20 +106,19 @@ public class CommandBinder
 			foreach (Command command in commands)
 			{
 				string line = "";
+				string name = "";
 				// A command whose properties throw still gets a line, so the file has one line per
 				// command.
 				try
 				{
-					string name = command.Name;
+					name = command.Name;
 					string guid = command.Guid;
 					int id = command.ID;
 					line = string.Format(StringTable.fe(3952), name, guid, id);
 				}
 				catch (Exception ex)
 				{
-					// This reads command.Name again, so if Name itself was what failed, this line
-					// throws and ends the dump.
-					line = StringTable.fe(3859) + command.Name + StringTable.fe(3898) + ex.Message;
+					line = StringTable.fe(3859) + name + StringTable.fe(3898) + ex.Message;
 					Console.WriteLine(StringTable.fe(3895) + ex.Message);
 				}
 				writer.WriteLine(line);
