@@ -335,7 +335,7 @@ public class CommandRegistry
                 string cGuid;
 
                 int cId;
-                string cName;
+                string cName = "";
 
                 // Reading a property can throw for some commands, and one line is still written
                 // for each of them so the list stays complete.
@@ -356,11 +356,9 @@ public class CommandRegistry
                 }
                 catch (Exception _ex)
                 {
-                    // Reading command.Name again here can throw a second time, and that ends the
-                    // whole export.
                     commandLines =
                         "Cmd: #" +
-                        command.Name +
+                        cName +
                         ", skipped with message: " +
                         _ex.Message;
 
