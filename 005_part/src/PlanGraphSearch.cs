@@ -259,7 +259,7 @@ public class PlanGraphSearch
                         g.FillRectangle(Brushes.White, 0, 0, mybitmap.Width,mybitmap.Height);
                         g.DrawImage(to_append, nextPoint);
                         // The full graph is drawn on top and the captured host view goes below it.
-                        nextPoint = new Point(nextPoint.X, nextPoint.Y + image.Height);
+                        nextPoint = new Point(nextPoint.X, nextPoint.Y + to_append.Height);
                         g.DrawImage(image, nextPoint);
                     }
 
