@@ -214,7 +214,7 @@ public class HotkeyDialog : Form
     {
         List<string> result = new List<string>();
         if (showEmpty) { result.Add(""); }
-        result.Add("Equals");
+        result.Add(Keys.Control.ToString());
         result.Add(Keys.Shift.ToString());
         result.Add(Keys.Alt.ToString());
         return result;
@@ -240,7 +240,7 @@ public class HotkeyDialog : Form
         cg.Enabled = cf.Enabled = ce.Enabled = (isAdvanced == false);
     }
     /// <summary>
-    /// For a sequence, the result is built as "Equals:A - Shift:B". For a single key, blank
+    /// For a sequence, the result is built as "Control:A - Shift:B". For a single key, blank
     /// modifiers are dropped. For example, FC_TypeFour "Shift", FC_TypeTwo blank and FC_TypeFourA
     /// "A" give "Shift:A". Filling in both modifiers as well, with FC_TypeTwo "Alt", gives
     /// "Shift:Alt:A".
