@@ -179,8 +179,8 @@ public class KeySelectorForm : Form
     }
 
     /// <summary>
-    /// The "____" item stands in the list beside Alt and Shift, and takes part in the text like any
-    /// other item.
+    /// Control stands in the list beside Alt and Shift, and takes part in the text like any other
+    /// item.
     /// </summary>
     private List<string> _fillControllerByPassWrite(bool all)
     {
@@ -189,7 +189,7 @@ public class KeySelectorForm : Form
         if (all)
             theList.Add("");
 
-        theList.Add("____");
+        theList.Add(Keys.Control.ToString());
         theList.Add(Keys.Alt.ToString());
         theList.Add(Keys.Shift.ToString());
 
