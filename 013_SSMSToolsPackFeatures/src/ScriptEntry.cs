@@ -55,7 +55,7 @@ internal sealed class ScriptEntry
 			_sql = RunCustomScriptSettings.Instance.ScriptSQL[indx];
 
 			// fix positions if there is something broke
-			if (indx >= RunCustomScriptSettings.Instance.ScriptPosition.Count)
+			while (indx >= RunCustomScriptSettings.Instance.ScriptPosition.Count)
 			{
 				// Unparseable stored orders count as 0, so with stored orders "3", "x" and "7" the
 				// new order appended is 8; an empty list yields 1.
