@@ -56,7 +56,7 @@ internal sealed class ScriptEntry
         // A position is added only when this index has none yet, so entries saved before positions
         // existed get the next free number; the new value is written back into the saved settings
         // list.
-        if (index >= settings.ScriptPosition.Count)
+        while (index >= settings.ScriptPosition.Count)
         {
             List<int> positions = settings.ScriptPosition
                 .OfType<string>()
