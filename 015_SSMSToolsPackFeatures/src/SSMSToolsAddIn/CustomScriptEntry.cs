@@ -42,7 +42,7 @@ namespace SSMSToolsAddIn {
                 // A position list that is shorter than the others gets a new entry one past the
                 // highest stored position. For example, "1" and "3" give "4", and an empty list
                 // gives "1". This changes the shared settings list.
-                if (index >= SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Default.ScriptPosition.Count) {
+                while (index >= SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Default.ScriptPosition.Count) {
                     // Entries that cannot be parsed count as 0 when the highest position is found.
                     List<int> myIntegers = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Default.ScriptPosition.OfType<string>().Select(m => { int i; int.TryParse(m, out i); return i; }).ToList();
                     int newInsertPosition = ((myIntegers.Count > 0) ? myIntegers.Max() : 0) + 1;
