@@ -64,6 +64,10 @@ public class Part014Tests
         Assert.Contains("<t>alpha</t>", sheet);
         Assert.Contains("<t>NULL</t>", sheet);
         Assert.Contains("<row r=\"3\">", sheet);
+
+        // The next result set on the same exporter (the table export's workbook per table) is written too.
+        exporter.ExportDataReader(Results().CreateDataReader(), "second");
+        Assert.Equal(Path.Combine(folder, "second.xlsx"), exporter.PartNames.Last());
     }
 
     // Export of the selected cells of a results grid: only the selected columns come out, the grid's

@@ -638,7 +638,7 @@ public partial class ExcelExporter
 
 			// Progress is reported on the first row and then every 66 rows, and once more after
 			// the last row with the final count.
-			if (linesProcessed % 66 == 0)
+			if (worker != null && linesProcessed % 66 == 0)
 			{
 				worker.g = "Processing Record " + linesProcessed.ToString();
 				((BackgroundWorker)worker).ReportProgress(worker.i);
@@ -652,8 +652,11 @@ public partial class ExcelExporter
 		}	// End of while
 
 
-		worker.g = "Processing Record " + linesProcessed.ToString();
-		((BackgroundWorker)worker).ReportProgress(worker.i);
+		if (worker != null)
+		{
+			worker.g = "Processing Record " + linesProcessed.ToString();
+			((BackgroundWorker)worker).ReportProgress(worker.i);
+		}
 	}	// End of Method
 
 
