@@ -45,7 +45,7 @@ internal sealed partial class CopyCellsCommand : SqlValueFormatterBase
 
     /// <summary>
     /// Escapes text for a quoted literal. A single quote is doubled, so "O'Neil" becomes "O''Neil".
-    /// Known control characters become backslash sequences, and any other control character becomes
+    /// Known control characters are kept as they are, and any other control character becomes
     /// \x and its hex code, so char 27 gives "\x1B". The result is never null for a non-null input.
     /// </summary>
     private string _PrepareInsertStatement(string str)
@@ -62,25 +62,25 @@ internal sealed partial class CopyCellsCommand : SqlValueFormatterBase
                     stringBuilder.Append("''");
                     break;
                 case '\n':
-                    stringBuilder.Append(@"\n");
+                    stringBuilder.Append('\n');
                     break;
                 case '\r':
-                    stringBuilder.Append(@"\r");
+                    stringBuilder.Append('\r');
                     break;
                 case '\b':
-                    stringBuilder.Append(@"\b");
+                    stringBuilder.Append('\b');
                     break;
                 case '\0':
-                    stringBuilder.Append(@"\0");
+                    stringBuilder.Append('\0');
                     break;
                 case '\a':
-                    stringBuilder.Append(@"\a");
+                    stringBuilder.Append('\a');
                     break;
                 case '\f':
-                    stringBuilder.Append(@"\f");
+                    stringBuilder.Append('\f');
                     break;
                 case '\v':
-                    stringBuilder.Append(@"\v");
+                    stringBuilder.Append('\v');
                     break;
                 default:
                     if (char.IsControl(c))
