@@ -201,12 +201,12 @@ internal sealed partial class CopyCellsCommand : SqlValueFormatterBase
         {
             if ((bool)someObject == false)
             {
-                // Booleans come out as lowercase "true" or "false", not as 1 or 0.
-                returnString = Boolean.FalseString.ToLower();
+                // Booleans come out as the bit values 0 and 1.
+                returnString = "0";
             }
             else
             {
-                returnString = Boolean.TrueString.ToLower();
+                returnString = "1";
             }
         }
         else if (
