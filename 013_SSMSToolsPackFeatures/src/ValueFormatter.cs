@@ -16,37 +16,37 @@ internal sealed class ValueFormatter : ValueFormatterBase
 			switch (c)
 			{
 			case '\'':
-				stringBuilder.Append("\\'");
+				stringBuilder.Append("''");
 				break;
 			case '"':
-				stringBuilder.Append("\\\"");
+				stringBuilder.Append('"');
 				break;
 			case '\\':
-				stringBuilder.Append("\\\\");
+				stringBuilder.Append('\\');
 				break;
 			case '\0':
-				stringBuilder.Append("\\0");
+				stringBuilder.Append('\0');
 				break;
 			case '\a':
-				stringBuilder.Append("\\a");
+				stringBuilder.Append('\a');
 				break;
 			case '\b':
-				stringBuilder.Append("\\b");
+				stringBuilder.Append('\b');
 				break;
 			case '\f':
-				stringBuilder.Append("\\f");
+				stringBuilder.Append('\f');
 				break;
 			case '\n':
-				stringBuilder.Append("\\n");
+				stringBuilder.Append('\n');
 				break;
 			case '\r':
-				stringBuilder.Append("\\r");
+				stringBuilder.Append('\r');
 				break;
 			case '\t':
-				stringBuilder.Append("\\t");
+				stringBuilder.Append('\t');
 				break;
 			case '\v':
-				stringBuilder.Append("\\v");
+				stringBuilder.Append('\v');
 				break;
 			default:
 				if (char.IsControl(c))
