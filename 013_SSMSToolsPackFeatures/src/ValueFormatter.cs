@@ -110,7 +110,7 @@ internal sealed class ValueFormatter : ValueFormatterBase
 		}
 		else if (type == typeof(byte[]))
 		{
-			text2 = "'" + Convert.ToBase64String((byte[])data) + "'";
+			text2 = "0x" + BitConverter.ToString((byte[])data).Replace("-", "");
 		}
 		else if (type == typeof(DateTime))
 		{
