@@ -159,8 +159,8 @@ internal sealed class ValueFormatter : ValueFormatterBase
 		}
 		else if (type == typeof(bool))
 		{
-			// Yields "true" or "false" in lowercase.
-			text2 = (((bool)data) ? bool.TrueString.ToLower() : bool.FalseString.ToLower());
+			// Yields the bit values 1 and 0.
+			text2 = (((bool)data) ? "1" : "0");
 		}
 		else if (type == typeof(short) || type == typeof(int) || type == typeof(long) || type == typeof(ushort) || type == typeof(uint) || type == typeof(ulong))
 		{
