@@ -9,8 +9,8 @@ internal sealed class SqlLiteralFormatter : TextCopyBase
     #region Methods
 
     /// <summary>
-    /// Escapes quotes by doubling them and writes control characters as backslash sequences; other
-    /// characters pass through unchanged.
+    /// Escapes quotes by doubling them and writes control characters without a named case as
+    /// backslash sequences; other characters pass through unchanged.
     /// </summary>
     private string SQLEscapeString(string str)
     {
@@ -24,22 +24,22 @@ internal sealed class SqlLiteralFormatter : TextCopyBase
                     sb.Append(@"''");
                     break;
                 case (char)0x0008:
-                    sb.Append(@"\b");
+                    sb.Append('\b');
                     break;
                 case (char)0x000c:
-                    sb.Append(@"\f");
+                    sb.Append('\f');
                     break;
                 case (char)0x000d:
-                    sb.Append(@"\r");
+                    sb.Append('\r');
                     break;
                 case (char)0x000a:
-                    sb.Append(@"\n");
+                    sb.Append('\n');
                     break;
                 case '\t':
-                    sb.Append(@"\t");
+                    sb.Append('\t');
                     break;
                 case '\\':
-                    sb.Append(@"\\");
+                    sb.Append('\\');
                     break;
                 default:
                     // Control characters without a named case are written as two lowercase hex
