@@ -109,8 +109,8 @@ internal sealed class SqlLiteralFormatter : TextCopyBase
 
         if (propertyType == typeof(byte[]))
         {
-            // Binary data is written as a quoted Base64 string, not a hex literal.
-            formattedValue = "'" + Convert.ToBase64String((byte[])genericValue) + "'";
+            // Binary data is written as a hex literal.
+            formattedValue = "0x" + BitConverter.ToString((byte[])genericValue).Replace("-", "");
             return formattedValue;
         }
 
