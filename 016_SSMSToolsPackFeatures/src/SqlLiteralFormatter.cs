@@ -176,11 +176,11 @@ internal sealed class SqlLiteralFormatter : TextCopyBase
             {
                 if ((bool)genericValue)
                 {
-                    formattedValue = bool.TrueString.ToLower();
+                    formattedValue = "1";
                     return formattedValue;
                 }
 
-                formattedValue = bool.FalseString.ToLower();
+                formattedValue = "0";
                 return formattedValue;
             }
 
