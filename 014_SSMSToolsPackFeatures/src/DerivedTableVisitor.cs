@@ -66,12 +66,12 @@ internal sealed class DerivedTableVisitor : NameCaptureVisitorBase
 			Alias = ((this.derivedTable.Alias == null) ? "" : (this.derivedTable.Alias.Value + ".")),
 			Columns = this.derivedTable.Columns.Select(this.QuoteIdentifier).ToList<string>()
 		};
-		// The row is added before its select list is read, so declared columns come first and
-		// select-list names follow.
+		// The row is added before its select list is read; declared columns name the row, and the
+		// select-list names are read only when there are none.
 		this.GetRows().Add(row);
 		using (IEnumerator<SelectElement> enumerator = node.SelectElements.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (this.derivedTable.Columns.Count == 0 && enumerator.MoveNext())
 			{
 				SelectElement selectElement = enumerator.Current;
 				if (selectElement is SelectScalarExpression)
