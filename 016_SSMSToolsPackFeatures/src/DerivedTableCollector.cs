@@ -122,14 +122,14 @@ internal sealed class DerivedTableCollector : TokenRangeVisitor
             queryResultDto.PlainAlias = _currentTable.Alias.Value + '.';
         }
 
-        // Columns named in the derived table's own column list come first; the select-list names
-        // are appended after them.
+        // Columns named in the derived table's own column list name its columns; the select-list
+        // names are read only when there is no such list.
         queryResultDto.Columns =
             _currentTable.Columns.Select<Identifier, string>(WrapWithQuotes).ToList();
         // The entry is added before the select list is read; the later Add calls fill the same
         // list instance.
         GetResults().Add(queryResultDto);
-        foreach (var selectElement in node.SelectElements)
+        foreach (var selectElement in node.SelectElements.Where(e => _currentTable.Columns.Count == 0))
         {
             if (selectElement is SelectScalarExpression selectExpression)
             {
