@@ -70,12 +70,12 @@ sealed class DerivedTableCollector : PositionMatchVisitor
             aliasAssociation.QuotedAlias = AddQuotes(mDTable.Alias.Value, mDTable.Alias.QuoteType) + "";
             aliasAssociation.AliasValue = mDTable.Alias.Value + "";
         }
-        // Columns declared in the derived table's own column list, as in AS t(a, b), are added
-        // before the SELECT's columns, so the list can hold both.
+        // Columns declared in the derived table's own column list, as in AS t(a, b), name its
+        // columns; the SELECT's columns are read only when there is no such list.
         aliasAssociation.Columns = (from id in mDTable.Columns.ToList()
                                     select AddQuotes(id)).ToList();
         this.GetResults().Add(aliasAssociation);
-        foreach (SelectElement e1 in node.SelectElements)
+        foreach (SelectElement e1 in node.SelectElements.Where(e => mDTable.Columns.Count == 0))
         {
             if (e1 is SelectScalarExpression)
             {
