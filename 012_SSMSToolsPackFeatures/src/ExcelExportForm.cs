@@ -79,6 +79,7 @@ public partial class ExcelExportForm : Form
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
 			{
+				this.TopTextBox_Leave(sender, EventArgs.Empty);
 				this.Accept();
 			}
 		}
