@@ -116,7 +116,14 @@ public partial class SqlSnippetImportForm : Form
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				this.pathTextBox.Text = openFileDialog1.FileName;
-				this.LoadSnippets(this.pathTextBox.Text);
+				try
+				{
+					this.LoadSnippets(this.pathTextBox.Text);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, "The file could not be loaded: " + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 	}
