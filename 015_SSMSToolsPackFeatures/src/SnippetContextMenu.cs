@@ -19,8 +19,12 @@ internal sealed partial class SnippetContextMenu : global::System.Windows.Forms.
 		EventArgs e)
 	{
 		// Clipboard.SetText throws on an empty string, which this property returns when no cell is
-		// selected.
-		global::System.Windows.Forms.Clipboard.SetText(this.SelectedCellText);
+		// selected, so an empty text is not copied.
+		var selectedCellText = this.SelectedCellText;
+		if (!string.IsNullOrEmpty(selectedCellText))
+		{
+			global::System.Windows.Forms.Clipboard.SetText(selectedCellText);
+		}
 	}
 
 	/// <summary>
