@@ -22,7 +22,11 @@ internal sealed class CellContextMenu : ContextMenuStrip
     [LogExceptionsAspect]
     private void copyToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-        Clipboard.SetText(GetValue());
+        string value = GetValue();
+        if (!string.IsNullOrEmpty(value))
+        {
+            Clipboard.SetText(value);
+        }
     }
 
     [LogExceptionsAspect]
