@@ -204,7 +204,7 @@ public static partial class GarveBexUtil
 				foreach (object current in ex.Data.Keys)
 				{
 					stringBuilder.Append("\t").Append(current.ToString()).Append("=")
-						.AppendLine(ex.Data[current].ToString());
+						.AppendLine(Convert.ToString(ex.Data[current]));
 				}
 			}
 			stringBuilder.AppendLine("--------------------Stack--------------------").AppendLine(ex.StackTrace).AppendLine();
