@@ -157,8 +157,8 @@ public partial class TabGridHost
                     {
                         if (selectedColumns != null)
                         {
-                            // The selected columns are compared with the storage index currentcol.
-                            if (!selectedColumns.Contains(currentcol))
+                            // The selected UI columns are compared with the UI index of currentcol.
+                            if (!selectedColumns.Contains(grid.GetUIColumnIndexByStorageIndex(currentcol)))
                             {
                                 continue;
                             }
