@@ -257,8 +257,12 @@ public class Part005Tests
             Assert.False(catalog.TryConnect(null));
 
             // No SQL Server here, and the SQL client needs Windows: the refresh's worker fails at its connection.
+            var folder = Path.Combine(Path.GetTempPath(), "part005-failed");
+            Directory.CreateDirectory(folder);
+            catalog.SetPinnedKeys(new[] { "127.0.0.1,1.db" }, folder);
             Assert.True(catalog.TryConnect(Connection("127.0.0.1,1", "db")));
             WaitFor(() => Application.OpenForms.OfType<ProgressForm>().Any(f => ControlTree.GetAllChildren(f).Any(c => c.Text.StartsWith("Task failed"))));
+            Assert.False(File.Exists(Path.Combine(folder, catalog.SanitizeFileName("127.0.0.1,1.db"))));   // no partial cache file is kept
             Application.OpenForms.OfType<ProgressForm>().Single().Close();
             catalog.SetEnabled(true, true);
             Assert.Empty(catalog.LookupEntries("127.0.0.1,1", "db", "", false));

@@ -729,13 +729,14 @@ public partial class ServerCatalog
 		int result = 0;
 		ServerCatalog.ScriptRecord previous = new ServerCatalog.ScriptRecord();
 		StreamWriter streamWriter = null;
+		bool completed = false;
 		// Only server.database keys listed in the pinned keys are written to the cache file while
 		// reading; the key is lower-cased to match the list.
 		if (this.pinnedKeys.Contains(text2))
 		{
 			string path = this.SanitizeFileName(text2);
-			// File.Create truncates any earlier cache file, so a cancelled or failed read leaves a
-			// partial file on disk.
+			// File.Create truncates any earlier cache file; a cancelled or failed read deletes the
+			// partial file in the finally block.
 			streamWriter = new StreamWriter(new GZipStream(File.Create(Path.Combine(this.cacheFolder, path)), CompressionMode.Compress));
 		}
 		Dictionary<string, ResourceNode> dictionary = new Dictionary<string, ResourceNode>();
@@ -803,6 +804,7 @@ public partial class ServerCatalog
 				}
 			}
 			database.ItemCount = result;
+			completed = true;
 		}
 		catch (Exception ex)
 		{
@@ -817,6 +819,10 @@ public partial class ServerCatalog
 			if (streamWriter != null)
 			{
 				streamWriter.Dispose();
+				if (!completed)
+				{
+					File.Delete(Path.Combine(this.cacheFolder, this.SanitizeFileName(text2)));
+				}
 			}
 			worker.SetResource(null);
 		}
