@@ -833,9 +833,9 @@ public partial class ServerCatalog
 	{
 		int num = 0;
 		// A new Id starts a new object: consecutive records with the same Id only add further
-		// children, so rows must arrive grouped by Id. The first record never matches because the
-		// starting previous record has Id 0 unless a real Id is 0.
-		if (record.Id != previous.Id)
+		// children, so rows must arrive grouped by Id. The first record always starts one, even
+		// with the starting previous record's Id 0.
+		if (record.Id != previous.Id || !byId.ContainsKey(record.Id))
 		{
 			// Owner nodes are shared by name across records and dependency rows, created once with
 			// a one-byte marker payload, and counted only when created.
