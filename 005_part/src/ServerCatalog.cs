@@ -165,7 +165,10 @@ public partial class ServerCatalog
 
 		internal void AddObject(string name, ResourceNode node)
 		{
-			this.index.Add(name.ToLower(), node);
+			lock (ServerCatalog.syncRoot)
+			{
+				this.index.Add(name.ToLower(), node);
+			}
 		}
 
 		/// <summary>
@@ -173,7 +176,12 @@ public partial class ServerCatalog
 		/// </summary>
 		internal IEnumerable<ResourceNode> FindObjects(string name, bool exact, params string[] parents)
 		{
-			IEnumerable<ResourceNode> enumerable = this.index.Search(name.ToLower(), exact);
+			IEnumerable<ResourceNode> enumerable;
+			// The worker thread adds to the index while a load runs, so it is read under the same lock.
+			lock (ServerCatalog.syncRoot)
+			{
+				enumerable = this.index.Search(name.ToLower(), exact).ToList<ResourceNode>();
+			}
 			if (!enumerable.Any<ResourceNode>())
 			{
 				return enumerable;
