@@ -504,7 +504,7 @@ public partial class ServerCatalog
 
 	public bool TryConnect(UIConnectionInfo connectionInfo)
 	{
-		return this.TryConnectDatabase(connectionInfo, null, null);
+		return this.TryConnectDatabase(connectionInfo, "", "");
 	}
 
 	public bool TryConnectDatabase(UIConnectionInfo connectionInfo, string server, string database)
