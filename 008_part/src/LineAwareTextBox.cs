@@ -19,11 +19,11 @@ public class LineAwareTextBox : RichTextBox
   public int CurrentColumn
   {
     get {
-      // Measured at the selection end, so a forward selection reports the column after its last
-      // character.
+      // Measured at the selection end, from the start of its line (CurrentLine), so a forward
+      // selection reports the column after its last character.
       return this.SelectionStart
         + this.SelectionLength
-        - this.GetFirstCharIndexOfCurrentLine()
+        - this.GetFirstCharIndexFromLine( this.CurrentLine - 1 )
         + 1;
     }
   }
