@@ -90,9 +90,9 @@ public class TabGridSearcher
                 List<int> existingColumnIndices = null;
 
                 // With keepSelection, only columns that already hold a selected cell are searched;
-                // OriginalX is compared with on-screen column indices.
+                // each block's on-screen columns are compared with on-screen column indices.
                 if (keepSelection)
-                    existingColumnIndices = grid.SelectedCells.OfType<BlockOfCells>().Select(x => x.OriginalX).Distinct().ToList();
+                    existingColumnIndices = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(x => Enumerable.Range(x.X, x.Width)).Distinct().ToList();
 
                 try
                 {
