@@ -104,7 +104,7 @@ public class TabGridSelector
                     // collection.
                     columnToApplyFilterTo = gridControl.SelectedCells
                         .OfType<BlockOfCells>()
-                        .Select(cell => cell.OriginalX)
+                        .SelectMany(cell => Enumerable.Range(cell.X, cell.Width))
                         .Distinct()
                         .ToList();
                 }
