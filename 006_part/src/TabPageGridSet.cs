@@ -119,7 +119,7 @@ public class TabPageGridSet
                 {
                     // With selectionOnly, only columns that already hold a selection are searched;
                     // the list must be read before the selection is replaced below.
-                    List<int> uIColumnIndexs = ((!selectionOnly) ? null : m_GridControl.SelectedCells.OfType<BlockOfCells>().Select((BlockOfCells cell) => cell.OriginalX).Distinct().ToList());
+                    List<int> uIColumnIndexs = ((!selectionOnly) ? null : m_GridControl.SelectedCells.OfType<BlockOfCells>().SelectMany((BlockOfCells cell) => Enumerable.Range(cell.X, cell.Width)).Distinct().ToList());
                     try
                     {
                         // Clears the old selection before new matches are gathered; a failure here
