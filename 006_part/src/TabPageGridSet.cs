@@ -137,9 +137,9 @@ public class TabPageGridSet
                     {
                         for (int columnCount = 1; columnCount < count2; columnCount++)
                         {
-                            // The selected-column list holds OriginalX values while this loop uses
-                            // storage indexes, so the filter assumes the two agree.
-                            if (uIColumnIndexs != null && !uIColumnIndexs.Contains(columnCount))
+                            // The selected-column list holds UI indexes, compared with this storage
+                            // column's UI index.
+                            if (uIColumnIndexs != null && !uIColumnIndexs.Contains(m_GridControl.GetUIColumnIndexByStorageIndex(columnCount)))
                             {
                                 continue;
                             }
