@@ -103,7 +103,7 @@ public partial class RegisteredServerCache
 
     public bool AddConnection(UIConnectionInfo connectionInfo)
     {
-        return this.AddConnectionEntry(connectionInfo, null, null);
+        return this.AddConnectionEntry(connectionInfo, "", "");
     }
 
     public bool AddConnectionEntry(UIConnectionInfo connectionInfo, string serverName, string databaseName)
