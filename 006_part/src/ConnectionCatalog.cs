@@ -72,7 +72,7 @@ public partial class ConnectionCatalog
 
   public bool CacheConnection(UIConnectionInfo uiConnectionInfo)
   {
-    return this.CacheConnectionDetails(uiConnectionInfo, null, null);
+    return this.CacheConnectionDetails(uiConnectionInfo, "", "");
   }
 
   public bool CacheConnectionDetails(UIConnectionInfo connectionInfo, string server, string database)
