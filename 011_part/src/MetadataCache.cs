@@ -451,7 +451,7 @@ public partial class MetadataCache
 
   public bool TryAddConnection(UIConnectionInfo connectionInfo)
   {
-    return TryAddConnectionToDatabase(connectionInfo, null, null);
+    return TryAddConnectionToDatabase(connectionInfo, "", "");
   }
 
   public bool TryAddConnectionToDatabase(UIConnectionInfo connectionInfo, string serverOride, string databaseOride)
