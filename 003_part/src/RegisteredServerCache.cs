@@ -496,7 +496,7 @@ public partial class RegisteredServerCache
 
         // A repeated Id (the same object with several children) reuses the item stored in byId on
         // its first row.
-        if (record.Id != previous.Id)
+        if (record.Id != previous.Id || !byId.ContainsKey(record.Id))
         {
             // One owner exists per Name, and every item with that Name is grouped under it. The
             // owner is counted only when it is first created.
