@@ -756,7 +756,7 @@ public partial class SchemaCache
 		var count = 0;
 		// Rows with the same Id are expected to follow each other: only the first row of a run
 		// creates the schema-level node, later rows of the run add only children.
-		if (record.Id != previous.Id)
+		if (record.Id != previous.Id || !objectsById.ContainsKey(record.Id))
 		{
 			if (!objectsByName.ContainsKey(record.ObjectName))
 			{
