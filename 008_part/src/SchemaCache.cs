@@ -382,7 +382,7 @@ public partial class SchemaCache
         int added = 0;
         // The return value counts every node added to the index, parents included. Its sum becomes
         // ObjectCount.
-        if (record.Id != previous.Id) {
+        if (record.Id != previous.Id || !nodesById.ContainsKey(record.Id)) {
             if (!parents.ContainsKey(record.Name)) {
                 var parent = new TreeNode2(record.Name, new byte[] { 1 });
                 parents.Add(record.Name, parent);
