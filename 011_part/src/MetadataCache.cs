@@ -788,9 +788,9 @@ public partial class MetadataCache
   {
     int added = 0;
     // Object rows arrive grouped by Id, so a row whose Id matches the previous row only adds
-    // another child to the object already built. The first row is compared against a blank record
-    // with Id 0.
-    if (record.Id != previous.Id)
+    // another child to the object already built. The first row always builds one, even with Id 0,
+    // the blank starting record's Id.
+    if (record.Id != previous.Id || !objectsById.ContainsKey(record.Id))
     {
       if (!objectsByName.ContainsKey(record.Name))
       {
