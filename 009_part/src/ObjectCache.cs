@@ -539,7 +539,7 @@ public partial class ObjectCache
         // Rows for one object must arrive next to each other. A new group and node are made only
         // when ObjectId differs from the previous record; later rows with the same ObjectId add
         // only a schema child to that node.
-        if (record.ObjectId != previous.ObjectId)
+        if (record.ObjectId != previous.ObjectId || !byId.ContainsKey(record.ObjectId))
         {
             if (!byName.ContainsKey(record.Name))
             {
