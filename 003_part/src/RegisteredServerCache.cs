@@ -733,7 +733,8 @@ public partial class RegisteredServerCache
         /// </summary>
         internal void AddObject(string name, CachedObject item)
         {
-            this.objects.f(name.ToLower(), item);
+            lock (SyncRoot)
+                this.objects.f(name.ToLower(), item);
         }
 
         /// <summary>
@@ -744,7 +745,9 @@ public partial class RegisteredServerCache
         /// </summary>
         internal IEnumerable<CachedObject> FindObjects(string name, bool exactMatch, params string[] values)
         {
-            IEnumerable<CachedObject> matches = this.objects.a(name.ToLower(), exactMatch);
+            IEnumerable<CachedObject> matches;
+            lock (SyncRoot)
+                matches = this.objects.a(name.ToLower(), exactMatch).ToList();
 
             if (!matches.Any())
                 return matches;
