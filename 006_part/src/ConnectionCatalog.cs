@@ -540,7 +540,11 @@ public partial class ConnectionCatalog
     /// </summary>
     internal void Reset() => this.pages = new MultiMap<ConnectionCallback>();
 
-    internal void AddPage(string key, ConnectionCallback page) => this.pages.f(key.ToLower(), page);
+    internal void AddPage(string key, ConnectionCallback page)
+    {
+      lock (ConnectionCatalog.syncRoot)
+        this.pages.f(key.ToLower(), page);
+    }
 
     /// <summary>
     /// Each name narrows the result by the parent's name, ignoring case; a name that matches
@@ -548,7 +552,9 @@ public partial class ConnectionCatalog
     /// </summary>
     internal IEnumerable<ConnectionCallback> GetPages(string key, bool exact, params string[] names)
     {
-      IEnumerable<ConnectionCallback> result = this.pages.a(key.ToLower(), exact);
+      IEnumerable<ConnectionCallback> result;
+      lock (ConnectionCatalog.syncRoot)
+        result = this.pages.a(key.ToLower(), exact).ToList<ConnectionCallback>();
       if (!result.Any<ConnectionCallback>())
         return result;
       for (int index = 0; index < names.Length; ++index)
