@@ -540,7 +540,8 @@ public partial class SchemaCache
         }
 
         internal void AddObject(string name, TreeNode2 node) {
-            objects.Add(name.ToLower(), node);
+            lock (SchemaCache.SyncRoot)
+                objects.Add(name.ToLower(), node);
         }
 
         /// <summary>
@@ -549,7 +550,9 @@ public partial class SchemaCache
         /// returned.
         /// </summary>
         internal IEnumerable<TreeNode2> FindObjects(string filterText, bool includeAll, params string[] parts) {
-            IEnumerable<TreeNode2> result = objects.Find(filterText.ToLower(), includeAll);
+            IEnumerable<TreeNode2> result;
+            lock (SchemaCache.SyncRoot)
+                result = Enumerable.ToList(objects.Find(filterText.ToLower(), includeAll));
             if (!Enumerable.Any(result))
                 return result;
             for (int index = 0; index < parts.Length; index++) {
