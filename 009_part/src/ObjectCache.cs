@@ -743,12 +743,19 @@ public partial class ObjectCache
 
         internal void AddObject(string key, ResourceNode node)
         {
-            objects.f(key.ToLower(), node);
+            lock (SyncRoot)
+            {
+                objects.f(key.ToLower(), node);
+            }
         }
 
         internal IEnumerable<ResourceNode> FindObjects(string searchPattern, bool searchInDefs, params string[] searchWords)
         {
-            IEnumerable<ResourceNode> result = objects.a(searchPattern.ToLower(), searchInDefs);
+            IEnumerable<ResourceNode> result;
+            lock (SyncRoot)
+            {
+                result = objects.a(searchPattern.ToLower(), searchInDefs).ToList();
+            }
 
             // No pattern match means no word filtering.
             if (!result.Any())
