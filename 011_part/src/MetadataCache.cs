@@ -163,12 +163,15 @@ public partial class MetadataCache
 
     internal void AddObject(string name, ScriptObject scriptObject)
     {
-      _objects.Add(name.ToLower(), scriptObject);
+      lock (SyncRoot)
+        _objects.Add(name.ToLower(), scriptObject);
     }
 
     internal IEnumerable<ScriptObject> FindObjects(string name, bool isExact, params string[] parentNames)
     {
-      IEnumerable<ScriptObject> result = _objects.Find(name.ToLower(), isExact);
+      IEnumerable<ScriptObject> result;
+      lock (SyncRoot)
+        result = _objects.Find(name.ToLower(), isExact).ToList();
       // With no matches there is nothing to filter, so the empty result is returned as is.
       if (!result.Any())
         return result;
