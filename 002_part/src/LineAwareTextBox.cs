@@ -31,7 +31,7 @@ public class LineAwareTextBox : System.Windows.Forms.RichTextBox
     {
         // Measured from the end of the selection, so a selection that runs backwards still reports
         // the column after it, counted from 1.
-        get { return this.SelectionStart + this.SelectionLength - GetFirstCharIndexOfCurrentLine() + 1; }
+        get { return this.SelectionStart + this.SelectionLength - GetFirstCharIndexFromLine(GetLineFromCharIndex(this.SelectionStart + this.SelectionLength)) + 1; }
     }
 
     public int LineNumber
