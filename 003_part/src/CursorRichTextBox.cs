@@ -31,7 +31,7 @@ public class CursorRichTextBox : RichTextBox
         {
             // 1-based column of the caret end of the selection. For example, a caret at the first
             // character of a line gives 1.
-            return SelectionStart + SelectionLength - GetFirstCharIndexOfCurrentLine() + 1;
+            return SelectionStart + SelectionLength - GetFirstCharIndexFromLine(GetLineFromCharIndex(SelectionStart + SelectionLength)) + 1;
         }
     }
 
