@@ -249,7 +249,7 @@ public class CaretAwareTextBox : RichTextBox
         get
         {
             // The column is 1-based, so a selection end at 24 on a line starting at 20 gives 5.
-            return (SelectionStart + SelectionLength) - GetFirstCharIndexOfCurrentLine() + 1;
+            return (SelectionStart + SelectionLength) - GetFirstCharIndexFromLine(GetLineFromCharIndex(SelectionStart + SelectionLength)) + 1;
         }
     }
 
