@@ -42,7 +42,7 @@ public class PositionRichTextBox : RichTextBox
 	{
 		// Measured from the selection end, so a selection counts its last character's position;
 		// the result is 1-based.
-		get { return this.SelectionStart + this.SelectionLength - this.GetFirstCharIndexOfCurrentLine() + 1; }
+		get { return this.SelectionStart + this.SelectionLength - this.GetFirstCharIndexFromLine(this.GetLineFromCharIndex(this.SelectionStart + this.SelectionLength)) + 1; }
 	}
 
 	/// <summary>
