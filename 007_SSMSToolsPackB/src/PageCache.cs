@@ -94,7 +94,7 @@ public class PageCache
             List<int> selectedColumns;
             selectedColumns = null;
             if (!allColumns)
-                selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().Select(cell => cell.OriginalX).Distinct().ToList();
+                selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(cell => Enumerable.Range(cell.X, cell.Width)).Distinct().ToList();
 
             try
             {
