@@ -119,7 +119,7 @@ public class PageCache
                     {
                         string cellText;
                         int uiColumn;
-                        if ((selectedColumns != null) && !selectedColumns.Contains(cellColumn))
+                        if ((selectedColumns != null) && !selectedColumns.Contains(grid.GetUIColumnIndexByStorageIndex(cellColumn)))
                             continue;
 
                         // Cell text comes from grid storage, so every row is searched, including
