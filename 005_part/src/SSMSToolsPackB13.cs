@@ -27,9 +27,8 @@ public sealed partial class RegistryReader
 	public static string ReadUserRegistryValue()
 	{
 		string keyPath = @"Software\ToolsPack\Settings";
-		// Opens the key writable and throws if it is absent; a missing "Value" reads as an empty
-		// string.
-		return Registry.CurrentUser.OpenSubKey(keyPath, true).GetValue("Value", "").ToString();
+		// Opens the key writable; a missing key or a missing "Value" reads as an empty string.
+		return Registry.CurrentUser.OpenSubKey(keyPath, true)?.GetValue("Value", "").ToString() ?? "";
 	}
 }
 
