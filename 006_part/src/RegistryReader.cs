@@ -20,6 +20,6 @@ public sealed class RegistryReader
     public static string ReadRegistryValue()
     {
         string keyPath = StringLookup.GetString(34250);
-        return Registry.CurrentUser.OpenSubKey(keyPath, true).GetValue(StringLookup.GetString(34062), "").ToString();
+        return Registry.CurrentUser.OpenSubKey(keyPath, true)?.GetValue(StringLookup.GetString(34062), "").ToString() ?? "";
     }
 }
