@@ -35,10 +35,10 @@ public class PropertyAccessorCache
     static readonly MethodInfo CallInnerDelegateInfo = typeof(PropertyAccessorCache).GetMethod("CallInnerDelegate", BindingFlags.NonPublic | BindingFlags.Static);
     public static PropertyAccessorCache[] GetAccessors(Type t)
     {
-        // Each type is reflected once; afterwards callers share the same array. Properties with no
-        // getter or with index parameters are not handled by this builder.
+        // Each type is reflected once; afterwards callers share the same array. Static properties,
+        // properties with no getter and properties with index parameters are left out.
         return accessors.GetOrAdd(t, (y) =>
-            y.GetProperties().Select(
+            y.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(x => x.CanRead && x.GetIndexParameters().Length == 0).Select(
             x =>
             {
                 // get our getter
