@@ -45,6 +45,10 @@ public class PropertyAccessorCache
                 MethodInfo getMethod = x.GetGetMethod(true);
                 Type classType = x.DeclaringType;
                 Type outputType = x.PropertyType;
+                // A struct's getter cannot bind as an open Func taking the struct by value, so it is
+                // read through reflection.
+                if (classType.IsValueType)
+                    return new PropertyAccessorCache() { Name = x.Name, ValueGetter = obj => x.GetValue(obj, null) };
                 
                 // convert to a func<object,object>
                 Delegate getterDelegate = Delegate.CreateDelegate(typeof(Func<,>).MakeGenericType(classType, outputType), getMethod);
