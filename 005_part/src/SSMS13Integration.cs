@@ -173,7 +173,7 @@ public class ObjectExplorerConnector
     {
         SfcUrn urn = new SfcUrn(name);
         string prefix = "FilterRoot/" + urn.GetNameForType("SSMS_ObjectExplorerStatus") + "/Filters";
-        IFilterStorage storage = ((IServiceProvider)ServiceLocator.ObjectExplorerService.FindNode(prefix)).GetService(typeof(IFilterStorage)) as IFilterStorage;
+        IFilterStorage storage = ((IServiceProvider)ServiceLocator.ObjectExplorerService.FindNode(prefix))?.GetService(typeof(IFilterStorage)) as IFilterStorage;
         if (storage == null)
             return false;
         FieldInfo filtersField = storage.GetType().GetField("filters", BindingFlags.NonPublic | BindingFlags.Instance);
