@@ -109,7 +109,7 @@ public class ObjectExplorerNavigator
         ObjectUrn urn = new ObjectUrn(urnText);
         string prefix = string.Concat("connectionNode\\", urn.GetNameForType("ServerRegistration"), "");
         IServiceProvider provider = VsServices.ObjectExplorerService.FindNode(prefix);
-        IFilterStorage storage = provider.GetService(typeof(IFilterStorage)) as IFilterStorage;
+        IFilterStorage storage = provider?.GetService(typeof(IFilterStorage)) as IFilterStorage;
         if (storage == null)
         {
             return result;
