@@ -114,7 +114,7 @@ public class ExplorerTreeController
         // The server connection part of the URN is the prefix of every filter key stored for nodes
         // under that server.
         var prefix = string.Concat("", reference.GetNameForType("ServerConnection"), "");
-        var filter = ((IServiceProvider)i.ObjectExplorerService2.FindNode(prefix)).GetService(typeof(IFilterStorage)) as IFilterStorage;
+        var filter = ((IServiceProvider)i.ObjectExplorerService2.FindNode(prefix))?.GetService(typeof(IFilterStorage)) as IFilterStorage;
         if (filter == null)
         {
             return ret;
