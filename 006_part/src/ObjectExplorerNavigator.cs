@@ -106,7 +106,7 @@ public class ObjectExplorerNavigator
         ObjectUrn keywordData = new ObjectUrn(item);
         // Filter keys are matched by this server path prefix, e.g. "/name/".
         string expressionPath = @"/" + keywordData.GetNameForType("Server") + @"/";
-        IFilterStorage filterStorageProxy = ((System.IServiceProvider)ServiceLocator.ObjectExplorerService.FindNode(expressionPath)).GetService(typeof(IFilterStorage)) as IFilterStorage;
+        IFilterStorage filterStorageProxy = ((System.IServiceProvider)ServiceLocator.ObjectExplorerService.FindNode(expressionPath))?.GetService(typeof(IFilterStorage)) as IFilterStorage;
         if (filterStorageProxy == null) return false;
         // Reads a non-public field by name; if it is absent, no filter is assumed.
         var field = filterStorageProxy.GetType().GetField("m_contextStorageItems", BindingFlags.Instance | BindingFlags.NonPublic);
