@@ -137,7 +137,7 @@ public class ObjectExplorerNavigator
         var explorerService =
             ((IServiceProvider)VsServices.ObjectExplorerService
             .FindNode(filterNodeString))
-            .GetService(typeof (IFilterStorage))
+            ?.GetService(typeof (IFilterStorage))
             as IFilterStorage;
 
         if (explorerService == null) return hasFilters;
