@@ -90,7 +90,7 @@ public class ObjectExplorerConnector {
 		ObjectExplorerConnector.NodeFilter filter = new ObjectExplorerConnector.NodeFilter();
 		filter.resolver = new ObjectUrn(path);
 		filter.prefix = string.Concat(StringVault.LookupString(7253), filter.resolver.GetNameForType(StringVault.LookupString(7236)), StringVault.LookupString(7247));
-		IFilterStorage storage = ((System.IServiceProvider)VsServices.ObjectExplorerService.FindNode(filter.prefix)).GetService(typeof(IFilterStorage)) as IFilterStorage;
+		IFilterStorage storage = ((System.IServiceProvider)VsServices.ObjectExplorerService.FindNode(filter.prefix))?.GetService(typeof(IFilterStorage)) as IFilterStorage;
 		if (storage == null) {
 			return result;
 		}
