@@ -111,7 +111,7 @@ public class ExplorerConnector
 		bool result = ConstantTable.fi(0) != 0;
 		ObjectUrn urn = new ObjectUrn(path);
 		string prefix = string.Concat(StringTable.fe(1396), urn.GetNameForType(StringTable.fe(1285)), StringTable.fe(1282));
-		IFilterStorage filterStorage = ServiceLocator.ObjectExplorerService.FindNode(prefix).GetService(typeof(IFilterStorage)) as IFilterStorage;
+		IFilterStorage filterStorage = ServiceLocator.ObjectExplorerService.FindNode(prefix)?.GetService(typeof(IFilterStorage)) as IFilterStorage;
 		if (filterStorage == null)
 		{
 			return result;
