@@ -180,7 +180,7 @@ public class ObjectExplorerController
         var nodePrefix = string.Concat(@"/", typeFilter.GetNameForType(@"SqlServer"), $@"/{Unnamed}");
 
         var provider = (IServiceProvider)SharedServices.ObjectExplorerService.FindNode(nodePrefix);
-        var filterStorage = provider.GetService(typeof(IFilterStorage)) as IFilterStorage;
+        var filterStorage = provider?.GetService(typeof(IFilterStorage)) as IFilterStorage;
 
         if (null == filterStorage) return isFiltered;
 
