@@ -33,8 +33,8 @@ public class ObjectExplorerNavigator
     void ConnectAndPopulate(String urn, UIConnectionInfo connectionInfo)
     {
         StartWait();
-        ServiceLocator.ObjectExplorerService.ConnectToServer(connectionInfo);
         PopulateUrn(urn, true);
+        ServiceLocator.ObjectExplorerService.ConnectToServer(connectionInfo);
     }
 
     void PerformEnsureVisibleNode(String urn)
