@@ -30,8 +30,8 @@ public class ExplorerConnector
 		// The handler goes on before connecting so the selection events raised while the new
 		// server node loads drive ExpandPath.
 		this.AttachHandler();
-		ServiceLocator.ObjectExplorerService.ConnectToServer(connectionInfo);
 		this.BuildPathStack(path, ConstantTable.fi(1) != 0);
+		ServiceLocator.ObjectExplorerService.ConnectToServer(connectionInfo);
 	}
 
 	private void ExpandToNode(string path)
