@@ -167,7 +167,7 @@ public class ObjectExplorerNavigator
             this.pendingNodes.Push(this.connectionMarker);
         }
         Urn parent = urn.Parent;
-        do
+        while (parent != null)
         {
             // The root level is skipped, so expansion starts from the first child under it.
             if (parent.Parent != null)
@@ -180,7 +180,6 @@ public class ObjectExplorerNavigator
             }
             parent = parent.Parent;
         }
-        while (parent != null);
     }
 
     /// <summary>
