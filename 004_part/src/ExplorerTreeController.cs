@@ -174,7 +174,7 @@ public class ExplorerTreeController
             pendingNodes.Push(rootMarker);
         }
         Urn urn = node.Parent;
-        do
+        while (urn != null)
         {
             // The topmost URN level has no parent and is not pushed, so the walk starts one level
             // below it.
@@ -187,7 +187,7 @@ public class ExplorerTreeController
                 }
             }
             urn = urn.Parent;
-        } while (urn != null);
+        }
     }
 
     private void SynchronizeTreeFromStack()
