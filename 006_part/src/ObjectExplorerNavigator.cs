@@ -151,7 +151,7 @@ public class ObjectExplorerNavigator
         }
 
         UrnHelper urn = keywordData.Parent;
-        do
+        while (urn != null)
         {
             if (urn.Parent != null)
             {
@@ -162,7 +162,7 @@ public class ObjectExplorerNavigator
                 }
             }
             urn = urn.Parent;
-        } while (urn != null);
+        }
     }
 
     /// <summary>
