@@ -246,7 +246,7 @@ public class ObjectExplorerController
 
         var result = urn.Parent;
 
-        do
+        while (result != null)
         {
             // The root part of the URN is never pushed; the walk starts at its first child.
             if (result.Parent != null)
@@ -260,7 +260,7 @@ public class ObjectExplorerController
             }
 
             result = result.Parent;
-        } while (result != null);
+        }
     }
 
     private void Refresh()
