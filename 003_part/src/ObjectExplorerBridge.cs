@@ -646,14 +646,13 @@ public class ObjectExplorerBridge
 
 		NodeTypes oldType = _savedCurrentContext.SupportedNodeTypes;
 
-		// The constructor starts the context with NodeTypes.All. While it stays All, the urn is
-		// not parsed and Parent is not updated, and the code goes straight to attaching the menu
-		// entry. Otherwise Parent follows the new node, and only recognised node types go on to
-		// get the entry.
+		// The constructor starts the context with NodeTypes.All. Parent follows the new node in
+		// every case. While the context stays All, the urn is not parsed and the code goes straight
+		// to attaching the menu entry. Otherwise only recognised node types go on to get the entry.
+		_savedCurrentContext.Parent = nodeContext.NodeInformation;
 		if (oldType != NodeTypes.All)
 		{
 			NodeTypes type = ParseNodeType(nodeContext.UrnPath);
-			_savedCurrentContext.Parent = nodeContext.NodeInformation;
 
 			if (type == NodeTypes.None)
 			{
