@@ -519,9 +519,8 @@ public class ObjectExplorerExtension {
         return nameForType; }
 
     public string GetNodeTypeName() {
-        // The GetNode* methods cast currentNode.Parent to INodeContext. Parent is only set by
-        // AddChildNode when AllowedNodeTypes is not All, so until then these calls fail on a null
-        // Parent.
+        // The GetNode* methods cast currentNode.Parent to INodeContext. Parent is set by
+        // AddChildNode, so until a node is added these calls fail on a null Parent.
         return this.GetStoredProcedureName(((INodeContext) currentNode.Parent).Context);
     }
     public string GetNodeParentName() {
@@ -595,9 +594,8 @@ public class ObjectExplorerExtension {
         NodeTypes allowed = currentNode.AllowedNodeTypes;
         // Parent is updated before the type check, so a rejected node still becomes the current
         // context.
+        currentNode.Parent = node.NodeInfo;
         if(allowed != NodeTypes.All){ NodeTypes nodeType = ParseNodeType(node.UrnPath);
-
-            currentNode.Parent = node.NodeInfo;
 
             if(nodeType == NodeTypes.None){ return; }
         }
