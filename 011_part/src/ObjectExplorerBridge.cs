@@ -810,14 +810,13 @@ public class ObjectExplorerBridge
             return;
         }
 
-        // When j is not All, Parent is updated before the None check, so an unrecognised node type
-        // still becomes the current parent. When j is All, Parent is left as it was and the entry
-        // is attached under every node.
+        // Parent is updated before the None check, so an unrecognised node type still becomes the
+        // current parent. When j is All, the entry is attached under every node.
+        this._currentNode.Parent = node.NodeInformation;
         if (this._currentNode.j != NodeTypes.All)
         {
             // ParseNodeType lowercases its input, so a null UrnPath throws here.
             NodeTypes nodeTypes = ParseNodeType(node.UrnPath);
-            this._currentNode.Parent = node.NodeInformation;
             if (nodeTypes == NodeTypes.None)
             {
                 return;
