@@ -98,6 +98,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler
 		}
 		foreach (ExplorerMenuNode h in additionalMenuHandlers)
 		{
+			h.mainMenuItem.DropDownItems.Clear();
 			if (h.CollectVisibleMenuItems(contextNode))
 			{
 				mainMenuItem.DropDownItems.Add(h.mainMenuItem);
