@@ -130,6 +130,7 @@ public class MenuNode : IWinformsMenuHandler, IMenuHandler
         //  add every allowed item as a submenu item
         foreach (var menuItem in m_ChildMenuItems)
         {
+            menuItem._MenuItem.DropDownItems.Clear();
             if (menuItem.IsAllowed(nodeType))
             {
                 this._MenuItem.DropDownItems.Add(menuItem._MenuItem);
