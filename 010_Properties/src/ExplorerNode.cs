@@ -136,6 +136,7 @@ public class ExplorerNode : IWinformsMenuHandler, IMenuHandler
     // set here.
     foreach (ExplorerNode childMenuHandler in _childMenuHandlers)
     {
+      childMenuHandler._erdTsqlDesignerHandler.DropDownItems.Clear();
       if (childMenuHandler.CanBeShown(nodeTypes))
       {
         _erdTsqlDesignerHandler.DropDownItems.Add(childMenuHandler._erdTsqlDesignerHandler);
