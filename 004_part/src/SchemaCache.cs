@@ -742,6 +742,7 @@ public partial class SchemaCache
         var key = (database.parent.Name + ResourceStringLoader.GetString(22300) + database.Name).ToLower();
         var previous = new ScriptRecord();
         var count = 0;
+        var completed = false;
 
         StreamWriter writer = null;
         // The server result is also written to a compressed cache file, but only for databases
@@ -831,6 +832,7 @@ public partial class SchemaCache
             }
 
             database.Size = count;
+            completed = true;
         }
         catch (Exception ex)
         {
@@ -843,6 +845,11 @@ public partial class SchemaCache
             if (writer != null)
             {
                 writer.Dispose();
+                // A cancelled or failed load deletes its partial cache file.
+                if (!completed)
+                {
+                    File.Delete(Path.Combine(cacheFolder, this.ToSafeFileName(key)));
+                }
             }
 
             worker.AttachCommand(null);
