@@ -865,8 +865,9 @@ public partial class SchemaCache
         // Rows are expected grouped by Id. Only the first row of an Id creates the named owner
         // (once per Name) and the object itself; later rows with the same Id add only their Kind
         // child. The check compares against the previous row only, so rows of one Id must be
-        // adjacent.
-        if (record.Id != previous.Id)
+        // adjacent. The first row always creates its object, even with Id 0, the blank starting
+        // record's Id.
+        if (record.Id != previous.Id || false == byId.ContainsKey(record.Id))
         {
             if (false == owners.ContainsKey(record.Name))
             {
