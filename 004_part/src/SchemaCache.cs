@@ -173,12 +173,21 @@ public partial class SchemaCache
 
         internal void AddObject(string name, ConnectCallback item)
         {
-            objects.Add(name.ToLower(), item);
+            lock (syncRoot)
+            {
+                objects.Add(name.ToLower(), item);
+            }
         }
 
         internal IEnumerable<ConnectCallback> FindObjects(string name, bool includeAll, params string[] parentNames)
         {
-            var found = objects.Find(name.ToLower(), includeAll);
+            IEnumerable<ConnectCallback> found;
+            // The worker thread adds to the objects while a load runs, so they are read under the
+            // same lock.
+            lock (syncRoot)
+            {
+                found = objects.Find(name.ToLower(), includeAll).ToList();
+            }
 
             // Nothing matched the name, so the parent filters are skipped and the empty result is
             // returned.
