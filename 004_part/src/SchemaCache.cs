@@ -486,7 +486,7 @@ public partial class SchemaCache
 
     public bool ImportConnection(UIConnectionInfo connectionInfo)
     {
-        return ImportConnectionWithTarget(connectionInfo, null, null);
+        return ImportConnectionWithTarget(connectionInfo, "", "");
     }
 
     public bool ImportConnectionWithTarget(UIConnectionInfo connectionInfo, string inServer, string inDatabase)
