@@ -378,11 +378,12 @@ public partial class ScriptCacheManager
         string cacheName = (database.server.Name + "-" + database.Name).ToLower();
         int itemCount = 0;
         StreamWriter writer = null;
+        bool completed = false;
         if (this.scriptNames.Contains(cacheName))
         {
             string fileName = this.ToSafeFileName(cacheName);
-            // File.Create truncates any existing cache file. A cancelled or failed query can
-            // therefore leave a partial file behind.
+            // File.Create truncates any existing cache file. A cancelled or failed query deletes
+            // the partial file in finally.
             writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(this.cacheFolder, fileName)), CompressionMode.Compress));
         }
         Dictionary<string, ResourceNode> ownerNodes = new Dictionary<string, ResourceNode>();
@@ -452,6 +453,7 @@ public partial class ScriptCacheManager
                 }
             }
             database.ItemCount = itemCount;
+            completed = true;
         }
         catch (Exception ex)
         {
@@ -464,6 +466,10 @@ public partial class ScriptCacheManager
             if (writer != null)
             {
                 writer.Dispose();
+                if (!completed)
+                {
+                    File.Delete(Path.Combine(this.cacheFolder, this.ToSafeFileName(cacheName)));
+                }
             }
             worker.SetCommand(null);
         }
