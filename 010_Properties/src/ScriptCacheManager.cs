@@ -487,7 +487,7 @@ public partial class ScriptCacheManager
         int addedCount = 0;
         int currentId = record.Id;
         int previousId = previousRecord.Id;
-        if (currentId != previousId)
+        if (currentId != previousId || !objectNodes.ContainsKey(currentId))
         {
             if (!ownerNodes.ContainsKey(record.Name))
             {
