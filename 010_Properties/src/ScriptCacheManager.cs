@@ -731,7 +731,10 @@ public partial class ScriptCacheManager
         /// </summary>
         internal void AddObject(string name, ResourceNode node)
         {
-            this.tree.Add(name.ToLower(), node);
+            lock (syncRoot)
+            {
+                this.tree.Add(name.ToLower(), node);
+            }
             return;
         }
 
@@ -744,7 +747,12 @@ public partial class ScriptCacheManager
         /// </summary>
         internal IEnumerable<ResourceNode> GetObjects(string prefix, bool matchPrefix, params string[] objectNames)
         {
-            IEnumerable<ResourceNode> results = this.tree.FindWords(prefix.ToLower(), matchPrefix);
+            IEnumerable<ResourceNode> results;
+            // The worker thread adds to the tree while a load runs, so it is read under the same lock.
+            lock (syncRoot)
+            {
+                results = this.tree.FindWords(prefix.ToLower(), matchPrefix).ToList<ResourceNode>();
+            }
             if (results.Any())
             {
                 string[] names = objectNames;
