@@ -95,7 +95,7 @@ public partial class ScriptCacheManager
 
     public bool QueueConnection(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo)
     {
-        return this.QueueDatabase(connectionInfo, null, null);
+        return this.QueueDatabase(connectionInfo, string.Empty, string.Empty);
     }
 
     /// <summary>
@@ -143,7 +143,8 @@ public partial class ScriptCacheManager
         {
             return false;
         }
-        this.servers.GetOrAddServer(server).GetOrAddDatabase(database);
+        // Removing the database first makes the queued load rebuild it from scratch.
+        this.servers.GetOrAddServer(server).RemoveDatabase(database);
         return true;
     }
 
