@@ -40,6 +40,7 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 
     private void SaveDockSetting(DockStyle docked)
     {
+        if (iIndex < 0) return;
         // The dock choice is stored as the integer value of DockStyle written as text, in the slot
         // for the selected server.
         WindowColoringSettings.Instance.StripDock[iIndex] = ((int)docked).ToString();
