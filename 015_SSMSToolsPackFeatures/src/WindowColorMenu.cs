@@ -45,6 +45,10 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 	[ah(7)]
 	private void SetDock(DockStyle A_0)
 	{
+		if (this.serverIndex < 0)
+		{
+			return;
+		}
 		checked
 		{
 			// The dock side is stored as the DockStyle enum's integer value in text form, per
@@ -206,8 +210,8 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 	}
 
 	/// <summary>
-	/// -1 means no server selected; UpdateDockImages skips its work until FindServerIndex finds a
-	/// match, but SetDock and the colour handlers index with it unchecked.
+	/// -1 means no server selected; UpdateDockImages and SetDock skip their work until
+	/// FindServerIndex finds a match, but the colour handlers index with it unchecked.
 	/// </summary>
 	private int serverIndex = -1;
 
