@@ -47,6 +47,7 @@ internal sealed partial class WindowColorStripMenu : ContextMenuStrip
 
     private void ApplyPanelLocation(DockStyle style)
     {
+        if (_InstanceIndex < 0) return;
         // The dock side is stored as the DockStyle's integer value in string form, in the
         // per-server slot chosen by _InstanceIndex.
         WindowColoringSettings.Default.StripDock[_InstanceIndex] = ((int) style).ToString();
