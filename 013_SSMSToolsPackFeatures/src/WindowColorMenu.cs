@@ -51,6 +51,7 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
     #region window menu
     private void customToolStripMenuItem_Click(object s, EventArgs e)
     {
+        if (iIndex < 0) return;
         using (ColorDialog color = new ColorDialog())
         {
             color.AllowFullOpen = true;
@@ -80,6 +81,7 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
     #region WindowColoring Notify
     private void custonVSToolStripMenuItem_Click(object s, EventArgs e)
     {
+        if (iIndex < 0) return;
         using (ColorDialog color = new ColorDialog())
         {
             color.AllowFullOpen = true;
