@@ -68,6 +68,10 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 	[ah(7)]
 	private void OnChangeColorClick(object A_0, EventArgs A_1)
 	{
+		if (this.serverIndex < 0)
+		{
+			return;
+		}
 		checked
 		{
 			bool accepted = false;
@@ -99,6 +103,10 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 	[ah(7)]
 	private void OnTemporaryColorClick(object A_0, EventArgs A_1)
 	{
+		if (this.serverIndex < 0)
+		{
+			return;
+		}
 		checked
 		{
 			bool accepted = false;
@@ -210,8 +218,8 @@ internal sealed partial class WindowColorMenu : ContextMenuStrip
 	}
 
 	/// <summary>
-	/// -1 means no server selected; UpdateDockImages and SetDock skip their work until
-	/// FindServerIndex finds a match, but the colour handlers index with it unchecked.
+	/// -1 means no server selected; UpdateDockImages, SetDock and the colour handlers skip
+	/// their work until FindServerIndex finds a match.
 	/// </summary>
 	private int serverIndex = -1;
 
