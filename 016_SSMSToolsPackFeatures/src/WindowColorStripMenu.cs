@@ -67,6 +67,7 @@ internal sealed partial class WindowColorStripMenu : ContextMenuStrip
     #region Color Events
     private void ChooseColorToolStripMenuItem_Click(object sender, EventArgs e)
     {
+        if (_InstanceIndex < 0) return;
         using (ColorDialog colorDialog = new ColorDialog
         {
             AllowFullOpen = true,
@@ -90,6 +91,7 @@ internal sealed partial class WindowColorStripMenu : ContextMenuStrip
 
     private void OverrideColorToolStripMenuItem_Click(object sender, EventArgs e)
     {
+        if (_InstanceIndex < 0) return;
         using (ColorDialog colorDialog = new ColorDialog
         {
             AllowFullOpen = true,
