@@ -136,12 +136,12 @@ internal sealed class ServerTreeHost
 		}
 
 		/// <summary>
-		/// Follows LastNode while the node is expanded; only expanded nodes are walked, so a node
-		/// with no children is never expanded and LastNode is not reached as null.
+		/// Follows LastNode while the node is expanded; an expanded node with no children is
+		/// itself the last visible node.
 		/// </summary>
 		private TreeNode GetLastVisibleNode(TreeNode node)
 		{
-			if (!node.IsExpanded)
+			if (!node.IsExpanded || node.LastNode == null)
 			{
 				return node;
 			}
