@@ -315,7 +315,7 @@ internal sealed partial class TreeViewHost
 			AspectBindingsFive.d.OnEntry(executionArgs);
 			try
 			{
-				if (!node.IsExpanded)
+				if (!node.IsExpanded || node.LastNode == null)
 				{
 					result = node;
 				}
