@@ -72,7 +72,7 @@ public partial class ToolsSettingsProvider : Quad
     private bool UpdateCheck(bool forceShow)
     {
         string version = this.GetRemoteVersion(forceShow);
-        if (String.IsNullOrEmpty(version)) {
+        if (!Version.TryParse(version, out _)) {
             version = "0.0.0.0";
         }
         Version webVersion = new Version(version);
