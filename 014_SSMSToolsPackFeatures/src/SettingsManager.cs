@@ -48,7 +48,7 @@ public partial class SettingsManager : Quad
         bool returnvalue = false;
         string NewVersion = ReadLatestVersion(silent);
         //return version floor
-        if (String.IsNullOrEmpty(NewVersion))
+        if (!Version.TryParse(NewVersion, out _))
             NewVersion = "0.0.0.1";
 
         var newverion = new Version(NewVersion);
