@@ -347,10 +347,7 @@ public partial class ScriptWindowManager
 		{
 			// The first status strip hosted directly in the active editor is returned, or null
 			// when there is none.
-			System.Windows.Forms.Control editorControl = this.ActiveEditorControl;
-			if (editorControl == null)
-				return (System.Windows.Forms.StatusStrip)null;
-			return editorControl.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault<System.Windows.Forms.StatusStrip>();
+			return this.ActiveEditorControl?.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault<System.Windows.Forms.StatusStrip>();
 		}
 	}
 

@@ -470,10 +470,7 @@ public class ScriptWindowManager
         {
             // FrameControl is null when no window frame has focus, and null is then returned.
             // Only direct child controls are searched, and the first status strip is returned.
-            Control frameControl = this.FrameControl;
-            if (frameControl == null)
-                return null;
-            return frameControl.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault();
+            return this.FrameControl?.Controls.OfType<System.Windows.Forms.StatusStrip>().FirstOrDefault();
         }
     }
 

@@ -388,12 +388,7 @@ public class ScriptWindowManager
 		get
 		{
 			// Returns null when no window control is active or the control holds no status strip.
-			Control windowControl = this.ActiveWindowControl;
-			if (windowControl == null)
-			{
-				return null;
-			}
-			return windowControl.Controls.OfType<StatusStrip>().FirstOrDefault<StatusStrip>();
+			return this.ActiveWindowControl?.Controls.OfType<StatusStrip>().FirstOrDefault<StatusStrip>();
 		}
 	}
 

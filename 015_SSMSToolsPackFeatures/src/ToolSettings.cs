@@ -59,17 +59,14 @@ public partial class ToolSettings : Quadruple
 
         version = VersionCheck(closeOnError);
 
-        if (string.IsNullOrEmpty(version))
+        // An empty reply, or text that is not two to four numeric parts (a malformed reply from
+        // VersionCheck), is compared as no version.
+        if (!Version.TryParse(version, out webVersion))
         {
             version = "0.0.0.0";
         }
 
-        // Text that is not two to four numeric parts (a malformed reply from VersionCheck) is
-        // compared as no version, like an empty one.
-        if (!Version.TryParse(version, out webVersion))
-        {
-            webVersion = new Version(0, 0, 0, 0);
-        }
+        webVersion = new Version(version);
 
         // Get the current local version
         localVersion = typeof(ToolSettings).Assembly.GetName().Version;
