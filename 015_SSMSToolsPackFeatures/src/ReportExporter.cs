@@ -152,11 +152,13 @@ public partial class ReportExporter : Quadruple
                         lDependenciesOnlyTables.Rows.Remove(lRowToRemove);
                     }
                     lDependenciesDT.Rows.RemoveAt(index);
+                    index -= 1;
+                    continue;
                 }
             }
 
-            // A second filter pass runs even if the row was just removed above. lRow still refers
-            // to the detached row, and its child rows are filtered by the type flags.
+            // A second filter pass runs only for rows still in the table, and their child rows are
+            // filtered by the type flags.
             if (Convert.ToInt32(typeFilter) != ResourceTables.GetInt(190))
             {
                 lSubRows = lRow.GetChildRows(StringTable.fh(23352));
