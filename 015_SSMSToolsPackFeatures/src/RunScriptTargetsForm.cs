@@ -340,12 +340,12 @@ internal sealed class RunScriptTargetsForm : Form
     {
         foreach (var save in groupComboBox.Items.OfType<TargetEntry>())
         {
-            string value = string.Concat(serverName, "//", save.GroupName, "||||");
+            string value = string.Concat(serverName, "||||", save.GroupName, "||||");
 
             if (save.IsEnabled)
-                value = string.Format(value, "NP", string.Join("--", save.ExcludedDatabases.OrderBy((string a) => a).ToArray()));
+                value = string.Concat(value, "NP", "||||", string.Join("--", save.ExcludedDatabases.OrderBy((string a) => a).ToArray()));
             else
-                value = string.Format(value, "NP", string.Join("--", save.IncludedDatabases.Select<string, string>((string a) => a).OrderBy((string a) => a).ToArray()));
+                value = string.Concat(value, "*IG", "||||", string.Join("--", save.IncludedDatabases.Select<string, string>((string a) => a).OrderBy((string a) => a).ToArray()));
 
             // New groups are appended after the existing slots, so the SaveIndex values of loaded
             // entries are still valid.
