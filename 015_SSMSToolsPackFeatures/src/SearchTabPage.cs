@@ -47,8 +47,8 @@ public partial class SearchTabPage : c
 
         var settings = new SearchForm();
         settings.AddSearchRequested(new EventHandler(OnSearchRequested));
-        settings.AddCancelRequested(new EventHandler(OnAcceptRequested));
-        settings.AddAcceptRequested(new EventHandler(OnCancelRequested));
+        settings.AddCancelRequested(new EventHandler(OnCancelRequested));
+        settings.AddAcceptRequested(new EventHandler(OnAcceptRequested));
 
         // Opens as a non-modal window owned by the main window, so it stays above it while the
         // grid remains usable.
