@@ -70,12 +70,12 @@ public class TextAnalyzer
 		var LenParts = parts2.Count;
 		bool NoRemainder = LenParts % 4 != 0;
 		// With 5 lengths this takes index (6/4)-1 = 0; with 8 it averages indices 1 and 2.
-		result.Deviation = NoRemainder ? parts2[((LenParts + 1) / 4) - 1] : (parts2[(LenParts / 4) - 1] + parts2[LenParts / 4]) / 2.0;
+		result.Deviation = NoRemainder ? parts2[Math.Max(((LenParts + 1) / 4) - 1, 0)] : (parts2[(LenParts / 4) - 1] + parts2[LenParts / 4]) / 2.0;
 
 		var spacesPerLineSorted = spacesPerLine.OrderBy(a => a).ToList();
 		LenParts = spacesPerLineSorted.Count;
 		NoRemainder = LenParts % 4 != 0;
-		result.Maximum = NoRemainder ? spacesPerLineSorted[((LenParts + 1) / 4) - 1] : (spacesPerLineSorted[(LenParts / 4) - 1] + spacesPerLineSorted[LenParts / 4]) / 2.0;
+		result.Maximum = NoRemainder ? spacesPerLineSorted[Math.Max(((LenParts + 1) / 4) - 1, 0)] : (spacesPerLineSorted[(LenParts / 4) - 1] + spacesPerLineSorted[LenParts / 4]) / 2.0;
 
 		return result;
 	}
