@@ -118,7 +118,7 @@ internal sealed partial class ValueBar : UserControl
 
     MeasurementArgs e = new MeasurementArgs(GetValue(), GetDisplayMode());
 
-    m_ColorSelectedEvent(this, e);
+    m_ColorSelectedEvent?.Invoke(this, e);
   }
 
   [Timing(RuntimeName = "ColorRangePicker.es", Category = "Time", Name = "Event--Mouse button down and control clicked")]
@@ -177,11 +177,11 @@ internal sealed partial class ValueBar : UserControl
       return;
     }
 
-    m_iThumbCurrentX = e.X;
+    m_iThumbCurrentX = Math.Max(0, Math.Min(e.X, panelContainer.Width));
 
     Panel pColorAlpha = sender as Panel;
 
-    // Uses the raw release position, scaled by GetDouble(7) over the panel width, and then raises
+    // Uses the release position, kept inside the panel, scaled by GetDouble(7) over the panel width, and then raises
     // the change event.
     SetColorAlphaScaleValue(m_iThumbCurrentX * ResourceTables.GetDouble(7) / pColorAlpha.Width);
 
