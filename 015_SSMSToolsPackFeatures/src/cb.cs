@@ -84,11 +84,11 @@ internal sealed class BooleanSettingRule : AnalysisRule
         }
         // Convert.ToBoolean accepts only "True" or "False" in any letter case; any other stored
         // text throws.
-        if (Convert.ToBoolean(pageStore.GetPages()["Parallel"]))
+        if (!Convert.ToBoolean(pageStore.GetPages()["Parallel"]))
         {
             ReportItem item = new ReportItem();
             item.SetAmount(ResourceTables.GetDouble(0));
-            // The warning is raised when Parallel is true, although the text speaks of a process
+            // The warning is raised when Parallel is false, matching the text about a process
             // not running parallel.
             item.SetName("This process is not running parallel");
             item.SetLabel("In SQL 2005, 2008 and 2008R2, queries must exceed a certain cost value in order to use parallelism. Check the cost threshold for parallelism sp_configure option in msdn.microsoft.com/en-us/library/ms188603.aspx");
