@@ -124,4 +124,39 @@ public class SqlHistoryTests
             Assert.NotNull(picker);
         }));
     }
+
+    // A row height box left empty (no warning for it) keeps the stored row height when the
+    // options are applied, and the history settings after it are stored.
+    [Fact]
+    public void ApplyingTheLoggerOptionsWithAnEmptyRowHeightKeepsTheStoredHeight()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 0, () => WithHost((host, connector) =>
+        {
+            // The setters write each value under a hidden key of their own, not the getter's.
+            var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings, SSMSAddIn").GetMethod("GetDefault").Invoke(null, null);
+            var written = new (string, object)[] { ("17289", true), ("17320", 0), ("17358", ""), ("17394", ""), ("17168", 0), ("17203", false), ("17228", ""), ("17271", ""),
+                ("16550", ""), ("16602", 20), ("16396", false), ("16445", 0), ("16478", 0), ("16504", false), ("16797", 0), ("16842", 0), ("16868", 0m), ("16647", false),
+                ("16690", 0), ("16732", ""), ("32397", ""), ("32451", ""), ("32321", false), ("32375", false), ("32664", false), ("32707", ""), ("32751", false) };
+            foreach (var (name, value) in written) Set(settings, name, value);
+            Exception error = null;
+            try
+            {
+                WhenOpen("ActionLoggerOptionsPage", page =>
+                {
+                    Field<TextBox>(page, "txtWindowHistoryRowHeight").Text = "";
+                    Field<NumericUpDown>(page, "numDaysAfterToday").Value = 3;
+                    try { page.Controls.OfType<Button>().Single(b => b.Text == "Apply").PerformClick(); }
+                    catch (Exception e) { error = e; }
+                }, All(host.MenuBar.Items).Single(i => i.Text == "30663").PerformClick);     // the history's "options"
+                Assert.Null(error);
+                Assert.Equal(20, settings["16602"]);        // WindowHistoryRowHeight
+                Assert.Equal(3, settings["16478"]);         // DaysAfterToday
+            }
+            finally
+            {
+                foreach (var (name, _) in written) { settings.Properties.Remove(name); settings.PropertyValues.Remove(name); }
+            }
+        }));
+    }
 }

@@ -226,9 +226,13 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
     {
         // history window
         {
-            // Convert.ToInt32 throws on empty or non-numeric text. The TextChanged handler below
+            // Empty or non-numeric text keeps the stored row height. The TextChanged handler below
             // only warns and does not block such text.
-            ActionLoggerSettings.GetInstance().WindowHistoryRowHeight = Convert.ToInt32(txtWindowHistoryRowHeight.Text);
+            int windowHistoryRowHeight;
+            if (int.TryParse(txtWindowHistoryRowHeight.Text, out windowHistoryRowHeight))
+            {
+                ActionLoggerSettings.GetInstance().WindowHistoryRowHeight = windowHistoryRowHeight;
+            }
             ActionLoggerSettings.GetInstance().CurrentWindowHistoryShortCut = _currentWindowHistoryShortCut;
             ActionLoggerSettings.GetInstance().TabSessionsWindowShortCut = _tabSessionsWindowShortCut;
             ActionLoggerSettings.GetInstance().OpenHistoryShortCut = _openHistoryShortCut;
