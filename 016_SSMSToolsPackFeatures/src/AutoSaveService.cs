@@ -63,8 +63,8 @@ internal sealed partial class AutoSaveService
 
         foreach (var doc in rdt)
         {
-            // Documents with unsaved edits or read-only documents are skipped.
-            if (doc.IsDirty || doc.IsReadOnly)
+            // Read-only documents are skipped.
+            if (doc.IsReadOnly)
                 continue;
 
             var fileName = Path.GetFileName(doc.Moniker);
@@ -81,8 +81,7 @@ internal sealed partial class AutoSaveService
             if (fileName.EndsWith(".xel", StringComparison.OrdinalIgnoreCase))
                 continue;
 
-            // Having skipped dirty documents above, this call saves only documents the table still
-            // reports as dirty.
+            // This call saves only documents the table reports as dirty.
             rdt.SaveFileIfDirty(doc.Moniker);
         }
     }
