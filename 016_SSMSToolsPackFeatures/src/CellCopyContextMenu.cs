@@ -11,7 +11,11 @@ internal sealed class CellCopyContextMenu : ContextMenuStrip
     /// </summary>
     private void CopyToClipboard_Click(object sender, EventArgs e)
     {
-        Clipboard.SetText(this.GetSelectedText());
+        string text = this.GetSelectedText();
+        if (!string.IsNullOrEmpty(text))
+        {
+            Clipboard.SetText(text);
+        }
     }
 
     private void OpenInNewWindow_Click(object sender, EventArgs e)
@@ -158,7 +162,7 @@ internal sealed class CellCopyContextMenu : ContextMenuStrip
                 // Only the row of the first selected cell is used, and the value is always read
                 // from column 0 of that row, whichever column was clicked.
                 DataGridViewCell cell = grid.SelectedCells[0];
-                text = grid[0, cell.RowIndex].Value.ToString();
+                text = Convert.ToString(grid[0, cell.RowIndex].Value);
             }
         }
 
