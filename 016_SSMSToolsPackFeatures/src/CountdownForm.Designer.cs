@@ -68,6 +68,7 @@ public class CountdownForm : Form
         timer.Tick += timer_Tick;
         timer.Enabled = ConstantProvider.GetInt(1) != 0;
         timer.Start();
+        FormClosed += (s, args) => timer.Dispose();
     }
 
     private void timer_Tick(object sender, EventArgs e)
