@@ -52,6 +52,30 @@ public class CrudGeneratorTests
         Assert.Equal("insert into {ObjectName}", shown);
     });
 
+    // A timeout typed on the general tab is saved on Ok, and the page shows it when it opens again.
+    [Fact]
+    public void ThePageSavesTheGeneralTimeoutAndShowsItAgain() => WithHost((host, connector) =>
+    {
+        var before = Settings["GeneralCommandTimeout"];
+        string shown = null;
+        void Ok(Form dialog)
+        {
+            var timeout = Field<TextBox>(dialog, "timeoutTextBox");
+            if (shown == null) { shown = timeout.Text; timeout.Text = "90"; }
+            else shown = timeout.Text;
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+        }
+        var open = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "&CRUD Gen Sproc Context Menu");
+        try
+        {
+            WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+            Assert.Equal(90, Settings["GeneralCommandTimeout"]);
+            WhenOpen("CrudSettingsForm", Ok, open.PerformClick);
+            Assert.Equal("90", shown);
+        }
+        finally { Settings["GeneralCommandTimeout"] = before; }
+    });
+
     // A template added on the page is saved with its four statements on Ok, and comes back with
     // them when the page opens again.
     [Fact]

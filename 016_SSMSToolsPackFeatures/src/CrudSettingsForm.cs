@@ -162,6 +162,7 @@ internal sealed class CrudSettingsForm : Coupling
         this.enabledCheckBox.Checked = CRUDGeneratorSettings.a().Enabled;
         this.closePleaseWaitCheckBox.Checked = CRUDGeneratorSettings.a().ClosePleaseWait;
         this.generalPrefixTextBox.Text = CRUDGeneratorSettings.a().GeneralPrefix;
+        this.timeoutTextBox.Text = CRUDGeneratorSettings.a().GeneralCommandTimeout.ToString();
         this.columnSortOrdinalRadioButton.Checked = CRUDGeneratorSettings.a().ColumnSortOrdinal;
         // Keeps the two radio buttons opposite, so exactly one sort mode is selected after
         // loading.
@@ -313,6 +314,7 @@ internal sealed class CrudSettingsForm : Coupling
         CRUDGeneratorSettings.a().Enabled = this.enabledCheckBox.Checked;
         CRUDGeneratorSettings.a().ClosePleaseWait = this.closePleaseWaitCheckBox.Checked;
         CRUDGeneratorSettings.a().GeneralPrefix = this.generalPrefixTextBox.Text;
+        CRUDGeneratorSettings.a().GeneralCommandTimeout = int.Parse(this.timeoutTextBox.Text);
         CRUDGeneratorSettings.a().ColumnSortOrdinal = this.columnSortOrdinalRadioButton.Checked;
     }
 
