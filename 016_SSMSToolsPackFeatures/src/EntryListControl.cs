@@ -208,7 +208,8 @@ internal sealed partial class EntryListControl : UserControl
 
     private string FormatExecutionChunks(IList<Account> executionChunks)
     {
-        var toolTipText = "Application: " + Environment.NewLine +
+        var toolTipText = "{0}: {1} ({2})" + Environment.NewLine +
+                          "Application: " + Environment.NewLine +
                           "Database: " + Environment.NewLine +
                           "Login: " + Environment.NewLine +
                           "Principle: " + Environment.NewLine +
