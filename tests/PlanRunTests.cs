@@ -2,6 +2,7 @@ using static TestHost;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Host;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
@@ -140,5 +141,34 @@ public class PlanAnalyzerSettingsTests
             Assert.Equal(7, maxOperators.GetValue(settings));
         }
         finally { maxOperators.SetValue(settings, old); }
+    });
+
+    // A threshold box left empty keeps its setting; the thresholds after it are still saved, and
+    // a period typed in a threshold box is refused.
+    [Fact]
+    public void AnEmptyThresholdBoxKeepsItsSettingAndTheOthersAreSaved() => WithHost((host, connector) =>
+    {
+        var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
+        var maxSort = settings.GetType().GetProperty("MaxRowsForSort");
+        var maxMemory = settings.GetType().GetProperty("MaxCompileMemory");
+        var oldSort = maxSort.GetValue(settings);
+        var oldMemory = maxMemory.GetValue(settings);
+        bool periodRefused = false;
+        try
+        {
+            WhenOpen("EpaSettingsForm", dialog =>
+            {
+                var period = new KeyPressEventArgs('.');
+                dialog.GetType().GetMethod("NumericTextBox_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { Field<TextBox>(dialog, "maxRowsForSortTextBox"), period });
+                periodRefused = period.Handled;
+                Field<TextBox>(dialog, "maxRowsForSortTextBox").Text = "";
+                Field<TextBox>(dialog, "maxCompileMemoryTextBox").Text = "7";
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
+            }, host.Controls.OfType<ToolStrip>().SelectMany(t => All(t.Items)).First(i => i.Text == "5849").PerformClick);     // the analyzer's settings, on the add-in's toolbar
+            Assert.True(periodRefused);
+            Assert.Equal(oldSort, maxSort.GetValue(settings));
+            Assert.Equal(7, maxMemory.GetValue(settings));
+        }
+        finally { maxSort.SetValue(settings, oldSort); maxMemory.SetValue(settings, oldMemory); }
     });
 }

@@ -127,15 +127,16 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().Enabled = this.enabledCheckBox.Checked;
 			// Convert.ToInt32 on a decimal rounds to the nearest even number, so 2.5 becomes 2.
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().SliderStartingPercentage = Convert.ToInt32(this.sliderPercentageUpDown.Value);
-			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxNumberOfPlanOperators = Convert.ToInt32(this.maxPlanOperatorsTextBox.Text);
+			int parsed;
+			if (int.TryParse(this.maxPlanOperatorsTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxNumberOfPlanOperators = parsed;
 			// The base save runs between the writes. The settings written after it are stored only
 			// after the base save has returned.
 			flag = base.SaveSettings();
-			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().HighNumberOfRows = Convert.ToInt32(this.highNumberOfRowsTextBox.Text);
+			if (int.TryParse(this.highNumberOfRowsTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().HighNumberOfRows = parsed;
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DefaultOperatorComparisonPropertyIndex = this.defaultComparisonPropertyComboBox.SelectedIndex;
-			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxRowsForSort = Convert.ToInt32(this.maxRowsForSortTextBox.Text);
+			if (int.TryParse(this.maxRowsForSortTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxRowsForSort = parsed;
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator = Convert.ToInt32(this.diffActualEstimatedUpDown.Value);
-			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxCompileMemory = Convert.ToInt32(this.maxCompileMemoryTextBox.Text);
+			if (int.TryParse(this.maxCompileMemoryTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxCompileMemory = parsed;
 		}
 		catch (Exception exception1)
 		{
@@ -170,7 +171,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
 	}
 
 	/// <summary>
-	/// Lets through only keystrokes that parse as a single digit, plus the two keys checked below.
+	/// Lets through only keystrokes that parse as a single digit, plus the key checked below.
 	/// </summary>
 	private void NumericTextBox_KeyPress(object sender, KeyPressEventArgs e)
 	{
@@ -182,10 +183,9 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
 		AdviceTable27.h.OnEntry(methodExecutionArgs);
 		try
 		{
-			// KeyChar is compared as a Keys value. Backspace (8) matches Keys.Back. Keys.Delete is
-			// 46, which is the '.' character, so a period also gets through.
+			// KeyChar is compared as a Keys value. Backspace (8) matches Keys.Back.
 			Keys keyData = (Keys)e.KeyChar;
-			if (keyData == Keys.Back || keyData == Keys.Delete)
+			if (keyData == Keys.Back)
 			{
 				return;
 			}
