@@ -84,6 +84,7 @@ public partial class ExcelExporter
         IEnumerable<ExportRow> rows = null;
         // rowCount drives the periodic "Row n" status, so it is reset before every reader.
         rowCount = 0;
+        if (_bgw == null) _bgw = new ProgressBackgroundWorker();
         headerRow = MakeHeaderRow(r);
         rows = FormatRows(r);
         this.CheckBeforeUpdatingExcelSheet(name, rows);
@@ -165,6 +166,7 @@ public partial class ExcelExporter
                 PackagePart sheet = sheets[i];
                 int sheetNumber = i + 1;
 
+                cellCount = 0;
                 IEnumerable<ExportRow> rows = FormatRowsFromCells(gc, isFullGrid);
                 StreamWriter writer;
                 this.OpenSheetWriter(sheet, out writer);
@@ -461,7 +463,7 @@ public partial class ExcelExporter
 
         if (cell.ColumnType == "n")
         {
-            cell.CellValue = Convert.ToInt16(value).ToString();
+            cell.CellValue = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             return;
         }
 
@@ -517,6 +519,12 @@ public partial class ExcelExporter
         if (t == typeof(System.Byte[]))
         {
             cell.CellValue = this.FormatByteArray(value as byte[]);
+            return;
+        }
+
+        if (cell.ColumnType == "b")
+        {
+            cell.CellValue = Convert.ToBoolean(value) ? "1" : "0";
             return;
         }
 
