@@ -23,7 +23,7 @@ public class GaugeControl : System.Windows.Forms.UserControl
     
     public void UpdateDisplay(RangeReport report)
     {
-        this.gaugeBar.BackColor = Color.FromArgb(0xF5F5F7);
+        this.gaugeBar.BackColor = Color.FromArgb(0xF5, 0xF5, 0xF7);
 
         this.cpuLabel.Text = string.Format("CPU: {0} / {1}", report.Secondary.Value, report.Secondary.Key);
         // This right-aligns the label with a 16-pixel margin and must run after Text is set, so
