@@ -118,6 +118,22 @@ public class GridStatisticsTests
         }
     }
 
+    // Part 016's chart of the texts' summary (RangeChartView) shows its duration bar, its CPU bar and its legend in one
+    // opaque teal.
+    [Fact]
+    public void TheTextChartShowsItsBarsAndLegendInOpaqueTeal()
+    {
+        var words = (LayoutSettings)new WordAnalyzer().AnalyzeWords(new[] { "one two three", "X", "one two three" }, 4);
+        using (var chart = new RangeChartView())
+        {
+            chart.SetDataSource(words);
+            var teal = System.Drawing.Color.FromArgb(255, 0x00, 0x7F, 0x7F);
+            Assert.Equal(teal, Field<Panel>(chart, "panelDurationBar").BackColor);
+            Assert.Equal(teal, Field<Panel>(chart, "panelCpuBar").BackColor);
+            Assert.Equal(teal, Field<Label>(chart, "lblLegend").ForeColor);
+        }
+    }
+
     // "Settings..." opens the feature's page (016 GridDataSettingsForm); its decimal places, applied with OK, are the
     // statistics' format.
     [Fact]

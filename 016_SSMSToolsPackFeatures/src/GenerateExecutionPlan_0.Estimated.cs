@@ -21,7 +21,7 @@ public partial class RangeChartView : UserControl
     public void SetDataSource(LayoutSettings controlDataSource)
     {
         // The duration bar, CPU bar and legend text all share this one colour.
-        this.panelDurationBar.BackColor = Color.FromArgb(0x007F7F);
+        this.panelDurationBar.BackColor = Color.FromArgb(0x00, 0x7F, 0x7F);
         this.lblLegend.ForeColor = this.panelDurationBar.BackColor;
         this.panelCpuBar.BackColor = this.panelDurationBar.BackColor;
 
