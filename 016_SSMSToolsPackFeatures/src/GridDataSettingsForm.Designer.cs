@@ -119,7 +119,7 @@ partial class GridDataSettingsForm
         // 
         // MaxCells
         // 
-        this.MaxCells.Location = new System.Drawing.Point(30, 32);
+        this.MaxCells.Location = new System.Drawing.Point(241, 134);
         this.MaxCells.Maximum = new decimal(new int[] {
         750000,
         0,
