@@ -37,8 +37,9 @@ public class GridCopyTests
 
             AddInType("GridInsertExporter").GetMethod("Execute").Invoke(Activator.CreateInstance(AddInType("GridInsertExporter"), connector), new object[] { 3 });
             WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
-            Assert.Contains("INSERT INTO select 1, [Result]);" + Environment.NewLine + "INSERT INTO select 'a', [Result]);", host.Editor.Text);
+            Assert.Contains("INSERT INTO [TableName] ([Result]) VALUES (select 1);" + Environment.NewLine + "INSERT INTO [TableName] ([Result]) VALUES (select 'a');", host.Editor.Text);
             Assert.StartsWith("--RESULT SET #1.", host.Editor.Text);
+            Assert.Contains(Environment.NewLine + "--Batch has 1 result sets" + Environment.NewLine, host.Editor.Text);
 
             // 4: the clipboard, with a notice
             string notice = null;
@@ -55,7 +56,7 @@ public class GridCopyTests
             AddInType("GridInsertExporter").GetMethod("Execute").Invoke(Activator.CreateInstance(AddInType("GridInsertExporter"), connector), new object[] { 4 });
             WaitFor(() => notice != null && !Application.OpenForms.OfType<ProgressForm>().Any());
             Assert.Equal("Insert Statements Saved to File", notice);
-            Assert.Contains("INSERT INTO select 'a', [Result]);", Clipboard.GetText());
+            Assert.Contains("INSERT INTO [TableName] ([Result]) VALUES (select 'a');", Clipboard.GetText());
         });
     }
 }

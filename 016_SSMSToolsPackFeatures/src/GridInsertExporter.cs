@@ -42,6 +42,12 @@ internal sealed partial class GridInsertExporter : TextCopyBase
             overallResultRows += grid.GridStorage.NumRows();
         }
 
+        if (backgroundJobData.CancellationPending)
+        {
+            backgroundJobResult = false;
+            return backgroundJobResult;
+        }
+
         // Sent once after all grids, since per-row reports fire only every 287th row and can stop
         // short of 100.
         backgroundJobData.ReportProgress(100);
@@ -133,7 +139,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
             strBuilder.
                 Append("--RESULT SET #").Append(resultSetNum).AppendLine(". Insert statement(s) for it follow");
             strBuilder.
-                Append("--Batch has ").AppendLine(resultSetNum.ToString()).AppendLine(" result sets");
+                Append("--Batch has ").Append(Grids.Count).AppendLine(" result sets");
         }
 
         //generate columns names to use for all rows
@@ -161,7 +167,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
                 return;
             }
 
-            strBuilder.Append("INSERT INTO ");
+            strBuilder.Append("INSERT INTO [TableName] (").Append(string.Join(", ", colClauses.ToArray())).Append(") VALUES (");
 
             for (int colIndex = 0; colIndex < gridColumnsNum; colIndex++)
             {
@@ -184,7 +190,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
                     strBuilder.Append(sqlValueString);
                 }
 
-                strBuilder.Append(", ").Append(colClauses[colIndex]).Append(", ");
+                strBuilder.Append(", ");
             }
 
             //remove the trailing comma and space
