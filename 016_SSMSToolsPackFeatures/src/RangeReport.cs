@@ -84,8 +84,8 @@ public class RangeReport : FrequencyTracker<string>
             {Resources.XMLExport_Tag, base.Offset + Math.Sign(Range)},
             {Resources.CCBase_Tag, base.Secondary},
             {Resources.CC_Tag, Primary},
-            {Resources.NewPercentage_Tag,string.Format("{0}/{1}",Secondary.Value,Secondary.Key)},
-            {Resources.AllPercentage_Tag,string.Format("{0}/{1}",Counts.Value,Counts.Key) },
+            {Resources.NewPercentage_Tag,string.Format("{0}/{1}",Counts.Value,Counts.Key)},
+            {Resources.AllPercentage_Tag,string.Format("{0}/{1}",Secondary.Value,Secondary.Key) },
             {Resources.CCBaseRaw_Tag,NumberFormatter.TruncSign(Offset)},
             {Resources.CCRaw_Tag,NumberFormatter.TruncSign(Tolerance)}
         };
