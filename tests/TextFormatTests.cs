@@ -51,4 +51,29 @@ public class TextFormatTests
             Assert.Equal(16, host.Editor.SelectionStart);
         });
     }
+
+    [Fact]
+    public void TheOptionsDialogKeepsAKeywordWhoseSpecialCellWasClicked()
+    {
+        var settings = Type.GetType("SSMSToolsPackFeatures.TextFormat.TextFormatSettings, SSMSAddIn").GetMethod("Settings").Invoke(null, null);
+        void Setting(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
+        Setting("FormatKeywords", true);
+        Setting("ActiveKeyWords", new StringCollection { "FROM", "SELECT" });
+        Setting("InactiveKeyWords", new StringCollection());
+        WithHost((host, connector) =>
+        {
+            WhenOpen("FormatOptionsDialog", dialog =>
+            {
+                // A click on the first row's Special cell, then on another row, then Apply.
+                var grid = Field<DataGridView>(dialog, "dgd_Variables");
+                var cell = grid.GetCellDisplayRectangle(2, 0, false);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                foreach (var name in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Apply").PerformClick();
+            }, All(host.MenuBar.Items).Single(i => i.Text == "Formatting Options...").PerformClick);
+            Assert.Equal(new[] { "FROM", "SELECT" }, ((StringCollection)settings.GetType().GetProperty("ActiveKeyWords").GetValue(settings)).Cast<string>());
+        });
+    }
 }

@@ -541,6 +541,7 @@ namespace SSMSToolsPackFeatures.TextFormat
             col_Special.FalseValue = "False";
             col_Special.HeaderText = "Special";
             col_Special.Name = "col_Special";
+            col_Special.ReadOnly = true;
             col_Special.TrueValue = "True";
             col_Special.Width = 60;
             // 
