@@ -121,9 +121,10 @@ internal sealed class SearchBox : UserControl
                     return;
                 }
                 _operatorPanel.BringToFront();
-                // The panel is placed beside the button, vertically centred plus 2 pixels: a
-                // button with Bottom 66 and Height 63 gives y = 66 - 31 + 2 = 37.
-                _operatorPanel.Location = new Point(button.Right + ConstantProvider.fn(49), button.Bottom - button.Height / 2 + 2);
+                // The panel is placed beside the button in the parent's coordinates, vertically
+                // centred plus 2 pixels: a button with Bottom 66 and Height 63 gives a y offset of
+                // 66 - 31 + 2 = 37.
+                _operatorPanel.Location = new Point(Left + _pnlDropdown.Left + button.Right + ConstantProvider.fn(49), Top + _pnlDropdown.Top + button.Bottom - button.Height / 2 + 2);
                 _operatorPanel.Focus();
             }
             OnOperatorSelected(_operatorPanel, new StringIntEventArgs(_operatorPanel.GetSelectedValue(), 1));
