@@ -126,24 +126,24 @@ internal sealed class SearchForm : Form
 
 	private void OnSearchKeyDown(object sender, KeyEventArgs e)
 	{
-		if (e.KeyCode == Keys.C || e.KeyCode == Keys.Pause || e.KeyCode == Keys.Back || e.KeyCode == Keys.NumPad1)
+		if (e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
 		{
 			string text = "";
-			if (e.KeyCode == Keys.Back)
+			if (e.KeyCode == Keys.Up)
 			{
-				text = "{BACKSPACE}";
+				text = "{UP}";
 			}
-			else if (e.KeyCode == Keys.NumPad1)
+			else if (e.KeyCode == Keys.Down)
 			{
-				text = "{DELETE}";
+				text = "{DOWN}";
 			}
-			else if (e.KeyCode == Keys.C)
+			else if (e.KeyCode == Keys.PageUp)
 			{
-				text = "{ESC}";
+				text = "{PGUP}";
 			}
-			else if (e.KeyCode == Keys.Pause)
+			else if (e.KeyCode == Keys.PageDown)
 			{
-				text = "{HOME}";
+				text = "{PGDN}";
 			}
 			// Keys are sent to the grid only when it has a current cell; focus then goes back to
 			// the search box.
@@ -151,7 +151,7 @@ internal sealed class SearchForm : Form
 			dgAutoCompleteList.Focus();
 			if (!flag)
 			{
-				SendKeys.SendWait("{UP}" + text + "{DOWN}");
+				SendKeys.SendWait(text);
 			}
 			(sender as TextBox).Focus();
 			e.Handled = true;
