@@ -61,9 +61,9 @@ internal sealed class SnippetManagerForm2 : Coupling
                 if (!String.IsNullOrEmpty(row["Name"].ToString()))
                     if (!String.IsNullOrEmpty(row["Snippet"].ToString()))
                     {
-                        // Created is shown as a formatted local date, which does not parse as a
-                        // long; only a raw tick string survives here, otherwise the record gets a
-                        // null date.
+                        // Created is shown as a formatted local date, which is parsed back and
+                        // converted to UTC; a raw tick string is also accepted, otherwise the
+                        // record gets a null date.
                         object created = row["Created"];
                         if (created == null) created = "";
                         string createdString = created.ToString();
@@ -72,6 +72,12 @@ internal sealed class SnippetManagerForm2 : Coupling
                         // Ticks are read as UTC, e.g. "638000000000000000" becomes a UTC DateTime;
                         // a value outside the DateTime tick range throws here.
                         if (long.TryParse(createdString, out createdLong)) createdDate = new DateTime(createdLong, DateTimeKind.Utc);
+                        else
+                        {
+                            DateTime parsedLocal;
+                            if (DateTime.TryParseExact(createdString, "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal, out parsedLocal))
+                                createdDate = parsedLocal.ToUniversalTime();
+                        }
 
                         var name = row["Name"].ToString();
                         var snippet = row["Snippet"].ToString();
@@ -338,8 +344,20 @@ internal sealed class SnippetManagerForm2 : Coupling
         previewBrowser.Size = new System.Drawing.Size(800, 600);
         html = BuildHtml();
         // Document can be null while the blank page is still loading; in that case the preview
-        // silently does nothing.
-        if (previewBrowser.Document == null) return;
+        // is shown once loading completes.
+        if (previewBrowser.Document == null)
+        {
+            WebBrowserDocumentCompletedEventHandler handler = null;
+            handler = (s, e) =>
+            {
+                previewBrowser.DocumentCompleted -= handler;
+                previewBrowser.Document.Write(html);
+                previewBrowser.Document.Title = "SQL Snippets - " + DateTime.Now.ToString("yyyy-MM-dd hh:mm tt");
+                previewBrowser.ShowPrintPreviewDialog();
+            };
+            previewBrowser.DocumentCompleted += handler;
+            return;
+        }
         previewBrowser.Document.Write(html);
         previewBrowser.Document.Title = "SQL Snippets - " + DateTime.Now.ToString("yyyy-MM-dd hh:mm tt");
         previewBrowser.ShowPrintPreviewDialog();
@@ -405,7 +423,7 @@ internal sealed class SnippetManagerForm2 : Coupling
                 // directly before the Td it belongs to.
                 hw.AddAttribute(HtmlTextWriterAttribute.Style, GetStyle(0));
                 hw.RenderBeginTag(HtmlTextWriterTag.Td);
-                hw.Write(row["Name"].ToString());
+                hw.WriteEncodedText(row["Name"].ToString());
                 hw.RenderEndTag();
                 bool keybool = System.Convert.ToBoolean(row["KeyBool"]);
                 // Active cells use style 1 and inactive ones style 2.
@@ -416,13 +434,13 @@ internal sealed class SnippetManagerForm2 : Coupling
                 hw.AddAttribute(HtmlTextWriterAttribute.Style, GetStyle(3));
                 hw.RenderBeginTag(HtmlTextWriterTag.Td);
                 hw.RenderBeginTag(HtmlTextWriterTag.Code);
-                hw.Write(row["Snippet"].ToString().Replace(char.ConvertFromUtf32(60), char.ConvertFromUtf32(6231)).Replace(char.ConvertFromUtf32(62), char.ConvertFromUtf32(8229)));
+                hw.WriteEncodedText(row["Snippet"].ToString());
                 hw.RenderEndTag();
                 hw.RenderEndTag();
                 hw.AddAttribute(HtmlTextWriterAttribute.Style, GetStyle(3));
                 hw.RenderBeginTag(HtmlTextWriterTag.Td);
                 hw.RenderBeginTag(HtmlTextWriterTag.Code);
-                hw.Write(row["Code"].ToString().Replace(char.ConvertFromUtf32(60), char.ConvertFromUtf32(6231)).Replace(char.ConvertFromUtf32(62), char.ConvertFromUtf32(8229)));
+                hw.WriteEncodedText(row["Code"].ToString());
                 hw.RenderEndTag();
                 hw.RenderEndTag();
                 hw.RenderEndTag();
