@@ -29,6 +29,12 @@ public class PlanRunTests
         host.Editor.Select(host.Editor.Text.IndexOf("= 2"), 0);
         All(host.MenuBar.Items).Single(i => i.Text == "Run up to cursor").PerformClick();
         Assert.Equal("update t\n  set a ", host.ActiveQuery.Grid.Rows[1].Cells[0].Value);
+
+        // A caret on a long line, past the end of its statement, where the statement found starts after the caret: nothing runs.
+        host.Editor.Text = "select 1 -- " + new string('x', 400) + "\nselect 2";
+        host.Editor.Select(395, 0);
+        Assert.DoesNotContain("Exception", ErrorShown(All(host.MenuBar.Items).Single(i => i.Text == "Run up to cursor").PerformClick));
+        Assert.Equal(2, host.ActiveQuery.Grid.Rows.Count);
     });
 
     static void EdPlus(string name, object value) => TestHost.EdPlus[name] = value;

@@ -171,6 +171,12 @@ internal sealed partial class StatementRunner
 			// before the statement start would give a negative length.
 			stop = position.Position;
 
+			if (stop < start)
+			{
+				MessageBox.Show("No statement found", "SqlServerTools", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return false;
+			}
+
 			// select whole statement at once
 			var span = new SnapshotSpan(textSnapshot, start, stop - start);
 			window.Selection.Select(span, false);
