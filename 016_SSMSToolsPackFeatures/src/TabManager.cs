@@ -309,11 +309,11 @@ internal sealed partial class TabManager
             // The pattern comes from the settings and is matched case-insensitively.
             Regex regex = new Regex(EdPlusSettings.Default().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
             ITextSnapshot snapshot = textView.TextBuffer.CurrentSnapshot;
-            // The search covers the text from the start of the buffer up to the start of line
-            // lastLine, so that line itself is not searched. With a range of 5 and 20 lines,
-            // lastLine is 4 and lines 0 to 3 are searched.
+            // The search covers the text from the start of the buffer up to the end of line
+            // lastLine, so that line is searched too. With a range of 5 and 20 lines,
+            // lastLine is 4 and lines 0 to 4 are searched.
             int lastLine = Math.Min(EdPlusSettings.Default().AutoRenameTabsRegexTopLinesRange, snapshot.LineCount) - 1;
-            SnapshotPoint lineStart = snapshot.GetLineFromLineNumber(lastLine).Start;
+            SnapshotPoint lineStart = snapshot.GetLineFromLineNumber(lastLine).End;
             int position = lineStart.Position;
             string text = snapshot.GetText(0, position);
             Match match = regex.Match(text);
