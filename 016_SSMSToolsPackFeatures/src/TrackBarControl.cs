@@ -216,9 +216,9 @@ internal sealed partial class TrackBarControl : UserControl
             return;
         }
 
-        markerPosition = e.X;
-
         var panel = sender as Panel;
+
+        markerPosition = Math.Min(Math.Max(e.X, 0), panel.Width);
 
         // Converts the release position back to a fraction, e.g. 51 / 102 = 0.5.
         SetFraction(markerPosition * 1.0 / panel.Width);
