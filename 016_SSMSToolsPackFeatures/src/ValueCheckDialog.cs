@@ -349,7 +349,7 @@ public class ValueCheckDialog : Form
 			pnlSizer.TabIndex = 34;
 			pnlSizer.MouseDown += Dialog_MouseDown;
 			btnOk.Anchor = AnchorStyles.Bottom;
-			btnOk.DialogResult = DialogResult.OK;
+			btnOk.DialogResult = DialogResult.None;
 			btnOk.Location = new Point(187, 398);
 			btnOk.Name = "btnOk";
 			btnOk.Size = new Size(112, 38);
