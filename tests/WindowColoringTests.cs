@@ -65,6 +65,37 @@ public class WindowColoringTests
             settings.Reset();
         }
     }
+
+    // The command's page (016 WindowColoringForm): Ok with the strip size box emptied warns and
+    // keeps the page open; the saved size stays.
+    [Fact]
+    public void OkWithAnEmptyStripSizeWarnsAndKeepsThePageOpen()
+    {
+        var settings = (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings, SSMSAddIn").GetMethod("Get").Invoke(null, null);
+        settings["ColorStripSize"] = 7;
+        settings.Save();
+        try
+        {
+            WithHost((host, connector) =>
+            {
+                string shown = null;
+                var result = DialogResult.Abort;
+                WhenOpen("WindowColoringForm", dialog =>
+                {
+                    Field<TextBox>(dialog, "txtStripSize").Text = "";
+                    shown = ErrorShown(dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick);
+                    result = dialog.DialogResult;
+                }, All(host.MenuBar.Items).Single(i => i.Text == "Window Coloring").PerformClick);
+                Assert.Equal("Options_TXT_Reg_Posistion_Value_Alert", shown);
+                Assert.Equal(DialogResult.None, result);
+                Assert.Equal(7, settings["ColorStripSize"]);
+            });
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
 }
 
 // tab tools (013 TabRenamer, created by the connector at the start)

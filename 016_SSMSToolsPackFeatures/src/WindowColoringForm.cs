@@ -50,8 +50,8 @@ internal sealed partial class WindowColoringForm : Coupling
         // checkbox handler keeps.
         this.chkExecAnim.Enabled = WindowColoringSettings.Get().ApplyColorToTab;
 
-        // The first header click on the Enabled column sets every row to checked. The first click
-        // on Apply sets every row to false, and the first dock click sets Top.
+        // The first header click on the Enabled column sets every row to checked. A click on Apply
+        // sets every row to the all-servers text, and the first dock click sets Top.
         this._toggleBoolColumns = true;
         this._toggleReservedColumns = false;
         this._dockingColumnIndex = 0;
@@ -145,7 +145,13 @@ internal sealed partial class WindowColoringForm : Coupling
         WindowColoringSettings.Get().ApplyColorToRegisteredServers = this.chkApplyColorToRegServers.Checked;
         // The text box limits the size to two characters, but the change handler only warns, so
         // this conversion gets whatever text is left.
-        WindowColoringSettings.Get().ColorStripSize = Convert.ToInt32(this.txtStripSize.Text);
+        int stripSize;
+        if (!int.TryParse(this.txtStripSize.Text, out stripSize))
+        {
+            MessageBox.Show(ColorizeStrings.Options_TXT_Reg_Posistion_Value_Alert);
+            return false;
+        }
+        WindowColoringSettings.Get().ColorStripSize = stripSize;
         WindowColoringSettings.Get().ApplyColorToObjectExplorer = this.chkObjectExplorer.Checked;
         WindowColoringSettings.Get().ApplyColorToTab = this.chkColorTab.Checked;
         WindowColoringSettings.Get().ShowExecAnimationOnTab = this.chkExecAnim.Checked;
@@ -361,7 +367,7 @@ internal sealed partial class WindowColoringForm : Coupling
             // Clicking the column header applies one value to all rows and toggles it for the next click
             foreach (DataGridViewRow row in dgvColoring.Rows)
             {
-                row.Cells[e.ColumnIndex].Value = this._toggleReservedColumns;
+                row.Cells[e.ColumnIndex].Value = ColorizeStrings.Options_TXT_Grid_ApplyColorAllServers;
             }
 
             this._toggleReservedColumns = this._toggleReservedColumns == false ? true : false;
