@@ -155,7 +155,7 @@ internal sealed partial class TrackBarControl : UserControl
         UpdateToolTip();
 
         // Listeners receive both the fraction and the mode it was set in.
-        valueChanged.Invoke(this, new SampleEventArgs(GetFraction(), GetMode()));
+        valueChanged?.Invoke(this, new SampleEventArgs(GetFraction(), GetMode()));
     }
 
     private void OnPanelMouseDown(object sender, MouseEventArgs e)
