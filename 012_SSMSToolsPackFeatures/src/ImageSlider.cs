@@ -70,7 +70,7 @@ internal sealed partial class ImageSlider : UserControl
 	private void OnValueChanged()
 	{
 		this.UpdateToolTip();
-		this.ValueChanged(this, new SampleArgs(this.Value, this.Mode));
+		this.ValueChanged?.Invoke(this, new SampleArgs(this.Value, this.Mode));
 	}
 
 	private void Panel_MouseDown(object sender, MouseEventArgs e)
