@@ -28,7 +28,7 @@ public class RangeMeterControl : UserControl
     {
         double scale =  double.NaN;
         FrequencyTable<double> range = threshold;
-        this._line.BackColor = Color.FromArgb(0xc00000);
+        this._line.BackColor = Color.FromArgb(0xc0, 0x00, 0x00);
         this._highValue.Text = "High Value: " + threshold.Primary.ToString("N2");
         this._highValueBar.Text = "Third Value: " + threshold.Third.ToString("N2");
         this.title.Text = "Current Value: " + range.Primary.ToString("N2");
