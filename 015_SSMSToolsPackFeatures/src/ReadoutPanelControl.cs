@@ -21,7 +21,7 @@ public class ReadoutPanelControl : UserControl
 
     public void UpdateDisplay(TextSummary threshold)
     {
-        this.innerPanel.BackColor = Color.FromArgb(0xc00000);
+        this.innerPanel.BackColor = Color.FromArgb(0xc0, 0x00, 0x00);
         // Primary is read through the FrequencyTable<object> view and printed with ToString, with
         // no number formatting.
         this._title.Text = "Current Value: " + ((FrequencyTable<object>)threshold).Primary.ToString();
