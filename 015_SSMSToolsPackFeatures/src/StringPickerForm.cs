@@ -102,18 +102,18 @@ sealed class StringPickerForm : System.Windows.Forms.Form
 	}
 	private void TableSearchBar_KeyDown(object sender, KeyEventArgs e)
 	{
-		if( e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Right || e.KeyCode == Keys.Down )
+		if( e.KeyCode == Keys.Up || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Right || e.KeyCode == Keys.Down )
 		{
 			string text = "";
 
 			if( e.KeyCode == Keys.Right ) {
-				text = "{DOWN}";
+				text = "{RIGHT}";
 			} else if( e.KeyCode == Keys.Down ) {
-				text = "{UP}";
-			} else if( e.KeyCode == Keys.Enter ) {
-				text = "{TAB}"; 
+				text = "{DOWN}";
+			} else if( e.KeyCode == Keys.Up ) {
+				text = "{UP}"; 
 			} else if( e.KeyCode == Keys.Tab ) {
-				text = "{ENTER}";
+				text = "{TAB}";
 			}
 
 			// Read before Focus so it reflects the grid state while the search box had focus.
@@ -121,7 +121,7 @@ sealed class StringPickerForm : System.Windows.Forms.Form
 			this.tablaPicklist.Focus();
 
 			if( gridSelectFocus ) {
-				System.Windows.Forms.SendKeys.SendWait("{" + text + "}");
+				System.Windows.Forms.SendKeys.SendWait(text);
 			}
 
 			((TextBox)sender).Focus();
