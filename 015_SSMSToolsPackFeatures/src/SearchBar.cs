@@ -148,9 +148,9 @@ internal sealed class SearchBar : UserControl
 				if (flag2)
 				{
 					this.optionDropdown.BringToFront();
-					// Places the list next to the button. For a 61-pixel button at (3, 3): x = 64
-					// + 3 = 67, y = 64 - 30 + 2 = 36.
-					this.optionDropdown.Location = new Point(button.Right + 3, button.Bottom - button.Height / 2 + 2);
+					// Places the list next to the button, in the parent's coordinates. For a 61-pixel
+					// button at (3, 3): x offset = 64 + 3 = 67, y offset = 64 - 30 + 2 = 36.
+					this.optionDropdown.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + 3, this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
 					this.optionDropdown.Focus();
 				}
 				this.OnOptionSelected(this.optionDropdown, new PageRequestEventArgs(this.optionDropdown.GetSelectedText(), 1));
