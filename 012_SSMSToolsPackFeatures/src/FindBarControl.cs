@@ -116,8 +116,8 @@ internal sealed class FindBarControl : UserControl
 				}
 				this.optionPanel.BringToFront();
 				// The panel is placed 12 pixels right of the button, starting 2 pixels below its
-				// vertical middle.
-				this.optionPanel.Location = new Point(button.Right + 12, button.Bottom - button.Height / 2 + 2);
+				// vertical middle, in the parent's coordinates.
+				this.optionPanel.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + 12, this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
 				this.optionPanel.Focus();
 			}
 			this.OnOptionChanged(this.optionPanel, new OperatorFilter(this.optionPanel.GetSelectedValue(), 1));
