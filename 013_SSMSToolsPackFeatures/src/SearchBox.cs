@@ -145,9 +145,10 @@ internal sealed class SearchBox :
                     return;
                 }
                 operatorDropdown.BringToFront();
-                // Places the dropdown 47 px right of the button, level with its middle. A button
-                // with Right 64, Bottom 64 and Height 61 gives (111, 36).
-                operatorDropdown.Location = new Point(button.Right + 47, button.Bottom - button.Height / 2 + 2);
+                // Places the dropdown 47 px right of the button, level with its middle, in the
+                // parent's coordinates. A button with Right 64, Bottom 64 and Height 61 gives an
+                // offset of (111, 36).
+                operatorDropdown.Location = new Point(Left + buttonPanel.Left + button.Right + 47, Top + buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
                 operatorDropdown.Focus();
             }
             OnOperatorSelected(operatorDropdown, new LoadRequestArgs(operatorDropdown.GetSelectedOperator(), 1));
