@@ -172,9 +172,10 @@ internal sealed class SearchBox : System.Windows.Forms.UserControl
                 }
 
                 optionList.BringToFront();
-                // Places the list 12 px right of the button, about half its height up; for a 61 px
-                // button at the top of 3 that is x = Right + 12, y = 64 - 30 + 2 = 36.
-                optionList.Location = new global::System.Drawing.Point(checked(button.Right + 12), checked(button.Bottom - button.Height / 2 + 2));
+                // Places the list 12 px right of the button, about half its height up, in the
+                // parent's coordinates; for a 61 px button at the top of 3 that is an offset of
+                // x = Right + 12, y = 64 - 30 + 2 = 36.
+                optionList.Location = new global::System.Drawing.Point(checked(Left + flowButtons.Left + button.Right + 12), checked(Top + flowButtons.Top + button.Bottom - button.Height / 2 + 2));
                 optionList.Focus();
             }
 
