@@ -215,7 +215,7 @@ internal sealed partial class GroupedBarPanel : UserControl
     private String FormatSummary(IList<SummaryEntry> lst)
     {
 
-        String s = "Stmt Index: 001" + Environment.NewLine + "Stmt Text: 0000000" + Environment.NewLine +
+        String s = "{0}: {1} ({2})" + Environment.NewLine + "Stmt Index: 001" + Environment.NewLine + "Stmt Text: 0000000" + Environment.NewLine +
                    "Query Hash: 0000000" +
                    Environment.NewLine + "Total Intensity: 0000000" + Environment.NewLine +
                    "Intensity/Mem: 000000" +
