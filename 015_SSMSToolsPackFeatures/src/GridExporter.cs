@@ -98,15 +98,17 @@ public partial class GridExporter
     /// <param name="p_outputFileName">The name of the workbook file.</param>
     public void ExportReader( IDataReader p_reader, string p_outputFileName )
     {
-        // Progress numbering starts again for every reader export.
+        // Progress numbering starts again for every reader export, with a fresh worker when an
+        // earlier export dropped it.
         readerRowCount = 0;
+        if ( exportBackgroundWorker == null )
+            exportBackgroundWorker = new ExportBackgroundWorker();
         // The header is read before the rows. The rows are produced lazily, so the reader only
         // advances while the workbook is being written.
         headerTable = ReadReaderHeader(p_reader);
         IEnumerable<ExportTable> rows = ReadReaderRows(p_reader);
         ExportToWorkbook(p_outputFileName, rows);
-        // The worker is dropped when the export ends, so each instance supports one export call. A
-        // later call would report progress through a null worker.
+        // The worker is dropped when the export ends; a later reader export starts a fresh one.
         exportBackgroundWorker = null;
     }
 
