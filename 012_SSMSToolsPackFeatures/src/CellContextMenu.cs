@@ -132,7 +132,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
                 // The value always comes from column 0 of the row holding the first selected cell,
                 // whatever column was clicked.
-                result = gridView[0, selCell.RowIndex].Value.ToString();
+                result = Convert.ToString(gridView[0, selCell.RowIndex].Value);
             }
         }
 
