@@ -115,8 +115,8 @@ internal sealed class TextSourceContextMenu : ContextMenuStrip
             {
                 DataGridViewCell selectedCell = grid.SelectedCells[ResourceLookup.GetIntAt(0)];
                 // The selected cell only picks the row. The value read is from a fixed column of
-                // that row, and a null cell value throws here.
-                text = grid[ResourceLookup.GetIntAt(0), selectedCell.RowIndex].Value.ToString();
+                // that row; a null cell value gives an empty text.
+                text = Convert.ToString(grid[ResourceLookup.GetIntAt(0), selectedCell.RowIndex].Value);
             }
         }
         return text;
