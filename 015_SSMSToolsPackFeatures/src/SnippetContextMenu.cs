@@ -196,7 +196,7 @@ internal sealed partial class SnippetContextMenu : global::System.Windows.Forms.
 			{
 				// Reads column 0 of the selected cell's row, not the selected cell itself, so a
 				// cell picked in any column yields the first column's value.
-				selectedCellText = dataGridView[0, dataGridViewCell.RowIndex].Value.ToString();
+				selectedCellText = global::System.Convert.ToString(dataGridView[0, dataGridViewCell.RowIndex].Value);
 			}
 
 			return selectedCellText;
