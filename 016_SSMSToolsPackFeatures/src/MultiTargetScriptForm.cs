@@ -476,7 +476,7 @@ internal sealed class MultiTargetScriptForm : Form
 		{
 			// cSaveFormat is filled with the bundle marker and the database list, both passed to
 			// string.Format.
-			string save = serverName + OnStartup.ResourceString("cSaveSeparator") + entry.groupName + OnStartup.ResourceString("cSaveFormat");
+			string save = serverName + OnStartup.ResourceString("cSaveSeparator") + entry.groupName.Replace("{", "{{").Replace("}", "}}") + OnStartup.ResourceString("cSaveFormat");
 			if (entry.useDbNames)
 			{
 				// Bundled profiles save the snapshot taken at save time. Others save the live
