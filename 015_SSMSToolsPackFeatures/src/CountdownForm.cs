@@ -149,6 +149,7 @@ public class CountdownForm : Form
 		timer.Tick += OnTimerTick;
 		timer.Enabled = ResourceTables.GetInt(1) != 0;
 		timer.Start();
+		FormClosed += (s, args) => timer.Dispose();
 	}
 
 	/// <summary>
