@@ -22,11 +22,12 @@ sealed class ActionLogWriter
         _syncLock = new object();
         _logQueue = new System.Collections.Generic.Queue<ActionLogEntry>(1000);
         
+        // The timer is made even with file saving off, so Enqueue finds it once saving is on.
+        _timer = new System.Timers.Timer();
+        _timer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerElapsed);
+        _timer.AutoReset = true;
         if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveEnabled == true)
         {
-            _timer = new System.Timers.Timer();
-            _timer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerElapsed);
-            _timer.AutoReset = true;
             if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
             {
                 // FileSaveInterval counts 30-second steps: a setting of 2 gives 60000 ms.
@@ -45,12 +46,6 @@ sealed class ActionLogWriter
         if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveEnabled == true)
         {
             lock (_syncLock) _logQueue.Enqueue(log);
-            if (_timer == null)
-            {
-                _timer = new System.Timers.Timer();
-                _timer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerElapsed);
-                _timer.AutoReset = true;
-            }
             if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
             {
                 // The interval is set again only when the setting has changed, so the running
