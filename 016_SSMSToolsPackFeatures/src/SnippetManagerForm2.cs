@@ -343,6 +343,12 @@ internal sealed class SnippetManagerForm2 : Coupling
         previewBrowser.Navigate("about:blank");
         previewBrowser.Size = new System.Drawing.Size(800, 600);
         html = BuildHtml();
+        void Show()
+        {
+            previewBrowser.Document.Write(html);
+            previewBrowser.Document.Title = "SQL Snippets - " + DateTime.Now.ToString("yyyy-MM-dd hh:mm tt");
+            previewBrowser.ShowPrintPreviewDialog();
+        }
         // Document can be null while the blank page is still loading; in that case the preview
         // is shown once loading completes.
         if (previewBrowser.Document == null)
@@ -351,16 +357,12 @@ internal sealed class SnippetManagerForm2 : Coupling
             handler = (s, e) =>
             {
                 previewBrowser.DocumentCompleted -= handler;
-                previewBrowser.Document.Write(html);
-                previewBrowser.Document.Title = "SQL Snippets - " + DateTime.Now.ToString("yyyy-MM-dd hh:mm tt");
-                previewBrowser.ShowPrintPreviewDialog();
+                Show();
             };
             previewBrowser.DocumentCompleted += handler;
             return;
         }
-        previewBrowser.Document.Write(html);
-        previewBrowser.Document.Title = "SQL Snippets - " + DateTime.Now.ToString("yyyy-MM-dd hh:mm tt");
-        previewBrowser.ShowPrintPreviewDialog();
+        Show();
     }
 
     /// <summary>
