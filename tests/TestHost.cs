@@ -72,12 +72,18 @@ static class TestHost
     /// <summary>The query editor's extras' settings (EdPlus), which the editor's jobs switch on.</summary>
     public static ApplicationSettingsBase EdPlus => (ApplicationSettingsBase)Type.GetType("SSMSToolsPackFeatures.EdPlus.EdPlusSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
 
-    /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it.</summary>
+    /// <summary>A setting's value under a name of the test's own, added to the settings when they lack it. A value
+    /// that a page's save stored under that name is no property's, so a new one takes its place.</summary>
     public static void Set(ApplicationSettingsBase settings, string name, object value)
     {
         if (settings.Properties[name] == null)
-            settings.Properties.Add(new SettingsProperty(name, value.GetType(), settings.Properties.Cast<SettingsProperty>().First().Provider,
-                false, value.ToString(), SettingsSerializeAs.String, new SettingsAttributeDictionary(), false, false));
+        {
+            var property = new SettingsProperty(name, value.GetType(), settings.Properties.Cast<SettingsProperty>().First().Provider,
+                false, value.ToString(), SettingsSerializeAs.String, new SettingsAttributeDictionary(), false, false);
+            settings.Properties.Add(property);
+            settings.PropertyValues.Remove(name);
+            settings.PropertyValues.Add(new SettingsPropertyValue(property));
+        }
         settings[name] = value;
     }
 }
