@@ -11,7 +11,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Xunit;
 
-// issue 25: the EdPlus feature's jobs that stand only in 013 EdPlusWorkspaceManager
+// the EdPlus feature's jobs that stand only in 013 EdPlusWorkspaceManager
 public class QueryTabExtrasTests
 {
     static QueryWindow OpenOnMaster(HostWindow host)

@@ -29,7 +29,7 @@ global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
 // part 015: the host's services as the editor features reach them
 global using Twosome = ServiceLocator;
-// the options dialog (issues 17, 18): 015 ToolSettings opens 016 OptionsForm with itself
+// the options dialog: 015 ToolSettings opens 016 OptionsForm with itself
 global using SettingsController = ToolSettings;
 global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribute;
 // Excel export (part 015's ExcelExportPage): the info button's dialog is 016's SettingsForm, as
@@ -45,17 +45,17 @@ global using SettingsDialog2 = ScriptSettingsForm;
 global using SnippetEntry = DocumentInfo;
 // CRUD generator: 012's command reaches the replacement texts under its part's name
 global using ReplacementTextProcessor = ReplacementTextsProvider;
-// job general: the licence checker's registration dialog is the activation dialog (016)
+// the licence checker's registration dialog is the activation dialog (016)
 global using RegistrationDialog = SettingsForm;
-// job general: the database cache's options dialog (no part declares it) is the add-in's options dialog
+// the database cache's options dialog (no part declares it) is the add-in's options dialog
 global using ConnectionForm = OptionsForm;
 // job SQL history: the history window's message box and its search results' view are 015's
 global using MessageForm = DraggableMessageForm;
 global using SearchResultsControl = RegexSearchView;
-// job gridcopy: 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
+// 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
 global using Duo = DatabaseWorker;
 global using Match2 = UiExtensions;
-// issue 26: 013's colouring helpers rename a frame through the tab tools' stand-in of the workspace manager
+// 013's colouring helpers rename a frame through the tab tools' stand-in of the workspace manager
 global using EdPlusWorkspaceManager = TabRenamer.EdPlusWorkspaceManager;
 
 using EnvDTE;
@@ -332,7 +332,7 @@ public sealed partial class CommandRegistry
     }
 }
 
-// the options dialog (issues 17, 18)
+// the options dialog
 public abstract partial class SettingsSerializer
 {
     /// <summary>The owner, whose features are the settings sections the backup goes through.</summary>
@@ -1026,7 +1026,7 @@ public partial class ItemPickerForm
     }
 }
 
-// job multiscript: the table export (012 ExcelExportForm) reads the settings under this name
+// the table export (012 ExcelExportForm) reads the settings under this name
 namespace SSMSToolsPackFeatures.ExcelExport
 {
     internal sealed partial class ExcelExportSettings
@@ -1038,7 +1038,7 @@ namespace SSMSToolsPackFeatures.ExcelExport
     }
 }
 
-// job multiscript: the data search (012 SchemaExporter) writes its detail line and reads the progress under these names
+// the data search (012 SchemaExporter) writes its detail line and reads the progress under these names
 public partial class DatabaseWorker
 {
     public string f
@@ -1081,7 +1081,7 @@ public partial class DatabaseWorker
     }
 }
 
-// job planrun: 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
+// 016's run statement at cursor (StatementRunner) reaches the editor and the query run by these names
 
 public partial class AddInConnector
 {
@@ -1102,7 +1102,7 @@ public partial class AddInConnector
 }
 
 
-// job coloring: 013's window colouring reaches the script windows and its settings by these names
+// 013's window colouring reaches the script windows and its settings by these names
 public partial class ScriptWindowManager
 {
     /// <summary>The active document's editor control.</summary>
@@ -1166,14 +1166,14 @@ namespace SSMSToolsPackFeatures.WindowColoring
     }
 }
 
-// job objsearch: the object search's form (016 SavedSearchForm) hands its request to its worker
+// the object search's form (016 SavedSearchForm) hands its request to its worker
 public partial class DatabaseWorker
 {
     /// <summary>The request the worker's run reads (the form sets it before the run).</summary>
     public object Argument { get; set; }
 }
 
-// job bulkinsert: 015's bulk-insert scripter (InsertScriptGenerator, its base ExportBase) reaches the editor and the catalogue by these names
+// 015's bulk-insert scripter (InsertScriptGenerator, its base ExportBase) reaches the editor and the catalogue by these names
 public partial class AddInConnector
 {
     public ScriptWindowManager ActiveDocumentProvider
@@ -1203,7 +1203,7 @@ public partial class ServerCatalog
     }
 }
 
-// issue 26: 013's ScriptDom formatter (TextFormatExtension) reaches the bars, its commands and the catalogue by these names
+// 013's ScriptDom formatter (TextFormatExtension) reaches the bars, its commands and the catalogue by these names
 public partial class CommandBarSet
 {
     public CommandBar ParentMenu

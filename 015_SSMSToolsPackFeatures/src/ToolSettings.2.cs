@@ -20,12 +20,12 @@ public partial class ToolSettings
             CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
             update.c(base.b.w.g);
             update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
-            // job general: the what's-new dialog (016), which no part opens
+            // the what's-new dialog (016), which no part opens
             CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
             whatsNew.c(base.b.w.g);
             whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
-        // issue 25: the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
+        // the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
         // that feature is not built) opens this feature's options dialog
         if (base.b.w.CommandBars != null)
         {
@@ -33,7 +33,7 @@ public partial class ToolSettings
             toolsSettings.c(base.b.w.ToolsMenu);
             toolsSettings.a(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
         }
-        // job general: the version check at the start, in the background, when the options ask for it
+        // the version check at the start, in the background, when the options ask for it
         if (GeneralSettings.Current.CheckForUpdatesAtStartup)
         {
             var worker = new BackgroundWorker();

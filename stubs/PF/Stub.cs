@@ -6,7 +6,7 @@ namespace System.Windows {
   public class FrameworkElement { }
   [AttributeUsage(AttributeTargets.Assembly)] public sealed class ThemeInfoAttribute : Attribute { public ThemeInfoAttribute(ResourceDictionaryLocation a, ResourceDictionaryLocation b) {} }
 }
-// job coloring: the bases of the VS shell's tab parts that the window colouring names (a strip keeps a tab item; the
+// the bases of the VS shell's tab parts that the window colouring names (a strip keeps a tab item; the
 // tab painting's lambdas name the dock target and tab panel), so that their types load; no WPF behind them.
 namespace System.Windows.Controls {
   public class TabItem : System.Windows.DependencyObject { }

@@ -27,7 +27,7 @@ namespace SSMSToolsPack
 			// Each feature registers its commands when it is created; the connector lets it go at
 			// disconnect.
 			this.handlers.Add(new SqlFormatPackage(this));
-			// issue 26: the ScriptDom formatter (013): "Reformat T-SQL" and its formatting options
+			// the ScriptDom formatter (013): "Reformat T-SQL" and its formatting options
 			this.handlers.Add(new TextFormatExtension(this));
 			// part 012
 			this.handlers.Add(new FavoritesOptionsPage(this));
@@ -36,7 +36,7 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ScreenshotAddIn(this));
 			// part 015: SELECT * expansion on Tab and Enter in the query editors
 			new SqlCommandHandler();
-			// the options dialog (issues 17, 18): options, about and version check on the add-in's menu
+			// the options dialog: options, about and version check on the add-in's menu
 			this.handlers.Add(new ToolSettings(this));
 			// part 015: export of the result grids to Excel
 			this.handlers.Add(new ExcelExportPage(this));
@@ -60,9 +60,9 @@ namespace SSMSToolsPack
 			this.handlers.Add(new CustomFoldersTree(this));
 			// job grid statistics (015): the grid data operations window and the statistics of the selected cells
 			this.handlers.Add(new GridWindowController(this));
-			// job general: the licence checker's register button on the add-in's menu
+			// the licence checker's register button on the add-in's menu
 			this.handlers.Add(new LicenseChecker(this));
-			// job general: the database cache's refresh and options on the add-in's menu
+			// the database cache's refresh and options on the add-in's menu
 			this.handlers.Add(new ConnectionDialogHandler(this));
 			// job SQL history (012): each run of a query logged to the history files, the history's window and options.
 			// Its settings are read under hidden keys; where they name no setting (the stand-in) its start stops, and is logged.
@@ -74,21 +74,21 @@ namespace SSMSToolsPack
 			{
 				ErrorLogger.LogException("SqlHistoryFeature", "start", ex);
 			}
-			// job multiscript: the active query window's script run on many databases, from the Object Explorer's node menu
+			// the active query window's script run on many databases, from the Object Explorer's node menu
 			this.handlers.Add(new ApplicationSettingsHost(this));
-			// job multiscript: the selected text searched in the selected node's data, from the Object Explorer's node menu
+			// the selected text searched in the selected node's data, from the Object Explorer's node menu
 			this.handlers.Add(new SchemaExporter(this));
-			// issue 25: show the definition of the object under the caret in a new query window (013's gm), on the Tools menu before the statement runner, as the EdPlus feature adds them
+			// show the definition of the object under the caret in a new query window (013's gm), on the Tools menu before the statement runner, as the EdPlus feature adds them
 			new gm(this);
-			// job planrun: run the statement at the caret (016 StatementRunner), on the Tools menu
+			// run the statement at the caret (016 StatementRunner), on the Tools menu
 			new StatementRunner(this);
-			// job planrun: risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
+			// risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
 			new go(this);
-			// job coloring: window colouring (013): query windows get a strip in the colour of the rule their connection matches
+			// window colouring (013): query windows get a strip in the colour of the rule their connection matches
 			this.handlers.Add(new WindowColorizer(this));
-			// job coloring: tab tools (013): sort and rename the query tabs, pick a window
+			// tab tools (013): sort and rename the query tabs, pick a window
 			new TabRenamer(this);
-			// job objsearch: the object search with its saved searches (016 SavedSearchForm), from the Object Explorer's node menu
+			// the object search with its saved searches (016 SavedSearchForm), from the Object Explorer's node menu
 			this.handlers.Add(new SearchService(this));
 		}
 	}
