@@ -203,7 +203,6 @@ public static partial class IntConstants
     public static float fn(int key) => key;
 }
 
-// job general
 /// <summary>Part 013's licence values and the licence file's check, hidden in the first commit: they answer the default, so the check refuses.</summary>
 public static partial class Silent
 {
@@ -223,7 +222,6 @@ public static class Invoker
     public static object o(int id, System.Reflection.MethodBase method, object target, object[] args) => null;
 }
 
-// job grid statistics
 namespace SSMSToolsPackFeatures.Properties
 {
     /// <summary>Part 012's column filter panel's texts (its resources), not in the first commit; each answers its own name.</summary>
