@@ -11,7 +11,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Xunit;
 
-// The core's jobs (parts 002-011) that Part005Tests does not reach, each through the built copy.
+// The core's jobs (parts 002-011) that CoreTests does not reach, each through the built copy.
 public class CoreJobsTests
 {
     static UIConnectionInfo Connection(string server, string database)

@@ -9,7 +9,7 @@ using Xunit;
 public class GeneralTests
 {
     // The licence checker, created at the start, puts its register button on the add-in's menu,
-    // which opens the activation dialog (its refusals: Part016Tests); the checker's licence check
+    // which opens the activation dialog (its refusals: DialogsAndPagesTests); the checker's licence check
     // refuses as well: it throws after deleting the licence file.
     [Fact]
     public void LicenceCheckerRegistersItsDialogAndRefuses()

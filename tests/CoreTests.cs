@@ -19,8 +19,8 @@ using Microsoft.VisualStudio.CommandBars;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Xunit;
 
-// Part 005, the core: each job driven through the host stand-in, as the add-in's start joins it.
-public class Part005Tests
+// The core: each job driven through the host stand-in, as the add-in's start joins it.
+public class CoreTests
 {
     static void WaitFor(Func<bool> done)
     {
@@ -49,7 +49,7 @@ public class Part005Tests
             Assert.Equal("16.0.0.0", GarveBexUtil.lw.Rows[0]["Value"]);   // the host version, read from the host's file
         });
         // A type without a ProgID gives no identity.
-        Assert.Throws<InvalidOperationException>(() => new VisualStudioAddIn(null, typeof(Part005Tests)));
+        Assert.Throws<InvalidOperationException>(() => new VisualStudioAddIn(null, typeof(CoreTests)));
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Host;
 using Xunit;
 
-public class Part013Tests
+public class ScreenshotAndFindTests
 {
     static HostWindow Start()
     {

@@ -6,7 +6,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Xunit;
 
-public class Part014Tests
+public class ExcelExportTests
 {
     static DataTable Results()
     {

@@ -8,7 +8,7 @@ using Host;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Xunit;
 
-public class Part012Tests
+public class FavouritesAndGridTests
 {
     static object Settings(string type) => Type.GetType(type + ", SSMSAddIn").GetMethods().First(m => m.IsStatic && m.ReturnType.FullName == type).Invoke(null, null);
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Xunit;
 
-public class Part016Tests
+public class DialogsAndPagesTests
 {
     static Type AddInType(string name) => Type.GetType(name + ", SSMSAddIn", true);
 

@@ -4,7 +4,7 @@ using Host;
 using PostSharp.Aspects;
 using Xunit;
 
-public class Part011Tests
+public class TracingTests
 {
     static string ReadLog(string file, long from)
     {
@@ -29,7 +29,7 @@ public class Part011Tests
         var listener = new System.Diagnostics.TextWriterTraceListener(written) { Filter = new System.Diagnostics.EventTypeFilter(System.Diagnostics.SourceLevels.All) };
         source.Listeners.Add(listener);
         var aspect = new TraceAspect();
-        var method = typeof(Part011Tests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        var method = typeof(TracingTests).GetMethod(nameof(ReadLog), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         aspect.CompileTimeInitialize(method, new AspectInfo());
         aspect.RuntimeInitialize(method);
         try
@@ -50,7 +50,7 @@ public class Part011Tests
         string log = written.ToString();
         Assert.Contains("Stop: ", log);     // the entry line
         Assert.Contains("Resume: ", log);   // the exit line
-        Assert.Contains("0+ompTests.dll+aqpPart011Tests.ReadLog <Int32>7</Int32><String>x</String>", log);
+        Assert.Contains("0+ompTests.dll+aqpTracingTests.ReadLog <Int32>7</Int32><String>x</String>", log);
         Assert.DoesNotContain("off", log);
     }
 }

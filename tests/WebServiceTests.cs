@@ -1,6 +1,6 @@
 using Xunit;
 
-public class Part007Tests
+public class WebServiceTests
 {
     // The version check, feedback and error report (the crash report's calls) go to the web service
     // named by the setting, the stand-in on 127.0.0.1; the registry probe before each call stays in

@@ -4,7 +4,7 @@ using Host;
 using Microsoft.VisualStudio;
 using Xunit;
 
-public class Part015Tests
+public class SelectStarTests
 {
     const VSConstants.VSStd2KCmdID Tab = VSConstants.VSStd2KCmdID.TAB, Enter = VSConstants.VSStd2KCmdID.RETURN;
 

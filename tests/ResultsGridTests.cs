@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Xunit;
 
-public class Part010Tests
+public class ResultsGridTests
 {
     class Column : IColumnInfo
     {
