@@ -10,7 +10,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
     internal sealed partial class FilterSet
 {
     /// <summary>
-    /// Set by the constructor (FilterSet.2.cs); every list operation works on it.
+    /// Set by the constructor (FilterSet.Creation.cs); every list operation works on it.
     /// </summary>
     private BindingList<CustomFolderRule> _filters;
 
