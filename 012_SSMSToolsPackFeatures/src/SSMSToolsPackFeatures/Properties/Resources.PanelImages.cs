@@ -1,6 +1,6 @@
 namespace SSMSToolsPackFeatures.Properties {
     // The plan analyzer's summary indicator (012 StatusIndicatorPanel): with and without plan-wide findings.
-    // Their art is not in the first commit, so each is a blank placeholder (as in 015's Resources.2.cs).
+    // Their art is not in the first commit, so each is a blank placeholder (as in 015's Resources.ControlImages.cs).
     internal sealed partial class Resources {
         internal static System.Drawing.Bitmap p() { return Blank(38); }
         internal static System.Drawing.Bitmap q() { return Blank(38); }
