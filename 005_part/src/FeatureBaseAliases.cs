@@ -4,38 +4,30 @@
 
 // The features' base: a settings group that the connector keeps in its handlers.
 global using PackageBase = SettingsSerializer;
+// the licence checker's name for it (013 LicenseChecker, left as it is)
 global using Quad = SettingsSerializer;
-global using Quadruple = SettingsSerializer;
 
 // The option pages' base: a settings dialog with OK, Apply, Cancel and Reset.
 global using BaseOptionsDlg = SettingsDialogBase;
-global using Coupling = SettingsDialogBase;
 global using Dn_BaseSettingsForm = SettingsDialogBase;
 global using frmSSMSToolsPackBaseForm = SettingsDialogBase;
 global using SettingsDialog = SettingsDialogBase;
 
 global using CommandControl = CommandBinder;
+// the licence checker's name for it (013 LicenseChecker, left as it is)
 global using Doublet = CommandBinder;
-global using NodeWeight = ServiceLocator;
 global using ExportProgress = DatabaseWorker;
-global using Trio = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
-global using Brace = ServiceLocator;
 // part 016: the option pages' shortcut dialog
-global using Link = HotkeyForm;
 global using frmSelectShortcut = HotkeyForm;
 // part 016: its option pages under the names their owners in 013/014 give them
-global using ge = EdPlusOptionsForm;
 global using ColorSettingsDialog = WindowColoringForm;
-// part 015: the host's services as the editor features reach them
-global using Twosome = ServiceLocator;
 // the options dialog: 015 ToolSettings opens 016 OptionsForm with itself
 global using SettingsController = ToolSettings;
 global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribute;
 // Excel export (part 015's ExcelExportPage): the info button's dialog is 016's SettingsForm, as
-// 012's ExcelExportForm opens it from the same button; the worker under 013/015's name
+// 012's ExcelExportForm opens it from the same button
 global using InfoDialog = SettingsForm;
-global using Triple = DatabaseWorker;
 // replacement texts: 013's provider and its editor, 016's page
 global using PackageContext = ReplacementTextsProvider;
 global using ReplacementEditorForm = ReplacementTextsForm;
@@ -52,9 +44,6 @@ global using ConnectionForm = OptionsForm;
 // job SQL history: the history window's message box and its search results' view are 015's
 global using MessageForm = DraggableMessageForm;
 global using SearchResultsControl = RegexSearchView;
-// 016's INSERT script from the grids runs as a worker under this name and reads the grids through these helpers
-global using Duo = DatabaseWorker;
-global using Match2 = UiExtensions;
 // 013's colouring helpers rename a frame through the tab tools' stand-in of the workspace manager
 global using EdPlusWorkspaceManager = TabRenamer.EdPlusWorkspaceManager;
 

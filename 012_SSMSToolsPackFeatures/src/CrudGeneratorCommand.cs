@@ -73,7 +73,7 @@ public partial class CrudGeneratorCommand : PackageBase
         }
 
         // Get the TextDocument of the dteWindow
-        var txtdocTextDocument = NodeWeight.GetTextDocument(dteWindow);
+        var txtdocTextDocument = ServiceLocator.GetTextDocument(dteWindow);
 
         // Make sure we have a valid txtdocTextDocument
         if (txtdocTextDocument == null)

@@ -73,7 +73,7 @@ public partial class EpaToolsPackage : PackageBase
 		// handled.
 		if (!SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().Enabled)
 		{
-			MessageBox.Show(NodeWeight.OwnerWindow, StringTable.Get(5637), StringTable.Get(5668), MessageBoxButtons.OK, (MessageBoxIcon)IntConstants.Value(49));
+			MessageBox.Show(ServiceLocator.OwnerWindow, StringTable.Get(5637), StringTable.Get(5668), MessageBoxButtons.OK, (MessageBoxIcon)IntConstants.Value(49));
 			result = false;
 		}
 		else

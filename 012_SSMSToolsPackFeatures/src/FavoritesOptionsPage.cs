@@ -69,7 +69,7 @@ public partial class FavoritesOptionsPage : PackageBase
             // Ticks are stored as a long, which keeps full precision but not the DateTime kind.
             xelement.Add(new XAttribute(StringTable.fh(33458), connection.CreatedOn.Ticks));
             // The connection info is stored as element text, beside the attributes.
-            xelement.Value = NodeWeight.ConnectionInfoToXml(connection.ConnectionInfo);
+            xelement.Value = ServiceLocator.ConnectionInfoToXml(connection.ConnectionInfo);
             xelement.Add(new XAttribute(StringTable.fh(33460), connection.SortOrder));
             xdocument.Root.Add(xelement);
         }

@@ -47,7 +47,7 @@ public partial class SearchGridController : PackageBase
 			searchForm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
 			searchForm.AddCloseRequested(new EventHandler(this.c));
 			searchForm.AddCancelRequested(new EventHandler(this.d));
-			searchForm.Show(NodeWeight.d);
+			searchForm.Show(ServiceLocator.d);
 			flag = true;
 		}
 		return flag;

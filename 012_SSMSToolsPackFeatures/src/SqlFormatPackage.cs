@@ -46,7 +46,7 @@ public partial class SqlFormatPackage : PackageBase
         {
             return false;
         }
-        EnvDTE.TextDocument activeWindowTextDocument = NodeWeight.f(base.b.n.ActiveWindow);
+        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.f(base.b.n.ActiveWindow);
         if ((activeWindowTextDocument == null))
         {
             return false;
@@ -271,7 +271,7 @@ public partial class SqlFormatPackage : PackageBase
         {
             return;
         }
-        EnvDTE.TextDocument document = NodeWeight.f(base.b.n.ActiveWindow);
+        EnvDTE.TextDocument document = ServiceLocator.f(base.b.n.ActiveWindow);
         if (((document == null) || (document.Language.ToUpper() != "SQLSERVER")))
         {
             return;

@@ -10,12 +10,12 @@ public partial class ConnectionDialogHandler
 {
     public ConnectionDialogHandler(AddInConnector owner) : base(owner)
     {
-        Doublet refresh = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "RefreshDatabaseCache", "Refresh Database Cache", "Refresh Database Cache", 0, "");
+        CommandBinder refresh = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "RefreshDatabaseCache", "Refresh Database Cache", "Refresh Database Cache", 0, "");
         refresh.c(Host.Menus.g);
-        refresh.a(new Doublet.ClickHandler(this.TryGetConnectionDetails));
-        Doublet options = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "DatabaseCacheOptions", "Database Cache Options", "Database Cache Options", 0, "");
+        refresh.a(new CommandBinder.ClickHandler(this.TryGetConnectionDetails));
+        CommandBinder options = Host.Menus.k.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "DatabaseCacheOptions", "Database Cache Options", "Database Cache Options", 0, "");
         options.c(Host.Menus.g);
-        options.a(new Doublet.ClickHandler(this.SignIn));
+        options.a(new CommandBinder.ClickHandler(this.SignIn));
     }
 }
 

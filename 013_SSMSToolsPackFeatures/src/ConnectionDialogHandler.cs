@@ -8,7 +8,7 @@ using System.Windows.Forms;
 #pragma warning disable 1584, 1711, 1572, 1581, 1580
 
 [ComVisible(false)]
-public partial class ConnectionDialogHandler : Quad {
+public partial class ConnectionDialogHandler : SettingsSerializer {
     static ConnectionDialogHandler() {
         // Runs once, before the first instance or static member of this type is used, so the cache
         // context entry is set before any connection work starts.

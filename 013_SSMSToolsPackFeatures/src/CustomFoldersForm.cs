@@ -351,11 +351,11 @@ public partial class CustomFoldersForm : Form
 		// message is sent to the tree so it scrolls down (1) or up (0) one line.
 		if (point.Y + 20 > tree.Height)
 		{
-			Twosome.SendMessage(tree.Handle, 0x115, (IntPtr) 1, IntPtr.Zero);
+			ServiceLocator.SendMessage(tree.Handle, 0x115, (IntPtr) 1, IntPtr.Zero);
 		}
 		else if (point.Y < 20)
 		{
-			Twosome.SendMessage(tree.Handle, 0x115, (IntPtr) 0, IntPtr.Zero);
+			ServiceLocator.SendMessage(tree.Handle, 0x115, (IntPtr) 0, IntPtr.Zero);
 		}
 	}
 

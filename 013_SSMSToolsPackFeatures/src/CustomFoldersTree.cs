@@ -12,7 +12,7 @@ using SSMSToolsPackFeatures;
 using SSMSToolsPackFeatures.OeCustomFolders;
 
 [ComVisible(false)]
-public partial class CustomFoldersTree : Quad
+public partial class CustomFoldersTree : SettingsSerializer
 {
     private Dictionary<string, ItemGroup> folders;
 
@@ -39,13 +39,13 @@ public partial class CustomFoldersTree : Quad
         {
             CommandBar local = base.b.w.k.m(base.b.w.g, "Item").CommandBar;
 
-            Doublet local2 = base.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            CommandBinder local2 = base.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 
 
             local2.c(local);
-            local2.a(new Doublet.ClickHandler(this.ShowFolderDialog));
+            local2.a(new CommandBinder.ClickHandler(this.ShowFolderDialog));
         }
     }
 

@@ -12,7 +12,7 @@ using SSMSToolsPackFeatures.RunCustomScript;
 
 #pragma warning disable 649
 [ComVisible(false)]
-public partial class CustomScriptFeature : Quad
+public partial class CustomScriptFeature : SettingsSerializer
 {
     internal class Replacement
     {
@@ -64,7 +64,7 @@ public partial class CustomScriptFeature : Quad
         // substitutes values or runs anything.
         if (!RunCustomScriptSettings.GetDefault().Enabled)
         {
-            MessageBox.Show(Brace.MainWindow, Strings.MsgScriptIsDesabled, Strings.MsgInformation, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(ServiceLocator.MainWindow, Strings.MsgScriptIsDesabled, Strings.MsgInformation, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -98,9 +98,9 @@ public partial class CustomScriptFeature : Quad
         if (Package.Shell.QueryMenu != null)
         {
             CommandBar commandBar = Package.Shell.Commands.FindControl(Package.Shell.QueryMenu, StringTable.GetString(55263)).CommandBar;
-            Doublet button = Package.Shell.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(55208), StringTable.GetString(55217), StringTable.GetString(55173), ArrayDataAccess.GetIntElement(39), "");
+            CommandBinder button = Package.Shell.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(55208), StringTable.GetString(55217), StringTable.GetString(55173), ArrayDataAccess.GetIntElement(39), "");
             button.AddTo(commandBar);
-            button.AddClickHandler(new Doublet.ClickHandler(ShowSettings));
+            button.AddClickHandler(new CommandBinder.ClickHandler(ShowSettings));
         }
     }
 

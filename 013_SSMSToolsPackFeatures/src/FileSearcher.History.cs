@@ -11,7 +11,7 @@ internal sealed partial class FileSearcher
     /// the start time, the connection, the duration (the log has none) and the query, which the
     /// table then puts first. The duration filter (operator and amount) has nothing to compare here.
     /// </summary>
-    private IList<object[]> GetStatementHistory(string statementPath, Regex structuredCommentRegex, int days, int rows, Triple bgThread)
+    private IList<object[]> GetStatementHistory(string statementPath, Regex structuredCommentRegex, int days, int rows, DatabaseWorker bgThread)
     {
         var results = new List<object[]>();
         var settings = new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment };

@@ -92,7 +92,7 @@ internal sealed partial class FileSearcher
         return returnPaths;
     }
 	
-	public DataTable BuildTable(IList<string> statementPaths, Regex structuredCommentRegex, int days, int rows, Triple bgThread)
+	public DataTable BuildTable(IList<string> statementPaths, Regex structuredCommentRegex, int days, int rows, DatabaseWorker bgThread)
 	{
 		var mainTable = new DataTable("Find Report");
 		mainTable.Columns.Add("Workspace File Path", typeof(string));
@@ -143,7 +143,7 @@ internal sealed partial class FileSearcher
 		return mainTable;
 	}
 	
-	public IList<string> FilterLines(IList<string> filePaths, Regex structuredCommentRegex, Triple bgThread)
+	public IList<string> FilterLines(IList<string> filePaths, Regex structuredCommentRegex, DatabaseWorker bgThread)
 	{
 		// Each file is added at most once, on its first matching line.
 		List<string> results = new List<string>(filePaths.Count);
@@ -194,7 +194,7 @@ internal sealed partial class FileSearcher
 		return results;
 	}
 
-	public IList<string> ExtractMatches(IList<string> dateFilteredPaths, IList<string> contentFilteredPaths, Triple bgThread)
+	public IList<string> ExtractMatches(IList<string> dateFilteredPaths, IList<string> contentFilteredPaths, DatabaseWorker bgThread)
 	{
 		// Keeps content matches whose short name is in the date-filtered list; null short names
 		// are dropped and Distinct removes repeats.

@@ -13,8 +13,8 @@ internal sealed partial class FindInOeCommands
         if (shortCut != "")
             shortCut = Global.Settings.KeyBindingShortCutPrefix + shortCut;
 
-        Doublet cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66558), StringTable.GetString(66503), StringTable.GetString(66503), 0, shortCut, vsCommandStyle.vsCommandStyleText);
-        cmd.SetExecuteHandler(new Doublet.ClickHandler(OnShowInOEExecute));
+        CommandBinder cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66558), StringTable.GetString(66503), StringTable.GetString(66503), 0, shortCut, vsCommandStyle.vsCommandStyleText);
+        cmd.SetExecuteHandler(new CommandBinder.ClickHandler(OnShowInOEExecute));
         // Count + 1 places the entry after every existing Tools menu control.
         cmd.AddControlsTo(Global.MenuHelper.ToolsMenu, Global.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
@@ -22,8 +22,8 @@ internal sealed partial class FindInOeCommands
     private void AddContextMenuShowInOE()
     {
         // The context entry is always added with an empty shortcut, whatever the settings hold.
-        Doublet cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66479), StringTable.GetString(66437), StringTable.GetString(66413), 0, "", vsCommandStyle.vsCommandStyleText);
-        cmd.SetExecuteHandler(new Doublet.ClickHandler(OnShowInOEContextExecute));
+        CommandBinder cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66479), StringTable.GetString(66437), StringTable.GetString(66413), 0, "", vsCommandStyle.vsCommandStyleText);
+        cmd.SetExecuteHandler(new CommandBinder.ClickHandler(OnShowInOEContextExecute));
         cmd.AddControlTo(Global.MenuHelper.CommandManager.ContextMenu);
     }
 

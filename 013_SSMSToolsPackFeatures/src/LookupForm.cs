@@ -35,10 +35,10 @@ public class LookupForm : Form
         {
             // The control holds mouse capture after MouseDown; releasing it first lets the window
             // manager take over the drag.
-            Twosome.ReleaseCapture();
+            ServiceLocator.ReleaseCapture();
             // Sending WM_NCLBUTTONDOWN with HTCAPTION makes Windows treat the press as a title-bar
             // drag, so the borderless form can be moved from its surface.
-            Twosome.SendMessage(Handle, 0xA1, 2, 0);
+            ServiceLocator.SendMessage(Handle, 0xA1, 2, 0);
         }
     }
 

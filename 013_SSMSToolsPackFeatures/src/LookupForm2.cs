@@ -116,10 +116,10 @@ internal sealed class LookupForm2 : Form
 	{
 		if (e.Button == MouseButtons.Left)
 		{
-			Twosome.ReleaseCapture();
+			ServiceLocator.ReleaseCapture();
 			// Posting a caption click on the non-client area lets the borderless form be dragged
 			// from the search box, the coloured strip or the form surface.
-			Twosome.SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+			ServiceLocator.SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
 		}
 	}
 

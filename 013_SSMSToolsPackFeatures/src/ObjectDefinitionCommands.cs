@@ -26,8 +26,8 @@ internal sealed class gm
         {
             definitionShortcut = connector.Settings.KeyBindingShortCutPrefix + definitionShortcut;
         }
-        Doublet command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Show Object Definition", "Show Object Definition", "Show Object Definition", 0, definitionShortcut, vsCommandStyle.vsCommandStyleText);
-        command.SetExecuteHandler(new Doublet.ClickHandler(this.a));
+        CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Show Object Definition", "Show Object Definition", "Show Object Definition", 0, definitionShortcut, vsCommandStyle.vsCommandStyleText);
+        command.SetExecuteHandler(new CommandBinder.ClickHandler(this.a));
         command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 

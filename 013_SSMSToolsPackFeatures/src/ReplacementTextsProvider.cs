@@ -17,7 +17,7 @@ using SSMSToolsPackFeatures.ReplacementTexts;
 /// Replaces tokens in query texts with the configured replacement texts.
 /// </summary>
 [ComVisible(false)]
-public partial class ReplacementTextsProvider : Quad
+public partial class ReplacementTextsProvider : SettingsSerializer
 {
     /// <summary>
     /// Field used to store the replacement text dictionary.
@@ -506,7 +506,7 @@ public partial class ReplacementTextsProvider : Quad
         {
             // Falls back to "Not available" when no connection window or connection info is
             // active, so the token always yields text.
-            result = Brace.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo != null && Brace.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null ? Brace.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName : "Not available";
+            result = ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo != null && ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null ? ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName : "Not available";
         }
         catch (Exception exception)
         {

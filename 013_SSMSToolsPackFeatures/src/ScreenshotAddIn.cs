@@ -9,7 +9,7 @@ using PostSharp.Aspects.Internals;
 
 // ReSharper disable CheckNamespace
 [ComVisible(false)]
-public partial class ScreenshotAddIn : Quad
+public partial class ScreenshotAddIn : SettingsSerializer
 // ReSharper restore CheckNamespace
 {
     /// <summary>
@@ -33,22 +33,22 @@ public partial class ScreenshotAddIn : Quad
             // The popup's position is computed from the current number of menu bar controls, so it
             // lands after whatever items are already there.
             popup = base.Host.Menus.Builder.AddPopup(base.Host.Menus.MenuBar, StringTable.GetString(88823), base.Host.Menus.MenuBar.Controls.Count + ArrayDataAccess.GetIntElement(1), (ArrayDataAccess.GetIntElement(1) != 0));
-            Doublet copyCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88647), StringTable.GetString(88663), StringTable.GetString(88633), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
+            CommandBinder copyCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88647), StringTable.GetString(88663), StringTable.GetString(88633), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
             // The click handler is attached before the command is placed on a bar, so the command
             // is never shown without a handler.
-            copyCommand.SetClickHandler(new Doublet.ClickHandler(this.CopyToClipboard));
+            copyCommand.SetClickHandler(new CommandBinder.ClickHandler(this.CopyToClipboard));
             copyCommand.AddToCommandBar(popup.CommandBar);
-            Doublet saveCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88599), StringTable.GetString(87525), StringTable.GetString(87536), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
-            saveCommand.SetClickHandler(new Doublet.ClickHandler(this.SaveToFile));
+            CommandBinder saveCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88599), StringTable.GetString(87525), StringTable.GetString(87536), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
+            saveCommand.SetClickHandler(new CommandBinder.ClickHandler(this.SaveToFile));
             saveCommand.AddToCommandBar(popup.CommandBar);
             // The full-window commands are placed in a popup fetched by name with GetPopup, while
             // the partial ones go into the popup created above.
             fullPopup = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, StringTable.GetString(88699));
-            Doublet copyFullCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88799), StringTable.GetString(88747), StringTable.GetString(88716), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
-            copyFullCommand.SetClickHandler(new Doublet.ClickHandler(this.CopyFullToClipboard));
+            CommandBinder copyFullCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88799), StringTable.GetString(88747), StringTable.GetString(88716), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
+            copyFullCommand.SetClickHandler(new CommandBinder.ClickHandler(this.CopyFullToClipboard));
             copyFullCommand.AddToCommandBar(fullPopup.CommandBar);
-            Doublet saveFullCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(87468), StringTable.GetString(87486), StringTable.GetString(87428), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
-            saveFullCommand.SetClickHandler(new Doublet.ClickHandler(this.SaveFullToFile));
+            CommandBinder saveFullCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(87468), StringTable.GetString(87486), StringTable.GetString(87428), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
+            saveFullCommand.SetClickHandler(new CommandBinder.ClickHandler(this.SaveFullToFile));
             saveFullCommand.AddToCommandBar(fullPopup.CommandBar);
         }
         } catch (System.Exception ex) { args.Exception = ex; MethodTable45.AddMenuCommandsAspect.OnException(args);

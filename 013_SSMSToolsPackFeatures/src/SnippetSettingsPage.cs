@@ -12,7 +12,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using SSMSToolsPackFeatures.SqlSnippet;
 
 [ComVisible(false)]
-public partial class SnippetSettingsPage : Quad
+public partial class SnippetSettingsPage : SettingsSerializer
 {
     private Dictionary<string, SnippetEntry> lstSnippets;
     private ReplacementTextsProvider dlgCreator;
@@ -198,7 +198,7 @@ public partial class SnippetSettingsPage : Quad
 
     private bool FormatTextEditorSelection()
     {
-        var sqlDoc = Brace.GetActiveDocument(base.Host.Dte.ActiveWindow);
+        var sqlDoc = ServiceLocator.GetActiveDocument(base.Host.Dte.ActiveWindow);
         if (sqlDoc == null || string.IsNullOrWhiteSpace(sqlDoc.Selection.Text))
             return false; //When no text is selected, do nothing
 
@@ -225,7 +225,7 @@ public partial class SnippetSettingsPage : Quad
 
     private bool ExtractSnippetFromTextEditorSelection()
     {
-        var sqlDoc = Brace.GetActiveDocument(base.Host.Dte.ActiveWindow);
+        var sqlDoc = ServiceLocator.GetActiveDocument(base.Host.Dte.ActiveWindow);
         if (sqlDoc == null) return false;
         var selectedText = sqlDoc.Selection.Text;
         // With nothing selected, the whole document from its first to last line becomes the

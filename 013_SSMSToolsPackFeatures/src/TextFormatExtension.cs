@@ -11,7 +11,7 @@ using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.TextFormat;
 
 [ComVisible(false)]
-public partial class TextFormatExtension : Quad
+public partial class TextFormatExtension : SettingsSerializer
 {
     private Dictionary<string, int> _tokensByName;
 
@@ -79,9 +79,9 @@ public partial class TextFormatExtension : Quad
         if (Host.Menus.ParentMenu != null)
         {
             CommandBar optionsBar = Host.Menus.Builder.AddPopup(Host.Menus.ParentMenu, "T-SQL Formatting").CommandBar;
-            Doublet optionsItem = Host.Menus.Builder.AddButton(vsCommandControlType.vsCommandControlTypeButton, "FormatOptions", "Formatting Options...", "Edit the T-SQL formatting options", ArrayDataAccess.GetIntElement(39), "");
+            CommandBinder optionsItem = Host.Menus.Builder.AddButton(vsCommandControlType.vsCommandControlTypeButton, "FormatOptions", "Formatting Options...", "Edit the T-SQL formatting options", ArrayDataAccess.GetIntElement(39), "");
             optionsItem.Create(optionsBar);
-            optionsItem.AttachMenuClickHandler(new Doublet.ClickHandler(this.ShowOptions));
+            optionsItem.AttachMenuClickHandler(new CommandBinder.ClickHandler(this.ShowOptions));
         }
     }
 
@@ -90,8 +90,8 @@ public partial class TextFormatExtension : Quad
     /// </summary>
     private void AddFormatButton()
     {
-        Doublet newTextEditorButton = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "ReformatTSql", "Reformat T-SQL", "Reformat the T-SQL code", 0, string.Concat(Host.ApplicationObject.Name, TextFormatSettings.Settings().FormatKeywordsShortCut), vsCommandStyle.vsCommandStyleText);
-        newTextEditorButton.AttachMenuClickHandler(new Doublet.ClickHandler(this.FormatSql));
+        CommandBinder newTextEditorButton = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "ReformatTSql", "Reformat T-SQL", "Reformat the T-SQL code", 0, string.Concat(Host.ApplicationObject.Name, TextFormatSettings.Settings().FormatKeywordsShortCut), vsCommandStyle.vsCommandStyleText);
+        newTextEditorButton.AttachMenuClickHandler(new CommandBinder.ClickHandler(this.FormatSql));
         newTextEditorButton.PlaceMenu(Host.Menus.SqlEditorCommandBar, Host.Menus.SqlEditorCommandBar.Controls.Count + 1, true);
     }
 
@@ -125,7 +125,7 @@ public partial class TextFormatExtension : Quad
             return false;
         }
 
-        TextDocument textDoc = Brace.GetTextDocument(Host.Dte.ActiveWindow);
+        TextDocument textDoc = ServiceLocator.GetTextDocument(Host.Dte.ActiveWindow);
         if (textDoc == null)
             return false;
 

@@ -30,7 +30,7 @@ using MediaColor = System.Windows.Media.Color;
 #endregion
 
 [ComVisible(false)]
-public partial class WindowColorizer : Quad
+public partial class WindowColorizer : SettingsSerializer
 {
     private SortedList<string, ThemeOption> m_colorList;
     private bool m_currentlyRecoloring;
@@ -403,7 +403,7 @@ public partial class WindowColorizer : Quad
         {
             CommandBar commandBar = AddInHelper.CommandManager.FindPopup(AddInHelper.CommandBars, "MenuBar").CommandBar;
 
-            Doublet cmd = AddInHelper.CommandManager.CreateCommand(
+            CommandBinder cmd = AddInHelper.CommandManager.CreateCommand(
                             vsCommandControlType.vsCommandControlTypeDropDownCombo,
                             "SSMS_ToolsPack_WindowColoringTool",
                             "Window Coloring",
@@ -411,7 +411,7 @@ public partial class WindowColorizer : Quad
                             39,
                             "");
             cmd.AddTo(commandBar);
-            cmd.SetClickHandler(new Doublet.ClickHandler(ShowSettingsDialog));
+            cmd.SetClickHandler(new CommandBinder.ClickHandler(ShowSettingsDialog));
         }
     }
 

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
 
 [ComVisible(false)]
-public partial class ApplicationSettingsHost : Quad
+public partial class ApplicationSettingsHost : SettingsSerializer
 {
     /// <summary>
     /// Runs once, before first use of this type, to put a context entry on the shared settings

@@ -151,7 +151,7 @@ public partial class ExcelExporter
 	/// <summary>
 	/// The _worker
 	/// </summary>
-	private Trio worker;
+	private DatabaseWorker worker;
 
 	/// <summary>
 	/// The shared string count
@@ -225,7 +225,7 @@ public partial class ExcelExporter
 	/// <param name="folder">The target folder.</param>
 	/// <param name="worksheet">The worksheet.</param>
 	/// <param name="worker">The worker.</param>
-	public ExcelExporter(string folder, int worksheet, Trio worker)
+	public ExcelExporter(string folder, int worksheet, DatabaseWorker worker)
 	{
 		createExcelTable = ExcelExportSettings.GetInstance()
 			.CreateExcelTable;
@@ -233,9 +233,9 @@ public partial class ExcelExporter
 		this.folder = folder;
 		this.worksheet = worksheet;
 
-		// A default Trio is used when none is given, so progress reporting never finds a null
+		// A default DatabaseWorker is used when none is given, so progress reporting never finds a null
 		// worker during export; it reports progress, as the export calls ReportProgress.
-		this.worker = worker ?? new Trio { WorkerReportsProgress = true };
+		this.worker = worker ?? new DatabaseWorker { WorkerReportsProgress = true };
 
 		PartNames = new List<string>();
 	}

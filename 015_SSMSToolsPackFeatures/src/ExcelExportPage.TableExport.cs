@@ -47,7 +47,7 @@ public partial class ExcelExportPage
     /// Each table's first rows (the form's row count) to a workbook of its own in the chosen folder;
     /// the last workbook is the one opened when done.
     /// </summary>
-    private bool ExportTablesToExcel(Triple worker)
+    private bool ExportTablesToExcel(DatabaseWorker worker)
     {
         ExportFileItem export = worker.ExportedFile as ExportFileItem;
         ExcelExporter exporter = new ExcelExporter(export.Caption, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile, worker);

@@ -7,7 +7,7 @@ using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.ExcelExport;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public partial class ExcelExportPage : Quadruple
+public partial class ExcelExportPage : SettingsSerializer
 {
     private CommandBar commandBar;
 
@@ -134,7 +134,7 @@ public partial class ExcelExportPage : Quadruple
         }
     }
 
-    private bool _ExportEachResultSetToExcel(Triple exportArgs)
+    private bool _ExportEachResultSetToExcel(DatabaseWorker exportArgs)
     {
         // This returns true on every path; it only opens the exported file, and only when that
         // setting is on.

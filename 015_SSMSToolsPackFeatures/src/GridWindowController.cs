@@ -17,7 +17,7 @@ using OptionsDialog = GridDataSettingsForm;
 /// Every entry point checks the feature's Enabled setting first.
 /// </summary>
 [ComVisible(false)]
-public partial class GridWindowController : Quadruple
+public partial class GridWindowController : SettingsSerializer
 {
     private object gridOperationHelper;
 

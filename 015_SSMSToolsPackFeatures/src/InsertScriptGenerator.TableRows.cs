@@ -39,7 +39,7 @@ internal sealed partial class InsertScriptGenerator
     }
 
     /// <summary>The script body: the table's rows, read on the node's connection, go to the script file; its path is the result.</summary>
-    private void c(Triple worker)
+    private void c(DatabaseWorker worker)
     {
         ExportState state = (ExportState)worker.Tag;
         using (SqlConnection connection = SqlConnectionHelper.CreateConnection(SqlConnectionHelper.GetConnectionString(state.Connection)))
@@ -58,7 +58,7 @@ internal sealed partial class InsertScriptGenerator
     /// The reader's rows under the table's name: its columns make the batches' header, then batches of the settings'
     /// size follow until the reader runs out (the batch writer closes it); false when the run was cancelled.
     /// </summary>
-    private bool WriteInsertScript(DbDataReader reader, TextWriter writer, string tableName, Triple worker)
+    private bool WriteInsertScript(DbDataReader reader, TextWriter writer, string tableName, DatabaseWorker worker)
     {
         ItemRecord item = new ItemRecord(reader.FieldCount, tableName);
         DataTable schema = reader.GetSchemaTable();

@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.InsertStatements;
 
 internal sealed partial class InsertScriptGenerator : ExportBase
 {
-    private bool RunExport(Triple worker)
+    private bool RunExport(DatabaseWorker worker)
     {
         worker.ReportProgress(1);
         this.c(worker);
@@ -16,7 +16,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         return true;
     }
 
-    private bool DeliverResult(Triple worker)
+    private bool DeliverResult(DatabaseWorker worker)
     {
         // A null result means nothing was generated.
         if (worker.f == null)
@@ -47,7 +47,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         return true;
     }
 
-    private bool WriteInsertBatch(DbDataReader reader, TextWriter writer, ItemRecord item, ulong batchSize, ulong batchNumber, Triple worker)
+    private bool WriteInsertBatch(DbDataReader reader, TextWriter writer, ItemRecord item, ulong batchSize, ulong batchNumber, DatabaseWorker worker)
     {
         if (InsertStatementsSettings.Current().WrapInTransaction)
         {

@@ -9,7 +9,7 @@ using System.Xml;
 using SSMSToolsPackFeatures.General;
 
 [ComVisible(false)]
-public partial class ToolSettings : Quadruple
+public partial class ToolSettings : SettingsSerializer
 {
     [LogInvocation]
     static ToolSettings()

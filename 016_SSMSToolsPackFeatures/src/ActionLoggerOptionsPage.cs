@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlHistory;
 /// <summary>
 /// Settings page of the action logger.
 /// </summary>
-internal sealed partial class ActionLoggerOptionsPage : Coupling
+internal sealed partial class ActionLoggerOptionsPage : SettingsDialogBase
 {
     private string _currentWindowHistoryShortCut = "";
     private string _openHistoryShortCut = "";
@@ -439,7 +439,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
         LinkLabel senderLabel = sender as LinkLabel;
         // The dialog is seeded with the stored shortcut, not one picked earlier in this session.
         // On cancel, both the label and the pending field stay unchanged.
-        using (Link inputForm = new Link(senderLabel.Text, ActionLoggerSettings.GetInstance().CurrentWindowHistoryShortCut))
+        using (HotkeyForm inputForm = new HotkeyForm(senderLabel.Text, ActionLoggerSettings.GetInstance().CurrentWindowHistoryShortCut))
         {
             inputForm.Location = Cursor.Position;
             if (inputForm.ShowDialog(this) == DialogResult.OK)
@@ -458,7 +458,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
         LinkLabel senderLabel = sender as LinkLabel;
         // The dialog is seeded with the stored shortcut. On cancel, the label and field stay
         // unchanged.
-        using (Link inputForm = new Link(senderLabel.Text, ActionLoggerSettings.GetInstance().OpenHistoryShortCut))
+        using (HotkeyForm inputForm = new HotkeyForm(senderLabel.Text, ActionLoggerSettings.GetInstance().OpenHistoryShortCut))
         {
             inputForm.Location = Cursor.Position;
             if (inputForm.ShowDialog(this) == DialogResult.OK)
@@ -479,7 +479,7 @@ internal sealed partial class ActionLoggerOptionsPage : Coupling
         LinkLabel senderLabel = sender as LinkLabel;
         // The dialog is seeded with the stored shortcut. On cancel, the label and field stay
         // unchanged.
-        using (Link inputForm = new Link(senderLabel.Text, ActionLoggerSettings.GetInstance().TabSessionsWindowShortCut))
+        using (HotkeyForm inputForm = new HotkeyForm(senderLabel.Text, ActionLoggerSettings.GetInstance().TabSessionsWindowShortCut))
         {
             inputForm.Location = Cursor.Position;
             if (inputForm.ShowDialog(this) == DialogResult.OK)

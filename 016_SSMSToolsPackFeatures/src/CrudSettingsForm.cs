@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using SSMSToolsPackFeatures.CrudGenerator;
 
-internal sealed class CrudSettingsForm : Coupling
+internal sealed class CrudSettingsForm : SettingsDialogBase
 {
     /// <summary>
     /// Paired placeholder tokens. The check-box handlers below swap each plain token for its

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-public class EdPlusOptionsForm : Coupling
+public class EdPlusOptionsForm : SettingsDialogBase
 {
     private string runStatementAtCursorShortcut;
 
@@ -360,7 +360,7 @@ public class EdPlusOptionsForm : Coupling
         {
             // The label text is passed along with the current shortcut, and only an OK result
             // copies form.x back. Cancel leaves both the field and the displayed text untouched.
-            Link form = new Link(runStatementAtCursorLabel.Text, runStatementAtCursorShortcut);
+            HotkeyForm form = new HotkeyForm(runStatementAtCursorLabel.Text, runStatementAtCursorShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -391,7 +391,7 @@ public class EdPlusOptionsForm : Coupling
         {
             // This dialog takes its caption from the checkbox text, because this shortcut has no
             // label of its own.
-            Link form = new Link(runStatementAtCursorOnlyUpToCursorCheckBox.Text, runStatementUpToCursorShortcut);
+            HotkeyForm form = new HotkeyForm(runStatementAtCursorOnlyUpToCursorCheckBox.Text, runStatementUpToCursorShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -418,7 +418,7 @@ public class EdPlusOptionsForm : Coupling
     {
         try
         {
-            Link form = new Link(renameTabLabel.Text, renameTabShortcut);
+            HotkeyForm form = new HotkeyForm(renameTabLabel.Text, renameTabShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -445,7 +445,7 @@ public class EdPlusOptionsForm : Coupling
     {
         try
         {
-            Link form = new Link(findTabLabel.Text, findTabShortcut);
+            HotkeyForm form = new HotkeyForm(findTabLabel.Text, findTabShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -472,7 +472,7 @@ public class EdPlusOptionsForm : Coupling
     {
         try
         {
-            Link form = new Link(sortTabsLabel.Text, sortTabsShortcut);
+            HotkeyForm form = new HotkeyForm(sortTabsLabel.Text, sortTabsShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -500,7 +500,7 @@ public class EdPlusOptionsForm : Coupling
         try
         {
             // Same arrangement: the caption comes from the enable checkbox.
-            Link form = new Link(enableFindInObjectExplorerCheckBox.Text, findInObjectExplorerShortcut);
+            HotkeyForm form = new HotkeyForm(enableFindInObjectExplorerCheckBox.Text, findInObjectExplorerShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)
@@ -633,7 +633,7 @@ public class EdPlusOptionsForm : Coupling
     {
         try
         {
-            Link form = new Link(showObjectDefinitionLabel.Text, showObjectDefinitionShortcut);
+            HotkeyForm form = new HotkeyForm(showObjectDefinitionLabel.Text, showObjectDefinitionShortcut);
             try
             {
                 if (form.ShowDialog() == DialogResult.OK)

@@ -13,7 +13,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
     /// Runs on the background job; returns true only when every grid was scripted, and stores the
     /// built script in Result only in that case.
     /// </summary>
-    private bool GenerateInsertStatements(Duo backgroundJobData)
+    private bool GenerateInsertStatements(DatabaseWorker backgroundJobData)
     {
         bool backgroundJobResult; //true means that job completed successfully 
         //false means that the job has been cancelled or that some error has taken place
@@ -62,7 +62,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
     /// Returns false when no script was produced (cancelled or failed job), leaving output settings
     /// and grids untouched.
     /// </summary>
-    private bool OutputInsertStatements(Duo backgroundJobData)
+    private bool OutputInsertStatements(DatabaseWorker backgroundJobData)
     {
         bool outputResult;
 
@@ -107,14 +107,14 @@ internal sealed partial class GridInsertExporter : TextCopyBase
     /// Appends one result set's statements to the shared builder; overallResultRows is the count of
     /// rows already handled in earlier grids.
     /// </summary>
-    private void GenerateInsertsStatementForOneResultset(GridControl grid, int resultSetNum, System.Text.StringBuilder strBuilder, Duo backgroundJobData, long overallResultRows, long overallRecordsNumber)
+    private void GenerateInsertsStatementForOneResultset(GridControl grid, int resultSetNum, System.Text.StringBuilder strBuilder, DatabaseWorker backgroundJobData, long overallResultRows, long overallRecordsNumber)
     {
         if (backgroundJobData.CancellationPending)
         {
             return;
         }
 
-        StorageViewBase storage = Match2.GetStorageView(grid);
+        StorageViewBase storage = UiExtensions.GetStorageView(grid);
         // Character count to trim from the builder end when cancellation is seen after the row
         // loop.
         int futureStringBuilderAddition = Environment.NewLine.Length + 50;
@@ -174,7 +174,7 @@ internal sealed partial class GridInsertExporter : TextCopyBase
                 //Crr = column resultset represents
                 IColumnInfo crrColInfo = storage.GetColumnInfo(colIndex);
 
-                object crrCellValue = Match2.GetCellValue(storage, rowIndex, colIndex);
+                object crrCellValue = UiExtensions.GetCellValue(storage, rowIndex, colIndex);
 
                 if (crrCellValue == null)
                 {

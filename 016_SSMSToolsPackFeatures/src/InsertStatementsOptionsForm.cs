@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal sealed class InsertStatementsOptionsForm : Coupling
+internal sealed class InsertStatementsOptionsForm : SettingsDialogBase
 {
     #region Constructors
 

@@ -3,7 +3,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed class NewQueryTemplateForm : Coupling {
+internal sealed class NewQueryTemplateForm : SettingsDialogBase {
 
     private PackageContext _context;
     private System.ComponentModel.IContainer components;

@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.General;
 /// <summary>
 /// Settings dialog for the package's general options.
 /// </summary>
-internal sealed partial class OptionsForm : Coupling
+internal sealed partial class OptionsForm : SettingsDialogBase
 {
     private SettingsController helper;
     private IContainer components;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class ReplacementTextsForm : Coupling
+public class ReplacementTextsForm : SettingsDialogBase
 {
 	private PackageContext _ReplacementTextsSettings;
 	private IContainer components = null;

@@ -24,7 +24,7 @@ internal sealed partial class SavedSearchForm
         DGV_SelectedDatabases.DataSource = BS2;
         DGV_SelectedObjects.DataSource = BS3;
         SearchRequest request = new SearchRequest { Connection = connection, Pattern = "", Database = "", Login = connection.UserName, UseIntegratedAuth = connection.AuthenticationType == 0 };
-        bwBackground = new Duo { WorkerSupportsCancellation = true, Argument = request };
+        bwBackground = new DatabaseWorker { WorkerSupportsCancellation = true, Argument = request };
         bwBackground.DoWork += bwBackground_DoWork;
         bwBackground.RunWorkerCompleted += bwBackground_RunWorkerCompleted;
         // The request takes the search text and the checked databases before the click starts the worker.

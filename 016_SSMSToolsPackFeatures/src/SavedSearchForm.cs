@@ -53,7 +53,7 @@ internal sealed partial class SavedSearchForm : Form
     }
 
     SearchService oPackage;
-    Duo bwBackground;
+    DatabaseWorker bwBackground;
     BindingSource BS1;
     BindingSource BS2;
     BindingSource BS3;
@@ -212,7 +212,7 @@ internal sealed partial class SavedSearchForm : Form
 
     void bwBackground_DoWork(object sender, DoWorkEventArgs e)
     {
-        Duo worker = sender as Duo;
+        DatabaseWorker worker = sender as DatabaseWorker;
         SearchRequest back = worker.Argument as SearchRequest;
         // An empty pattern only lists the databases on the connection; any other pattern runs the
         // full search.

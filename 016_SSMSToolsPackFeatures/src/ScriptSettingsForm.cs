@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.RunCustomScript;
 
-internal sealed partial class ScriptSettingsForm : Coupling {
+internal sealed partial class ScriptSettingsForm : SettingsDialogBase {
   /// <summary>
   /// Array position i is bound to the shortcut Ctrl+Shift+(i+1), so reordering entries changes
   /// which key inserts which tag.

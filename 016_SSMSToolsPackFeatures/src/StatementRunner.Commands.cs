@@ -18,11 +18,11 @@ internal sealed partial class StatementRunner
     public StatementRunner(AddInConnector connector)
     {
         EditorHost.Connector = connector;
-        Doublet command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement at cursor", "Run statement", "Run statement", 0, connector.Settings.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementAtCursorShortcut, vsCommandStyle.vsCommandStyleText);
-        command.SetExecuteHandler(new Doublet.ClickHandler(this.RunStatementAtCursor));
+        CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement at cursor", "Run statement", "Run statement", 0, connector.Settings.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementAtCursorShortcut, vsCommandStyle.vsCommandStyleText);
+        command.SetExecuteHandler(new CommandBinder.ClickHandler(this.RunStatementAtCursor));
         command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, true);
         command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement up to cursor", "Run up to cursor", "Run up to cursor", 0, connector.Settings.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementUpToCursorShortcut, vsCommandStyle.vsCommandStyleText);
-        command.SetExecuteHandler(new Doublet.ClickHandler(this.RunStatementUpToCursor));
+        command.SetExecuteHandler(new CommandBinder.ClickHandler(this.RunStatementUpToCursor));
         command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 }
@@ -46,7 +46,7 @@ internal static class EditorHost
     }
 }
 
-/// <summary>016's positions of a parsed fragment and token in the editor (under 016's name Match2, declared nowhere): the parser counts lines and columns from 1, the editor from 0.</summary>
+/// <summary>016's positions of a parsed fragment and token in the editor: the parser counts lines and columns from 1, the editor from 0.</summary>
 public static partial class UiExtensions
 {
     internal static int m(TSqlFragment fragment)

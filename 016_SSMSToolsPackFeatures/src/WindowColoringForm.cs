@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using SSMSToolsPackFeatures.WindowColoring;
 using SSMSToolsPackFeatures.WindowColoring.Services;
 
-internal sealed partial class WindowColoringForm : Coupling
+internal sealed partial class WindowColoringForm : SettingsDialogBase
 {
     private bool _toggleBoolColumns = false;
     private bool _toggleReservedColumns = false;
