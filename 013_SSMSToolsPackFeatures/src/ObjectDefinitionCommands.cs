@@ -8,17 +8,17 @@ using SSMSToolsPackFeatures.EdPlus;
 /// <summary>
 /// The object-definition command, declared nowhere in the first commit: the EdPlus feature (013
 /// EdPlusWorkspaceManager.AddCommands) puts "Show Object Definition" on the Tools menu with the
-/// handler <c>gm.a</c>. That feature is not built (it needs the shell's WPF tab types), so, as with
+/// handler <c>gm.a</c> (this class). That feature is not built (it needs the shell's WPF tab types), so, as with
 /// the statement runner, the connector creates the command, which registers itself as the feature
 /// does.
 /// </summary>
-internal sealed class gm
+internal sealed class ObjectDefinitionCommands
 {
     private const string DefinitionQuery = "SELECT OBJECT_DEFINITION(OBJECT_ID(@name))";
 
     private readonly AddInConnector connector;
 
-    public gm(AddInConnector connector)
+    public ObjectDefinitionCommands(AddInConnector connector)
     {
         this.connector = connector;
         string definitionShortcut = EdPlusSettings.GetInstance().ShowObjectDefinitionShortCut.Trim();

@@ -107,7 +107,7 @@ internal sealed partial class TabRenamer
     }
 
     /// <summary>A document tab to sort: its caption, its window's connection and its view.</summary>
-    private sealed class gl
+    private sealed class TabEntry
     {
         public string a;
         public UIConnectionInfo b;

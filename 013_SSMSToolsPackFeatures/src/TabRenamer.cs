@@ -51,7 +51,7 @@ internal sealed partial class TabRenamer
 
         var rs = ViewManager.Instance.ActiveView;
 
-        var list = new List<gl>();
+        var list = new List<TabEntry>();
         var list2 = bsg.p.Windows.OfType<Window>().Where(z => z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList();
         foreach (var ds in list2)
         {
@@ -66,7 +66,7 @@ internal sealed partial class TabRenamer
                 // Only frames that are WindowFrame instances can be reordered, because their
                 // FrameView is what gets moved.
                 if (windowFrame is WindowFrame)
-                    list.Add(new gl { a = ds.Caption, b = text, c = (windowFrame as WindowFrame).FrameView });
+                    list.Add(new TabEntry { a = ds.Caption, b = text, c = (windowFrame as WindowFrame).FrameView });
             }
         }
 
@@ -93,9 +93,9 @@ internal sealed partial class TabRenamer
     /// <summary>
     /// Requires at least three field names and sorts by the first, then the second, then the third.
     /// </summary>
-    List<gl> SortList(IQueryable<gl> q, IList<string> fieldOrderList)
+    List<TabEntry> SortList(IQueryable<TabEntry> q, IList<string> fieldOrderList)
     {
-        Expression<Func<gl, string>> keySelector = GetKeySelector(fieldOrderList[0]);
+        Expression<Func<TabEntry, string>> keySelector = GetKeySelector(fieldOrderList[0]);
         var orderedQuery = q.OrderBy(keySelector);
         var thenKeySelector1 = GetKeySelector(fieldOrderList[1]);
         var orderedQuery2 = orderedQuery.ThenBy(thenKeySelector1);
@@ -106,38 +106,38 @@ internal sealed partial class TabRenamer
         return sortedList;
     }
 
-    Expression<Func<gl, string>> GetKeySelector(string p)
+    Expression<Func<TabEntry, string>> GetKeySelector(string p)
     {
-        var t = Expression.Parameter(typeof(gl), "v");
+        var t = Expression.Parameter(typeof(TabEntry), "v");
 
         switch (p)
         {
             // "Active" sorts by database name. A null connection gives an empty string, so windows
             // without a connection sort first instead of throwing.
             case "Active":
-                return Expression.Lambda<Func<gl, string>>(
+                return Expression.Lambda<Func<TabEntry, string>>(
                     Expression
                     .Condition(
-                        Expression.Equal(Expression.Field(t, typeof(gl).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
+                        Expression.Equal(Expression.Field(t, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
                         , Expression.Constant("", typeof(string))
-                        , Expression.Call(null, typeof(UIConnectionInfoUtil).GetMethod("GetDatabaseName", new[] { typeof(UIConnectionInfo) }), Expression.Field(t, typeof(gl).GetField("b"))
+                        , Expression.Call(null, typeof(UIConnectionInfoUtil).GetMethod("GetDatabaseName", new[] { typeof(UIConnectionInfo) }), Expression.Field(t, typeof(TabEntry).GetField("b"))
                         )
                     )
                     , t
                 );
             case "Title":
                 {
-                    return Expression.Lambda<Func<gl, string>>(Expression.Field(t, typeof(gl).GetField("a")), t);
+                    return Expression.Lambda<Func<TabEntry, string>>(Expression.Field(t, typeof(TabEntry).GetField("a")), t);
                 }
             // Any name other than "Active" or "Title" falls through to sorting by server name,
             // with an empty string when the connection is null.
             default:
-                return Expression.Lambda<Func<gl, string>>(
+                return Expression.Lambda<Func<TabEntry, string>>(
                 Expression
                 .Condition(
-                        Expression.Equal(Expression.Field(t, typeof(gl).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
+                        Expression.Equal(Expression.Field(t, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
                         , Expression.Constant("", typeof(string))
-                        , Expression.Property(Expression.Field(t, typeof(gl).GetField("b")), typeof(UIConnectionInfo).GetProperty("ServerName"))
+                        , Expression.Property(Expression.Field(t, typeof(TabEntry).GetField("b")), typeof(UIConnectionInfo).GetProperty("ServerName"))
                 )
                 , t
             );

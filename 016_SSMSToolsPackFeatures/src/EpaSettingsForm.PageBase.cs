@@ -22,9 +22,9 @@ internal sealed partial class EpaSettingsForm
 namespace SSMSToolsPackGeneral
 {
     /// <summary>016's option-page base (declared nowhere): the option-page base under the names its plan analyzer page uses.</summary>
-    internal class h : SettingsDialogBase
+    internal class SettingsPageBase : SettingsDialogBase
     {
-        public h(CommandBinder.ClickHandler runHandler)
+        public SettingsPageBase(CommandBinder.ClickHandler runHandler)
             : base(runHandler)
         {
         }

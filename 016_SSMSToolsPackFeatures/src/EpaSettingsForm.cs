@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// Options page for execution plan analysis. It loads the values from the shared EPACustomSettings
 /// instance and writes them back when the page is saved.
 /// </summary>
-internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
+internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPageBase
 {
 	private IContainer components;
 
@@ -122,7 +122,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.h
 			// When analysis is switched off, aky runs before Enabled is stored as false.
 			if (!this.enabledCheckBox.Checked)
 			{
-				SSMSToolsPackGeneral.h.aky();
+				SSMSToolsPackGeneral.SettingsPageBase.aky();
 			}
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().Enabled = this.enabledCheckBox.Checked;
 			// Convert.ToInt32 on a decimal rounds to the nearest even number, so 2.5 becomes 2.

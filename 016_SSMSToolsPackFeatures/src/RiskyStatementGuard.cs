@@ -8,14 +8,14 @@ using SSMSToolsPackFeatures.EdPlus;
 /// <summary>
 /// The check before a query runs, declared nowhere in the first commit: the EdPlus feature (013
 /// EdPlusWorkspaceManager.InterceptCommand, 014's copy calls it AutoRenameChecker.Check) cancels the
-/// run when <c>a()</c> says so. That feature is not built (it needs the shell's WPF tab types), so the
+/// run when <c>go.a()</c> (this class) says so. That feature is not built (it needs the shell's WPF tab types), so the
 /// connector creates the guard, which binds the same handler to Query.Execute.
 /// </summary>
-internal sealed class go
+internal sealed class RiskyStatementGuard
 {
     private readonly AddInConnector connector;
 
-    public go(AddInConnector connector)
+    public RiskyStatementGuard(AddInConnector connector)
     {
         this.connector = connector;
         connector.Broker.BindCommand("Query.Execute", this.InterceptCommand, null);

@@ -78,12 +78,12 @@ namespace SSMSToolsPack
 			this.handlers.Add(new ApplicationSettingsHost(this));
 			// the selected text searched in the selected node's data, from the Object Explorer's node menu
 			this.handlers.Add(new SchemaExporter(this));
-			// show the definition of the object under the caret in a new query window (013's gm), on the Tools menu before the statement runner, as the EdPlus feature adds them
-			new gm(this);
+			// show the definition of the object under the caret in a new query window (013), on the Tools menu before the statement runner, as the EdPlus feature adds them
+			new ObjectDefinitionCommands(this);
 			// run the statement at the caret (016 StatementRunner), on the Tools menu
 			new StatementRunner(this);
 			// risky statements listed for confirmation before Query.Execute runs them (016 DangerousStatementVisitor, SelectionForm)
-			new go(this);
+			new RiskyStatementGuard(this);
 			// window colouring (013): query windows get a strip in the colour of the rule their connection matches
 			this.handlers.Add(new WindowColorizer(this));
 			// tab tools (013): sort and rename the query tabs, pick a window
