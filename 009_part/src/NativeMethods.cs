@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// The window messages that GarveBexUtil sends (b) and posts (a).
 /// </summary>
-internal static class NativeMethods
+internal static partial class NativeMethods
 {
 	[DllImport("user32.dll", EntryPoint = "PostMessage")]
 	internal static extern bool a(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);

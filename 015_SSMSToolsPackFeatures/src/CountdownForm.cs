@@ -122,8 +122,8 @@ public class CountdownForm : Form
 		{
 			// Mouse capture is released before the window message is sent, so the press on any
 			// child control is handed to the form itself.
-			global::Dyad.ReleaseCapture();
-			global::Dyad.SendMessage(Handle, ResourceTables.GetInt(144), ResourceTables.GetInt(4), ResourceTables.GetInt(0));
+			global::NativeMethods.ReleaseCapture();
+			global::NativeMethods.SendMessage(Handle, ResourceTables.GetInt(144), ResourceTables.GetInt(4), ResourceTables.GetInt(0));
 		}
 	}
 

@@ -22,10 +22,10 @@ public class DraggableMessageForm : Form
         {
             // Capture must be released first or the label keeps the mouse and the move never
             // starts.
-            Dyad.ReleaseCapture();
+            NativeMethods.ReleaseCapture();
             // Posting a caption hit to the form makes Windows move the borderless window as if its
             // title bar were dragged.
-            Dyad.SendMessage(Handle,
+            NativeMethods.SendMessage(Handle,
                              WM_NCLBUTTONDOWN,
                              HTCAPTION,
                              0);

@@ -2,9 +2,10 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// The window functions the features' borderless forms call to be dragged by any of their panels.
+/// The window functions the features' borderless forms call to be dragged by any of their panels
+/// (015 calls the class Dyad; 012's LinkNoticeControl calls these two of NativeMethods).
 /// </summary>
-internal static partial class Dyad
+internal static partial class NativeMethods
 {
     [DllImport("user32.dll")]
     public static extern bool ReleaseCapture();

@@ -70,8 +70,8 @@ public class WhatsNewForm : Form
         // handler.
         if (e.Button == MouseButtons.Left)
         {
-            Tandem.e();
-            Tandem.c(Handle, 161, 2, 0);
+            NativeMethods.e();
+            NativeMethods.c(Handle, 161, 2, 0);
         }
     }
 
