@@ -232,9 +232,9 @@ public class CrashReportForm : Form
         {
             // The element name is column 1 with the marker text removed. The value is column 2
             // only when column 0 equals My_Ready, and otherwise the element is empty.
-            exrows = row.Cells[1].Value.ToString().Replace(gxvmelding.My_Cel_Acht.ToString(), "");
+            exrows = row.Cells[1].Value.ToString().Replace(CrashReportMarker.My_Cel_Acht.ToString(), "");
             exsum = "";
-            if (row.Cells[0].Value.ToString() == gxvmelding.My_Ready.ToString())
+            if (row.Cells[0].Value.ToString() == CrashReportMarker.My_Ready.ToString())
                 exsum = row.Cells[2].Value.ToString();
             writer.WriteElementString(exrows, exsum);
         }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Marker texts of the crash report grid, used by their names.
 /// </summary>
-public enum gxvmelding
+public enum CrashReportMarker
 {
     My_Ready,
     My_Cel_Acht

@@ -28,13 +28,13 @@ public enum FilterKind
 }
 
 /// <summary>A histogram's series: its filter group and its colour, which also tells the kind of its values (IntConstants.fl).</summary>
-public sealed class Pair2
+public sealed class HistogramSeries
 {
     public readonly FilterKind Kind;
 
     public readonly int c;
 
-    public Pair2(FilterKind kind, int color)
+    public HistogramSeries(FilterKind kind, int color)
     {
         this.Kind = kind;
         this.c = color;
@@ -151,19 +151,19 @@ public partial class ColumnFilterPanel : IGridAdapter
         return cells.Where(cell => !string.IsNullOrEmpty(cell) && cell != "NULL").ToList();
     }
 
-    private static Pair2 SeriesOf(List<string> values)
+    private static HistogramSeries SeriesOf(List<string> values)
     {
         double number;
         DateTime date;
         if (values.Count > 0 && values.All(value => double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number)))
         {
-            return new Pair2(FilterKind.Blue, IntConstants.fl(431));
+            return new HistogramSeries(FilterKind.Blue, IntConstants.fl(431));
         }
         if (values.Count > 0 && values.All(value => DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)))
         {
-            return new Pair2(FilterKind.Green, IntConstants.fl(433));
+            return new HistogramSeries(FilterKind.Green, IntConstants.fl(433));
         }
-        return new Pair2(FilterKind.Red, IntConstants.fl(432));
+        return new HistogramSeries(FilterKind.Red, IntConstants.fl(432));
     }
 
     /// <summary>The operations window: the grid that got the focus, bound as the statistics window binds it.</summary>

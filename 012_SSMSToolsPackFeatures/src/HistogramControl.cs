@@ -15,7 +15,7 @@ public class HistogramControl : UserControl
     private long dataMin;
     private string dataToolTipText = "";
     private bool mIsExpanded;
-    private Pair2 mGraphType;
+    private HistogramSeries mGraphType;
     private int mSelectedIndex;
     private System.ComponentModel.IContainer components;
     private Label averageLabel;
@@ -72,7 +72,7 @@ public class HistogramControl : UserControl
         private set { mIsExpanded = value; }
     }
 
-    public Pair2 Series
+    public HistogramSeries Series
     {
         get { return mGraphType; }
         private set { mGraphType = value; }
@@ -84,7 +84,7 @@ public class HistogramControl : UserControl
         private set { mSelectedIndex = value; }
     }
 
-    public void ShowSeries(string name, string value, int index, Pair2 series)
+    public void ShowSeries(string name, string value, int index, HistogramSeries series)
     {
         this.SelectedIndex = index;
         this.Series = series;

@@ -53,22 +53,22 @@ public partial class ExcelExporter
 		if (followWithTable)
 		{
 			table = CreateTable(storageView);
-			var all = new List<Linked>();
+			var all = new List<GridCell>();
 			for (long row = 0; row < grid.GridStorage.NumRows(); row++)
 				for (int col = 1; col <= storageView.NumColumns(); col++)
-					all.Add(new Linked(row, col));
+					all.Add(new GridCell(row, col));
 			return SelectGridCells(storageView, all);
 		}
 
 		var cells = grid.SelectedCells.Cast<BlockOfCells>()
 			.SelectMany(block => Enumerable.Range(0, (int)block.Height)
-				.SelectMany(y => Enumerable.Range(block.X, block.Width).Select(x => new Linked(block.Y + y, x))))
+				.SelectMany(y => Enumerable.Range(block.X, block.Width).Select(x => new GridCell(block.Y + y, x))))
 			.ToList();
 		table = CreateSelectionTable(storageView, cells);
 		return SelectGridCells(storageView, cells);
 	}
 
-	private IEnumerable<ExportRow> SelectGridCells(StorageViewBase storageView, List<Linked> cells)
+	private IEnumerable<ExportRow> SelectGridCells(StorageViewBase storageView, List<GridCell> cells)
 	{
 		var columns = cells.Select(item => item.Second - 1).Distinct().OrderBy(item => item).ToList();
 

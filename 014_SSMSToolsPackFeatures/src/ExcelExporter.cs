@@ -416,7 +416,7 @@ public partial class ExcelExporter
 	/// <param name="storageView">The storage view.</param>
 	/// <param name="cells">The cells.</param>
 	/// <returns></returns>
-	private ExportRow CreateSelectionTable(StorageViewBase storageView, IEnumerable<Linked> cells)
+	private ExportRow CreateSelectionTable(StorageViewBase storageView, IEnumerable<GridCell> cells)
 	{
 		IColumnInfo
 			columnInfo = null;
