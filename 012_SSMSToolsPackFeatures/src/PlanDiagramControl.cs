@@ -134,7 +134,7 @@ internal sealed partial class PlanDiagramControl : UserControl
         // Count() and again in the loop below.
         var dependenciesWithTotals = this._items
             .Where(i => dependencies.ContainsKey(i.e()))
-            .Select(i => new FilterKind<ItemCard, IList<ProductItem>>(i, dependencies[i.e()]))
+            .Select(i => new ValuePair<ItemCard, IList<ProductItem>>(i, dependencies[i.e()]))
             .OrderByDescending(o => o.b().Max(d => d.GetPrice()));
         var count = dependenciesWithTotals.Count();
         this._items.ForEach(i => i.Visible = false);

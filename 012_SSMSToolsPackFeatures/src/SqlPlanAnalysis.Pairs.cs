@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 
-/// <summary>Two values paired: a record with one of its metadata entries, as the plan-wide rules pair them (not in the
-/// first commit); also the base of the other pairs that no part declares (FilterKind, Pair2).</summary>
-internal class PackageBase<TFirst, TSecond>
+/// <summary>Two values paired: a record with one of its metadata entries, as the plan-wide rules pair them, and a card
+/// with its findings (PlanDiagramControl); not in the first commit, whose callers name it PackageBase and FilterKind.
+/// Also the base of Pair2, which no part declares.</summary>
+internal class ValuePair<TFirst, TSecond>
 {
     private readonly TFirst first;
     private readonly TSecond second;
 
-    public PackageBase(TFirst first, TSecond second)
+    public ValuePair(TFirst first, TSecond second)
     {
         this.first = first;
         this.second = second;
@@ -34,7 +35,7 @@ internal sealed partial class SequenceGapRule
         /// other copies of this rule (015 SkewedRowRule) title their finding "Bookmarked are Composite
         /// Operator problems", the operators between bookmark lookups.
         /// </summary>
-        internal bool a(PackageBase<RecordState, KeyValuePair<string, string>> item)
+        internal bool a(ValuePair<RecordState, KeyValuePair<string, string>> item)
         {
             return item.b().Key == "PhysicalOp" && item.b().Value.EndsWith("Lookup");
         }

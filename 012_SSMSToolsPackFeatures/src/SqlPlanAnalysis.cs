@@ -81,7 +81,7 @@ internal sealed partial class SequenceGapRule : Filter
 
         ss.IsActive = false;
         ss.Candidates = records
-            .SelectMany(record => record.GetMetadata(), (record, valuePair) => new PackageBase<RecordState, KeyValuePair<string, string>>(record, valuePair))
+            .SelectMany(record => record.GetMetadata(), (record, valuePair) => new ValuePair<RecordState, KeyValuePair<string, string>>(record, valuePair))
             .Where(ss.a)
             .Select(item => item.a());
 

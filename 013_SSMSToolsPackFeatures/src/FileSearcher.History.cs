@@ -49,7 +49,7 @@ internal sealed partial class FileSearcher
 }
 
 /// <summary>Two values joined (013's file searcher pairs a file with its short name).</summary>
-internal sealed class Pair2<T1, T2> : PackageBase<T1, T2>
+internal sealed class Pair2<T1, T2> : ValuePair<T1, T2>
 {
     public Pair2(T1 first, T2 second) : base(first, second) { }
 
