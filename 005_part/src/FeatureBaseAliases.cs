@@ -24,7 +24,6 @@ global using frmSelectShortcut = HotkeyForm;
 global using ColorSettingsDialog = WindowColoringForm;
 // the options dialog: 015 ToolSettings opens 016 OptionsForm with itself
 global using SettingsController = ToolSettings;
-global using LogInvocationAttribute = PostSharp.Patterns.Diagnostics.LogAttribute;
 // Excel export (part 015's ExcelExportPage): the info button's dialog is 016's SettingsForm, as
 // 012's ExcelExportForm opens it from the same button
 global using InfoDialog = SettingsForm;

@@ -6,19 +6,20 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using PostSharp.Patterns.Diagnostics;
 using SSMSToolsPackFeatures.General;
 
 [ComVisible(false)]
 public partial class ToolSettings : SettingsSerializer
 {
-    [LogInvocation]
+    [Log]
     static ToolSettings()
     {
         GeneralSettings.Current.Context["SolutionFile"] =
             "SolutionFile";
     }
 
-    [LogInvocation]
+    [Log]
     private string RemoveMasterKeyEncryption(string solutionContents)
     {
         var keyEncryptionStart = solutionContents.IndexOf("!!QlpoOTFBWSZTWdlctCIAAKpfgABAQGAAMgAGD1QAAAQAAQEH3nDYEMEcCAAjKANEVK00AUwBQ0aJJlTRp4JJlRT8o9A9IAA8poNZRKewKIkjg9v9vez3LgBQ2++s3jhORVRClLZclgyKIVCZ4Xc1nLQikPQ/e2QEMIURMTKyFe9u+7uFvu7cABG7VGQCsYr27uJMXdjeO+6TNxhOBetiFauProMiBqzM7nszg9uJIEp5g8KbGthw");
@@ -32,25 +33,25 @@ public partial class ToolSettings : SettingsSerializer
         return solutionContents.Remove(keyEncryptionStart, 399);
     }
 
-    [LogInvocation]
+    [Log]
     public override ApplicationSettingsBase Settings
     {
         get { return GeneralSettings.Current; }
     }
     
-    [LogInvocation]
+    [Log]
     private void CheckForUpdates_DoWork(object sender, DoWorkEventArgs e)
     {
 		CheckForUpdates(true);
     }
     
-    [LogInvocation]
+    [Log]
     private bool CheckForUpdates()
     {
 	    return CheckForUpdates(false);
     }
     
-    [LogInvocation]
+    [Log]
     private bool CheckForUpdates(bool closeOnError)
     {
         string version;
@@ -102,32 +103,32 @@ public partial class ToolSettings : SettingsSerializer
         return false;
     }
 
-    [LogInvocation]
+    [Log]
     public static bool MenuOnTop
     {
         get { return GeneralSettings.Current.IsMenuOnTop; }
     }
     
-    [LogInvocation]
+    [Log]
     public static bool ToolbarVisible
     {
         get { return GeneralSettings.Current.ToolbarVisible; }
     }
 
-    [LogInvocation]
+    [Log]
     public static bool LoggingEnabled
     {
         get { return GeneralSettings.Current.LoggingEnabled; }
     }
 
     // The user's email from the settings
-    [LogInvocation]
+    [Log]
     public static string UserEmail
     {
         get { return GeneralSettings.Current.UserEmail; }
     }
 
-    [LogInvocation]
+    [Log]
     public static string LogDirectory
     {
         get
@@ -148,7 +149,7 @@ public partial class ToolSettings : SettingsSerializer
         }
     }
 
-    [LogInvocation]
+    [Log]
     private bool ShowSettingsDialog()
 	{
 	    using (var frmSettings = new OptionsForm(this))
@@ -158,7 +159,7 @@ public partial class ToolSettings : SettingsSerializer
 		return true;
 	}
 
-    [LogInvocation]
+    [Log]
     private bool ShowAboutDialog()
     {
         using (var frmAbout = new AboutForm())
@@ -168,7 +169,7 @@ public partial class ToolSettings : SettingsSerializer
         return true;
     }
 
-    [LogInvocation]
+    [Log]
     public bool ExportToFile()
 	{
 	    var filePath = "";
@@ -196,7 +197,7 @@ public partial class ToolSettings : SettingsSerializer
 		return true;
 	}
 	
-    [LogInvocation]
+    [Log]
     private void ConfigurationWriteConfig(string strFile)
     {
         // Encoding.Unicode writes UTF-16 with a byte order mark, and the import on this class
@@ -218,7 +219,7 @@ public partial class ToolSettings : SettingsSerializer
         }
     }
 
-    [LogInvocation]
+    [Log]
     public bool ImportFromFile()
     {
         var filePath = "";
@@ -270,7 +271,7 @@ public partial class ToolSettings : SettingsSerializer
 		return true;
     }
 
-    [LogInvocation]
+    [Log]
     public string GetLatestVersion()
     {
         return VersionCheck(false);
