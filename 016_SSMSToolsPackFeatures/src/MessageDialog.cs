@@ -29,8 +29,8 @@ public class MessageDialog : Form
 	{
 		if (e.Button == MouseButtons.Left)
 		{
-			NativeMethods.e();
-			NativeMethods.c(base.Handle, 161, 2, 0);
+			NativeMethods.ReleaseCapture();
+			NativeMethods.SendMessage(base.Handle, 161, 2, 0);
 		}
 	}
 

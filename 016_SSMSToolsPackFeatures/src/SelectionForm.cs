@@ -65,8 +65,8 @@ internal sealed class SelectionForm : Form
         // Only a left-button press on the title starts the drag.
         if (e.Button == MouseButtons.Left)
         {
-            NativeMethods.e();
-            NativeMethods.c(this.Handle, 0xA1, 2, 0);
+            NativeMethods.ReleaseCapture();
+            NativeMethods.SendMessage(this.Handle, 0xA1, 2, 0);
         }
     }
 

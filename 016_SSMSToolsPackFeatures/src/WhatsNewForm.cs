@@ -70,8 +70,8 @@ public class WhatsNewForm : Form
         // handler.
         if (e.Button == MouseButtons.Left)
         {
-            NativeMethods.e();
-            NativeMethods.c(Handle, 161, 2, 0);
+            NativeMethods.ReleaseCapture();
+            NativeMethods.SendMessage(Handle, 161, 2, 0);
         }
     }
 
