@@ -53,24 +53,9 @@ using Microsoft.VisualStudio.CommandBars;
 
 public partial class AddInConnector
 {
-    public DTE2 n
-    {
-        get { return this.Dte; }
-    }
-
     public CommandBarSet w
     {
         get { return this.Controller; }
-    }
-
-    public CommandEventBinder x
-    {
-        get { return this.Broker; }
-    }
-
-    public ServerCatalog y
-    {
-        get { return this.Dispatcher; }
     }
 }
 
@@ -274,14 +259,6 @@ public static partial class ServiceLocator
 }
 
 // part 012
-public partial class AddInConnector
-{
-    public ScriptWindowManager v
-    {
-        get { return this.Mapper; }
-    }
-}
-
 public partial class CommandBarSet
 {
     public CommandBar h
@@ -342,14 +319,6 @@ public abstract partial class SettingsSerializer
     public void RaiseReloadConfigurationEvent()
     {
         this.OnLoaded();
-    }
-}
-
-public partial class AddInConnector
-{
-    public TabControlLocator z
-    {
-        get { return this.Watcher; }
     }
 }
 
@@ -935,14 +904,6 @@ public partial class SettingsDialogBase
 }
 
 // job custom folders: 013's CustomFoldersTree reaches the Object Explorer bridge and its tree
-public partial class AddInConnector
-{
-    public ObjectExplorerBridge t
-    {
-        get { return this.Hub; }
-    }
-}
-
 public partial class ObjectExplorerBridge
 {
     public System.Windows.Forms.TreeView n
@@ -959,19 +920,6 @@ public static partial class ServiceLocator
 }
 
 // job grid statistics: 015's GridWindowController reaches the connector's helpers by these names
-
-public partial class AddInConnector
-{
-    public TabControlLocator ad
-    {
-        get { return this.Watcher; }
-    }
-
-    public DTE2 q
-    {
-        get { return this.Dte; }
-    }
-}
 
 public partial class TabControlLocator
 {
@@ -1167,11 +1115,6 @@ public partial class AddInConnector
     public ScriptWindowManager ActiveDocumentProvider
     {
         get { return this.Mapper; }
-    }
-
-    public ServerCatalog ac
-    {
-        get { return this.Dispatcher; }
     }
 }
 

@@ -46,13 +46,13 @@ public partial class FavoritesOptionsPage : PackageBase
 
     private void AddMenuCommands()
     {
-        CommandControl addButton = this.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34237), StringTable.fh(34263), StringTable.fh(34291), 0, "");
+        CommandControl addButton = this.b.Controller.k.e(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34237), StringTable.fh(34263), StringTable.fh(34291), 0, "");
         addButton.a(new CommandControl.ClickHandler(this.AddCurrentConnection));
         // Count + 1 places the button after the existing controls.
-        addButton.d(b.w.i, b.w.i.Controls.Count + 1, true);
-        CommandControl showButton = this.b.w.k.d(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34081), StringTable.fh(34101), StringTable.fh(34120), 0, "", vsCommandStyle.vsCommandStyleText);
+        addButton.d(b.Controller.i, b.Controller.i.Controls.Count + 1, true);
+        CommandControl showButton = this.b.Controller.k.d(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34081), StringTable.fh(34101), StringTable.fh(34120), 0, "", vsCommandStyle.vsCommandStyleText);
         showButton.a(new CommandControl.ClickHandler(ShowToolWindow));
-        showButton.d(b.w.h, b.w.h.Controls.Count + 1, true);
+        showButton.d(b.Controller.h, b.Controller.h.Controls.Count + 1, true);
     }
 
     internal static void SerializeConnections(IList<FavoriteConnection> connections)
@@ -83,7 +83,7 @@ public partial class FavoritesOptionsPage : PackageBase
     internal bool AddCurrentConnection()
     {
         bool result;
-        UIConnectionInfo ci = this.b.v.f;
+        UIConnectionInfo ci = this.b.Mapper.f;
         // With no current connection nothing is added and the click reports false.
         if (ci == null)
         {

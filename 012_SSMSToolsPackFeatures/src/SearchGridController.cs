@@ -26,18 +26,18 @@ public partial class SearchGridController : PackageBase
 	}
 	private void RegisterCommand()
 	{
-		CommandControl searchCommand = base.b.w.k.d(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
+		CommandControl searchCommand = base.b.Controller.k.d(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
-			string.Concat(base.b.x.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
+			string.Concat(base.b.Broker.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.a(new CommandControl.ClickHandler(this.ShowSearchForm));
-		this.searchButton = (CommandBarButton)searchCommand.c(base.b.w.k.g);
+		this.searchButton = (CommandBarButton)searchCommand.c(base.b.Controller.k.g);
 	}
 	private bool ShowSearchForm()
 	{
 		bool flag;
-		if (base.b.n.ActiveDocument == null)
+		if (base.b.Dte.ActiveDocument == null)
 		{
 			flag = false;
 		}
@@ -60,13 +60,13 @@ public partial class SearchGridController : PackageBase
 		// behind.
 		this.searchResults = null;
 		this.currentResultIndex = 0;
-		base.b.z.a();
-		if (base.b.z.c == null || base.b.z.c.f == null)
+		base.b.Watcher.a();
+		if (base.b.Watcher.c == null || base.b.Watcher.c.f == null)
 		{
 			return;
 		}
 		// Each grid is checked separately; Any stops at the first grid over the threshold.
-		IList<GridControl> grids = base.b.z.c.f.c;
+		IList<GridControl> grids = base.b.Watcher.c.f.c;
 		filter.checkCount = 0;
 		// The search runs only if no grid is over the threshold, or if the user answers Yes.
 		if (grids.Any(new Func<GridControl, bool>(filter.ExceedsCellThreshold)) && MessageBox.Show(
@@ -88,7 +88,7 @@ public partial class SearchGridController : PackageBase
 		// start until this one finishes.
 		searchForm.SetConfirmEnabled(false);
 		searchForm.FormClosed += new FormClosedEventHandler(this.OnSearchFormClosed);
-		this.searchResults = base.b.z.c.f.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
+		this.searchResults = base.b.Watcher.c.f.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
 		searchForm.SetTotalPages(this.searchResults.Count);
 		// With matches, the form shows position 1 of Count; with none, it shows 0 of 0.
 		if (this.searchResults.Count != 0)
@@ -112,9 +112,9 @@ public partial class SearchGridController : PackageBase
 		// Any exception from clearing is ignored, so closing the window never fails.
 		try
 		{
-			if (base.b.z.c != null && base.b.z.c.f != null)
+			if (base.b.Watcher.c != null && base.b.Watcher.c.f != null)
 			{
-				base.b.z.c.f.b();
+				base.b.Watcher.c.f.b();
 			}
 		}
 		catch

@@ -42,11 +42,11 @@ public partial class SqlFormatPackage : PackageBase
         if ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled) || 
                     ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects) && 
                         (!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords)) || 
-                    (base.b.n.ActiveDocument == null))
+                    (base.b.Dte.ActiveDocument == null))
         {
             return false;
         }
-        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.f(base.b.n.ActiveWindow);
+        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.f(base.b.Dte.ActiveWindow);
         if ((activeWindowTextDocument == null))
         {
             return false;
@@ -85,11 +85,11 @@ public partial class SqlFormatPackage : PackageBase
         CurrentText = this.FormatText(CurrentText);
         // Any undo context that is already open is closed first, so the replacement gets its own
         // context. It is closed again afterwards, which leaves the reformat as a single undo step.
-        if (base.b.n.UndoContext.IsOpen)
+        if (base.b.Dte.UndoContext.IsOpen)
         {
-            base.b.n.UndoContext.Close();
+            base.b.Dte.UndoContext.Close();
         }
-        base.b.n.UndoContext.Open("View text as text window", false);
+        base.b.Dte.UndoContext.Open("View text as text window", false);
         P1.ReplaceText(P2, CurrentText, 23);
         if (SelectionEmpty)
         {
@@ -104,9 +104,9 @@ public partial class SqlFormatPackage : PackageBase
                 activeWindowTextDocument.Selection.MoveToAbsoluteOffset(Active, false);
             }
         }
-        if (base.b.n.UndoContext.IsOpen)
+        if (base.b.Dte.UndoContext.IsOpen)
         {
-            base.b.n.UndoContext.Close();
+            base.b.Dte.UndoContext.Close();
         }
         return true;
     }
@@ -194,10 +194,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatMenuCommand()
     {
-        if ((base.b.w.g != null))
+        if ((base.b.Controller.g != null))
         {
-            CommandBar commandBar = base.b.w.k.m(base.b.w.g, "List").CommandBar;
-            CommandControl control = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
+            CommandBar commandBar = base.b.Controller.k.m(base.b.Controller.g, "List").CommandBar;
+            CommandControl control = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
             control.c(commandBar);
             control.a(new CommandControl.ClickHandler(this.ShowOptions));
         }
@@ -206,10 +206,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.b.w.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.x.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.b.Controller.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.a(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
-        control.d(base.b.w.i, (base.b.w.i.Controls.Count + 1), true);
+        control.d(base.b.Controller.i, (base.b.Controller.i.Controls.Count + 1), true);
     }
     
     [Log]
@@ -267,11 +267,11 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void FormatPrecedingKeyword(string keyword, EnvDTE.TextSelection selection, bool flag)
     {
-        if ((base.b.n.ActiveWindow.Document == null))
+        if ((base.b.Dte.ActiveWindow.Document == null))
         {
             return;
         }
-        EnvDTE.TextDocument document = ServiceLocator.f(base.b.n.ActiveWindow);
+        EnvDTE.TextDocument document = ServiceLocator.f(base.b.Dte.ActiveWindow);
         if (((document == null) || (document.Language.ToUpper() != "SQLSERVER")))
         {
             return;
@@ -314,7 +314,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private bool UpdateConnection(ExportProgress progress)
     {
-        base.b.y.c(this.connectionInfo, progress);
+        base.b.Dispatcher.c(this.connectionInfo, progress);
         this.isConnected = false;
         return true;
     }

@@ -15,7 +15,7 @@ public partial class SqlHistoryFeature
         this.CreateHistoryMenu();
         this.AddToolbarCommand();
         this.historyPane = new VisibilityHistoryPane(owner);
-        owner.x.BindCommand("Query.Execute", this.OnBeforeExecute, null);
+        owner.Broker.BindCommand("Query.Execute", this.OnBeforeExecute, null);
     }
 
     /// <summary>The background work of OnBackgroundWork; its body is in no part, and nothing starts that work.</summary>

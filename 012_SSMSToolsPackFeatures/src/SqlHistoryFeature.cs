@@ -149,30 +149,30 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // With no target menu host, none of the history commands are created and the method
             // returns without error.
-            if (base.b.w.g != null)
+            if (base.b.Controller.g != null)
             {
-                CommandBar menu = base.b.w.k.m(base.b.w.g, StringTable.fh(30307)).CommandBar;
+                CommandBar menu = base.b.Controller.k.m(base.b.Controller.g, StringTable.fh(30307)).CommandBar;
 
                 // Each command is built, attached to the history menu and only then given its
                 // click handler; the shortcut text is the settings value joined to a shared
                 // prefix.
-                CommandControl optionsCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
+                CommandControl optionsCommand = base.b.Controller.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
                 optionsCommand.c(menu);
                 optionsCommand.a(new CommandControl.ClickHandler(this.ShowOptions));
 
-                CommandControl historyCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
+                CommandControl historyCommand = base.b.Controller.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
                 historyCommand.c(menu);
                 historyCommand.a(new CommandControl.ClickHandler(this.OpenHistory));
 
-                CommandControl currentWindowCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
+                CommandControl currentWindowCommand = base.b.Controller.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
                 currentWindowCommand.c(menu);
                 currentWindowCommand.a(new CommandControl.ClickHandler(this.ShowCurrentWindowHistory));
 
-                CommandControl tabSessionsCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
+                CommandControl tabSessionsCommand = base.b.Controller.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
                 tabSessionsCommand.c(menu);
                 tabSessionsCommand.a(new CommandControl.ClickHandler(this.OpenTabSessions));
 
-                CommandControl sessionCommand = base.b.w.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
+                CommandControl sessionCommand = base.b.Controller.k.e((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
                 sessionCommand.c(menu);
                 sessionCommand.a(new CommandControl.ClickHandler(this.RunSessionCommand));
             }
@@ -207,9 +207,9 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // The toolbar command clicks straight through to the session manager rather than to a
             // handler on this class.
-            CommandControl command = base.b.w.k.d((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
+            CommandControl command = base.b.Controller.k.d((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
             command.a(new CommandControl.ClickHandler(sessionManager.i));
-            command.d(base.b.w.h, IntConstants.fl(1), IntConstants.fl(1) != 0);
+            command.d(base.b.Controller.h, IntConstants.fl(1), IntConstants.fl(1) != 0);
         }
         catch (Exception ex)
         {
@@ -500,7 +500,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // Only windows of this one type are logged; any other active window leaves the method
             // at once.
-            if ((int)base.b.n.ActiveWindow.Type != IntConstants.fl(16))
+            if ((int)base.b.Dte.ActiveWindow.Type != IntConstants.fl(16))
             {
                 return;
             }
@@ -510,12 +510,12 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            TextDocument document = ServiceLocator.f(base.b.n.ActiveWindow);
+            TextDocument document = ServiceLocator.f(base.b.Dte.ActiveWindow);
             if (document == null)
             {
                 return;
             }
-            string caption = base.b.n.ActiveWindow.Caption;
+            string caption = base.b.Dte.ActiveWindow.Caption;
             EditPoint startPoint = null;
             EditPoint endPoint = null;
             applyExclusion = (byte)IntConstants.fl(0) != 0;
@@ -557,8 +557,8 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            UIConnectionInfo connection = base.b.v.f;
-            connectionGroup = base.b.v.g;
+            UIConnectionInfo connection = base.b.Mapper.f;
+            connectionGroup = base.b.Mapper.g;
             // The default text is used when no connection can be found, and also for a group of
             // one or fewer members.
             connectionText = StringTable.fh(29735);
@@ -594,7 +594,7 @@ public partial class SqlHistoryFeature : PackageBase
             entry.d = WindowsIdentity.GetCurrent().Name;
             // The machine name and the connection text are joined into one field.
             entry.e = string.Concat(Environment.MachineName, StringTable.fh(29796), connectionText);
-            entry.f = WindowColorResolver.GetControlColor(base.b.v.j);
+            entry.f = WindowColorResolver.GetControlColor(base.b.Mapper.j);
             // The per-window pane gets every entry, including ones the exclusion prefix keeps out
             // of the file and SQL logs below.
             historyPane.Attach(entry);

@@ -14,7 +14,7 @@ internal sealed partial class VisibilityHistoryPane
     /// </summary>
     public VisibilityHistoryPane(AddInConnector owner)
     {
-        this.window = (Window2)((Windows2)owner.n.Windows).CreateToolWindow2(owner.CurrentAddIn, typeof(FilterableGridControl).Assembly.Location, typeof(FilterableGridControl).FullName, FilterableGridControl.Caption, ToolWindowGuid, ref this._textView);
+        this.window = (Window2)((Windows2)owner.Dte.Windows).CreateToolWindow2(owner.CurrentAddIn, typeof(FilterableGridControl).Assembly.Location, typeof(FilterableGridControl).FullName, FilterableGridControl.Caption, ToolWindowGuid, ref this._textView);
         this.isFirstLoad = ActionLoggerSettings.GetDefault().ShowOnFirstSQLWindowActivation;
         this.window.Visible = ActionLoggerSettings.GetDefault().CurrentWindowHistoryStartUpVisibility;
     }

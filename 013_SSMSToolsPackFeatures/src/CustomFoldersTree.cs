@@ -35,11 +35,11 @@ public partial class CustomFoldersTree : SettingsSerializer
 
     private void AddMenuButton()
     {
-        if (base.b.w.g != null)
+        if (base.b.Controller.g != null)
         {
-            CommandBar local = base.b.w.k.m(base.b.w.g, "Item").CommandBar;
+            CommandBar local = base.b.Controller.k.m(base.b.Controller.g, "Item").CommandBar;
 
-            CommandBinder local2 = base.b.w.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            CommandBinder local2 = base.b.Controller.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 
@@ -104,7 +104,7 @@ public partial class CustomFoldersTree : SettingsSerializer
             .SelectMany(ids => ids)
             .Distinct()
             .ToList();
-        TreeView treeView = base.b.t.n;
+        TreeView treeView = base.b.Hub.n;
         f(list, treeView);
     }
 
@@ -128,7 +128,7 @@ public partial class CustomFoldersTree : SettingsSerializer
         }
         else
         {
-            TreeNode selectedNode = base.b.t.n.SelectedNode;
+            TreeNode selectedNode = base.b.Hub.n.SelectedNode;
             if (selectedNode != null)
             {
                 using (CustomFoldersForm local = new CustomFoldersForm(base.b, "Custom folder", selectedNode))

@@ -67,11 +67,11 @@ public partial class CustomScriptFeature
         INodeInformation node = this.SelectedNode;
         UIConnectionInfo connection = this.Host.Hub.ConstantTable(node).Copy();
         UIConnectionInfoUtil.SetDatabaseName(connection, new Urn(node.Context).GetNameForType("Database") ?? "");
-        EnvDTE.Window window = this.Host.v.CreateBlankScriptWindow(connection);
+        EnvDTE.Window window = this.Host.Mapper.CreateBlankScriptWindow(connection);
         ServiceLocator.GetWindowTextDocument(window).StartPoint.CreateEditPoint().Insert(entry.GetSql());
         if (entry.ShouldRunScript())
         {
-            this.Host.n.ExecuteCommand("Query.Execute", "");
+            this.Host.Dte.ExecuteCommand("Query.Execute", "");
         }
     }
 }

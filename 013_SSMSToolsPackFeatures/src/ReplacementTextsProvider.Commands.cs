@@ -65,7 +65,7 @@ public partial class ReplacementTextsProvider
     /// </summary>
     private bool ReplaceInActiveWindow()
     {
-        TextDocument document = ServiceLocator.GetWindowTextDocument(this.Host.n.ActiveWindow);
+        TextDocument document = ServiceLocator.GetWindowTextDocument(this.Host.Dte.ActiveWindow);
         if (document == null)
         {
             return false;

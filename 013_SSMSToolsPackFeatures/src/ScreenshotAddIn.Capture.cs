@@ -18,7 +18,7 @@ public partial class ScreenshotAddIn
     /// </summary>
     private Bitmap CaptureBitmap(bool full)
     {
-        Control control = Control.FromHandle(full ? base.Host.n.MainWindow.HWnd : base.Host.n.ActiveWindow.HWnd);
+        Control control = Control.FromHandle(full ? base.Host.Dte.MainWindow.HWnd : base.Host.Dte.ActiveWindow.HWnd);
         if (control == null)
         {
             return null;

@@ -16,10 +16,10 @@ public partial class ExcelExportPage
 
     private void AddExportCommands()
     {
-        if (base.b.w.g == null)
+        if (base.b.Controller.g == null)
             return;
 
-        this.commandBar = base.b.w.k.m(base.b.w.g, "Export to Excel").CommandBar;
+        this.commandBar = base.b.Controller.k.m(base.b.Controller.g, "Export to Excel").CommandBar;
         this.AddExportCommand("ExportAllCellsGridPerFile", "All cells, a file per grid", ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut, this._exportAllResultSetsWithHeaders);
         this.AddExportCommand("ExportAllCellsGridPerSheet", "All cells, a sheet per grid", ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut, this._exportAllResultSetsWithoutHeaders);
         this.AddExportCommand("ExportSelectedCellsGridPerFile", "Selected cells, a file per grid", ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut, this._exportSelectedResultSetsWithHeaders);
@@ -29,8 +29,8 @@ public partial class ExcelExportPage
     private void AddExportCommand(string name, string caption, string shortcut, CommandControl.ClickHandler handler)
     {
         // A command without a shortcut gets no key binding.
-        string binding = shortcut == "" ? "" : string.Concat(base.b.x.d, shortcut);
-        CommandControl control = base.b.w.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        string binding = shortcut == "" ? "" : string.Concat(base.b.Broker.d, shortcut);
+        CommandControl control = base.b.Controller.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.a(handler);
         control.c(this.commandBar);
     }

@@ -31,12 +31,12 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 // The finally block always calls e(true, false) again, even when writing the
                 // script throws.
-                PackageHost.ac.e(false, false);
+                PackageHost.Dispatcher.e(false, false);
                 base.a(worker.f.ToString());
             }
             finally
             {
-                PackageHost.ac.e(true, false);
+                PackageHost.Dispatcher.e(true, false);
             }
         }
         else if (savedIndex == 4)

@@ -9,28 +9,28 @@ public partial class ToolSettings
 {
     public ToolSettings(AddInConnector owner) : base(owner)
     {
-        if (base.b.w.g != null)
+        if (base.b.Controller.g != null)
         {
-            CommandControl settings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
-            settings.d(base.b.w.g, base.b.w.g.Controls.Count + 1, true);
+            CommandControl settings = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
+            settings.d(base.b.Controller.g, base.b.Controller.g.Controls.Count + 1, true);
             settings.a(new CommandControl.ClickHandler(this.ShowSettingsDialog));
-            CommandControl about = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
-            about.c(base.b.w.g);
+            CommandControl about = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
+            about.c(base.b.Controller.g);
             about.a(new CommandControl.ClickHandler(this.ShowAboutDialog));
-            CommandControl update = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
-            update.c(base.b.w.g);
+            CommandControl update = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
+            update.c(base.b.Controller.g);
             update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
             // the what's-new dialog (016), which no part opens
-            CommandControl whatsNew = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
-            whatsNew.c(base.b.w.g);
+            CommandControl whatsNew = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
+            whatsNew.c(base.b.Controller.g);
             whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
         // the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
         // that feature is not built) opens this feature's options dialog
-        if (base.b.w.CommandBars != null)
+        if (base.b.Controller.CommandBars != null)
         {
-            CommandControl toolsSettings = base.b.w.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
-            toolsSettings.c(base.b.w.ToolsMenu);
+            CommandControl toolsSettings = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
+            toolsSettings.c(base.b.Controller.ToolsMenu);
             toolsSettings.a(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
         }
         // the version check at the start, in the background, when the options ask for it
