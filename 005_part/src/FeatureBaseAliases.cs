@@ -66,11 +66,6 @@ public partial class CommandBarSet
         get { return this.MainBar; }
     }
 
-    public CommandBar i
-    {
-        get { return this.EditBar; }
-    }
-
     public IFeatureCommands k
     {
         get { return this.Builder; }
@@ -83,8 +78,6 @@ public partial class CommandBarSet
 /// </summary>
 public partial interface IFeatureCommands
 {
-    CommandBinder d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style);
-
     CommandBinder e(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind);
 
     CommandBarPopup m(CommandBar menuCommands, string caption);
@@ -92,11 +85,6 @@ public partial interface IFeatureCommands
 
 public sealed partial class CommandRegistry : IFeatureCommands
 {
-    CommandBinder IFeatureCommands.d(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind, vsCommandStyle style)
-    {
-        return this.CreateCommandWithStyle(type, name, caption, toolTip, bitmapId, defaultBind, style);
-    }
-
     CommandBinder IFeatureCommands.e(vsCommandControlType type, string name, string caption, string toolTip, int bitmapId, string defaultBind)
     {
         return this.CreateCommand(type, name, caption, toolTip, bitmapId, defaultBind);
@@ -259,14 +247,6 @@ public static partial class ServiceLocator
 }
 
 // part 012
-public partial class CommandBarSet
-{
-    public CommandBar h
-    {
-        get { return this.ToolBar; }
-    }
-}
-
 public static partial class ServiceLocator
 {
     /// <summary>

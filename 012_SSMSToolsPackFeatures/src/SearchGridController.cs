@@ -26,7 +26,7 @@ public partial class SearchGridController : PackageBase
 	}
 	private void RegisterCommand()
 	{
-		CommandControl searchCommand = base.b.Controller.k.d(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
+		CommandControl searchCommand = base.b.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
 			string.Concat(base.b.Broker.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),

@@ -194,10 +194,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatMenuCommand()
     {
-        if ((base.b.Controller.g != null))
+        if ((base.b.Controller.MainBar != null))
         {
-            CommandBar commandBar = base.b.Controller.k.m(base.b.Controller.g, "List").CommandBar;
-            CommandControl control = base.b.Controller.k.e(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
+            CommandBar commandBar = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "List").CommandBar;
+            CommandControl control = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
             control.c(commandBar);
             control.a(new CommandControl.ClickHandler(this.ShowOptions));
         }
@@ -206,10 +206,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.b.Controller.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.a(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
-        control.d(base.b.Controller.i, (base.b.Controller.i.Controls.Count + 1), true);
+        control.d(base.b.Controller.EditBar, (base.b.Controller.EditBar.Controls.Count + 1), true);
     }
     
     [Log]

@@ -35,11 +35,11 @@ public partial class CustomFoldersTree : SettingsSerializer
 
     private void AddMenuButton()
     {
-        if (base.b.Controller.g != null)
+        if (base.b.Controller.MainBar != null)
         {
-            CommandBar local = base.b.Controller.k.m(base.b.Controller.g, "Item").CommandBar;
+            CommandBar local = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "Item").CommandBar;
 
-            CommandBinder local2 = base.b.Controller.k.e(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            CommandBinder local2 = base.b.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 

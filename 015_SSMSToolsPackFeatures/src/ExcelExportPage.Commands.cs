@@ -16,10 +16,10 @@ public partial class ExcelExportPage
 
     private void AddExportCommands()
     {
-        if (base.b.Controller.g == null)
+        if (base.b.Controller.MainBar == null)
             return;
 
-        this.commandBar = base.b.Controller.k.m(base.b.Controller.g, "Export to Excel").CommandBar;
+        this.commandBar = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "Export to Excel").CommandBar;
         this.AddExportCommand("ExportAllCellsGridPerFile", "All cells, a file per grid", ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut, this._exportAllResultSetsWithHeaders);
         this.AddExportCommand("ExportAllCellsGridPerSheet", "All cells, a sheet per grid", ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut, this._exportAllResultSetsWithoutHeaders);
         this.AddExportCommand("ExportSelectedCellsGridPerFile", "Selected cells, a file per grid", ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut, this._exportSelectedResultSetsWithHeaders);
@@ -30,7 +30,7 @@ public partial class ExcelExportPage
     {
         // A command without a shortcut gets no key binding.
         string binding = shortcut == "" ? "" : string.Concat(base.b.Broker.d, shortcut);
-        CommandControl control = base.b.Controller.k.d(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.a(handler);
         control.c(this.commandBar);
     }
