@@ -107,11 +107,6 @@ public sealed partial class CommandBinder
     {
         return this.AddButton(commandBar);
     }
-
-    public CommandBarControl d(CommandBar commandBar, int position, bool beginGroup)
-    {
-        return this.AddButtonAt(commandBar, position, beginGroup);
-    }
 }
 
 public partial class CommandEventBinder

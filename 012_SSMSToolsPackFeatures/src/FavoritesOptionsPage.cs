@@ -47,12 +47,12 @@ public partial class FavoritesOptionsPage : PackageBase
     private void AddMenuCommands()
     {
         CommandControl addButton = this.b.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34237), StringTable.fh(34263), StringTable.fh(34291), 0, "");
-        addButton.a(new CommandControl.ClickHandler(this.AddCurrentConnection));
+        addButton.SetClickHandler(new CommandControl.ClickHandler(this.AddCurrentConnection));
         // Count + 1 places the button after the existing controls.
-        addButton.d(b.Controller.EditBar, b.Controller.EditBar.Controls.Count + 1, true);
+        addButton.AddButtonAt(b.Controller.EditBar, b.Controller.EditBar.Controls.Count + 1, true);
         CommandControl showButton = this.b.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34081), StringTable.fh(34101), StringTable.fh(34120), 0, "", vsCommandStyle.vsCommandStyleText);
-        showButton.a(new CommandControl.ClickHandler(ShowToolWindow));
-        showButton.d(b.Controller.ToolBar, b.Controller.ToolBar.Controls.Count + 1, true);
+        showButton.SetClickHandler(new CommandControl.ClickHandler(ShowToolWindow));
+        showButton.AddButtonAt(b.Controller.ToolBar, b.Controller.ToolBar.Controls.Count + 1, true);
     }
 
     internal static void SerializeConnections(IList<FavoriteConnection> connections)

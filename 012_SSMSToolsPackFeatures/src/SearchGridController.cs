@@ -31,8 +31,8 @@ public partial class SearchGridController : PackageBase
 			IntConstants.fl(364),
 			string.Concat(base.b.Broker.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
-		searchCommand.a(new CommandControl.ClickHandler(this.ShowSearchForm));
-		this.searchButton = (CommandBarButton)searchCommand.c(base.b.Controller.k.g);
+		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
+		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.b.Controller.k.g);
 	}
 	private bool ShowSearchForm()
 	{

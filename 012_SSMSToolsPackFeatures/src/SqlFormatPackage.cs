@@ -198,8 +198,8 @@ public partial class SqlFormatPackage : PackageBase
         {
             CommandBar commandBar = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "List").CommandBar;
             CommandControl control = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
-            control.c(commandBar);
-            control.a(new CommandControl.ClickHandler(this.ShowOptions));
+            control.AddButton(commandBar);
+            control.SetClickHandler(new CommandControl.ClickHandler(this.ShowOptions));
         }
     }
     
@@ -207,9 +207,9 @@ public partial class SqlFormatPackage : PackageBase
     private void AddFormatKeywordsCommand()
     {
         CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
-        control.a(new CommandControl.ClickHandler(this.FormatDocument));
+        control.SetClickHandler(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
-        control.d(base.b.Controller.EditBar, (base.b.Controller.EditBar.Controls.Count + 1), true);
+        control.AddButtonAt(base.b.Controller.EditBar, (base.b.Controller.EditBar.Controls.Count + 1), true);
     }
     
     [Log]

@@ -157,24 +157,24 @@ public partial class SqlHistoryFeature : PackageBase
                 // click handler; the shortcut text is the settings value joined to a shared
                 // prefix.
                 CommandControl optionsCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
-                optionsCommand.c(menu);
-                optionsCommand.a(new CommandControl.ClickHandler(this.ShowOptions));
+                optionsCommand.AddButton(menu);
+                optionsCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowOptions));
 
                 CommandControl historyCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
-                historyCommand.c(menu);
-                historyCommand.a(new CommandControl.ClickHandler(this.OpenHistory));
+                historyCommand.AddButton(menu);
+                historyCommand.SetClickHandler(new CommandControl.ClickHandler(this.OpenHistory));
 
                 CommandControl currentWindowCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
-                currentWindowCommand.c(menu);
-                currentWindowCommand.a(new CommandControl.ClickHandler(this.ShowCurrentWindowHistory));
+                currentWindowCommand.AddButton(menu);
+                currentWindowCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowCurrentWindowHistory));
 
                 CommandControl tabSessionsCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
-                tabSessionsCommand.c(menu);
-                tabSessionsCommand.a(new CommandControl.ClickHandler(this.OpenTabSessions));
+                tabSessionsCommand.AddButton(menu);
+                tabSessionsCommand.SetClickHandler(new CommandControl.ClickHandler(this.OpenTabSessions));
 
                 CommandControl sessionCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
-                sessionCommand.c(menu);
-                sessionCommand.a(new CommandControl.ClickHandler(this.RunSessionCommand));
+                sessionCommand.AddButton(menu);
+                sessionCommand.SetClickHandler(new CommandControl.ClickHandler(this.RunSessionCommand));
             }
         }
         catch (Exception ex)
@@ -208,8 +208,8 @@ public partial class SqlHistoryFeature : PackageBase
             // The toolbar command clicks straight through to the session manager rather than to a
             // handler on this class.
             CommandControl command = base.b.Controller.Builder.CreateCommandWithStyle((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
-            command.a(new CommandControl.ClickHandler(sessionManager.i));
-            command.d(base.b.Controller.ToolBar, IntConstants.fl(1), IntConstants.fl(1) != 0);
+            command.SetClickHandler(new CommandControl.ClickHandler(sessionManager.i));
+            command.AddButtonAt(base.b.Controller.ToolBar, IntConstants.fl(1), IntConstants.fl(1) != 0);
         }
         catch (Exception ex)
         {

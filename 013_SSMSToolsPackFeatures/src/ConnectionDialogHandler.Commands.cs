@@ -11,11 +11,11 @@ public partial class ConnectionDialogHandler
     public ConnectionDialogHandler(AddInConnector owner) : base(owner)
     {
         CommandBinder refresh = Host.Menus.Builder.CreateCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "RefreshDatabaseCache", "Refresh Database Cache", "Refresh Database Cache", 0, "");
-        refresh.c(Host.Menus.MainBar);
-        refresh.a(new CommandBinder.ClickHandler(this.TryGetConnectionDetails));
+        refresh.AddButton(Host.Menus.MainBar);
+        refresh.SetClickHandler(new CommandBinder.ClickHandler(this.TryGetConnectionDetails));
         CommandBinder options = Host.Menus.Builder.CreateCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "DatabaseCacheOptions", "Database Cache Options", "Database Cache Options", 0, "");
-        options.c(Host.Menus.MainBar);
-        options.a(new CommandBinder.ClickHandler(this.SignIn));
+        options.AddButton(Host.Menus.MainBar);
+        options.SetClickHandler(new CommandBinder.ClickHandler(this.SignIn));
     }
 }
 

@@ -44,8 +44,8 @@ public partial class CustomFoldersTree : SettingsSerializer
                     85, "");
 
 
-            local2.c(local);
-            local2.a(new CommandBinder.ClickHandler(this.ShowFolderDialog));
+            local2.AddButton(local);
+            local2.SetClickHandler(new CommandBinder.ClickHandler(this.ShowFolderDialog));
         }
     }
 

@@ -31,8 +31,8 @@ public partial class ExcelExportPage
         // A command without a shortcut gets no key binding.
         string binding = shortcut == "" ? "" : string.Concat(base.b.Broker.d, shortcut);
         CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
-        control.a(handler);
-        control.c(this.commandBar);
+        control.SetClickHandler(handler);
+        control.AddButton(this.commandBar);
     }
 
     /// <summary>

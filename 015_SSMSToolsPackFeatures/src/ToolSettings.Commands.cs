@@ -12,26 +12,26 @@ public partial class ToolSettings
         if (base.b.Controller.MainBar != null)
         {
             CommandControl settings = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
-            settings.d(base.b.Controller.MainBar, base.b.Controller.MainBar.Controls.Count + 1, true);
-            settings.a(new CommandControl.ClickHandler(this.ShowSettingsDialog));
+            settings.AddButtonAt(base.b.Controller.MainBar, base.b.Controller.MainBar.Controls.Count + 1, true);
+            settings.SetClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialog));
             CommandControl about = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
-            about.c(base.b.Controller.MainBar);
-            about.a(new CommandControl.ClickHandler(this.ShowAboutDialog));
+            about.AddButton(base.b.Controller.MainBar);
+            about.SetClickHandler(new CommandControl.ClickHandler(this.ShowAboutDialog));
             CommandControl update = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
-            update.c(base.b.Controller.MainBar);
-            update.a(new CommandControl.ClickHandler(this.CheckForUpdates));
+            update.AddButton(base.b.Controller.MainBar);
+            update.SetClickHandler(new CommandControl.ClickHandler(this.CheckForUpdates));
             // the what's-new dialog (016), which no part opens
             CommandControl whatsNew = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
-            whatsNew.c(base.b.Controller.MainBar);
-            whatsNew.a(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
+            whatsNew.AddButton(base.b.Controller.MainBar);
+            whatsNew.SetClickHandler(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
         // the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
         // that feature is not built) opens this feature's options dialog
         if (base.b.Controller.CommandBars != null)
         {
             CommandControl toolsSettings = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
-            toolsSettings.c(base.b.Controller.ToolsMenu);
-            toolsSettings.a(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
+            toolsSettings.AddButton(base.b.Controller.ToolsMenu);
+            toolsSettings.SetClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
         }
         // the version check at the start, in the background, when the options ask for it
         if (GeneralSettings.Current.CheckForUpdatesAtStartup)
