@@ -109,17 +109,6 @@ public sealed partial class CommandBinder
     }
 }
 
-public partial class CommandEventBinder
-{
-    /// <summary>
-    /// The key binding scope, put before a shortcut to bind it.
-    /// </summary>
-    public string d
-    {
-        get { return this.ResolvedName; }
-    }
-}
-
 public partial class ServerCatalog
 {
     /// <summary>
@@ -128,14 +117,6 @@ public partial class ServerCatalog
     public bool c(UIConnectionInfo connectionInfo, DatabaseWorker worker)
     {
         return this.TryConnect(connectionInfo);
-    }
-}
-
-public static partial class ServiceLocator
-{
-    public static TextDocument f(Window window)
-    {
-        return GetWindowTextDocument(window);
     }
 }
 
@@ -231,16 +212,6 @@ public partial class HotkeyForm
     }
 }
 
-// part 015
-public static partial class ServiceLocator
-{
-    /// <summary>The host's main window, the owner of the features' notices.</summary>
-    public static System.Windows.Forms.IWin32Window e
-    {
-        get { return MainShellWindow; }
-    }
-}
-
 // part 012
 public static partial class ServiceLocator
 {
@@ -328,15 +299,6 @@ public partial class TabGridHost
     public void b()
     {
         this.ClearGridSelections();
-    }
-}
-
-public static partial class ServiceLocator
-{
-    /// <summary>The host's main window, the owner of the search form.</summary>
-    public static System.Windows.Forms.IWin32Window d
-    {
-        get { return MainShellWindow; }
     }
 }
 
@@ -1052,11 +1014,6 @@ public partial class ScriptWindowManager
 
 public static partial class ServiceLocator
 {
-    public static TextDocument a(Window window)
-    {
-        return GetWindowTextDocument(window);
-    }
-
     // the tab tools' borderless dialogs are dragged by their surface
     [System.Runtime.InteropServices.DllImport("user32.dll")]
     public static extern bool ReleaseCapture();

@@ -29,7 +29,7 @@ public partial class SearchGridController : PackageBase
 		CommandControl searchCommand = base.b.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
-			string.Concat(base.b.Broker.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
+			string.Concat(base.b.Broker.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
 		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.b.Controller.k.g);
@@ -47,7 +47,7 @@ public partial class SearchGridController : PackageBase
 			searchForm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
 			searchForm.AddCloseRequested(new EventHandler(this.c));
 			searchForm.AddCancelRequested(new EventHandler(this.d));
-			searchForm.Show(ServiceLocator.d);
+			searchForm.Show(ServiceLocator.MainShellWindow);
 			flag = true;
 		}
 		return flag;

@@ -46,7 +46,7 @@ public partial class SqlFormatPackage : PackageBase
         {
             return false;
         }
-        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.f(base.b.Dte.ActiveWindow);
+        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
         if ((activeWindowTextDocument == null))
         {
             return false;
@@ -206,7 +206,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.d, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.ResolvedName, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
         control.AddButtonAt(base.b.Controller.EditBar, (base.b.Controller.EditBar.Controls.Count + 1), true);
@@ -271,7 +271,7 @@ public partial class SqlFormatPackage : PackageBase
         {
             return;
         }
-        EnvDTE.TextDocument document = ServiceLocator.f(base.b.Dte.ActiveWindow);
+        EnvDTE.TextDocument document = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
         if (((document == null) || (document.Language.ToUpper() != "SQLSERVER")))
         {
             return;

@@ -314,7 +314,7 @@ public partial class SqlHistoryFeature : PackageBase
             // The browser gets the session manager callback so it can send chosen text back; it is
             // shown modeless over the owner window.
             HistoryBrowserForm browser = new HistoryBrowserForm(base.b, new Action<string>(sessionManager.j));
-            browser.Show(ServiceLocator.d);
+            browser.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
         catch (Exception ex)
@@ -348,7 +348,7 @@ public partial class SqlHistoryFeature : PackageBase
         try
         {
             MainForm form = new MainForm(base.b, new Action<string>(sessionManager.j));
-            form.Show(ServiceLocator.d);
+            form.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
         catch (Exception ex)
@@ -510,7 +510,7 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            TextDocument document = ServiceLocator.f(base.b.Dte.ActiveWindow);
+            TextDocument document = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
             if (document == null)
             {
                 return;

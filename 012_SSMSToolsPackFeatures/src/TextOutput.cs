@@ -18,7 +18,7 @@ internal partial class TextOutput
 		{
 			return;
 		}
-		EnvDTE.TextDocument textDocument = ServiceLocator.f(activeWindow);
+		EnvDTE.TextDocument textDocument = ServiceLocator.GetWindowTextDocument(activeWindow);
 		if (textDocument == null)
 		{
 			return;

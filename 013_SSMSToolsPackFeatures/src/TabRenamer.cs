@@ -33,7 +33,7 @@ internal sealed partial class TabRenamer
         {
             // The dialog opens offset up and left from the mouse pointer.
             ep.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (ep.ShowDialog((IWin32Window)ServiceLocator.e) != DialogResult.OK)
+            if (ep.ShowDialog((IWin32Window)ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
             zi = ep.GetResult();
         }
@@ -55,7 +55,7 @@ internal sealed partial class TabRenamer
         var list2 = bsg.p.Windows.OfType<Window>().Where(z => z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList();
         foreach (var ds in list2)
         {
-            var textDocument = ServiceLocator.a(ds);
+            var textDocument = ServiceLocator.GetWindowTextDocument(ds);
             if (textDocument == null)
                 continue;
             if (textDocument.Language.Equals("SQL", StringComparison.InvariantCultureIgnoreCase) ||
@@ -167,7 +167,7 @@ internal sealed partial class TabRenamer
         using (var zq = new LookupForm(caption, qc))
         {
             zq.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (zq.ShowDialog((IWin32Window)ServiceLocator.e) != DialogResult.OK)
+            if (zq.ShowDialog((IWin32Window)ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
             // An unchanged or blank entry is treated as a cancel, so no rename takes place.
             if (zq.EnteredText == caption ||
@@ -197,7 +197,7 @@ internal sealed partial class TabRenamer
             || bsg.y.j.Tag != null)
             return;
 
-        var doc = ServiceLocator.a(bsg.p.ActiveWindow);
+        var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);
         if (doc == null)
             return;
         var view = ViewManager.Instance.ActiveView;
@@ -275,7 +275,7 @@ internal sealed partial class TabRenamer
             || bsg.y.j.Tag != null)
             return;
 
-        var doc = ServiceLocator.a(bsg.p.ActiveWindow);
+        var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);
         if (doc == null)
             return;
         var view = ViewManager.Instance.ActiveView;

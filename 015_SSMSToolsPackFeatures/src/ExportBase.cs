@@ -58,7 +58,7 @@ internal partial class ExportBase
 			EnvDTE.Window window = PackageHost.ActiveDocumentProvider.n();
 			if (window != null)
 			{
-				TextDocument textDocument = ServiceLocator.a(window);
+				TextDocument textDocument = ServiceLocator.GetWindowTextDocument(window);
 				if (textDocument != null)
 				{
 					// Inserting at StartPoint puts the text before any existing content, leaving

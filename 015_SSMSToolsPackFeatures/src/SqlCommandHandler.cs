@@ -115,7 +115,7 @@ internal sealed partial class SqlCommandHandler
 			}
 			CountdownForm countdownForm = new CountdownForm(500, true);
 			countdownForm.SetMessage(message);
-			countdownForm.Show(ServiceLocator.e);
+			countdownForm.Show(ServiceLocator.MainShellWindow);
 			return false;
 		}
 		SelectStarRewriter rewriter = new SelectStarRewriter(line, column);
@@ -221,7 +221,7 @@ internal sealed partial class SqlCommandHandler
 			});
 			CountdownForm countdownForm = new CountdownForm(0);
 			countdownForm.SetMessage(text);
-			countdownForm.Show(ServiceLocator.e);
+			countdownForm.Show(ServiceLocator.MainShellWindow);
 		}
 	}
 
