@@ -120,22 +120,6 @@ public partial class ServerCatalog
     }
 }
 
-// part 014
-public partial class DatabaseWorker
-{
-    /// <summary>The status line, under the name the features' exporters set it.</summary>
-    public string g
-    {
-        get { return this.Status; }
-        set { this.Status = value; }
-    }
-
-    public int i
-    {
-        get { return this.Progress; }
-    }
-}
-
 // part 013
 public abstract partial class SettingsSerializer
 {
@@ -746,16 +730,6 @@ public partial class ScriptWindowManager
     }
 }
 
-public partial class DatabaseWorker
-{
-    /// <summary>The row total and then the script, under the name 012's grid exporter uses.</summary>
-    public object e
-    {
-        get { return this.Tag; }
-        set { this.Tag = value; }
-    }
-}
-
 namespace SSMSToolsPackFeatures.InsertStatements
 {
     internal sealed partial class InsertStatementsSettings
@@ -908,21 +882,6 @@ namespace SSMSToolsPackFeatures.ExcelExport
         {
             return GetInstance();
         }
-    }
-}
-
-// the data search (012 SchemaExporter) writes its detail line and reads the progress under these names
-public partial class DatabaseWorker
-{
-    public string f
-    {
-        get { return this.Message; }
-        set { this.Message = value; }
-    }
-
-    public int h
-    {
-        get { return this.Progress; }
     }
 }
 

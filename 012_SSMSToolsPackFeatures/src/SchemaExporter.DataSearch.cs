@@ -47,7 +47,7 @@ public partial class SchemaExporter
 
     private bool OpenScript(ExportProgress worker)
     {
-        ConnectionScriptBuilder builder = (ConnectionScriptBuilder)worker.e;
+        ConnectionScriptBuilder builder = (ConnectionScriptBuilder)worker.Tag;
         Window window = this.Owner.Mapper.CreateBlankScriptWindow(builder.ConnectionInfo);
         if (window != null)
             ServiceLocator.GetTextDocument(window).StartPoint.CreateEditPoint().Insert(builder.Builder.ToString());

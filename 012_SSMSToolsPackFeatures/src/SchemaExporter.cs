@@ -14,7 +14,7 @@ public partial class SchemaExporter : PackageBase
 {
     private bool Export(ExportProgress worker)
     {
-        ServerGroupInfo settings = worker.e as ServerGroupInfo;
+        ServerGroupInfo settings = worker.Tag as ServerGroupInfo;
         StringBuilder script = new StringBuilder(IntConstants.fl(263));
 
         if (settings.IsDefault)
@@ -44,9 +44,9 @@ public partial class SchemaExporter : PackageBase
             // the full scale.
             int progress = IntConstants.fl(57) * (position - 1) / count;
 
-            worker.g = string.Concat(StringTable.fh(15343), position.ToString(), StringTable.fh(15352),
+            worker.Status = string.Concat(StringTable.fh(15343), position.ToString(), StringTable.fh(15352),
                 settings.Group.e.Count.ToString(), StringTable.fh(15358), node.Name, StringTable.fh(15105));
-            worker.f = StringTable.fh(15111);
+            worker.Message = StringTable.fh(15111);
             worker.ReportProgress(progress);
 
             if (worker.CancellationPending)
@@ -108,7 +108,7 @@ public partial class SchemaExporter : PackageBase
 
         // The worker's input object (read into settings above) is replaced by the finished
         // builder, so callers read the result from the same field.
-        worker.e = builder;
+        worker.Tag = builder;
         worker.ReportProgress(IntConstants.fl(57));
         return true;
     }
@@ -244,8 +244,8 @@ public partial class SchemaExporter : PackageBase
         string objectType = objectRow[StringTable.fh(14558)].ToString();
         string statusFormat = StringTable.fh(14570);
 
-        worker.f = string.Format(statusFormat, position, count, objectName, schemaName);
-        worker.ReportProgress(worker.h);
+        worker.Message = string.Format(statusFormat, position, count, objectName, schemaName);
+        worker.ReportProgress(worker.Progress);
 
         if (worker.CancellationPending)
         {

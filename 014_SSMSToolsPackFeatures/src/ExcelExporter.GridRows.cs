@@ -95,8 +95,8 @@ public partial class ExcelExporter
 
 			if (linesProcessed % 66 == 0)
 			{
-				worker.g = "Processing Record " + linesProcessed.ToString();
-				((System.ComponentModel.BackgroundWorker)worker).ReportProgress(worker.i);
+				worker.Status = "Processing Record " + linesProcessed.ToString();
+				((System.ComponentModel.BackgroundWorker)worker).ReportProgress(worker.Progress);
 			}
 
 			linesProcessed = linesProcessed + 1;

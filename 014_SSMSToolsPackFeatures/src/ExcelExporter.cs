@@ -640,8 +640,8 @@ public partial class ExcelExporter
 			// the last row with the final count.
 			if (worker != null && linesProcessed % 66 == 0)
 			{
-				worker.g = "Processing Record " + linesProcessed.ToString();
-				((BackgroundWorker)worker).ReportProgress(worker.i);
+				worker.Status = "Processing Record " + linesProcessed.ToString();
+				((BackgroundWorker)worker).ReportProgress(worker.Progress);
 			}
 
 			linesProcessed = linesProcessed + 1;
@@ -654,8 +654,8 @@ public partial class ExcelExporter
 
 		if (worker != null)
 		{
-			worker.g = "Processing Record " + linesProcessed.ToString();
-			((BackgroundWorker)worker).ReportProgress(worker.i);
+			worker.Status = "Processing Record " + linesProcessed.ToString();
+			((BackgroundWorker)worker).ReportProgress(worker.Progress);
 		}
 	}	// End of Method
 

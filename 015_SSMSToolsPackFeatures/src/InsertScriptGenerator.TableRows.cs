@@ -51,7 +51,7 @@ internal sealed partial class InsertScriptGenerator
                 state.IsCompleted = this.WriteInsertScript(reader, writer, state.TableName, worker);
         }
         if (state.IsCompleted)
-            worker.f = state.Text;
+            worker.Message = state.Text;
     }
 
     /// <summary>

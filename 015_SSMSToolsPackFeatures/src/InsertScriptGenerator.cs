@@ -19,7 +19,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
     private bool DeliverResult(DatabaseWorker worker)
     {
         // A null result means nothing was generated.
-        if (worker.f == null)
+        if (worker.Message == null)
         {
             return false;
         }
@@ -32,7 +32,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
                 // The finally block always calls e(true, false) again, even when writing the
                 // script throws.
                 PackageHost.Dispatcher.e(false, false);
-                base.a(worker.f.ToString());
+                base.a(worker.Message.ToString());
             }
             finally
             {
@@ -41,7 +41,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         }
         else if (savedIndex == 4)
         {
-            Clipboard.SetText(worker.f.ToString(), TextDataFormat.UnicodeText);
+            Clipboard.SetText(worker.Message.ToString(), TextDataFormat.UnicodeText);
             MessageBox.Show("The text has been copied to the clipboard", "The operation is ended", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         return true;
@@ -86,8 +86,8 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             // that RunExport reports as its final progress.
             if (processed % (ulong)ResourceTables.GetInt(66) == 0UL)
             {
-                worker.g = "Processed: " + processed.ToString();
-                worker.ReportProgress(worker.i);
+                worker.Status = "Processed: " + processed.ToString();
+                worker.ReportProgress(worker.Progress);
             }
             // When the reader runs out mid-batch, it is closed and the loop ends early, so no
             // separator is left dangling after the last row.
@@ -143,7 +143,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         {
             return false;
         }
-        worker.g = "Processed: " + processed.ToString();
+        worker.Status = "Processed: " + processed.ToString();
         return true;
     }
 
