@@ -184,12 +184,6 @@ public sealed partial class CommandBinder
 
 public partial class HotkeyForm
 {
-    /// <summary>The shortcut as chosen, under the name the option pages read.</summary>
-    public string x
-    {
-        get { return this.ShortCut; }
-    }
-
     public string SelectedShortcut
     {
         get { return this.ShortCut; }

@@ -365,8 +365,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    runStatementAtCursorShortcut = form.x;
-                    runStatementAtCursorLinkLabel.Text = form.x;
+                    runStatementAtCursorShortcut = form.ShortCut;
+                    runStatementAtCursorLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -396,8 +396,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    runStatementUpToCursorShortcut = form.x;
-                    runStatementUpToCursorLinkLabel.Text = form.x;
+                    runStatementUpToCursorShortcut = form.ShortCut;
+                    runStatementUpToCursorLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -423,8 +423,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    renameTabShortcut = form.x;
-                    renameTabLinkLabel.Text = form.x;
+                    renameTabShortcut = form.ShortCut;
+                    renameTabLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -450,8 +450,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    findTabShortcut = form.x;
-                    findTabLinkLabel.Text = form.x;
+                    findTabShortcut = form.ShortCut;
+                    findTabLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -477,8 +477,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    sortTabsShortcut = form.x;
-                    sortTabsLinkLabel.Text = form.x;
+                    sortTabsShortcut = form.ShortCut;
+                    sortTabsLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -505,8 +505,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    findInObjectExplorerShortcut = form.x;
-                    findInObjectExplorerLinkLabel.Text = form.x;
+                    findInObjectExplorerShortcut = form.ShortCut;
+                    findInObjectExplorerLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
@@ -638,8 +638,8 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    showObjectDefinitionShortcut = form.x;
-                    showObjectDefinitionLinkLabel.Text = form.x;
+                    showObjectDefinitionShortcut = form.ShortCut;
+                    showObjectDefinitionLinkLabel.Text = form.ShortCut;
                 }
             }
             finally
