@@ -246,40 +246,6 @@ public abstract partial class SettingsSerializer
     }
 }
 
-public partial class TabControlLocator
-{
-    public void a()
-    {
-        this.UpdateSelectedTab();
-    }
-
-    public GridTabLocator c
-    {
-        get { return this.SelectedTab; }
-    }
-}
-
-public partial class GridTabLocator
-{
-    public TabGridHost f
-    {
-        get { return this.GridTabHost; }
-    }
-}
-
-public partial class TabGridHost
-{
-    public System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> c
-    {
-        get { return this.GridControls; }
-    }
-
-    public void b()
-    {
-        this.ClearGridSelections();
-    }
-}
-
 public partial class AddInConnector
 {
     public System.Collections.Generic.IEnumerable<SettingsSerializer> Sections
@@ -838,14 +804,6 @@ public partial class TabControlLocator
     public Document r(System.Windows.Forms.Control control)
     {
         return this.connector.Mapper.FindDocumentByControl(control);
-    }
-}
-
-public partial class GridTabLocator
-{
-    public TabGridHost e
-    {
-        get { return this.GridTabHost; }
     }
 }
 

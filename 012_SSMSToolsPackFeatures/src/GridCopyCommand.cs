@@ -25,8 +25,8 @@ internal sealed partial class GridCopyCommand : GridCommandBase
 
         // Stored before any output, since the output step branches on this value.
         base.arg = arg;
-        ExplorerContext.Watcher.a();
-        arr = ExplorerContext.Watcher.c.f.c;
+        ExplorerContext.Watcher.UpdateSelectedTab();
+        arr = ExplorerContext.Watcher.SelectedTab.GridTabHost.GridControls;
 
         // When no grid has focus, the command ends silently.
         var focusedGrid = arr.Where(r => r.Focused).FirstOrDefault();

@@ -60,13 +60,13 @@ public partial class SearchGridController : PackageBase
 		// behind.
 		this.searchResults = null;
 		this.currentResultIndex = 0;
-		base.b.Watcher.a();
-		if (base.b.Watcher.c == null || base.b.Watcher.c.f == null)
+		base.b.Watcher.UpdateSelectedTab();
+		if (base.b.Watcher.SelectedTab == null || base.b.Watcher.SelectedTab.GridTabHost == null)
 		{
 			return;
 		}
 		// Each grid is checked separately; Any stops at the first grid over the threshold.
-		IList<GridControl> grids = base.b.Watcher.c.f.c;
+		IList<GridControl> grids = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
 		filter.checkCount = 0;
 		// The search runs only if no grid is over the threshold, or if the user answers Yes.
 		if (grids.Any(new Func<GridControl, bool>(filter.ExceedsCellThreshold)) && MessageBox.Show(
@@ -88,7 +88,7 @@ public partial class SearchGridController : PackageBase
 		// start until this one finishes.
 		searchForm.SetConfirmEnabled(false);
 		searchForm.FormClosed += new FormClosedEventHandler(this.OnSearchFormClosed);
-		this.searchResults = base.b.Watcher.c.f.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
+		this.searchResults = base.b.Watcher.SelectedTab.GridTabHost.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
 		searchForm.SetTotalPages(this.searchResults.Count);
 		// With matches, the form shows position 1 of Count; with none, it shows 0 of 0.
 		if (this.searchResults.Count != 0)
@@ -112,9 +112,9 @@ public partial class SearchGridController : PackageBase
 		// Any exception from clearing is ignored, so closing the window never fails.
 		try
 		{
-			if (base.b.Watcher.c != null && base.b.Watcher.c.f != null)
+			if (base.b.Watcher.SelectedTab != null && base.b.Watcher.SelectedTab.GridTabHost != null)
 			{
-				base.b.Watcher.c.f.b();
+				base.b.Watcher.SelectedTab.GridTabHost.ClearGridSelections();
 			}
 		}
 		catch

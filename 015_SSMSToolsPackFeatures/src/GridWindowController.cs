@@ -217,8 +217,8 @@ public partial class GridWindowController : SettingsSerializer
             else
             {
                 // The grid list below is read only after this call.
-                base.b.Watcher.a();
-                IList<GridControl> list = base.b.Watcher.c.e.c;
+                base.b.Watcher.UpdateSelectedTab();
+                IList<GridControl> list = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
                 // This is the 1-based position of the focused grid in the list, passed to the
                 // helper with the grid.
                 int gridIndex = 1;
@@ -268,8 +268,8 @@ public partial class GridWindowController : SettingsSerializer
             }
             else
             {
-                base.b.Watcher.a();
-                IList<GridControl> list = base.b.Watcher.c.e.c;
+                base.b.Watcher.UpdateSelectedTab();
+                IList<GridControl> list = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
                 int gridIndex = 1;
                 using (var enumerator = list.GetEnumerator())
                 {
