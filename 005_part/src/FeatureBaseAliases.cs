@@ -682,14 +682,6 @@ public partial class TabGridHost
     }
 }
 
-public partial class ScriptWindowManager
-{
-    public EnvDTE.Window h()
-    {
-        return this.GetActiveWindow();
-    }
-}
-
 namespace SSMSToolsPackFeatures.InsertStatements
 {
     internal sealed partial class InsertStatementsSettings
@@ -774,15 +766,6 @@ public partial class SettingsDialogBase
     }
 }
 
-// job custom folders: 013's CustomFoldersTree reaches the Object Explorer bridge and its tree
-public partial class ObjectExplorerBridge
-{
-    public System.Windows.Forms.TreeView n
-    {
-        get { return this.ExplorerTree; }
-    }
-}
-
 public static partial class ServiceLocator
 {
     /// <summary>A window message (the custom folders' form scrolls its tree while an item is dragged).</summary>
@@ -797,22 +780,13 @@ public partial class TabControlLocator
     /// <summary>The active query window's control.</summary>
     public System.Windows.Forms.Control j
     {
-        get { return this.connector.Mapper.j; }
+        get { return this.connector.Mapper.ActiveEditorControl; }
     }
 
     /// <summary>The document whose view is the control.</summary>
     public Document r(System.Windows.Forms.Control control)
     {
         return this.connector.Mapper.FindDocumentByControl(control);
-    }
-}
-
-// job SQL history (012 SqlHistoryFeature): the active query window's connection group
-public partial class ScriptWindowManager
-{
-    public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionGroupInfo g
-    {
-        get { return this.ConnectionGroupInfo; }
     }
 }
 
@@ -910,17 +884,6 @@ public partial class ScriptWindowManager
     {
         return this.GetWindowFrame(document);
     }
-
-    // the tab tools (013 TabRenamer)
-    public Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame d(EnvDTE.Window window)
-    {
-        return this.GetWindowFrame(window);
-    }
-
-    public UIConnectionInfo h(Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame windowFrame)
-    {
-        return this.GetConnectionInfo(windowFrame);
-    }
 }
 
 public static partial class ServiceLocator
@@ -952,28 +915,12 @@ public partial class DatabaseWorker
     public object Argument { get; set; }
 }
 
-// 015's bulk-insert scripter (InsertScriptGenerator, its base ExportBase) reaches the editor and the catalogue by these names
+// 015's bulk-insert scripter (InsertScriptGenerator, its base ExportBase) reaches the editor by this name
 public partial class AddInConnector
 {
     public ScriptWindowManager ActiveDocumentProvider
     {
         get { return this.Mapper; }
-    }
-}
-
-public partial class ScriptWindowManager
-{
-    public EnvDTE.Window n()
-    {
-        return this.GetActiveWindow();
-    }
-}
-
-public partial class ServerCatalog
-{
-    public void e(bool enabled, bool keepCache)
-    {
-        this.SetEnabled(enabled, keepCache);
     }
 }
 

@@ -284,14 +284,14 @@ public class EditorEventHub
     public EditorEventHub(AddInConnector addins)
     {
         addinCollection = addins;
-        addins.Mapper.c(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
+        addins.Mapper.SubscribeDocumentEvents(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
         documentCompleted = new List<TextViewHandler>();
         beforeDocumentSave = new List<ScriptHandler>();
         queryWorkerGetter = typeof(SqlScriptEditorControl).GetMethod("b", BindingFlags.NonPublic | BindingFlags.Instance);
     }
     private bool ExtensibilityIntegration(Document document)
     {
-        Control c = this.addinCollection.Mapper.p(document);
+        Control c = this.addinCollection.Mapper.GetDocumentControl(document);
         var s = c as SqlScriptEditorControl;
         if (s == null) return false;
         // Each script editor exposes a query worker whose publish events are hooked by name; a

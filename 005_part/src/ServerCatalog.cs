@@ -516,7 +516,7 @@ public partial class ServerCatalog
 		this.RegisterConnection(connectionInfo, server, database);
 		ServerCatalog.LoadRequest request = new ServerCatalog.LoadRequest
 		{
-			View = this.connector.Mapper.k,
+			View = this.connector.Mapper.ActiveTextView,
 			ConnectionInfo = connectionInfo,
 			ForceRefresh = true,
 			Database = server,
@@ -577,7 +577,7 @@ public partial class ServerCatalog
 		{
 			return false;
 		}
-		UIConnectionInfo uIConnectionInfo = this.connector.Mapper.f;
+		UIConnectionInfo uIConnectionInfo = this.connector.Mapper.CurrentConnectionInfo;
 		// The membership check is done under the shared lock so two views do not both start a load
 		// for the same database.
 		lock (ServerCatalog.syncRoot)

@@ -83,7 +83,7 @@ public partial class FavoritesOptionsPage : PackageBase
     internal bool AddCurrentConnection()
     {
         bool result;
-        UIConnectionInfo ci = this.b.Mapper.f;
+        UIConnectionInfo ci = this.b.Mapper.CurrentConnectionInfo;
         // With no current connection nothing is added and the click reports false.
         if (ci == null)
         {

@@ -557,8 +557,8 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            UIConnectionInfo connection = base.b.Mapper.f;
-            connectionGroup = base.b.Mapper.g;
+            UIConnectionInfo connection = base.b.Mapper.CurrentConnectionInfo;
+            connectionGroup = base.b.Mapper.ConnectionGroupInfo;
             // The default text is used when no connection can be found, and also for a group of
             // one or fewer members.
             connectionText = StringTable.fh(29735);
@@ -594,7 +594,7 @@ public partial class SqlHistoryFeature : PackageBase
             entry.d = WindowsIdentity.GetCurrent().Name;
             // The machine name and the connection text are joined into one field.
             entry.e = string.Concat(Environment.MachineName, StringTable.fh(29796), connectionText);
-            entry.f = WindowColorResolver.GetControlColor(base.b.Mapper.j);
+            entry.f = WindowColorResolver.GetControlColor(base.b.Mapper.ActiveEditorControl);
             // The per-window pane gets every entry, including ones the exclusion prefix keeps out
             // of the file and SQL logs below.
             historyPane.Attach(entry);

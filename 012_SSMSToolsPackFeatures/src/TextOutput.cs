@@ -13,7 +13,7 @@ internal partial class TextOutput
 
 	protected void InsertText(string statements)
 	{
-		EnvDTE.Window activeWindow = ExplorerContext.Mapper.h();
+		EnvDTE.Window activeWindow = ExplorerContext.Mapper.GetActiveWindow();
 		if (activeWindow == null)
 		{
 			return;

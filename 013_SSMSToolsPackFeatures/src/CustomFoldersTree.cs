@@ -104,7 +104,7 @@ public partial class CustomFoldersTree : SettingsSerializer
             .SelectMany(ids => ids)
             .Distinct()
             .ToList();
-        TreeView treeView = base.b.Hub.n;
+        TreeView treeView = base.b.Hub.ExplorerTree;
         f(list, treeView);
     }
 
@@ -128,7 +128,7 @@ public partial class CustomFoldersTree : SettingsSerializer
         }
         else
         {
-            TreeNode selectedNode = base.b.Hub.n.SelectedNode;
+            TreeNode selectedNode = base.b.Hub.ExplorerTree.SelectedNode;
             if (selectedNode != null)
             {
                 using (CustomFoldersForm local = new CustomFoldersForm(base.b, "Custom folder", selectedNode))

@@ -61,8 +61,8 @@ internal sealed partial class TabRenamer
             if (textDocument.Language.Equals("SQL", StringComparison.InvariantCultureIgnoreCase) ||
                 textDocument.Language.Equals("SQL Server Tools", StringComparison.InvariantCultureIgnoreCase))
             {
-                var windowFrame = bsg.y.d(ds);
-                var text = bsg.y.h(windowFrame);
+                var windowFrame = bsg.y.GetWindowFrame(ds);
+                var text = bsg.y.GetConnectionInfo(windowFrame);
                 // Only frames that are WindowFrame instances can be reordered, because their
                 // FrameView is what gets moved.
                 if (windowFrame is WindowFrame)
@@ -176,7 +176,7 @@ internal sealed partial class TabRenamer
             // Both the annotated and plain titles are set so the tab shows the new name.
             windowFrameTitle.AnnotatedTitle = zq.EnteredText;
             windowFrameTitle.Title = zq.EnteredText;
-            var control = bsg.y.j;
+            var control = bsg.y.ActiveEditorControl;
             // Storing the name in Tag marks the tab as renamed by hand, which makes the automatic
             // renamers skip it later.
             if (control != null)
@@ -194,7 +194,7 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled
             || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars
             || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0
-            || bsg.y.j.Tag != null)
+            || bsg.y.ActiveEditorControl.Tag != null)
             return;
 
         var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);
@@ -272,7 +272,7 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled
             || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars
             || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 1
-            || bsg.y.j.Tag != null)
+            || bsg.y.ActiveEditorControl.Tag != null)
             return;
 
         var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);

@@ -55,7 +55,7 @@ internal partial class ExportBase
 		{
 			// With no active window or no text document behind it, nothing is inserted and no
 			// error is raised.
-			EnvDTE.Window window = PackageHost.ActiveDocumentProvider.n();
+			EnvDTE.Window window = PackageHost.ActiveDocumentProvider.GetActiveWindow();
 			if (window != null)
 			{
 				TextDocument textDocument = ServiceLocator.GetWindowTextDocument(window);

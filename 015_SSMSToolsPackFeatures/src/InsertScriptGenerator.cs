@@ -31,12 +31,12 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 // The finally block always calls e(true, false) again, even when writing the
                 // script throws.
-                PackageHost.Dispatcher.e(false, false);
+                PackageHost.Dispatcher.SetEnabled(false, false);
                 base.a(worker.Message.ToString());
             }
             finally
             {
-                PackageHost.Dispatcher.e(true, false);
+                PackageHost.Dispatcher.SetEnabled(true, false);
             }
         }
         else if (savedIndex == 4)
