@@ -24,7 +24,7 @@ public abstract partial class SettingsSerializer
     }
 
     /// <summary>
-    ///     The owner, under the name the features use.
+    ///     The owner, under the name the licence checker uses.
     /// </summary>
     public AddInConnector b
     {

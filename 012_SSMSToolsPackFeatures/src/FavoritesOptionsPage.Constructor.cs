@@ -16,7 +16,7 @@ public partial class FavoritesOptionsPage
     public FavoritesOptionsPage(AddInConnector owner) : base(owner)
     {
         object control = null;
-        this.toolWindow = (Window2)((Windows2)this.b.Dte.Windows).CreateToolWindow2(this.b.CurrentAddIn, typeof(FavoritesView).Assembly.Location, typeof(FavoritesView).FullName, "Favorite Connections", ToolWindowGuid, ref control);
+        this.toolWindow = (Window2)((Windows2)this.Owner.Dte.Windows).CreateToolWindow2(this.Owner.CurrentAddIn, typeof(FavoritesView).Assembly.Location, typeof(FavoritesView).FullName, "Favorite Connections", ToolWindowGuid, ref control);
         this.view = control;
         ObjectExplorerHelper.Navigator = new ObjectExplorerConnector(owner);
         ConnectionBarControl.QueryWindows = owner.Mapper;

@@ -46,13 +46,13 @@ public partial class FavoritesOptionsPage : PackageBase
 
     private void AddMenuCommands()
     {
-        CommandControl addButton = this.b.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34237), StringTable.fh(34263), StringTable.fh(34291), 0, "");
+        CommandControl addButton = this.Owner.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34237), StringTable.fh(34263), StringTable.fh(34291), 0, "");
         addButton.SetClickHandler(new CommandControl.ClickHandler(this.AddCurrentConnection));
         // Count + 1 places the button after the existing controls.
-        addButton.AddButtonAt(b.Controller.EditBar, b.Controller.EditBar.Controls.Count + 1, true);
-        CommandControl showButton = this.b.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34081), StringTable.fh(34101), StringTable.fh(34120), 0, "", vsCommandStyle.vsCommandStyleText);
+        addButton.AddButtonAt(Owner.Controller.EditBar, Owner.Controller.EditBar.Controls.Count + 1, true);
+        CommandControl showButton = this.Owner.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(34081), StringTable.fh(34101), StringTable.fh(34120), 0, "", vsCommandStyle.vsCommandStyleText);
         showButton.SetClickHandler(new CommandControl.ClickHandler(ShowToolWindow));
-        showButton.AddButtonAt(b.Controller.ToolBar, b.Controller.ToolBar.Controls.Count + 1, true);
+        showButton.AddButtonAt(Owner.Controller.ToolBar, Owner.Controller.ToolBar.Controls.Count + 1, true);
     }
 
     internal static void SerializeConnections(IList<FavoriteConnection> connections)
@@ -83,7 +83,7 @@ public partial class FavoritesOptionsPage : PackageBase
     internal bool AddCurrentConnection()
     {
         bool result;
-        UIConnectionInfo ci = this.b.Mapper.CurrentConnectionInfo;
+        UIConnectionInfo ci = this.Owner.Mapper.CurrentConnectionInfo;
         // With no current connection nothing is added and the click reports false.
         if (ci == null)
         {

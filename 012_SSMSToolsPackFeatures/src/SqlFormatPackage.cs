@@ -42,11 +42,11 @@ public partial class SqlFormatPackage : PackageBase
         if ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled) || 
                     ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects) && 
                         (!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords)) || 
-                    (base.b.Dte.ActiveDocument == null))
+                    (base.Owner.Dte.ActiveDocument == null))
         {
             return false;
         }
-        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
+        EnvDTE.TextDocument activeWindowTextDocument = ServiceLocator.GetWindowTextDocument(base.Owner.Dte.ActiveWindow);
         if ((activeWindowTextDocument == null))
         {
             return false;
@@ -85,11 +85,11 @@ public partial class SqlFormatPackage : PackageBase
         CurrentText = this.FormatText(CurrentText);
         // Any undo context that is already open is closed first, so the replacement gets its own
         // context. It is closed again afterwards, which leaves the reformat as a single undo step.
-        if (base.b.Dte.UndoContext.IsOpen)
+        if (base.Owner.Dte.UndoContext.IsOpen)
         {
-            base.b.Dte.UndoContext.Close();
+            base.Owner.Dte.UndoContext.Close();
         }
-        base.b.Dte.UndoContext.Open("View text as text window", false);
+        base.Owner.Dte.UndoContext.Open("View text as text window", false);
         P1.ReplaceText(P2, CurrentText, 23);
         if (SelectionEmpty)
         {
@@ -104,9 +104,9 @@ public partial class SqlFormatPackage : PackageBase
                 activeWindowTextDocument.Selection.MoveToAbsoluteOffset(Active, false);
             }
         }
-        if (base.b.Dte.UndoContext.IsOpen)
+        if (base.Owner.Dte.UndoContext.IsOpen)
         {
-            base.b.Dte.UndoContext.Close();
+            base.Owner.Dte.UndoContext.Close();
         }
         return true;
     }
@@ -194,10 +194,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatMenuCommand()
     {
-        if ((base.b.Controller.MainBar != null))
+        if ((base.Owner.Controller.MainBar != null))
         {
-            CommandBar commandBar = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "List").CommandBar;
-            CommandControl control = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
+            CommandBar commandBar = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, "List").CommandBar;
+            CommandControl control = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatMenu", "Format T-SQL", "TSQL Format", 28, "");
             control.AddButton(commandBar);
             control.SetClickHandler(new CommandControl.ClickHandler(this.ShowOptions));
         }
@@ -206,10 +206,10 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.b.Broker.ResolvedName, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.Owner.Broker.ResolvedName, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
-        control.AddButtonAt(base.b.Controller.EditBar, (base.b.Controller.EditBar.Controls.Count + 1), true);
+        control.AddButtonAt(base.Owner.Controller.EditBar, (base.Owner.Controller.EditBar.Controls.Count + 1), true);
     }
     
     [Log]
@@ -267,11 +267,11 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void FormatPrecedingKeyword(string keyword, EnvDTE.TextSelection selection, bool flag)
     {
-        if ((base.b.Dte.ActiveWindow.Document == null))
+        if ((base.Owner.Dte.ActiveWindow.Document == null))
         {
             return;
         }
-        EnvDTE.TextDocument document = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
+        EnvDTE.TextDocument document = ServiceLocator.GetWindowTextDocument(base.Owner.Dte.ActiveWindow);
         if (((document == null) || (document.Language.ToUpper() != "SQLSERVER")))
         {
             return;
@@ -314,7 +314,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private bool UpdateConnection(ExportProgress progress)
     {
-        base.b.Dispatcher.c(this.connectionInfo, progress);
+        base.Owner.Dispatcher.c(this.connectionInfo, progress);
         this.isConnected = false;
         return true;
     }

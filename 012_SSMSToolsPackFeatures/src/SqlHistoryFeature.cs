@@ -149,30 +149,30 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // With no target menu host, none of the history commands are created and the method
             // returns without error.
-            if (base.b.Controller.MainBar != null)
+            if (base.Owner.Controller.MainBar != null)
             {
-                CommandBar menu = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, StringTable.fh(30307)).CommandBar;
+                CommandBar menu = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, StringTable.fh(30307)).CommandBar;
 
                 // Each command is built, attached to the history menu and only then given its
                 // click handler; the shortcut text is the settings value joined to a shared
                 // prefix.
-                CommandControl optionsCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
+                CommandControl optionsCommand = base.Owner.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30641), StringTable.fh(30663), StringTable.fh(30675), IntConstants.fl(28), "");
                 optionsCommand.AddButton(menu);
                 optionsCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowOptions));
 
-                CommandControl historyCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
+                CommandControl historyCommand = base.Owner.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30319), StringTable.fh(30324), StringTable.fh(30610), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().OpenHistoryShortCut));
                 historyCommand.AddButton(menu);
                 historyCommand.SetClickHandler(new CommandControl.ClickHandler(this.OpenHistory));
 
-                CommandControl currentWindowCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
+                CommandControl currentWindowCommand = base.Owner.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30504), StringTable.fh(30530), StringTable.fh(30530), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().CurrentWindowHistoryShortCut));
                 currentWindowCommand.AddButton(menu);
                 currentWindowCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowCurrentWindowHistory));
 
-                CommandControl tabSessionsCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
+                CommandControl tabSessionsCommand = base.Owner.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30695), StringTable.fh(30714), StringTable.fh(30482), IntConstants.fl(0), string.Concat(StringTable.fh(30634), ActionLoggerSettings.GetDefault().TabSessionsWindowShortCut));
                 tabSessionsCommand.AddButton(menu);
                 tabSessionsCommand.SetClickHandler(new CommandControl.ClickHandler(this.OpenTabSessions));
 
-                CommandControl sessionCommand = base.b.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
+                CommandControl sessionCommand = base.Owner.Controller.Builder.CreateCommand((vsCommandControlType)IntConstants.fl(4), StringTable.fh(30558), StringTable.fh(30577), StringTable.fh(29825), IntConstants.fl(0), "");
                 sessionCommand.AddButton(menu);
                 sessionCommand.SetClickHandler(new CommandControl.ClickHandler(this.RunSessionCommand));
             }
@@ -207,9 +207,9 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // The toolbar command clicks straight through to the session manager rather than to a
             // handler on this class.
-            CommandControl command = base.b.Controller.Builder.CreateCommandWithStyle((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
+            CommandControl command = base.Owner.Controller.Builder.CreateCommandWithStyle((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
             command.SetClickHandler(new CommandControl.ClickHandler(sessionManager.i));
-            command.AddButtonAt(base.b.Controller.ToolBar, IntConstants.fl(1), IntConstants.fl(1) != 0);
+            command.AddButtonAt(base.Owner.Controller.ToolBar, IntConstants.fl(1), IntConstants.fl(1) != 0);
         }
         catch (Exception ex)
         {
@@ -313,7 +313,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // The browser gets the session manager callback so it can send chosen text back; it is
             // shown modeless over the owner window.
-            HistoryBrowserForm browser = new HistoryBrowserForm(base.b, new Action<string>(sessionManager.j));
+            HistoryBrowserForm browser = new HistoryBrowserForm(base.Owner, new Action<string>(sessionManager.j));
             browser.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
@@ -347,7 +347,7 @@ public partial class SqlHistoryFeature : PackageBase
         AspectMethodSet05.x.OnEntry(args);
         try
         {
-            MainForm form = new MainForm(base.b, new Action<string>(sessionManager.j));
+            MainForm form = new MainForm(base.Owner, new Action<string>(sessionManager.j));
             form.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
@@ -500,7 +500,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // Only windows of this one type are logged; any other active window leaves the method
             // at once.
-            if ((int)base.b.Dte.ActiveWindow.Type != IntConstants.fl(16))
+            if ((int)base.Owner.Dte.ActiveWindow.Type != IntConstants.fl(16))
             {
                 return;
             }
@@ -510,12 +510,12 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            TextDocument document = ServiceLocator.GetWindowTextDocument(base.b.Dte.ActiveWindow);
+            TextDocument document = ServiceLocator.GetWindowTextDocument(base.Owner.Dte.ActiveWindow);
             if (document == null)
             {
                 return;
             }
-            string caption = base.b.Dte.ActiveWindow.Caption;
+            string caption = base.Owner.Dte.ActiveWindow.Caption;
             EditPoint startPoint = null;
             EditPoint endPoint = null;
             applyExclusion = (byte)IntConstants.fl(0) != 0;
@@ -557,8 +557,8 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            UIConnectionInfo connection = base.b.Mapper.CurrentConnectionInfo;
-            connectionGroup = base.b.Mapper.ConnectionGroupInfo;
+            UIConnectionInfo connection = base.Owner.Mapper.CurrentConnectionInfo;
+            connectionGroup = base.Owner.Mapper.ConnectionGroupInfo;
             // The default text is used when no connection can be found, and also for a group of
             // one or fewer members.
             connectionText = StringTable.fh(29735);
@@ -594,7 +594,7 @@ public partial class SqlHistoryFeature : PackageBase
             entry.d = WindowsIdentity.GetCurrent().Name;
             // The machine name and the connection text are joined into one field.
             entry.e = string.Concat(Environment.MachineName, StringTable.fh(29796), connectionText);
-            entry.f = WindowColorResolver.GetControlColor(base.b.Mapper.ActiveEditorControl);
+            entry.f = WindowColorResolver.GetControlColor(base.Owner.Mapper.ActiveEditorControl);
             // The per-window pane gets every entry, including ones the exclusion prefix keeps out
             // of the file and SQL logs below.
             historyPane.Attach(entry);

@@ -35,11 +35,11 @@ public partial class CustomFoldersTree : SettingsSerializer
 
     private void AddMenuButton()
     {
-        if (base.b.Controller.MainBar != null)
+        if (base.Owner.Controller.MainBar != null)
         {
-            CommandBar local = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "Item").CommandBar;
+            CommandBar local = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, "Item").CommandBar;
 
-            CommandBinder local2 = base.b.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            CommandBinder local2 = base.Owner.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 
@@ -104,7 +104,7 @@ public partial class CustomFoldersTree : SettingsSerializer
             .SelectMany(ids => ids)
             .Distinct()
             .ToList();
-        TreeView treeView = base.b.Hub.ExplorerTree;
+        TreeView treeView = base.Owner.Hub.ExplorerTree;
         f(list, treeView);
     }
 
@@ -128,10 +128,10 @@ public partial class CustomFoldersTree : SettingsSerializer
         }
         else
         {
-            TreeNode selectedNode = base.b.Hub.ExplorerTree.SelectedNode;
+            TreeNode selectedNode = base.Owner.Hub.ExplorerTree.SelectedNode;
             if (selectedNode != null)
             {
-                using (CustomFoldersForm local = new CustomFoldersForm(base.b, "Custom folder", selectedNode))
+                using (CustomFoldersForm local = new CustomFoldersForm(base.Owner, "Custom folder", selectedNode))
                 {
                     if (local.ShowDialog() == DialogResult.OK)
                     {

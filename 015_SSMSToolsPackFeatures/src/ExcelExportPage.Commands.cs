@@ -16,10 +16,10 @@ public partial class ExcelExportPage
 
     private void AddExportCommands()
     {
-        if (base.b.Controller.MainBar == null)
+        if (base.Owner.Controller.MainBar == null)
             return;
 
-        this.commandBar = base.b.Controller.Builder.AddPopupAtEnd(base.b.Controller.MainBar, "Export to Excel").CommandBar;
+        this.commandBar = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, "Export to Excel").CommandBar;
         this.AddExportCommand("ExportAllCellsGridPerFile", "All cells, a file per grid", ExcelExportSettings.GetInstance().AllCellsGridPerFileShortcut, this._exportAllResultSetsWithHeaders);
         this.AddExportCommand("ExportAllCellsGridPerSheet", "All cells, a sheet per grid", ExcelExportSettings.GetInstance().AllCellsGridPerSheetShortcut, this._exportAllResultSetsWithoutHeaders);
         this.AddExportCommand("ExportSelectedCellsGridPerFile", "Selected cells, a file per grid", ExcelExportSettings.GetInstance().SelectedCellsGridPerFileShortcut, this._exportSelectedResultSetsWithHeaders);
@@ -29,8 +29,8 @@ public partial class ExcelExportPage
     private void AddExportCommand(string name, string caption, string shortcut, CommandControl.ClickHandler handler)
     {
         // A command without a shortcut gets no key binding.
-        string binding = shortcut == "" ? "" : string.Concat(base.b.Broker.ResolvedName, shortcut);
-        CommandControl control = base.b.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        string binding = shortcut == "" ? "" : string.Concat(base.Owner.Broker.ResolvedName, shortcut);
+        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(handler);
         control.AddButton(this.commandBar);
     }

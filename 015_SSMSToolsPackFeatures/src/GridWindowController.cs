@@ -116,7 +116,7 @@ public partial class GridWindowController : SettingsSerializer
                     {
                         control = control.Parent;
                     }
-                    Document activeDocument = base.b.Watcher.r(control);
+                    Document activeDocument = base.Owner.Watcher.r(control);
                     // If no document is found for the control, the grid is left unregistered, so a
                     // later activation tries again.
                     flag = (activeDocument == null);
@@ -217,8 +217,8 @@ public partial class GridWindowController : SettingsSerializer
             else
             {
                 // The grid list below is read only after this call.
-                base.b.Watcher.UpdateSelectedTab();
-                IList<GridControl> list = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
+                base.Owner.Watcher.UpdateSelectedTab();
+                IList<GridControl> list = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
                 // This is the 1-based position of the focused grid in the list, passed to the
                 // helper with the grid.
                 int gridIndex = 1;
@@ -232,8 +232,8 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.b.Watcher.j);
-                            string text = base.b.Dte.ActiveWindow.Caption;
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.Watcher.j);
+                            string text = base.Owner.Dte.ActiveWindow.Caption;
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid detached... " + text;
                             this.detachedGridWindow.Visible = true;
                             ColumnFilterPanel operationHelper = this.gridOperationHelper as ColumnFilterPanel;
@@ -268,8 +268,8 @@ public partial class GridWindowController : SettingsSerializer
             }
             else
             {
-                base.b.Watcher.UpdateSelectedTab();
-                IList<GridControl> list = base.b.Watcher.SelectedTab.GridTabHost.GridControls;
+                base.Owner.Watcher.UpdateSelectedTab();
+                IList<GridControl> list = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
                 int gridIndex = 1;
                 using (var enumerator = list.GetEnumerator())
                 {
@@ -279,8 +279,8 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.b.Watcher.j);
-                            string text = base.b.Dte.ActiveWindow.Caption;
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.Watcher.j);
+                            string text = base.Owner.Dte.ActiveWindow.Caption;
                             // This follows ShowDetachedGrid step for step. The two differ only in
                             // the caption text and in calling the panel's BindGridDone instead of BindGrid.
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Detaching grid " + text;

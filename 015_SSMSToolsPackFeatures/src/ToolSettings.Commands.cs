@@ -9,28 +9,28 @@ public partial class ToolSettings
 {
     public ToolSettings(AddInConnector owner) : base(owner)
     {
-        if (base.b.Controller.MainBar != null)
+        if (base.Owner.Controller.MainBar != null)
         {
-            CommandControl settings = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
-            settings.AddButtonAt(base.b.Controller.MainBar, base.b.Controller.MainBar.Controls.Count + 1, true);
+            CommandControl settings = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Settings", "Options", "Options", 0, "");
+            settings.AddButtonAt(base.Owner.Controller.MainBar, base.Owner.Controller.MainBar.Controls.Count + 1, true);
             settings.SetClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialog));
-            CommandControl about = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
-            about.AddButton(base.b.Controller.MainBar);
+            CommandControl about = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "About", "About", "About", 0, "");
+            about.AddButton(base.Owner.Controller.MainBar);
             about.SetClickHandler(new CommandControl.ClickHandler(this.ShowAboutDialog));
-            CommandControl update = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
-            update.AddButton(base.b.Controller.MainBar);
+            CommandControl update = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "CheckForUpdates", "Check for updates", "Check for updates", 0, "");
+            update.AddButton(base.Owner.Controller.MainBar);
             update.SetClickHandler(new CommandControl.ClickHandler(this.CheckForUpdates));
             // the what's-new dialog (016), which no part opens
-            CommandControl whatsNew = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
-            whatsNew.AddButton(base.b.Controller.MainBar);
+            CommandControl whatsNew = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "WhatsNew", "What's new", "What's new", 0, "");
+            whatsNew.AddButton(base.Owner.Controller.MainBar);
             whatsNew.SetClickHandler(delegate { using (var form = new WhatsNewForm()) { form.ShowDialog(); } return true; });
         }
         // the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
         // that feature is not built) opens this feature's options dialog
-        if (base.b.Controller.CommandBars != null)
+        if (base.Owner.Controller.CommandBars != null)
         {
-            CommandControl toolsSettings = base.b.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
-            toolsSettings.AddButton(base.b.Controller.ToolsMenu);
+            CommandControl toolsSettings = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
+            toolsSettings.AddButton(base.Owner.Controller.ToolsMenu);
             toolsSettings.SetClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialogFromTools));
         }
         // the version check at the start, in the background, when the options ask for it
@@ -56,8 +56,8 @@ public partial class ToolSettings
             if (optionsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 bool formatEnabled = WindowColorHelper.IsFormatEnabled();
-                base.b.FormatButtons.SetState(formatEnabled, !formatEnabled);
-                foreach (SettingsSerializer feature in base.b.Sections)
+                base.Owner.FormatButtons.SetState(formatEnabled, !formatEnabled);
+                foreach (SettingsSerializer feature in base.Owner.Sections)
                 {
                     (feature as WindowColorizer)?.RecolorWindows();
                 }
