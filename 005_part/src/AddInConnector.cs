@@ -37,7 +37,7 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 	}
 	protected void ReadHostVersion()
 	{
-		ArgumentPacker.lz = new Version(FileVersionInfo.GetVersionInfo(this.dteInstance.FullName).ProductVersion);
+		ArgumentPacker.AssemblyVersion = new Version(FileVersionInfo.GetVersionInfo(this.dteInstance.FullName).ProductVersion);
 	}
 	/// <summary>
 	/// Must run after ReadHostVersion, because the logger and the information table both read the
@@ -46,16 +46,16 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 	protected void SetUpServices(bool setupFlag, string argument, bool errorFlag, string errorContext)
 	{
 		int windowHash = 0;
-		ErrorLogger.a(ArgumentPacker.lz.ToString(2), errorContext);
+		ErrorLogger.a(ArgumentPacker.AssemblyVersion.ToString(2), errorContext);
 		ErrorLogger.b(errorFlag);
-		ArgumentPacker.lw = this.BuildInfoTable();
-		ArgumentPacker.ly = argument;
+		ArgumentPacker.ServerTable = this.BuildInfoTable();
+		ArgumentPacker.TitleText = argument;
 		// Captures the context of the calling thread, expected to be the host UI thread, so later
 		// work can be posted back to it.
-		ArgumentPacker.lx = SynchronizationContext.Current;
+		ArgumentPacker.UiContext = SynchronizationContext.Current;
 		// The main window's hash code is stored as a string to identify this host instance.
 		windowHash = ((object)this.dteInstance.MainWindow).GetHashCode();
-		ArgumentPacker.ma = windowHash.ToString();
+		ArgumentPacker.StatusText = windowHash.ToString();
 		// Each helper receives this connector and may read the properties set above, so the static
 		// values are assigned first.
 		this.Hub = new ObjectExplorerBridge(this);
@@ -228,7 +228,7 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 		{
 			"Info",
 			"SSMSPlus Version",
-			ArgumentPacker.lz
+			ArgumentPacker.AssemblyVersion
 		});
         table.Rows.Add(new object[]
 		{
@@ -388,6 +388,6 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
     /// </summary>
     protected bool IsVersionMatch()
     {
-        return ArgumentPacker.lz.Major.ToString() == "16";
+        return ArgumentPacker.AssemblyVersion.Major.ToString() == "16";
     }
 }

@@ -58,7 +58,7 @@ public class CrashReportForm : Form
                           "     (de foutmelding in de samenvatting is veelal voldoende)" + Environment.NewLine;
 
         inputTextBox.Text = bijschrijftekst;
-        this.summaryTextBox.Text = ArgumentPacker.ly;
+        this.summaryTextBox.Text = ArgumentPacker.TitleText;
 
         // Without support only the summary and details remain. The send button is hidden, so no
         // report can be sent from this dialog.
@@ -105,7 +105,7 @@ public class CrashReportForm : Form
     {
         // Each table row becomes one grid row, in column order: the send column, then name, then
         // value.
-        foreach (DataRow dgv in ArgumentPacker.lw.Rows)
+        foreach (DataRow dgv in ArgumentPacker.ServerTable.Rows)
             dataGrid.Rows.Add(dgv["Type"].ToString(), dgv["Name"].ToString(), dgv["Value"].ToString());
     }
 
@@ -113,7 +113,7 @@ public class CrashReportForm : Form
     {
         StringBuilder sb = new StringBuilder(1024);
 
-        sb.Append(ArgumentPacker.l(err));
+        sb.Append(ArgumentPacker.FormatException(err));
         sb.AppendLine(@"=====================================================================");
 
         // Some information may not be available. Ignore any errors
@@ -208,7 +208,7 @@ public class CrashReportForm : Form
             writer.WriteStartElement("ExceptionReport");
             writer.WriteElementString("DateTime", this.mDatumTijd.ToString("G"));
             writer.WriteElementString("Beschrijving", this.summaryTextBox.Text);
-            writer.WriteElementString("VersieSoftware", ArgumentPacker.lz.ToString());
+            writer.WriteElementString("VersieSoftware", ArgumentPacker.AssemblyVersion.ToString());
             writer.WriteElementString("Application", System.Reflection.Assembly.GetExecutingAssembly().FullName);
             // An unedited placeholder is sent as an empty element, so the prompt text never
             // reaches the report.
@@ -275,9 +275,9 @@ public class CrashReportForm : Form
     private void palControls_DoubleClick_1(object sender, EventArgs e)
     {
         this.dataGrid.Visible = true;
-        lblDetails.BackColor = ArgumentPacker.lu;
+        lblDetails.BackColor = ArgumentPacker.AccentColor;
         lblSamenvatting.BackColor = Color.White;
-        lblSamenvatting.ForeColor = ArgumentPacker.lu;
+        lblSamenvatting.ForeColor = ArgumentPacker.AccentColor;
 
         lblDetails.ForeColor = Color.White;
 
@@ -292,8 +292,8 @@ public class CrashReportForm : Form
     {
         this.dataGrid.Visible = false;
         lblDetails.BackColor = Color.White;
-        lblDetails.ForeColor = ArgumentPacker.lu;
-        lblSamenvatting.BackColor = ArgumentPacker.lu;
+        lblDetails.ForeColor = ArgumentPacker.AccentColor;
+        lblSamenvatting.BackColor = ArgumentPacker.AccentColor;
 
         lblSamenvatting.ForeColor = Color.White;
 

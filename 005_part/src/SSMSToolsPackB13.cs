@@ -292,7 +292,7 @@ public partial class SettingsDialogBase : Form
 	{
 		// Settings whose names are in this set cannot be changed; the change is cancelled
 		// silently.
-		if (ArgumentPacker.mc.Contains(e.SettingName))
+		if (ArgumentPacker.ServerNames.Contains(e.SettingName))
 		{
 			e.Cancel = true;
 		}

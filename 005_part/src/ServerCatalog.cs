@@ -395,7 +395,7 @@ public partial class ServerCatalog
 		{
 			if (!this.IsDatabaseMissing())
 			{
-				return ArgumentPacker.u(this.ConnectionInfo.ServerNameNoDot);
+				return ArgumentPacker.ReplaceMachineName(this.ConnectionInfo.ServerNameNoDot);
 			}
 			return this.Database;
 		}
@@ -529,7 +529,7 @@ public partial class ServerCatalog
 	{
 		// An empty string means "take the name from the connection"; null is passed through and
 		// then rejected.
-		string text = (server == "") ? ArgumentPacker.u(connectionInfo.ServerNameNoDot) : server;
+		string text = (server == "") ? ArgumentPacker.ReplaceMachineName(connectionInfo.ServerNameNoDot) : server;
 		string text2 = (database == "") ? UIConnectionInfoUtil.GetDatabaseName(connectionInfo) : database;
 		if (text == null || text2 == null)
 		{
@@ -584,7 +584,7 @@ public partial class ServerCatalog
 		{
 			// A refresh starts only for a known server type with a database name that is not yet
 			// catalogued.
-			if (uIConnectionInfo == null || !SqlConnectionHelper.IsKnownGuid(uIConnectionInfo.ServerType) || string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)) || this.ContainsDatabase(ArgumentPacker.u(uIConnectionInfo.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)))
+			if (uIConnectionInfo == null || !SqlConnectionHelper.IsKnownGuid(uIConnectionInfo.ServerType) || string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)) || this.ContainsDatabase(ArgumentPacker.ReplaceMachineName(uIConnectionInfo.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)))
 			{
 				return false;
 			}
@@ -881,7 +881,7 @@ public partial class ServerCatalog
 
 	private int AddDependencyRecord(ServerCatalog.DependencyRecord record, ServerCatalog.DatabaseNode database, Dictionary<string, ResourceNode> objects)
 	{
-		TSqlParser tSqlParser = ArgumentPacker.ab(false);
+		TSqlParser tSqlParser = ArgumentPacker.CreateTSqlParser(false);
 		SchemaObjectName schemaObjectName;
 		System.Collections.Generic.IList<ParseError> list;
 		// Kind is parsed as a possibly multi-part object name; a row whose name cannot be parsed

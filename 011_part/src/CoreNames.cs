@@ -17,7 +17,7 @@ public static partial class GarveBexUtil
 {
     public static string FormatArguments(params object[] objects)
     {
-        return k(objects);
+        return DescribeObjects(objects);
     }
 
     public static string GetExceptionDetails(Exception exception)

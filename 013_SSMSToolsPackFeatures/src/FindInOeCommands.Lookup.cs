@@ -67,7 +67,7 @@ internal sealed partial class FindInOeCommands
         if (name == null)
             return false;
         string[] schema = name.SchemaIdentifier == null ? new string[0] : new[] { name.SchemaIdentifier.Value };
-        ResourceNode node = this.Global.Dispatcher.LookupEntries(ArgumentPacker.u(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection), name.BaseIdentifier.Value, true, schema).FirstOrDefault();
+        ResourceNode node = this.Global.Dispatcher.LookupEntries(ArgumentPacker.ReplaceMachineName(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection), name.BaseIdentifier.Value, true, schema).FirstOrDefault();
         return this.navigator.ConnectOrActivate(connection, node) == ConnectionResult.Connected;
     }
 
@@ -85,7 +85,7 @@ internal sealed partial class FindInOeCommands
         Match match = Regex.Matches(text, @"[\w\.\[\]""#@$]+").Cast<Match>().FirstOrDefault(m => m.Index <= column && column <= m.Index + m.Length);
         if (match == null)
             return null;
-        SchemaObjectName name = ArgumentPacker.ab(false).ParseSchemaObjectName(new StringReader(match.Value), out var errors);
+        SchemaObjectName name = ArgumentPacker.CreateTSqlParser(false).ParseSchemaObjectName(new StringReader(match.Value), out var errors);
         if (name == null || name.BaseIdentifier == null)
             return null;
         word = match.Value;
