@@ -46,8 +46,8 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 	protected void SetUpServices(bool setupFlag, string argument, bool errorFlag, string errorContext)
 	{
 		int windowHash = 0;
-		ErrorLogger.a(ArgumentPacker.AssemblyVersion.ToString(2), errorContext);
-		ErrorLogger.b(errorFlag);
+		ErrorLogger.InitializeLogFile(ArgumentPacker.AssemblyVersion.ToString(2), errorContext);
+		ErrorLogger.SetLoggingEnabled(errorFlag);
 		ArgumentPacker.ServerTable = this.BuildInfoTable();
 		ArgumentPacker.TitleText = argument;
 		// Captures the context of the calling thread, expected to be the host UI thread, so later

@@ -73,7 +73,7 @@ public sealed partial class CommandRegistry {
                 // A binding failure is logged together with all the arguments, and the command is
                 // still returned.
                 const string log = "Addin Exception \r\n";
-                ErrorLogger.e( log, ArgumentPacker.DescribeObjects( new object[] { type, name, caption, toolTip, bitmapId, defaultBind, style }), ex);
+                ErrorLogger.LogException( log, ArgumentPacker.DescribeObjects( new object[] { type, name, caption, toolTip, bitmapId, defaultBind, style }), ex);
             }
         }
 

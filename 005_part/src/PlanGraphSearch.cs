@@ -270,7 +270,7 @@ public class PlanGraphSearch
         }
         catch (Exception e)
         {
-            ErrorLogger.e("Couldn't get Current Execution Plan as bitmap. ActiveDocControl Dimensions {Width}x{Height}",
+            ErrorLogger.LogException("Couldn't get Current Execution Plan as bitmap. ActiveDocControl Dimensions {Width}x{Height}",
                 ArgumentPacker.DescribeObjects(new object[] { width, height }), e);
 
             // On failure a 1x1 bitmap is returned, so callers always get an image and never null.

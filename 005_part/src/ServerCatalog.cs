@@ -707,7 +707,7 @@ public partial class ServerCatalog
 							}
 							catch (Exception ex)
 							{
-								ErrorLogger.e("Error in SolroFen databasemanager parserow ", ex.Message, ex);
+								ErrorLogger.LogException("Error in SolroFen databasemanager parserow ", ex.Message, ex);
 							}
 						}
 					}
@@ -817,7 +817,7 @@ public partial class ServerCatalog
 		catch (Exception ex)
 		{
 			database.Reset();
-			ErrorLogger.e("Error in SolroFen databasemanager createindexdependency  ", ex.Message, ex);
+			ErrorLogger.LogException("Error in SolroFen databasemanager createindexdependency  ", ex.Message, ex);
 			throw;
 		}
 		finally

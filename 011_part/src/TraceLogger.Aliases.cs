@@ -7,21 +7,6 @@ using System;
 
 public partial class TraceLogger
 {
-	public static void a(string logName, string folder)
-	{
-		InitializeLogFile(logName, folder);
-	}
-
-	public static void b(bool enabled)
-	{
-		SetLoggingEnabled(enabled);
-	}
-
-	public static void e(string source, string message, Exception exception)
-	{
-		LogException(source, message, exception);
-	}
-
 	public static void Log(string source, string message, Exception exception)
 	{
 		LogException(source, message, exception);
