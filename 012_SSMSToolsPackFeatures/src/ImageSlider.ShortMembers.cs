@@ -14,11 +14,6 @@ internal sealed partial class ImageSlider
         this.Mode = mode;
     }
 
-    internal void g(double value)
-    {
-        this.SetValue(value);
-    }
-
     /// <summary>The presets that mode 2 steps through: the starts of the bar's green, orange and red bands.</summary>
     private void h()
     {

@@ -16,7 +16,7 @@ internal sealed partial class PlanDiagramControl
         foreach (var profile in profiles)
         {
             profile.GetPayload().Visible = !(profile.GetRatio() < percentage);
-            profile.GetPayload().d(this.TruncateText(profile.GetLabel()));
+            profile.GetPayload().SetToolTipText(this.TruncateText(profile.GetLabel()));
         }
     }
 

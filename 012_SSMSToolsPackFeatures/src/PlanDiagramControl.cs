@@ -53,12 +53,12 @@ internal sealed partial class PlanDiagramControl : UserControl
     {
         // Called before new groups are applied so cards from the previous set do not stay
         // rendered.
-        this._items.ForEach(i => i.n());
+        this._items.ForEach(i => i.DisplayConsumptionLevelStage());
     }
 
     internal void RenderNode(ItemCard item)
     {
-        item.o();
+        item.DisplayIdleStageCheckReapplyKey();
     }
 
     private void UpdateLabelValues()
@@ -145,7 +145,7 @@ internal sealed partial class PlanDiagramControl : UserControl
         // they pass the threshold.
         this.panel1.Controls.Clear();
         this.percentageSlider.f(3);
-        this.percentageSlider.g(percentage);
+        this.percentageSlider.SetValue(percentage);
 
         // With nothing to show, the indicator is placed alone, inactive, with "No results", and
         // the width is not recalculated.
@@ -181,13 +181,13 @@ internal sealed partial class PlanDiagramControl : UserControl
             var item = itemWithTotal.a();
             var deps = itemWithTotal.b();
 
-            item.m(deps.Max(d => d.GetPrice()), 3);
+            item.SetConsumption(deps.Max(d => d.GetPrice()), 3);
 
-            // A card is shown when its i() value is at or above the slider percentage; written as
-            // !(x < p), a NaN i() also passes.
-            if (!(item.i() < percentage))
+            // A card is shown when its GetConsumptionIndex() value is at or above the slider percentage; written as
+            // !(x < p), a NaN GetConsumptionIndex() also passes.
+            if (!(item.GetConsumptionIndex() < percentage))
             {
-                item.d(string.Concat(ValueFormatter.FormatScaled(item.i()), StringTable.fh(5068)));
+                item.SetToolTipText(string.Concat(ValueFormatter.FormatScaled(item.GetConsumptionIndex()), StringTable.fh(5068)));
                 item.Items = deps;
                 item.Visible = true;
                 this.panel1.Controls.Add(item);
