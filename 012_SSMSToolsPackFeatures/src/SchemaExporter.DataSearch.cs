@@ -39,7 +39,7 @@ public partial class SchemaExporter
         };
         string databaseName = urn.GetNameForType("Database");
         if (databaseName != null)
-            group.e.Add(new ServerRegistrationNode { Name = databaseName, ServerName = urn.GetNameForType("Table"), Description = urn.GetAttribute("Schema", "Table"), Owner = group });
+            group.Children.Add(new ServerRegistrationNode { Name = databaseName, ServerName = urn.GetNameForType("Table"), Description = urn.GetAttribute("Schema", "Table"), Owner = group });
         ProgressForm progress = new ProgressForm(this.Export, this.OpenScript, "Search Data", false);
         progress.SetPayload(new ServerGroupInfo { Name = connection.ServerName, Group = group });
         progress.Start();

@@ -24,28 +24,28 @@ public partial class SchemaExporter : PackageBase
 
         // An empty group is filled from the server's database list, and the added nodes stay on
         // the group for later runs.
-        if (settings.Group.e.Count == 0)
+        if (settings.Group.Children.Count == 0)
         {
             foreach (string databaseName in GetDatabaseNames(settings.Group.c))
             {
-                settings.Group.e.Add(new ServerRegistrationNode { Name = databaseName, Owner = settings.Group });
+                settings.Group.Children.Add(new ServerRegistrationNode { Name = databaseName, Owner = settings.Group });
             }
         }
 
         int position = 1;
         bool hasData = false;
 
-        foreach (ServerRegistrationNode node in settings.Group.e)
+        foreach (ServerRegistrationNode node in settings.Group.Children)
         {
             // For nodes created above, Owner is settings.Group, so this equals the loop's own
             // count.
-            int count = node.Owner.e.Count;
+            int count = node.Owner.Children.Count;
             // Integer scale split evenly per database. With 4 databases, the third starts at half
             // the full scale.
             int progress = IntConstants.fl(57) * (position - 1) / count;
 
             worker.Status = string.Concat(StringTable.fh(15343), position.ToString(), StringTable.fh(15352),
-                settings.Group.e.Count.ToString(), StringTable.fh(15358), node.Name, StringTable.fh(15105));
+                settings.Group.Children.Count.ToString(), StringTable.fh(15358), node.Name, StringTable.fh(15105));
             worker.Message = StringTable.fh(15111);
             worker.ReportProgress(progress);
 
@@ -69,7 +69,7 @@ public partial class SchemaExporter : PackageBase
             position++;
         }
 
-        ConnectionScriptBuilder builder = new ConnectionScriptBuilder { ConnectionInfo = settings.Group.d };
+        ConnectionScriptBuilder builder = new ConnectionScriptBuilder { ConnectionInfo = settings.Group.ConnectionInfo };
 
         if (worker.CancellationPending)
         {
@@ -92,13 +92,13 @@ public partial class SchemaExporter : PackageBase
             script.Length = 0;
             string label = StringTable.fh(15140);
             // With no databases and with exactly one, the placeholder row gets a different label.
-            if (settings.Group.e.Count == 0)
+            if (settings.Group.Children.Count == 0)
             {
                 label = StringTable.fh(15170);
             }
-            else if (settings.Group.e.Count == 1)
+            else if (settings.Group.Children.Count == 1)
             {
-                label = settings.Group.e[0].Name;
+                label = settings.Group.Children[0].Name;
             }
             AppendEmptyRow(settings.Name, label, script);
             builder.Builder = script;
@@ -177,7 +177,7 @@ public partial class SchemaExporter : PackageBase
             return;
         }
 
-        if (node.Owner.e.Count > 1)
+        if (node.Owner.Children.Count > 1)
         {
             f(node);
             return;
@@ -209,7 +209,7 @@ public partial class SchemaExporter : PackageBase
             // Adds this object's share of the current database's slice. The division by the
             // database count runs first, so the slice is truncated before scaling. With 4
             // databases and 10 objects, object 5 adds half a slice.
-            int percent = IntConstants.fl(57) / node.Owner.e.Count * position / total;
+            int percent = IntConstants.fl(57) / node.Owner.Children.Count * position / total;
             worker.ReportProgress(progressBase + percent);
 
             DataTable statistics = LoadObjectStatistics(node, objectRow, worker, position, total);

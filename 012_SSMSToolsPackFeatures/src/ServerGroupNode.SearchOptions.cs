@@ -8,17 +8,6 @@ internal sealed partial class ServerGroupNode
 
     /// <summary>The server's connection string.</summary>
     public string c;
-
-    public UIConnectionInfo d
-    {
-        get { return this.ConnectionInfo; }
-    }
-
-    /// <summary>The databases searched.</summary>
-    public IList<ServerRegistrationNode> e
-    {
-        get { return this.Children; }
-    }
 }
 
 /// <summary>
