@@ -43,11 +43,6 @@ internal abstract class GridCommandBase : TextOutput
         this.InsertText(text);
     }
 
-    protected void a(string text)
-    {
-        this.InsertText(text);
-    }
-
     /// <summary>The selected rows of the grid, a line each: the row's values, comma separated.</summary>
     protected string RowCells(GridControl grid)
     {

@@ -43,7 +43,7 @@ internal sealed partial class GridCopyCommand : GridCommandBase
         // 3 sends the script to an editor, 4 to the clipboard; any other value produces no output.
         if (arg == 3)
         {
-            a(sql);
+            InsertText(sql);
         }
         else if (arg == 4)
         {

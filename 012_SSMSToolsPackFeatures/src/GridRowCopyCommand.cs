@@ -36,7 +36,7 @@ internal sealed partial class GridRowCopyCommand : GridCommandBase
     {
         if (arg == 3)
         {
-            base.a(sql);
+            base.InsertText(sql);
         }
         else if (arg == 4)
         {

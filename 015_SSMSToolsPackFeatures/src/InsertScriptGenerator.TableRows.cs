@@ -84,7 +84,7 @@ internal sealed partial class InsertScriptGenerator
         string[] values = new string[reader.FieldCount];
         for (int index = 0; index < values.Length; index++)
             values[index] = reader.IsDBNull(index) ? "NULL" : Literal(reader.GetValue(index), reader.GetDataTypeName(index));
-        this.b(string.Join(", ", values), writer);
+        this.WriteText(string.Join(", ", values), writer);
     }
 
     private static string Literal(object value, string typeName)

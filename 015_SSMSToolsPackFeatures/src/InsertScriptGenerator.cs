@@ -32,7 +32,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
                 // The finally block always calls e(true, false) again, even when writing the
                 // script throws.
                 PackageHost.Dispatcher.SetEnabled(false, false);
-                base.a(worker.Message.ToString());
+                base.InsertIntoActiveDocument(worker.Message.ToString());
             }
             finally
             {
@@ -51,9 +51,9 @@ internal sealed partial class InsertScriptGenerator : ExportBase
     {
         if (InsertStatementsSettings.Current().WrapInTransaction)
         {
-            this.c("BEGIN TRANSACTION" + Environment.NewLine, writer);
+            this.WriteLine("BEGIN TRANSACTION" + Environment.NewLine, writer);
         }
-        this.c(string.Concat(new string[] {
+        this.WriteLine(string.Concat(new string[] {
             "SET IDENTITY_INSERT ",
             item.GetLabel(),
             " ON" + Environment.NewLine,
@@ -66,7 +66,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         ulong processed = batchSize * (batchNumber - 1UL);
         if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
         {
-            this.b("INSERT INTO " + Environment.NewLine, writer);
+            this.WriteText("INSERT INTO " + Environment.NewLine, writer);
         }
         // The caller must have already advanced the reader onto a row, since each pass writes the
         // current row before calling Read.
@@ -74,11 +74,11 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         {
             if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
             {
-                this.b(" ", writer);
+                this.WriteText(" ", writer);
             }
             else
             {
-                this.b(" INSERT INTO ", writer);
+                this.WriteText(" INSERT INTO ", writer);
             }
             this.g(reader, writer);
             processed += 1UL;
@@ -95,11 +95,11 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
                 {
-                    this.c(Environment.NewLine, writer);
+                    this.WriteLine(Environment.NewLine, writer);
                 }
                 else
                 {
-                    this.c("", writer);
+                    this.WriteLine("", writer);
                 }
                 reader.Close();
                 break;
@@ -108,11 +108,11 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 // Separators go only between rows; the last row of a full batch gets none, so each
                 // batch's statement is complete on its own.
-                this.c((row < batchSize - 1UL) ? " , " + Environment.NewLine : Environment.NewLine, writer);
+                this.WriteLine((row < batchSize - 1UL) ? " , " + Environment.NewLine : Environment.NewLine, writer);
             }
             else
             {
-                this.c((row < batchSize - 1UL) ? "UNION ALL " + Environment.NewLine : "", writer);
+                this.WriteLine((row < batchSize - 1UL) ? "UNION ALL " + Environment.NewLine : "", writer);
             }
             // Cancellation returns before the COMMIT and GO lines, so a cancelled script can end
             // inside an open transaction.
@@ -123,11 +123,11 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         }
         if (InsertStatementsSettings.Current().WrapInTransaction)
         {
-            this.c("COMMIT Transaction" + Environment.NewLine, writer);
+            this.WriteLine("COMMIT Transaction" + Environment.NewLine, writer);
         }
         if (InsertStatementsSettings.Current().NotifyClientAfterBatchEnd)
         {
-            this.c(string.Concat(new string[] {
+            this.WriteLine(string.Concat(new string[] {
                 "PRINT '",
                 item.GetLabel(),
                 " Parts Inserted ",
@@ -137,7 +137,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         }
         if (InsertStatementsSettings.Current().AddGO)
         {
-            this.c("GO" + Environment.NewLine, writer);
+            this.WriteLine("GO" + Environment.NewLine, writer);
         }
         if (worker.CancellationPending)
         {
