@@ -17,11 +17,6 @@ public static class ControlTree
         return children.SelectMany(child => GetAllChildren(child)).Concat(children);
     }
 
-    public static IEnumerable<Control> a(Control control)
-    {
-        return GetAllChildren(control);
-    }
-
     public static IEnumerable<Control> GetControlTreeAsListByChildren(Control control)
     {
         return GetAllChildren(control);

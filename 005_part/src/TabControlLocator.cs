@@ -42,7 +42,7 @@ public partial class TabControlLocator
 		}
 		// Only the first tab control found in the tree is used; none found leaves SelectedTab
 		// null.
-		SelectedTab = ControlTree.a(root)
+		SelectedTab = ControlTree.GetAllChildren(root)
 			.Where(control => control is TabControl)
 			.Select(control => new GridTabLocator(control as TabControl))
 			.FirstOrDefault();
@@ -71,7 +71,7 @@ public partial class TabControlLocator
 		{
 			return null;
 		}
-		return ControlTree.a(root)
+		return ControlTree.GetAllChildren(root)
 			.Where(control => control is TabControl)
 			.Select(control => new GridTabLocator(control as TabControl))
 			.FirstOrDefault();

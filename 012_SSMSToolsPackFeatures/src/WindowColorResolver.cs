@@ -14,7 +14,7 @@ internal sealed class WindowColorResolver
 	public static Color GetConnectionColor(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo A_0)
 	{
 		Color result;
-		if (A_0 == null || !SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().Enabled)
+		if (A_0 == null || !SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().Enabled)
 		{
 			result = Color.Empty;
 		}
@@ -26,9 +26,9 @@ internal sealed class WindowColorResolver
 			// Rules are checked in list order. A server-only rule matches but lets the search go
 			// on, so a later rule that also names a database can override it. The first rule that
 			// matches both server and database ends the search.
-			for (int i = 0; i < SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName.Count; i++)
+			for (int i = 0; i < SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().ServerName.Count; i++)
 			{
-				ColoringRule rule = new ColoringRule(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ColoringEnabled[i]), 0, Color.FromArgb(Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[i])), "", Color.Empty);
+				ColoringRule rule = new ColoringRule(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().ServerName[i], Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().StripIsRegex[i]), Convert.ToBoolean(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().ColoringEnabled[i]), 0, Color.FromArgb(Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().StripColor[i])), "", Color.Empty);
 				if (rule.IsEnabled && rule.IsRegex)
 				{
 					// Server and database names are upper-cased before this, so patterns are

@@ -1,7 +1,6 @@
 // 016's SettingDefinition is 012's Setting (012's DefaultSettings is the one built)
 global using SettingDefinition = Setting;
 using System.Collections.Generic;
-using System.Configuration;
 using PostSharp.Aspects;
 
 /// <summary>
@@ -27,13 +26,6 @@ namespace SSMSToolsPackGeneral
         public SettingsPageBase(CommandBinder.ClickHandler runHandler)
             : base(runHandler)
         {
-        }
-
-        /// <summary>The page's settings.</summary>
-        protected ApplicationSettingsBase a
-        {
-            get { return this.LocalSettings; }
-            set { this.LocalSettings = value; }
         }
 
         /// <summary>Saves the page's settings; the dialog's OK and Apply run it.</summary>

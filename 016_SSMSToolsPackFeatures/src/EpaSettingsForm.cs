@@ -60,7 +60,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		try
 		{
 			// Gives the base page the settings object that it works with.
-			base.a = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance();
+			base.LocalSettings = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance();
 			this.sliderPercentageUpDown.Value = (decimal)SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().SliderStartingPercentage;
 			this.diffActualEstimatedUpDown.Value = (decimal)SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator;
 			this.enabledCheckBox.Checked = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().Enabled;

@@ -41,12 +41,12 @@ public class LayoutSettings : FrequencyTracker<string>
         string rangeFormat = StringTable.fj(62503);
         result.Add(StringTable.fj(62481), string.Format(rangeFormat, LowRange.Value, LowRange.Key));
         result.Add(StringTable.fj(62505), string.Format(rangeFormat, MidRange.Value, MidRange.Key));
-        result.Add(StringTable.fj(62527), NumberFormatter.a(Scale));
-        result.Add(StringTable.fj(62529), NumberFormatter.a(Offset2));
+        result.Add(StringTable.fj(62527), NumberFormatter.Format(Scale));
+        result.Add(StringTable.fj(62529), NumberFormatter.Format(Offset2));
         result.Add(StringTable.fj(62548), string.Format(rangeFormat, HighRange.Value, HighRange.Key));
         result.Add(StringTable.fj(62553), string.Format(rangeFormat, ExtraRange.Value, ExtraRange.Key));
-        result.Add(StringTable.fj(62574), NumberFormatter.a(Width));
-        result.Add(StringTable.fj(62591), NumberFormatter.a(Height));
+        result.Add(StringTable.fj(62574), NumberFormatter.Format(Width));
+        result.Add(StringTable.fj(62591), NumberFormatter.Format(Height));
         return result;
     }
 

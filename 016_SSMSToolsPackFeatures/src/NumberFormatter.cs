@@ -8,9 +8,4 @@ internal sealed partial class NumberFormatter
     {
         return GridWindowController.FormatDecimal(value);
     }
-
-    internal static string a(double value)
-    {
-        return Format(value);
-    }
 }
