@@ -51,6 +51,7 @@ using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.VisualStudio.CommandBars;
 
+// the licence checker (013 LicenseChecker) reaches the bars and adds its command by these short names
 public partial class AddInConnector
 {
     public CommandBarSet w
