@@ -54,7 +54,7 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 		// work can be posted back to it.
 		ArgumentPacker.UiContext = SynchronizationContext.Current;
 		// The main window's hash code is stored as a string to identify this host instance.
-		windowHash = ((object)this.dteInstance.MainWindow).GetHashCode();
+		windowHash = this.dteInstance.MainWindow.GetHashCode();
 		ArgumentPacker.StatusText = windowHash.ToString();
 		// Each helper receives this connector and may read the properties set above, so the static
 		// values are assigned first.

@@ -50,7 +50,7 @@ public sealed partial class CommandRegistry {
             uint dwCmdId = 0u;
 
             proffer.AddNamedCommand(  ref commandsGuid, ref cmdGuid, fullName, out dwCmdId
-                , fullName, caption, toolTip, "", (uint) 0, (uint) 0, (uint) 0, (uint) 0, null);
+                , fullName, caption, toolTip, "", 0, 0, 0, 0, null);
 
             // Looks up the command just added, so that its bindings can be set.
             command = cmds.Item( fullName, -1 );

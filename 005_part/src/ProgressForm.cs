@@ -356,7 +356,7 @@ public class ProgressForm : Form
         runButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         runButton.BackColor = SystemColors.Control;
         runButton.FlatAppearance.BorderColor = Color.Black;
-        runButton.Font = new Font(SystemFonts.DefaultFont.FontFamily, 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        runButton.Font = new Font(SystemFonts.DefaultFont.FontFamily, 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         runButton.ForeColor = SystemColors.ControlText;
         runButton.Location = new Point(297, 85);
         runButton.Margin = new Padding(2);
@@ -372,7 +372,7 @@ public class ProgressForm : Form
         cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         cancelButton.BackColor = SystemColors.Control;
         cancelButton.FlatAppearance.BorderColor = Color.Black;
-        cancelButton.Font = new Font(SystemFonts.DefaultFont.FontFamily, 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        cancelButton.Font = new Font(SystemFonts.DefaultFont.FontFamily, 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         cancelButton.ForeColor = SystemColors.ControlText;
         cancelButton.Location = new Point(297, 85);
         cancelButton.Margin = new Padding(2);

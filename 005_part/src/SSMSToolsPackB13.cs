@@ -45,7 +45,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 
 	// instance constructors
 
-	public ExplorerMenuNode(string displayName) : this(displayName, (NodeActionHandler)null)
+	public ExplorerMenuNode(string displayName) : this(displayName, null)
 	{
 	}
 
@@ -53,7 +53,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 	{
 	}
 
-	public ExplorerMenuNode(string displayName, ObjectExplorerBridge.NodeTypes availableNodeTypes) : this(displayName, availableNodeTypes, (NodeActionHandler)null)
+	public ExplorerMenuNode(string displayName, ObjectExplorerBridge.NodeTypes availableNodeTypes) : this(displayName, availableNodeTypes, null)
 	{
 	}
 
@@ -124,7 +124,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 			// A requested type passes only when every one of its flag bits is allowed; zero never
 			// passes. Example: allowed 0b0110, requested 0b0010 passes, 0b0011 fails. An all-bits
 			// value (-1) skips this check entirely.
-			if (((long)this.AllowedNodeTypes & (long)workingType) != (long)workingType || (long)workingType == 0L)
+			if (((long)this.AllowedNodeTypes & (long)workingType) != (long)workingType || workingType == 0L)
 			{
 				return(false);
 			}
@@ -370,7 +370,7 @@ public partial class SettingsDialogBase : Form
 		this.cancelButton.BackColor = SystemColors.Control;
 		this.cancelButton.DialogResult = DialogResult.Cancel;
 		this.cancelButton.FlatAppearance.BorderColor = Color.Black;
-		this.cancelButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.cancelButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.cancelButton.ForeColor = SystemColors.ControlText;
 		this.cancelButton.Location = new Point(404, 325);
 		this.cancelButton.Margin = new Padding(2);
@@ -385,7 +385,7 @@ public partial class SettingsDialogBase : Form
 		this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		this.okButton.BackColor = SystemColors.Control;
 		this.okButton.FlatAppearance.BorderColor = Color.Black;
-		this.okButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.okButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.okButton.ForeColor = SystemColors.ControlText;
 		this.okButton.Location = new Point(318, 325);
 		this.okButton.Margin = new Padding(2);
@@ -401,7 +401,7 @@ public partial class SettingsDialogBase : Form
 		this.applyButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		this.applyButton.BackColor = SystemColors.Control;
 		this.applyButton.FlatAppearance.BorderColor = Color.Black;
-		this.applyButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.applyButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.applyButton.ForeColor = SystemColors.ControlText;
 		this.applyButton.Location = new Point(490, 325);
 		this.applyButton.Margin = new Padding(2);
@@ -417,7 +417,7 @@ public partial class SettingsDialogBase : Form
 		this.resetButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 		this.resetButton.BackColor = SystemColors.Control;
 		this.resetButton.FlatAppearance.BorderColor = Color.Black;
-		this.resetButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.resetButton.Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.resetButton.ForeColor = SystemColors.ControlText;
 		this.resetButton.Location = new Point(12, 325);
 		this.resetButton.Margin = new Padding(2);
@@ -430,7 +430,7 @@ public partial class SettingsDialogBase : Form
 		// 
 		// line
 		// 
-		this.line.BackColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(122)))), ((int)(((byte)(204)))));
+		this.line.BackColor = Color.FromArgb(0, 122, 204);
 		this.line.Dock = DockStyle.Bottom;
 		this.line.Location = new Point(0, 357);
 		this.line.Margin = new Padding(2);

@@ -66,13 +66,13 @@ public partial class ScriptWindowManager
 
 	public void SubscribeWindowEvents(WindowEventHandler.WindowEventAction windowHandler, WindowEventHandler.WindowEventAction lastActiveWindowHandler, WindowEventHandler.WindowEventCallback repairToolbarBindingHandler)
 	{
-		WindowEvents windowEvents = _locator.Dte.Events.get_WindowEvents((EnvDTE.Window)null);
+		WindowEvents windowEvents = _locator.Dte.Events.get_WindowEvents(null);
 		_windowEvents.Advise(windowEvents, windowHandler, lastActiveWindowHandler, repairToolbarBindingHandler);
 	}
 
 	public void SubscribeDocumentEvents(CommandHelpers.DocumentEventCallback documentOpeningHandler, CommandHelpers.DocumentEventAction documentOpenedHandler, CommandHelpers.DocumentEventAction documentClosingHandler, CommandHelpers.DocumentEventAction documentSavedHandler)
 	{
-		DocumentEvents documentEvents = _locator.Dte.Events.get_DocumentEvents((Document)null);
+		DocumentEvents documentEvents = _locator.Dte.Events.get_DocumentEvents(null);
 		_documentEvents.Advise(documentEvents, documentOpeningHandler, documentOpenedHandler, documentClosingHandler, documentSavedHandler);
 	}
 
@@ -91,7 +91,7 @@ public partial class ScriptWindowManager
 
 	public IVsWindowFrame GetWindowFrame(Document doc)
 	{
-		IVsWindowFrame result = (IVsWindowFrame)null;
+		IVsWindowFrame result = null;
 		try
 		{
 			if (doc != null)
@@ -124,7 +124,7 @@ public partial class ScriptWindowManager
 	public int SetWindowFlag(EnvDTE.Window wnd)
 	{
 		IVsWindowFrame p = this.GetWindowFrame(wnd);
-		return p.SetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, (object)true);
+		return p.SetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, true);
 	}
 
 	/// <summary>
@@ -134,14 +134,14 @@ public partial class ScriptWindowManager
 	public UIConnectionInfo GetConnectionInfo(IVsWindowFrame windowFrame)
 	{
 		if (windowFrame == null)
-			return (UIConnectionInfo)null;
+			return null;
 		object ppunkDocView;
 		windowFrame.GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out ppunkDocView);
 		System.Windows.Forms.Control control = ppunkDocView as System.Windows.Forms.Control;
 		if (control == null)
-			return (UIConnectionInfo)null;
+			return null;
 		System.Reflection.PropertyInfo property = control.GetType().GetProperty("ConnectionInfo");
-		return property == (System.Reflection.PropertyInfo)null ? (UIConnectionInfo)null : property.GetValue((object)control, (object[])null) as UIConnectionInfo;
+		return property == null ? null : property.GetValue(control, null) as UIConnectionInfo;
 	}
 
 	public UIConnectionInfo GetConnectionInfo(EnvDTE.Window window)
@@ -155,31 +155,31 @@ public partial class ScriptWindowManager
 		{
 			System.Windows.Forms.Control currentIDEControl = this.ActiveEditorControl;
 			if (currentIDEControl == null)
-				return (UIConnectionInfo)null;
+				return null;
 			if (currentIDEControl is SqlScriptEditorControl)
 			{
 				SqlScriptEditorControl scriptEditorControl = currentIDEControl as SqlScriptEditorControl;
 				// A script window connected to several servers has no single connection, so null
 				// is returned when the list holds more than one entry.
 				if (((ScriptAndResultsEditorControl)scriptEditorControl).ConnectionInfoList != null && ((List<UIConnectionInfo>)((ScriptAndResultsEditorControl)scriptEditorControl).ConnectionInfoList).Count > 1)
-					return (UIConnectionInfo)null;
+					return null;
 				return ((ScriptAndResultsEditorControl)scriptEditorControl).Connection;
 			}
 			// Editors other than the SQL script editor are probed by reflection for a
 			// ConnectionInfo property; a control without it yields null rather than an error.
 			System.Reflection.PropertyInfo property = currentIDEControl.GetType().GetProperty("ConnectionInfo");
-			if (property == (System.Reflection.PropertyInfo)null)
-				return (UIConnectionInfo)null;
+			if (property == null)
+				return null;
 			// The same single-connection rule applies here: more than one entry in
 			// ConnectionInfoList means no one connection can be reported.
 			System.Reflection.PropertyInfo propertyInfo = currentIDEControl.GetType().GetProperty("ConnectionInfoList");
-			if (propertyInfo != (System.Reflection.PropertyInfo)null)
+			if (propertyInfo != null)
 			{
-				List<UIConnectionInfo> uiConnectionInfoList = propertyInfo.GetValue((object)currentIDEControl, (object[])null) as List<UIConnectionInfo>;
+				List<UIConnectionInfo> uiConnectionInfoList = propertyInfo.GetValue(currentIDEControl, null) as List<UIConnectionInfo>;
 				if (uiConnectionInfoList != null && uiConnectionInfoList.Count > 1)
-					return (UIConnectionInfo)null;
+					return null;
 			}
-			return property.GetValue((object)currentIDEControl, (object[])null) as UIConnectionInfo;
+			return property.GetValue(currentIDEControl, null) as UIConnectionInfo;
 		}
 	}
 
@@ -189,7 +189,7 @@ public partial class ScriptWindowManager
 		{
 			SqlScriptEditorControl scriptEditorControl = this.ActiveEditorControl as SqlScriptEditorControl;
 			if (scriptEditorControl == null)
-				return (UIConnectionGroupInfo)null;
+				return null;
 			return ((ScriptAndResultsEditorControl)scriptEditorControl).ConnectionInfoList;
 		}
 	}
@@ -203,7 +203,7 @@ public partial class ScriptWindowManager
 	{
 		// A null connection info or an editor that is not a SQL script editor leaves the current
 		// connection untouched.
-		if (connectionInfo == (UIConnectionInfo)null)
+		if (connectionInfo == null)
 			return;
 		SqlScriptEditorControl scriptEditorControl = ssec;
 		if (scriptEditorControl == null)
@@ -215,10 +215,10 @@ public partial class ScriptWindowManager
 		// The editor method named by the resolved string is invoked before the connection is
 		// opened and the other one after SetConnection, so the editor sees the swap bracketed by
 		// these two calls; keep that order.
-		ssec.GetType().GetMethod(StringResolver.ResolveString(4490), EditorMethodFlags).Invoke((object)ssec, (object[])null);
+		ssec.GetType().GetMethod(StringResolver.ResolveString(4490), EditorMethodFlags).Invoke(ssec, null);
 		connection.Open();
 		((ScriptAndResultsEditorControl)scriptEditorControl).SetConnection(connectionInfo, (IDbConnection)connection);
-		ssec.GetType().GetMethod(StringResolver.ResolveString(4511), EditorMethodFlags).Invoke((object)ssec, (object[])null);
+		ssec.GetType().GetMethod(StringResolver.ResolveString(4511), EditorMethodFlags).Invoke(ssec, null);
 	}
 
 	public EnvDTE.Window OpenScriptWindow(string contents, UIConnectionInfo connectionInfo)
@@ -235,14 +235,14 @@ public partial class ScriptWindowManager
 		}
 		IScriptFactory scriptFactory = ServiceLocator.ScriptFactory;
 		if (scriptFactory == null)
-			return (EnvDTE.Window)null;
+			return null;
 		else
 		{
 			// The factory's open mode is saved and restored in finally, so forcing mode 1 for a
 			// script without connection info never leaks into later opens, even when
 			// CreateNewScript throws.
 			OpenFileModeEnum openFileMode = scriptFactory.OpenFileMode;
-			if (connectionInfo == (UIConnectionInfo)null)
+			if (connectionInfo == null)
 				scriptFactory.OpenFileMode = (OpenFileModeEnum)1;
 			try
 			{
@@ -259,9 +259,9 @@ public partial class ScriptWindowManager
 			// The new script is taken to be the active document right after creation; if none is
 			// active, null is returned.
 			if (_locator.Dte.ActiveDocument == null)
-				return (EnvDTE.Window)null;
+				return null;
 			EnvDTE.Window activeWindow = _locator.Dte.ActiveDocument.ActiveWindow;
-			if (activeWindow != (EnvDTE.Window)null)
+			if (activeWindow != null)
 				activeWindow.Activate();
 			return activeWindow;
 		}
@@ -271,12 +271,12 @@ public partial class ScriptWindowManager
 	{
 		IScriptFactory scriptFactory = ServiceLocator.ScriptFactory;
 		if (scriptFactory == null)
-			return (EnvDTE.Window)null;
+			return null;
 		object obj = scriptFactory.CreateNewBlankScript(ScriptType.Sql, connectionInfo, (IDbConnection)null);
 		if (_locator.Dte.ActiveDocument == null)
-			return (EnvDTE.Window)null;
+			return null;
 		EnvDTE.Window activeWindow = _locator.Dte.ActiveDocument.ActiveWindow;
-		if (activeWindow != (EnvDTE.Window)null)
+		if (activeWindow != null)
 			activeWindow.Activate();
 		return activeWindow;
 	}
@@ -285,19 +285,19 @@ public partial class ScriptWindowManager
 	{
 		IScriptFactory scriptFactory = ServiceLocator.ScriptFactory;
 		if (scriptFactory == null)
-			return (EnvDTE.Window)null;
+			return null;
 		else
-			return scriptFactory.CurrentlyActiveWndConnectionInfo == null ? this.CreateBlankScriptWindow((UIConnectionInfo)null) : this.CreateBlankScriptWindow(scriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo);
+			return scriptFactory.CurrentlyActiveWndConnectionInfo == null ? this.CreateBlankScriptWindow(null) : this.CreateBlankScriptWindow(scriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo);
 	}
 
 	public IVsWindowFrame ActiveWindowFrame
 	{
 		get
 		{
-			object pvar = (object)null;
+			object pvar = null;
 			// Selection monitoring may be unavailable, in which case no frame is reported.
 			if (ServiceLocator.MonitorSelection == null)
-				return (IVsWindowFrame)null;
+				return null;
 			ServiceLocator.MonitorSelection.GetCurrentElementValue((uint)VSConstants.VSSELELEMID.SEID_DocumentFrame, out pvar);
 			return pvar as IVsWindowFrame;
 		}
@@ -307,9 +307,9 @@ public partial class ScriptWindowManager
 	{
 		get
 		{
-			object pvar = (object)null;
+			object pvar = null;
 			if (ServiceLocator.MonitorSelection == null)
-				return (IVsWindowFrame)null;
+				return null;
 			ServiceLocator.MonitorSelection.GetCurrentElementValue((uint)VSConstants.VSSELELEMID.SEID_WindowFrame, out pvar);
 			return pvar as IVsWindowFrame;
 		}
@@ -321,7 +321,7 @@ public partial class ScriptWindowManager
 		{
 			IVsWindowFrame frameDataContent = this.ActiveWindowFrame;
 			if (frameDataContent == null)
-				return (System.Windows.Forms.Control)null;
+				return null;
 			object ppunkDocView;
 			this.ActiveWindowFrame.GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out ppunkDocView);
 			return ppunkDocView as System.Windows.Forms.Control;
@@ -333,7 +333,7 @@ public partial class ScriptWindowManager
 		get
 		{
 			System.Windows.Forms.Control currentIdeControl = this.ActiveEditorControl;
-			IVsTextView lppTextView = (IVsTextView)null;
+			IVsTextView lppTextView = null;
 			// Only editors that are code windows expose a text view; other controls give null.
 			if (currentIdeControl is IVsCodeWindow)
 				(currentIdeControl as IVsCodeWindow).GetLastActiveView(out lppTextView);
@@ -372,7 +372,7 @@ public partial class ScriptWindowManager
 						{
 							IVsTextView lppTextView;
 							(ppunkDocView as Microsoft.VisualStudio.TextManager.Interop.IVsCodeWindow).GetLastActiveView(out lppTextView);
-							if (object.ReferenceEquals((object)pView, (object)lppTextView))
+							if (object.ReferenceEquals(pView, lppTextView))
 								return document;
 						}
 					}
@@ -382,7 +382,7 @@ public partial class ScriptWindowManager
 			{
 			}
 		}
-		return (Document)null;
+		return null;
 	}
 
 	public System.Windows.Forms.Control GetDocumentControl(Document document)
@@ -391,7 +391,7 @@ public partial class ScriptWindowManager
 		// control.
 		Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame vsWindowFrame = this.GetWindowFrame(document) as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
 		if (vsWindowFrame == null)
-			return (System.Windows.Forms.Control)null;
+			return null;
 		object ppunkDocView;
 		((IVsWindowFrame)vsWindowFrame).GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out ppunkDocView);
 		return ppunkDocView as System.Windows.Forms.Control;
@@ -399,7 +399,7 @@ public partial class ScriptWindowManager
 
 	public IVsTextView GetTextView(Document document)
 	{
-		IVsTextView lppTextView = (IVsTextView)null;
+		IVsTextView lppTextView = null;
 		System.Windows.Forms.Control control1 = this.GetDocumentControl(document);
 		if (control1 is IVsCodeWindow)
 			(control1 as IVsCodeWindow).GetLastActiveView(out lppTextView);
@@ -413,7 +413,7 @@ public partial class ScriptWindowManager
 	public Document FindDocumentByControl(System.Windows.Forms.Control control)
 	{
 		if (control == null)
-			return (Document)null;
+			return null;
 		try
 		{
 			foreach (Document document in _locator.Dte.Documents)
@@ -431,7 +431,7 @@ public partial class ScriptWindowManager
 		catch
 		{
 		}
-		return (Document)null;
+		return null;
 	}
 
 	/// <summary>

@@ -20,7 +20,7 @@ public class TextViewEventSink : IVsTextManagerEvents
         this.registerHandlers = new List<TextViewHandler>();
         this.unregisterHandlers = new List<TextViewHandler>();
         // The cookie identifies this subscription and is what Unadvise needs.
-        this.connectionPoint.Advise((IVsTextManagerEvents)this, out this.cookie);
+        this.connectionPoint.Advise(this, out this.cookie);
 
     }
 

@@ -94,7 +94,7 @@ public static partial class GarveBexUtil
 
 	public static void PostMessageWithValue(IntPtr handle, uint value)
 	{
-		global::NativeMethods.a(handle, 24u, new IntPtr((long)value), IntPtr.Zero);
+		global::NativeMethods.a(handle, 24u, new IntPtr(value), IntPtr.Zero);
 	}
 
 	/// <summary>

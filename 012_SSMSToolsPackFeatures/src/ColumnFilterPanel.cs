@@ -584,7 +584,7 @@ public partial class ColumnFilterPanel : UserControl
         // 
         this.lbl_ColColor.BackColor = Color.White;
         this.lbl_ColColor.Dock = DockStyle.Fill;
-        this.lbl_ColColor.Font = new Font(Strings.ColumnFilterFontName, 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        this.lbl_ColColor.Font = new Font(Strings.ColumnFilterFontName, 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.lbl_ColColor.ForeColor = SystemColors.ControlText;
         this.lbl_ColColor.Location = new Point(6, 0);
         this.lbl_ColColor.Margin = new Padding(3);

@@ -89,7 +89,7 @@ public class HistogramControl : UserControl
         this.SelectedIndex = index;
         this.Series = series;
         this.headerCheckBox.Text = name + " " + value + " distribution";
-        this.colorPanel.BackColor = Color.FromArgb((int)series.c);
+        this.colorPanel.BackColor = Color.FromArgb(series.c);
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public class HistogramControl : UserControl
         List<KeyValuePair<string, long>> source = null;
         this.IsExpanded = true;
         this.ShowSummary(summary);
-        if ((int)this.Series.c == IntConstants.fl(431))
+        if (this.Series.c == IntConstants.fl(431))
         {
             MeasurementRecord measurement = summary as MeasurementRecord;
             source = ((FrequencyTracker<double>)measurement).Counts
@@ -109,12 +109,12 @@ public class HistogramControl : UserControl
                 .OrderByDescending(m => m.Value).ToList();
             this.Setup(measurement);
         }
-        else if ((int)this.Series.c == IntConstants.fl(432))
+        else if (this.Series.c == IntConstants.fl(432))
         {
             source = (summary as LayoutSettings).Counts.OrderByDescending(m => m.Value).ToList();
             this.Setup(summary as LayoutSettings);
         }
-        else if ((int)this.Series.c == IntConstants.fl(433))
+        else if (this.Series.c == IntConstants.fl(433))
         {
             if (summary is TemporalFormatter<DateTime>)
             {
@@ -131,14 +131,14 @@ public class HistogramControl : UserControl
                 this.Setup(summary as TemporalFormatter<TimeSpan>);
             }
         }
-        else if ((int)this.Series.c == IntConstants.fl(434))
+        else if (this.Series.c == IntConstants.fl(434))
         {
             source = (summary as LayoutSettings).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key, m.Value))
                 .OrderByDescending(m => m.Value).ToList();
             this.Setup(summary as LayoutSettings);
         }
-        else if ((int)this.Series.c == IntConstants.fl(435))
+        else if (this.Series.c == IntConstants.fl(435))
         {
             source = (summary as TextSummary).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key.ToString(), m.Value))
@@ -479,7 +479,7 @@ public class HistogramControl : UserControl
         this.averageLabel.Size = new Size(0x166, 13);
         this.averageLabel.TabIndex = 10;
         this.averageLabel.Text = "No Bar Values";
-        this.statsLabel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.statsLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.statsLabel.AutoSize = true;
         this.statsLabel.Location = new Point(0x1b4, 0x35);
         this.statsLabel.Name = "mi";
@@ -505,14 +505,14 @@ public class HistogramControl : UserControl
         this.ratioBar.Name = "qi";
         this.ratioBar.Size = new Size(0xe8, 2);
         this.ratioBar.TabIndex = 0;
-        this.topBarsPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.topBarsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.topBarsPanel.BackColor = SystemColors.Control;
         this.topBarsPanel.BorderStyle = BorderStyle.FixedSingle;
         this.topBarsPanel.Location = new Point(5, 0xd3);
         this.topBarsPanel.Name = "pf";
         this.topBarsPanel.Size = new Size(0x156, 0x92);
         this.topBarsPanel.TabIndex = 0x1b6;
-        this.detailsPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.detailsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.detailsPanel.BackColor = SystemColors.Control;
         this.detailsPanel.Location = new Point(8, 0x1b7);
         this.detailsPanel.Name = "qf";
@@ -536,7 +536,7 @@ public class HistogramControl : UserControl
         this.topBarsRadioButton.Text = "All";
         this.topBarsRadioButton.UseVisualStyleBackColor = true;
         this.topBarsRadioButton.CheckedChanged += new System.EventHandler(this.OnTopBarsCheckedChanged);
-        this.histogramPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.histogramPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.histogramPanel.BackColor = SystemColors.Control;
         this.histogramPanel.BorderStyle = BorderStyle.FixedSingle;
         this.histogramPanel.Controls.Add(this.upperLinePanel);
@@ -555,14 +555,14 @@ public class HistogramControl : UserControl
         this.histogramPanel.Name = "kf";
         this.histogramPanel.Size = new Size(0x131, 0xb0);
         this.histogramPanel.TabIndex = 440;
-        this.upperLinePanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.upperLinePanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.upperLinePanel.BorderStyle = BorderStyle.FixedSingle;
         this.upperLinePanel.Location = new Point(0x1b4, 79);
         this.upperLinePanel.Name = "rf";
         this.upperLinePanel.RightToLeft = RightToLeft.No;
         this.upperLinePanel.Size = new Size(0x34, 1);
         this.upperLinePanel.TabIndex = 0xff;
-        this.lowerLinePanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.lowerLinePanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.lowerLinePanel.BorderStyle = BorderStyle.FixedSingle;
         this.lowerLinePanel.Location = new Point(0x1b4, 0xd3);
         this.lowerLinePanel.Name = "sf";
@@ -573,7 +573,7 @@ public class HistogramControl : UserControl
         this.positionLabel.Size = new Size(0x1f, 13);
         this.positionLabel.TabIndex = 0xd6;
         this.positionLabel.TextAlign = ContentAlignment.TopLeft;
-        this.keyTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.keyTextBox.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.keyTextBox.BorderStyle = BorderStyle.None;
         this.keyTextBox.Location = new Point(0x49, 82);
         this.keyTextBox.Name = "re";
@@ -581,7 +581,7 @@ public class HistogramControl : UserControl
         this.keyTextBox.Size = new Size(0x15a, 13);
         this.keyTextBox.TabIndex = 0;
         this.keyTextBox.TextAlign = HorizontalAlignment.Center;
-        this.countLabel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.countLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.countLabel.BackColor = Color.White;
         this.countLabel.BorderStyle = BorderStyle.FixedSingle;
         this.countLabel.Location = new Point(0x1ba, 79);
@@ -590,35 +590,35 @@ public class HistogramControl : UserControl
         this.countLabel.Size = new Size(0x105, 0x57);
         this.countLabel.TabIndex = 0x1b7;
         this.countLabel.TextAlign = ContentAlignment.TopLeft;
-        this.bottomBarsPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.bottomBarsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.bottomBarsPanel.BackColor = SystemColors.Control;
         this.bottomBarsPanel.BorderStyle = BorderStyle.FixedSingle;
         this.bottomBarsPanel.Location = new Point(5, 0xd3);
         this.bottomBarsPanel.Name = "qf";
         this.bottomBarsPanel.Size = new Size(0x156, 0x92);
         this.bottomBarsPanel.TabIndex = 440;
-        this.binsLabel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.binsLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.binsLabel.Location = new Point(0x1bb, 5);
         this.binsLabel.Name = "se";
         this.binsLabel.Size = new Size(0x30, 13);
         this.binsLabel.TabIndex = 210;
         this.binsLabel.Text = "Table";
         this.binsLabel.TextAlign = ContentAlignment.MiddleRight;
-        this.minLabel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.minLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.minLabel.AutoSize = true;
         this.minLabel.Location = new Point(0x142, 60);
         this.minLabel.Name = "te";
         this.minLabel.Size = new Size(0x27, 13);
         this.minLabel.TabIndex = 0x13a;
         this.minLabel.Text = "Max";
-        this.maxLabel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.maxLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.maxLabel.AutoSize = true;
         this.maxLabel.Location = new Point(0x142, 0x5d);
         this.maxLabel.Name = "ue";
         this.maxLabel.Size = new Size(0x1a8, 13);
         this.maxLabel.TabIndex = 0x1d;
         this.maxLabel.Text = "";
-        this.summaryPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.summaryPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.summaryPanel.BackColor = SystemColors.Control;
         this.summaryPanel.BorderStyle = BorderStyle.FixedSingle;
         this.summaryPanel.Controls.Add(this.ratioPanel);
@@ -629,7 +629,7 @@ public class HistogramControl : UserControl
         this.summaryPanel.Name = "nf";
         this.summaryPanel.Size = new Size(0x131, 0x64);
         this.summaryPanel.TabIndex = 440;
-        this.headerCheckBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left))));
+        this.headerCheckBox.Anchor = (AnchorStyles.Top | AnchorStyles.Right) | AnchorStyles.Left;
         this.headerCheckBox.AutoEllipsis = true;
         this.headerCheckBox.BackColor = Color.Gainsboro;
         this.headerCheckBox.Font = new Font("Segoe UI", 11f, FontStyle.Regular, GraphicsUnit.Point, 0);
@@ -647,7 +647,7 @@ public class HistogramControl : UserControl
         this.colorPanel.Name = "im";
         this.colorPanel.Size = new Size(4, 0x2e);
         this.colorPanel.TabIndex = 0x67;
-        this.copyButton.BackgroundImage = (Image)SSMSToolsPackFeatures.Properties.Resources.h();
+        this.copyButton.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.h();
         this.copyButton.FlatAppearance.BorderSize = 0;
         this.copyButton.FlatStyle = FlatStyle.Flat;
         this.copyButton.Location = new Point(0x9b, 4);

@@ -215,7 +215,7 @@ internal sealed partial class HistoryBrowserForm : Form
 
     private void DateFromKeyUp(object sender, KeyEventArgs e)
     {
-        if (((Keys)e.KeyData == Keys.Enter) || ((Keys)e.KeyData == Keys.Return))
+        if ((e.KeyData == Keys.Enter) || (e.KeyData == Keys.Return))
         {
             Search();
         }
@@ -223,7 +223,7 @@ internal sealed partial class HistoryBrowserForm : Form
 
     private void DateToKeyUp(object sender, KeyEventArgs e)
     {
-        if (((Keys)e.KeyData == Keys.Enter) || ((Keys)e.KeyData == Keys.Return))
+        if ((e.KeyData == Keys.Enter) || (e.KeyData == Keys.Return))
         {
             Search();
         }
@@ -231,7 +231,7 @@ internal sealed partial class HistoryBrowserForm : Form
 
     private void FilterKeyUp(object sender, KeyEventArgs e)
     {
-        if (((Keys)e.KeyData == Keys.Enter) || ((Keys)e.KeyData == Keys.Return))
+        if ((e.KeyData == Keys.Enter) || (e.KeyData == Keys.Return))
         {
             Search();
         }
@@ -536,7 +536,7 @@ internal sealed partial class HistoryBrowserForm : Form
         //
         // lblDateSeparator
         //
-        this.lblDateSeparator.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+        this.lblDateSeparator.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 238);
         this.lblDateSeparator.Location = new Point(116, 12);
         this.lblDateSeparator.Name = "lblDateSeparator";
         this.lblDateSeparator.Size = new Size(12, 16);
@@ -609,7 +609,7 @@ internal sealed partial class HistoryBrowserForm : Form
         //
         this.splitQueries.BorderStyle = BorderStyle.FixedSingle;
         this.splitQueries.Dock = DockStyle.Fill;
-        this.splitQueries.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+        this.splitQueries.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 238);
         this.splitQueries.Location = new Point(3, 3);
         this.splitQueries.Name = "splitQueries";
         this.splitQueries.Orientation = Orientation.Horizontal;
@@ -628,7 +628,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.dgRuns.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
         runsCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         runsCellStyle.BackColor = Color.White;
-        runsCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+        runsCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 238);
         runsCellStyle.ForeColor = SystemColors.ControlText;
         runsCellStyle.SelectionBackColor = SystemColors.Highlight;
         runsCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -651,7 +651,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.txtSql.BackColor = Color.White;
         this.txtSql.BorderStyle = BorderStyle.None;
         this.txtSql.Dock = DockStyle.Fill;
-        this.txtSql.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+        this.txtSql.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
         this.txtSql.Location = new Point(0, 0);
         this.txtSql.Name = "txtSql";
         this.txtSql.ReadOnly = true;
@@ -695,7 +695,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.dgFilesSql.Columns.AddRange(new DataGridViewColumn[] { this.colFileName });
         filesCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         filesCellStyle.BackColor = Color.White;
-        filesCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+        filesCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 238);
         filesCellStyle.ForeColor = SystemColors.ControlText;
         filesCellStyle.SelectionBackColor = SystemColors.Highlight;
         filesCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -706,7 +706,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.dgFilesSql.MultiSelect = false;
         this.dgFilesSql.Name = "dgFilesSql";
         this.dgFilesSql.RowHeadersVisible = false;
-        this.dgFilesSql.RowTemplate.DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+        this.dgFilesSql.RowTemplate.DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 238);
         this.dgFilesSql.SelectionMode = DataGridViewSelectionMode.CellSelect;
         this.dgFilesSql.Size = new Size(298, 463);
         this.dgFilesSql.TabIndex = 1;
@@ -724,7 +724,7 @@ internal sealed partial class HistoryBrowserForm : Form
         this.txtLog.BackColor = Color.White;
         this.txtLog.BorderStyle = BorderStyle.None;
         this.txtLog.Dock = DockStyle.Fill;
-        this.txtLog.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        this.txtLog.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.txtLog.Location = new Point(0, 0);
         this.txtLog.Name = "txtLog";
         this.txtLog.ReadOnly = true;
@@ -754,7 +754,7 @@ internal sealed partial class HistoryBrowserForm : Form
         //
         this.lblSearching.BackColor = Color.White;
         this.lblSearching.Dock = DockStyle.Fill;
-        this.lblSearching.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+        this.lblSearching.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
         this.lblSearching.ForeColor = Color.DarkRed;
         this.lblSearching.Location = new Point(0, 0);
         this.lblSearching.Name = "lblSearching";

@@ -225,7 +225,7 @@ internal sealed class ImagePreviewControl : UserControl
 		((ISupportInitialize)previewPictureBox).BeginInit();
 		SuspendLayout();
 		tooltipLabel.BackColor = Color.White;
-		tooltipLabel.Font = new Font("Microsoft Sans Serif", 13.0999994f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+		tooltipLabel.Font = new Font("Microsoft Sans Serif", 13.0999994f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		tooltipLabel.ForeColor = Color.DarkRed;
 		tooltipLabel.Location = new Point(42, 42);
 		tooltipLabel.Name = "superTooltip";

@@ -41,7 +41,7 @@ internal sealed partial class ImageSlider : UserControl
 	{
 		this.Value = Math.Min(Math.Max(value, 0.0), 1.0);
 		this.UpdateToolTip();
-		this.markerPosition = Convert.ToInt32(this.Value * (double)this.imagePanel.Width);
+		this.markerPosition = Convert.ToInt32(this.Value * this.imagePanel.Width);
 		if (this.Mode == 2)
 		{
 			this.imagePanel.BackgroundImage = ValueFormatter.e(this.Value);

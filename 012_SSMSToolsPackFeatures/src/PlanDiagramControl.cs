@@ -273,9 +273,9 @@ internal sealed partial class PlanDiagramControl : UserControl
         // 
         // panel1
         // 
-        this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
         | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right)));
+        | System.Windows.Forms.AnchorStyles.Right;
         this.panel1.AutoScroll = true;
         this.panel1.BackColor = System.Drawing.Color.Gainsboro;
         this.panel1.Location = new System.Drawing.Point(2, 23);
@@ -293,7 +293,7 @@ internal sealed partial class PlanDiagramControl : UserControl
         // 
         this.highestPenaltyLabel.BackColor = System.Drawing.Color.Gainsboro;
         this.highestPenaltyLabel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        this.highestPenaltyLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.highestPenaltyLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.highestPenaltyLabel.ForeColor = System.Drawing.SystemColors.ControlText;
         this.highestPenaltyLabel.Location = new System.Drawing.Point(2, 21);
         this.highestPenaltyLabel.Name = "highestPenaltyLabel";

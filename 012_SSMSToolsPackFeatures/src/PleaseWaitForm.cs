@@ -133,10 +133,10 @@ internal sealed class PleaseWaitForm : Form
       this.mainPanel.SuspendLayout();
       this.SuspendLayout();
       this.mainPanel.BorderStyle = BorderStyle.FixedSingle;
-      this.mainPanel.Controls.Add((Control) this.pleaseWaitLabel);
-      this.mainPanel.Controls.Add((Control) this.messageLabel);
-      this.mainPanel.Controls.Add((Control) this.headerLabel);
-      this.mainPanel.Controls.Add((Control) this.bottomPanel);
+      this.mainPanel.Controls.Add(this.pleaseWaitLabel);
+      this.mainPanel.Controls.Add(this.messageLabel);
+      this.mainPanel.Controls.Add(this.headerLabel);
+      this.mainPanel.Controls.Add(this.bottomPanel);
       this.mainPanel.Dock = DockStyle.Fill;
       this.mainPanel.Location = new Point(0, 0);
       this.mainPanel.Name = StringTable.fh(47060);
@@ -150,7 +150,7 @@ internal sealed class PleaseWaitForm : Form
       this.bottomPanel.Size = new Size(488, 17);
       this.bottomPanel.TabIndex = 30;
       this.pleaseWaitLabel.Dock = DockStyle.Fill;
-      this.pleaseWaitLabel.Font = new Font(StringTable.fh(46866), 18f, FontStyle.Bold, GraphicsUnit.Point, (byte) 0);
+      this.pleaseWaitLabel.Font = new Font(StringTable.fh(46866), 18f, FontStyle.Bold, GraphicsUnit.Point, 0);
       this.pleaseWaitLabel.Location = new Point(0, 83);
       this.pleaseWaitLabel.Name = StringTable.fh(46857);
       this.pleaseWaitLabel.Size = new Size(488, 126);
@@ -159,7 +159,7 @@ internal sealed class PleaseWaitForm : Form
       this.pleaseWaitLabel.TextAlign = ContentAlignment.TopCenter;
       this.headerLabel.BackColor = Color.FromArgb(0, 102, 103);
       this.headerLabel.Dock = DockStyle.Top;
-      this.headerLabel.Font = new Font(StringTable.fh(46866), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.headerLabel.Font = new Font(StringTable.fh(46866), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.headerLabel.ForeColor = Color.White;
       this.headerLabel.Location = new Point(0, 0);
       this.headerLabel.Name = StringTable.fh(46223);
@@ -170,7 +170,7 @@ internal sealed class PleaseWaitForm : Form
       this.messageLabel.AutoEllipsis = true;
       this.messageLabel.BackColor = SystemColors.Control;
       this.messageLabel.Dock = DockStyle.Bottom;
-      this.messageLabel.Font = new Font(StringTable.fh(46866), 8f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.messageLabel.Font = new Font(StringTable.fh(46866), 8f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.messageLabel.ForeColor = SystemColors.ControlText;
       this.messageLabel.Location = new Point(0, 353);
       this.messageLabel.Name = StringTable.fh(46950);
@@ -180,7 +180,7 @@ internal sealed class PleaseWaitForm : Form
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
       this.ClientSize = new Size(263, 302);
-      this.Controls.Add((Control) this.mainPanel);
+      this.Controls.Add(this.mainPanel);
       this.FormBorderStyle = FormBorderStyle.None;
       this.Name = StringTable.fh(46962);
       this.ShowIcon = false;

@@ -84,7 +84,7 @@ internal sealed class RadioOptionPanel : UserControl
     {
         Bitmap bitmap = new Bitmap(image.Width, image.Height);
         Graphics graphics = Graphics.FromImage(bitmap);
-        graphics.TranslateTransform((float)image.Width / 2f, (float)image.Height / 2f);
+        graphics.TranslateTransform(image.Width / 2f, image.Height / 2f);
         graphics.RotateTransform(180f);
         graphics.TranslateTransform(-(float)image.Width / 2f, -(float)image.Height / 2f);
         graphics.DrawImage(image, new Point(0, 0));

@@ -16,7 +16,7 @@ public partial class ReadoutControl : UserControl
     {
         // Resets the bar colour on every refresh.
         panelBar.BackColor = Color.FromArgb(-3355444);
-        stBytesSent.Text = "" + ((FrequencyTracker<object>) sample).Primary.ToString();
+        stBytesSent.Text = "" + sample.Primary.ToString();
         stBytesReceived.Text = ("" + sample.Secondary.ToString());
         // Keeps this reading 19 pixels from the panel's right edge; AutoSize has already set its
         // width from the new text.

@@ -537,7 +537,7 @@ public partial class SqlHistoryFeature : PackageBase
             }
             // Size limit: the character span, scaled by four, is compared with MaxLOC scaled twice
             // by the same factor. A span over the limit is dropped silently rather than cut short.
-            if ((decimal)((endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset) * IntConstants.fl(4)) > ActionLoggerSettings.GetDefault().MaxLOC * new decimal(IntConstants.fl(202)) * new decimal(IntConstants.fl(202)))
+            if (((endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset) * IntConstants.fl(4)) > ActionLoggerSettings.GetDefault().MaxLOC * new decimal(IntConstants.fl(202)) * new decimal(IntConstants.fl(202)))
             {
                 return;
             }

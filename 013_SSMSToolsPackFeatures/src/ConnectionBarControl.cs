@@ -200,7 +200,7 @@ public partial class ConnectionBarControl : UserControl {
         this.buttonPanel.TabIndex = 50;
         
         // button5
-        this.deleteButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+        this.deleteButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.deleteButton.BackColor = System.Drawing.Color.FromArgb(0x99, 0x99, 0x99);
         this.deleteButton.BackgroundImage = Resources.GetBitmap03();
         this.deleteButton.BackgroundImageLayout = ImageLayout.Center;
@@ -213,7 +213,7 @@ public partial class ConnectionBarControl : UserControl {
         this.deleteButton.Click += new EventHandler(this.DeleteButton_Click);
 
         // button2
-        this.objectExplorerButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+        this.objectExplorerButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.objectExplorerButton.BackColor = System.Drawing.Color.FromArgb(0x99, 0x99, 0x99);
         this.objectExplorerButton.BackgroundImage =  Resources.GetBitmap05();
         this.objectExplorerButton.BackgroundImageLayout = ImageLayout.Center;
@@ -226,7 +226,7 @@ public partial class ConnectionBarControl : UserControl {
         this.objectExplorerButton.Click += new EventHandler(this.ObjectExplorerButton_Click);
 
         // button1
-        this.newQueryButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+        this.newQueryButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.newQueryButton.BackColor = System.Drawing.Color.FromArgb(0x99, 0x99, 0x99);
         this.newQueryButton.BackgroundImage =  Resources.GetBitmap06();
         this.newQueryButton.BackgroundImageLayout = ImageLayout.Center;
@@ -239,7 +239,7 @@ public partial class ConnectionBarControl : UserControl {
         this.newQueryButton.Click += new EventHandler(this.NewQueryButton_Click);
 
         // button4
-        this.changeConnectionButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+        this.changeConnectionButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.changeConnectionButton.BackColor = System.Drawing.Color.FromArgb(0x99, 0x99, 0x99);
         this.changeConnectionButton.BackgroundImage = Resources.GetBitmap07();
         this.changeConnectionButton.BackgroundImageLayout = ImageLayout.Center;
@@ -263,7 +263,7 @@ public partial class ConnectionBarControl : UserControl {
         this.infoPanel.Size = new Size(0x1af, 0x4e);
         this.infoPanel.TabIndex = 0x1b;
         // textBoxInstance
-        this.serverTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.serverTextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.serverTextBox.BackColor = Color.White;
         this.serverTextBox.BorderStyle = BorderStyle.None;
         this.serverTextBox.ContextMenuStrip = this.contextMenu;
@@ -275,7 +275,7 @@ public partial class ConnectionBarControl : UserControl {
         this.serverTextBox.TabIndex = 0x38;
         this.serverTextBox.Text = "textBoxInstance";
         // textBoxDB
-        this.userTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.userTextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.userTextBox.BackColor = Color.White;
         this.userTextBox.BorderStyle = BorderStyle.None;
         this.userTextBox.ContextMenuStrip = this.contextMenu;
@@ -287,7 +287,7 @@ public partial class ConnectionBarControl : UserControl {
         this.userTextBox.TabIndex = 0x16;
         this.userTextBox.Text = "textBoxDB";
         // textBoxServer
-        this.databaseTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.databaseTextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.databaseTextBox.BackColor = Color.White;
         this.databaseTextBox.BorderStyle = BorderStyle.None;
         this.databaseTextBox.ContextMenuStrip = this.contextMenu;

@@ -168,7 +168,7 @@ public class LookupForm : Form
         // 
         _newNameTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         _newNameTextBox.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point,
-            ((byte) (204)));
+            204);
         _newNameTextBox.Location = new Point(33, 63);
         _newNameTextBox.Name = "_newNameTextBox";
         _newNameTextBox.Size = new Size(480, 22);

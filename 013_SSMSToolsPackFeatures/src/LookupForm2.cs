@@ -398,7 +398,7 @@ internal sealed class LookupForm2 : Form
 		// 
 		// rightPanel
 		// 
-		this.rightPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(127)))), ((int)(((byte)(128)))));
+		this.rightPanel.BackColor = System.Drawing.Color.FromArgb(0, 127, 128);
 		this.rightPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
 		this.rightPanel.Location = new System.Drawing.Point(0, 573);
 		this.rightPanel.Margin = new System.Windows.Forms.Padding(4);

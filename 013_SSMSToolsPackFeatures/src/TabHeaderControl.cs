@@ -55,7 +55,7 @@ internal sealed class TabHeaderControl : UserControl
 		}
 		// The font is sized in points from the label height (floor 5) and is replaced at the first
 		// background paint by the pixel-based size.
-		tabLabel.Font = new Font(tabLabel.Font.Name, Convert.ToSingle((double)num * 1.0));
+		tabLabel.Font = new Font(tabLabel.Font.Name, Convert.ToSingle(num * 1.0));
 		tabLabel.BackColor = GetBackColor();
 	}
 

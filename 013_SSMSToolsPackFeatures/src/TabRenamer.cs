@@ -33,7 +33,7 @@ internal sealed partial class TabRenamer
         {
             // The dialog opens offset up and left from the mouse pointer.
             ep.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (ep.ShowDialog((IWin32Window)ServiceLocator.MainShellWindow) != DialogResult.OK)
+            if (ep.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
             zi = ep.GetResult();
         }
@@ -167,7 +167,7 @@ internal sealed partial class TabRenamer
         using (var zq = new LookupForm(caption, qc))
         {
             zq.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (zq.ShowDialog((IWin32Window)ServiceLocator.MainShellWindow) != DialogResult.OK)
+            if (zq.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
             // An unchanged or blank entry is treated as a cancel, so no rename takes place.
             if (zq.EnteredText == caption ||

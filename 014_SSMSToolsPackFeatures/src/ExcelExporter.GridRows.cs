@@ -96,7 +96,7 @@ public partial class ExcelExporter
 			if (linesProcessed % 66 == 0)
 			{
 				worker.Status = "Processing Record " + linesProcessed.ToString();
-				((System.ComponentModel.BackgroundWorker)worker).ReportProgress(worker.Progress);
+				worker.ReportProgress(worker.Progress);
 			}
 
 			linesProcessed = linesProcessed + 1;

@@ -641,7 +641,7 @@ public partial class ExcelExporter
 			if (worker != null && linesProcessed % 66 == 0)
 			{
 				worker.Status = "Processing Record " + linesProcessed.ToString();
-				((BackgroundWorker)worker).ReportProgress(worker.Progress);
+				worker.ReportProgress(worker.Progress);
 			}
 
 			linesProcessed = linesProcessed + 1;
@@ -655,7 +655,7 @@ public partial class ExcelExporter
 		if (worker != null)
 		{
 			worker.Status = "Processing Record " + linesProcessed.ToString();
-			((BackgroundWorker)worker).ReportProgress(worker.Progress);
+			worker.ReportProgress(worker.Progress);
 		}
 	}	// End of Method
 

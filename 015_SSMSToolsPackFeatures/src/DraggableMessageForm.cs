@@ -61,7 +61,7 @@ public class DraggableMessageForm : Form
         // 
         this.m_CopyrightLabel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         this.m_CopyrightLabel.BackColor = Color.White;
-        this.m_CopyrightLabel.Font = new Font("Script MT Bold", 12F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+        this.m_CopyrightLabel.Font = new Font("Script MT Bold", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.m_CopyrightLabel.ForeColor = Color.DarkRed;
         this.m_CopyrightLabel.Location = new Point(34, 0);
         this.m_CopyrightLabel.Margin = new Padding(0);
@@ -116,7 +116,7 @@ public class DraggableMessageForm : Form
         // 
         this.m_Panel.BackColor = Color.FromArgb(0, 127, 128);
         this.m_Panel.Dock = DockStyle.Top;
-        this.m_Panel.Font = new Font("Script MT Bold", 12F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+        this.m_Panel.Font = new Font("Script MT Bold", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.m_Panel.ForeColor = Color.White;
         this.m_Panel.Location = new Point(0, 0);
         this.m_Panel.Margin = new Padding(0);

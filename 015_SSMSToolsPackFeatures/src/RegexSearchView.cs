@@ -240,7 +240,7 @@ internal sealed partial class RegexSearchView : UserControl
 		this.grid.Columns.AddRange(new DataGridViewColumn[] { instanceColumn, databaseColumn });
 		de.Alignment = DataGridViewContentAlignment.TopRight;
 		de.BackColor = SystemColors.Window;
-		de.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		de.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
 		de.ForeColor = SystemColors.ControlText;
 		de.SelectionBackColor = System.Drawing.SystemColors.Highlight;
 		de.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -252,7 +252,7 @@ internal sealed partial class RegexSearchView : UserControl
 		this.grid.Name = "d";
 		this.grid.ReadOnly = true;
 		this.grid.RowHeadersVisible = false;
-		this.grid.RowTemplate.DefaultCellStyle.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.grid.RowTemplate.DefaultCellStyle.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 		this.grid.Size = new System.Drawing.Size(322, 104);
 		this.grid.TabIndex = 2;
@@ -276,7 +276,7 @@ internal sealed partial class RegexSearchView : UserControl
 		#region label #1
 		this.messageLabel.BackColor = System.Drawing.Color.White;
 		this.messageLabel.Dock = DockStyle.Bottom;
-		this.messageLabel.Font = new Font("Segoe UI", 15.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+		this.messageLabel.Font = new Font("Segoe UI", 15.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
 		this.messageLabel.ForeColor = System.Drawing.Color.DarkRed;
 		this.messageLabel.Location = new Point(0, 104);
 		this.messageLabel.Name = "Disabled";
@@ -297,10 +297,10 @@ internal sealed partial class RegexSearchView : UserControl
 		#endregion
 
 		#region caption
-		this.captionTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+		this.captionTextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
 		this.captionTextBox.BackColor = System.Drawing.SystemColors.Window;
 		this.captionTextBox.BorderStyle = BorderStyle.None;
-		this.captionTextBox.Font = new Font("Segoe UI", 15.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+		this.captionTextBox.Font = new Font("Segoe UI", 15.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
 		this.captionTextBox.ForeColor = System.Drawing.Color.FromArgb(0, 127, 128);
 		this.captionTextBox.Location = new Point(0, 1);
 		this.captionTextBox.Multiline = true;
@@ -335,7 +335,7 @@ internal sealed partial class RegexSearchView : UserControl
 		this.resultTextBox.BackColor = SystemColors.Window;
 		this.resultTextBox.BorderStyle = BorderStyle.None;
 		this.resultTextBox.Dock = DockStyle.Fill;
-		this.resultTextBox.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+		this.resultTextBox.Font = new Font("Courier New", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
 		this.resultTextBox.Location = new Point(0, 142);
 		this.resultTextBox.Name = "Disabled";
 		this.resultTextBox.ReadOnly = true;
@@ -358,7 +358,7 @@ internal sealed partial class RegexSearchView : UserControl
 		#endregion
 
 		#region textbox #1
-		this.plainTextBox.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+		this.plainTextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
 		this.plainTextBox.BackColor = System.Drawing.SystemColors.Window;
 		this.plainTextBox.Location = new Point(0, 142);
 		this.plainTextBox.Multiline = true;

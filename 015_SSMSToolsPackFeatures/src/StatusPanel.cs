@@ -180,7 +180,7 @@ internal sealed class StatusPanel : System.Windows.Forms.UserControl
         this.noImageLabel.BackColor = System.Drawing.Color.White;
         this.noImageLabel.Click += new System.EventHandler(this.OnLabelClick);
         this.noImageLabel.DoubleClick += new System.EventHandler(this.OnLabelDoubleClick);
-        this.noImageLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.noImageLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.noImageLabel.ForeColor = System.Drawing.Color.DarkRed;
         this.noImageLabel.Location = new System.Drawing.Point(52, 52);
         this.noImageLabel.Name = "label1";
@@ -202,7 +202,7 @@ internal sealed class StatusPanel : System.Windows.Forms.UserControl
         // 
         // pictureBox1
         // 
-        this.pictureBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.pictureBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.pictureBox.BackColor = System.Drawing.SystemColors.Window;
         this.pictureBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.pictureBox.Location = new System.Drawing.Point(33, 33);
@@ -215,7 +215,7 @@ internal sealed class StatusPanel : System.Windows.Forms.UserControl
         // 
         // panel2
         // 
-        this.overlayPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(127)))), ((int)(((byte)(128)))));
+        this.overlayPanel.BackColor = System.Drawing.Color.FromArgb(0, 127, 128);
         this.overlayPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
         this.overlayPanel.Location = new System.Drawing.Point(0, 101);
         this.overlayPanel.Name = "panel2";

@@ -577,7 +577,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.deleteTemplatePanel.SuspendLayout();
         this.SuspendLayout();
 
-        this.enabledCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.enabledCheckBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
         this.enabledCheckBox.AutoSize = true;
         this.enabledCheckBox.BackColor = System.Drawing.SystemColors.Control;
         this.enabledCheckBox.FlatAppearance.BorderColor = System.Drawing.Color.Black;
@@ -592,8 +592,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // settingsTabControl
         // 
-        this.settingsTabControl.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.settingsTabControl.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.settingsTabControl.Controls.Add(this.generalTabPage);
         this.settingsTabControl.Controls.Add(this.selectTabPage);
         this.settingsTabControl.Controls.Add(this.insertTabPage);
@@ -626,8 +626,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // templatesGroupBox
         // 
-        this.templatesGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.templatesGroupBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.templatesGroupBox.Controls.Add(this.duplicateTemplateButton);
         this.templatesGroupBox.Controls.Add(this.addTemplateButton);
         this.templatesGroupBox.Controls.Add(this.templatesGrid);
@@ -663,8 +663,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.templatesGrid.AllowUserToAddRows = false;
         this.templatesGrid.AllowUserToDeleteRows = false;
         this.templatesGrid.AllowUserToResizeRows = false;
-        this.templatesGrid.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.templatesGrid.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.templatesGrid.BackgroundColor = System.Drawing.SystemColors.Control;
         this.templatesGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         this.templatesGrid.Location = new System.Drawing.Point(6, 94);
@@ -677,8 +677,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // helpGroupBox
         // 
-        this.helpGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left)));
+        this.helpGroupBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+        | System.Windows.Forms.AnchorStyles.Left;
         this.helpGroupBox.Controls.Add(this.documentationButton);
         this.helpGroupBox.Controls.Add(this.helpLabel);
         this.helpGroupBox.Controls.Add(this.versionLabel);
@@ -710,7 +710,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // versionLabel
         // 
-        this.versionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.versionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.versionLabel.Location = new System.Drawing.Point(7, 211);
         this.versionLabel.Name = "versionLabel";
         this.versionLabel.Size = new System.Drawing.Size(152, 88);
@@ -841,10 +841,10 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // selectWarningLabel
         // 
-        this.selectWarningLabel.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.selectWarningLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
         this.selectWarningLabel.BackColor = System.Drawing.Color.White;
         this.selectWarningLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        this.selectWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.selectWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.selectWarningLabel.ForeColor = System.Drawing.Color.DarkRed;
         this.selectWarningLabel.Location = new System.Drawing.Point(261, 49);
         this.selectWarningLabel.Name = "selectWarningLabel";
@@ -881,8 +881,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // selectTemplatePanel
         // 
-        this.selectTemplatePanel.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.selectTemplatePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.selectTemplatePanel.BackColor = System.Drawing.Color.White;
         this.selectTemplatePanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.selectTemplatePanel.Controls.Add(this.selectTemplateTextBox);
@@ -896,7 +896,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.selectTemplateTextBox.AcceptsTab = true;
         this.selectTemplateTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.selectTemplateTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.selectTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.selectTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.selectTemplateTextBox.Location = new System.Drawing.Point(0, 0);
         this.selectTemplateTextBox.Name = "selectTemplateTextBox";
         this.selectTemplateTextBox.Size = new System.Drawing.Size(274, 356);
@@ -975,8 +975,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // insertTemplatePanel
         // 
-        this.insertTemplatePanel.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.insertTemplatePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.insertTemplatePanel.BackColor = System.Drawing.Color.White;
         this.insertTemplatePanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.insertTemplatePanel.Controls.Add(this.insertTemplateTextBox);
@@ -990,7 +990,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.insertTemplateTextBox.AcceptsTab = true;
         this.insertTemplateTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.insertTemplateTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.insertTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.insertTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.insertTemplateTextBox.Location = new System.Drawing.Point(0, 0);
         this.insertTemplateTextBox.Name = "insertTemplateTextBox";
         this.insertTemplateTextBox.Size = new System.Drawing.Size(274, 356);
@@ -999,10 +999,10 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // insertWarningLabel
         // 
-        this.insertWarningLabel.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.insertWarningLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
         this.insertWarningLabel.BackColor = System.Drawing.Color.White;
         this.insertWarningLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        this.insertWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.insertWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.insertWarningLabel.ForeColor = System.Drawing.Color.DarkRed;
         this.insertWarningLabel.Location = new System.Drawing.Point(261, 49);
         this.insertWarningLabel.Name = "insertWarningLabel";
@@ -1084,8 +1084,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // updateTemplatePanel
         // 
-        this.updateTemplatePanel.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.updateTemplatePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.updateTemplatePanel.BackColor = System.Drawing.Color.White;
         this.updateTemplatePanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.updateTemplatePanel.Controls.Add(this.updateTemplateTextBox);
@@ -1099,7 +1099,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.updateTemplateTextBox.AcceptsTab = true;
         this.updateTemplateTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.updateTemplateTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.updateTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.updateTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.updateTemplateTextBox.Location = new System.Drawing.Point(0, 0);
         this.updateTemplateTextBox.Name = "updateTemplateTextBox";
         this.updateTemplateTextBox.Size = new System.Drawing.Size(274, 356);
@@ -1108,10 +1108,10 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // updateWarningLabel
         // 
-        this.updateWarningLabel.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.updateWarningLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
         this.updateWarningLabel.BackColor = System.Drawing.Color.White;
         this.updateWarningLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        this.updateWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.updateWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.updateWarningLabel.ForeColor = System.Drawing.Color.DarkRed;
         this.updateWarningLabel.Location = new System.Drawing.Point(261, 49);
         this.updateWarningLabel.Name = "updateWarningLabel";
@@ -1179,8 +1179,8 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // deleteTemplatePanel
         // 
-        this.deleteTemplatePanel.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.deleteTemplatePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right;
         this.deleteTemplatePanel.BackColor = System.Drawing.Color.White;
         this.deleteTemplatePanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.deleteTemplatePanel.Controls.Add(this.deleteTemplateTextBox);
@@ -1194,7 +1194,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         this.deleteTemplateTextBox.AcceptsTab = true;
         this.deleteTemplateTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.deleteTemplateTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.deleteTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.deleteTemplateTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.deleteTemplateTextBox.Location = new System.Drawing.Point(0, 0);
         this.deleteTemplateTextBox.Name = "deleteTemplateTextBox";
         this.deleteTemplateTextBox.Size = new System.Drawing.Size(274, 356);
@@ -1203,10 +1203,10 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         // 
         // deleteWarningLabel
         // 
-        this.deleteWarningLabel.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.deleteWarningLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
         this.deleteWarningLabel.BackColor = System.Drawing.Color.White;
         this.deleteWarningLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        this.deleteWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        this.deleteWarningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.deleteWarningLabel.ForeColor = System.Drawing.Color.DarkRed;
         this.deleteWarningLabel.Location = new System.Drawing.Point(261, 49);
         this.deleteWarningLabel.Name = "deleteWarningLabel";

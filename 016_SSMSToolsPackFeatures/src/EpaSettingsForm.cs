@@ -61,8 +61,8 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		{
 			// Gives the base page the settings object that it works with.
 			base.LocalSettings = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance();
-			this.sliderPercentageUpDown.Value = (decimal)SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().SliderStartingPercentage;
-			this.diffActualEstimatedUpDown.Value = (decimal)SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator;
+			this.sliderPercentageUpDown.Value = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().SliderStartingPercentage;
+			this.diffActualEstimatedUpDown.Value = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator;
 			this.enabledCheckBox.Checked = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().Enabled;
 			this.highNumberOfRowsTextBox.Text = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().HighNumberOfRows.ToString();
 			this.maxPlanOperatorsTextBox.Text = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxNumberOfPlanOperators.ToString();

@@ -47,7 +47,7 @@ public class ItemStore
 			if (!template.ToBeDeleted)
 			{
 				XElement content = template.ToXElement();
-				xElement.Add((object)content);
+				xElement.Add(content);
 			}
 		}
 		return xDocument;

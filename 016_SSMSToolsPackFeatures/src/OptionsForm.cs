@@ -237,8 +237,8 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.tabGeneral.TabIndex = 0;
         this.tabGeneral.Text = "General";
 
-        this.grpOptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.grpOptions.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.grpOptions.Controls.Add(this.btnPrependCommentHelp);
         this.grpOptions.Controls.Add(this.labelPrependComment);
         this.grpOptions.Controls.Add(this.textPrependComment);
@@ -249,9 +249,9 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.grpOptions.TabStop = false;
         this.grpOptions.Text = "Options";
 
-        this.btnPrependCommentHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnPrependCommentHelp.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.btnPrependCommentHelp.BackColor = System.Drawing.SystemColors.Control;
-        this.btnPrependCommentHelp.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.btnPrependCommentHelp.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.btnPrependCommentHelp.ForeColor = System.Drawing.SystemColors.ControlText;
         this.btnPrependCommentHelp.Location = new System.Drawing.Point(500, 40);
         this.btnPrependCommentHelp.Name = "btnPrependCommentHelp";
@@ -269,7 +269,7 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.labelPrependComment.Text = "Prepend comment below to front of script";
         this.labelPrependComment.Visible = false;
 
-        this.textPrependComment.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.textPrependComment.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.textPrependComment.Location = new System.Drawing.Point(34, 94);
         this.textPrependComment.Multiline = true;
         this.textPrependComment.Name = "textPrependComment";
@@ -277,8 +277,8 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.textPrependComment.Size = new System.Drawing.Size(480, 204);
         this.textPrependComment.TabIndex = 71;
 
-        this.grpLogging.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.grpLogging.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.grpLogging.Controls.Add(this.chkEnableLogging);
         this.grpLogging.Controls.Add(this.lblConfigureLogging);
         this.grpLogging.Controls.Add(this.textLoggingFileLocation);
@@ -306,16 +306,16 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.lblConfigureLogging.TabIndex = 47;
         this.lblConfigureLogging.Text = "Configure the location to save any package activity logging files.";
 
-        this.textLoggingFileLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.textLoggingFileLocation.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.textLoggingFileLocation.Location = new System.Drawing.Point(34, 120);
         this.textLoggingFileLocation.Name = "textLoggingFileLocation";
         this.textLoggingFileLocation.Size = new System.Drawing.Size(600, 34);
         this.textLoggingFileLocation.TabIndex = 71;
         this.textLoggingFileLocation.Leave += new EventHandler(LoggingFileLocationLeaveControl);
 
-        this.btnSelectLogFile.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnSelectLogFile.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.btnSelectLogFile.BackColor = System.Drawing.SystemColors.Control;
-        this.btnSelectLogFile.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.btnSelectLogFile.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.btnSelectLogFile.ForeColor = System.Drawing.SystemColors.ControlText;
         this.btnSelectLogFile.Location = new System.Drawing.Point(650, 117);
         this.btnSelectLogFile.Name = "btnSelectLogFile";
@@ -325,7 +325,7 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.btnSelectLogFile.UseVisualStyleBackColor = false;
         this.btnSelectLogFile.Click += new EventHandler(SelectLog);
 
-        this.grpVersionInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.grpVersionInfo.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.grpVersionInfo.BackColor = System.Drawing.SystemColors.Control;
         this.grpVersionInfo.Controls.Add(this.chkShowWhatsNewAtStartup);
         this.grpVersionInfo.Controls.Add(this.lblVersionCheckDone);
@@ -390,7 +390,7 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.btnOpenUpdatesWebsite.Visible = false;
         this.btnOpenUpdatesWebsite.Click += new EventHandler(OpenUpdatesWebsite);
 
-        this.grpSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.grpSettings.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.grpSettings.Controls.Add(this.labelAdditionalActivityLogging);
         this.grpSettings.Controls.Add(this.lblResetDone);
         this.grpSettings.Controls.Add(this.btnResetSettings);
@@ -462,7 +462,7 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.lblExportDone.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         this.lblExportDone.Visible = false;
 
-        this.grpMenuPlacement.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.grpMenuPlacement.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.grpMenuPlacement.Controls.Add(this.optMenuOnTop);
         this.grpMenuPlacement.Controls.Add(this.optMenuInTaskbar);
         this.grpMenuPlacement.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -491,10 +491,10 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.optMenuInTaskbar.Text = "Add to Taskbar";
         this.optMenuInTaskbar.UseVisualStyleBackColor = true;
 
-        this.lblRestartRequired.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+        this.lblRestartRequired.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom;
         this.lblRestartRequired.BackColor = System.Drawing.Color.White;
         this.lblRestartRequired.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        this.lblRestartRequired.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.lblRestartRequired.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.lblRestartRequired.ForeColor = System.Drawing.Color.DarkRed;
         this.lblRestartRequired.Location = new System.Drawing.Point(49, 970);
         this.lblRestartRequired.Name = "lblRestartRequired";
@@ -503,8 +503,8 @@ internal sealed partial class OptionsForm : SettingsDialogBase
         this.lblRestartRequired.Text = "*** requires SSMS restart for changes to apply ***";
         this.lblRestartRequired.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 
-        this.tabsFeatures.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.tabsFeatures.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.tabsFeatures.Controls.Add(this.tabGeneral);
         this.tabsFeatures.Location = new System.Drawing.Point(49, 49);
         this.tabsFeatures.Name = "tabsFacilities";

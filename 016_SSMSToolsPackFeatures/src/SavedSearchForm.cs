@@ -608,7 +608,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         this.CB_SearchType.BackColor = Color.White;
         this.CB_SearchType.DropDownStyle = ComboBoxStyle.DropDownList;
-        this.CB_SearchType.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        this.CB_SearchType.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.CB_SearchType.FormattingEnabled = true;
         this.CB_SearchType.Items.AddRange(new object[] {
             "",
@@ -644,7 +644,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // pagehide
         // 
-        this.pagehide.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.pagehide.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.pagehide.Controls.Add(this.DatabasesPanel);
         this.pagehide.Controls.Add(this.lblSavedSearches);
         this.pagehide.Controls.Add(this.btnLoad);
@@ -667,7 +667,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // DatabasesPanel
         // 
-        this.DatabasesPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.DatabasesPanel.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.DatabasesPanel.BackColor = SystemColors.Control;
         this.DatabasesPanel.BorderStyle = BorderStyle.FixedSingle;
         this.DatabasesPanel.Controls.Add(this.chk_SelectAllDatabases);
@@ -695,12 +695,12 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_Databases.AllowUserToAddRows = false;
         this.DGV_Databases.AllowUserToDeleteRows = false;
         this.DGV_Databases.AllowUserToResizeRows = false;
-        this.DGV_Databases.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.DGV_Databases.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.DGV_Databases.BackgroundColor = Color.White;
         this.DGV_Databases.BorderStyle = BorderStyle.None;
         databasesHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         databasesHeaderStyle.BackColor = SystemColors.Control;
-        databasesHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        databasesHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         databasesHeaderStyle.ForeColor = SystemColors.WindowText;
         databasesHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         databasesHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -709,7 +709,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_Databases.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
         databasesCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         databasesCellStyle.BackColor = SystemColors.Window;
-        databasesCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        databasesCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         databasesCellStyle.ForeColor = SystemColors.ControlText;
         databasesCellStyle.SelectionBackColor = SystemColors.Highlight;
         databasesCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -721,7 +721,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_Databases.ReadOnly = true;
         databasesRowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         databasesRowHeaderStyle.BackColor = SystemColors.Control;
-        databasesRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        databasesRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         databasesRowHeaderStyle.ForeColor = SystemColors.WindowText;
         databasesRowHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         databasesRowHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -746,7 +746,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // btnLoad
         // 
-        this.btnLoad.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.btnLoad.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.btnLoad.Location = new Point(416, 7);
         this.btnLoad.Name = "btnLoad";
         this.btnLoad.Size = new Size(75, 23);
@@ -757,7 +757,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // btnSave
         // 
-        this.btnSave.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+        this.btnSave.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.btnSave.Location = new Point(497, 7);
         this.btnSave.Name = "btnSave";
         this.btnSave.Size = new Size(75, 23);
@@ -768,7 +768,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // TB_SavedSearches
         // 
-        this.TB_SavedSearches.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.TB_SavedSearches.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
         this.TB_SavedSearches.FormattingEnabled = true;
         this.TB_SavedSearches.Location = new Point(100, 8);
         this.TB_SavedSearches.Name = "TB_SavedSearches";
@@ -877,7 +877,7 @@ internal sealed partial class SavedSearchForm : Form
         // 
         // ResultsGridPanel
         // 
-        this.ResultsGridPanel.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+        this.ResultsGridPanel.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
         this.ResultsGridPanel.Controls.Add(this.ResultsSplit);
         this.ResultsGridPanel.Location = new Point(12, 90);
         this.ResultsGridPanel.Name = "ResultsGridPanel";
@@ -925,7 +925,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedDatabases.BorderStyle = BorderStyle.None;
         selectedDatabasesHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedDatabasesHeaderStyle.BackColor = SystemColors.Control;
-        selectedDatabasesHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedDatabasesHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedDatabasesHeaderStyle.ForeColor = SystemColors.WindowText;
         selectedDatabasesHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         selectedDatabasesHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -934,7 +934,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedDatabases.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
         selectedDatabasesCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedDatabasesCellStyle.BackColor = SystemColors.Window;
-        selectedDatabasesCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedDatabasesCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedDatabasesCellStyle.ForeColor = SystemColors.ControlText;
         selectedDatabasesCellStyle.SelectionBackColor = SystemColors.Highlight;
         selectedDatabasesCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -947,7 +947,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedDatabases.ReadOnly = true;
         selectedDatabasesRowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedDatabasesRowHeaderStyle.BackColor = SystemColors.Control;
-        selectedDatabasesRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedDatabasesRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedDatabasesRowHeaderStyle.ForeColor = SystemColors.WindowText;
         selectedDatabasesRowHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         selectedDatabasesRowHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -970,7 +970,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedObjects.BorderStyle = BorderStyle.None;
         selectedObjectsHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedObjectsHeaderStyle.BackColor = SystemColors.Control;
-        selectedObjectsHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedObjectsHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedObjectsHeaderStyle.ForeColor = SystemColors.WindowText;
         selectedObjectsHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         selectedObjectsHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -979,7 +979,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedObjects.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
         selectedObjectsCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedObjectsCellStyle.BackColor = SystemColors.Window;
-        selectedObjectsCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedObjectsCellStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedObjectsCellStyle.ForeColor = SystemColors.ControlText;
         selectedObjectsCellStyle.SelectionBackColor = SystemColors.Highlight;
         selectedObjectsCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -992,7 +992,7 @@ internal sealed partial class SavedSearchForm : Form
         this.DGV_SelectedObjects.ReadOnly = true;
         selectedObjectsRowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         selectedObjectsRowHeaderStyle.BackColor = SystemColors.Control;
-        selectedObjectsRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        selectedObjectsRowHeaderStyle.Font = new Font("", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
         selectedObjectsRowHeaderStyle.ForeColor = SystemColors.WindowText;
         selectedObjectsRowHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         selectedObjectsRowHeaderStyle.SelectionForeColor = SystemColors.HighlightText;

@@ -74,7 +74,7 @@ public class SearchService : SettingsSerializer
         objects.Columns.Add("Privileges");
         objects.Columns.Add("ObjectId", typeof(int));
         data.Relations.Add("Object", databases.Columns["Name"], objects.Columns["Database"]);
-        object loginValue = string.IsNullOrEmpty(login) && useIntegratedAuth ? (object)System.DBNull.Value : login;
+        object loginValue = string.IsNullOrEmpty(login) && useIntegratedAuth ? System.DBNull.Value : login;
         string[] names = database == "" ? new[] { UIConnectionInfoUtil.GetDatabaseName(connection) } : database.Split(',');
         foreach (string name in names)
         {

@@ -123,7 +123,7 @@ public class SnippetSettingsForm : Form
         {
             if (saveFileDialog != null)
             {
-                ((IDisposable)saveFileDialog).Dispose();
+                saveFileDialog.Dispose();
             }
         }
     }

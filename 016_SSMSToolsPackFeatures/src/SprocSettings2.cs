@@ -13,7 +13,7 @@ public class SprocSettings2
 
     public XElement Save()
     {
-        return new XElement("AsyncFileTableAlterViewSqlBuilder", new XElement("Prefix", (object)Prefix), new XElement("Suffix", (object)Suffix), new XElement("Template", (object)Template), new XElement("CreateSproc", (object)CreateSproc));
+        return new XElement("AsyncFileTableAlterViewSqlBuilder", new XElement("Prefix", Prefix), new XElement("Suffix", Suffix), new XElement("Template", Template), new XElement("CreateSproc", CreateSproc));
     }
 
     public void Load(XElement x)

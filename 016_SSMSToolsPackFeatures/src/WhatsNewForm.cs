@@ -168,7 +168,7 @@ public class WhatsNewForm : Form
         // 
         headerLabel.BackColor = Color.FromArgb(0, 122, 204);
         headerLabel.Dock = DockStyle.Top;
-        headerLabel.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+        headerLabel.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
         headerLabel.ForeColor = Color.White;
         headerLabel.Location = new Point(0, 0);
         headerLabel.Margin = new Padding(0);

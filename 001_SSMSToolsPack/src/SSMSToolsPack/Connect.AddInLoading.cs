@@ -18,7 +18,7 @@ namespace SSMSToolsPack
 			Array custom = new object[0];
 			this.host = new ExtensibilityHost();
 			this.host.HostPackage = this;
-			this.host.OnConnection(dte, ext_ConnectMode.ext_cm_AfterStartup, new VisualStudioAddIn((DTE)dte, typeof(ExtensibilityHost)), ref custom);
+			this.host.OnConnection(dte, ext_ConnectMode.ext_cm_AfterStartup, new VisualStudioAddIn(dte, typeof(ExtensibilityHost)), ref custom);
 			this.host.OnStartupComplete(ref custom);
 			this.dteEvents = dte.Events.DTEEvents;
 			this.dteEvents.OnBeginShutdown += this.Disconnect;

@@ -415,7 +415,7 @@ namespace SSMSToolsPackFeatures.TextFormat
             // 
             lnk_FormatKeywordsShortCut.ActiveLinkColor = SystemColors.ControlText;
             lnk_FormatKeywordsShortCut.AutoSize = true;
-            lnk_FormatKeywordsShortCut.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lnk_FormatKeywordsShortCut.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             lnk_FormatKeywordsShortCut.LinkArea = new LinkArea(0, 4);
             lnk_FormatKeywordsShortCut.LinkColor = SystemColors.ControlText;
             lnk_FormatKeywordsShortCut.Location = new Point(32, 44);
