@@ -9,8 +9,7 @@ internal sealed class StreamGuard
 {
     internal static Stream RequireStream(Stream stream)
     {
-        bool flag = stream == null;
-        if (flag)
+        if (stream == null)
         {
             throw new InvalidOperationException(MessageTable.Lookup("", 61577));
         }

@@ -151,8 +151,7 @@ public class ProgressForm : Form
     /// </summary>
     private void OnDoWork(object sender, DoWorkEventArgs e)
     {
-        bool flag = work(sender as DatabaseWorker);
-        if (!flag)
+        if (!work(sender as DatabaseWorker))
         {
             e.Cancel = true;
             return;

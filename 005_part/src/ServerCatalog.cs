@@ -236,12 +236,7 @@ public partial class ServerCatalog
 
 		public ScriptRecord(string line)
 		{
-			char[] separator = new char[]
-			{
-				ServiceLocator.Delimiter
-			};
-
-			string[] array = line.Split(separator);
+			string[] array = line.Split(new char[] { ServiceLocator.Delimiter });
 			this.Id = Convert.ToInt32(array[0]);
 			this.Name = array[1];
 			this.SchemaName = array[2];
@@ -301,12 +296,7 @@ public partial class ServerCatalog
 
 		public DependencyRecord(string line)
 		{
-			char[] separator = new char[]
-			{
-				ServiceLocator.Delimiter
-			};
-
-			string[] array = line.Split(separator);
+			string[] array = line.Split(new char[] { ServiceLocator.Delimiter });
 			this.Id = Convert.ToInt32(array[1]);
 			this.Name = array[2];
 			this.Owner = array[3];

@@ -8,7 +8,6 @@ internal sealed class DynamicDelegateFactory
 
 	public Delegate CreateDelegate(object target)
 	{
-		var result = dynamicMethod.CreateDelegate(delegateType, target);
-		return result;
+		return dynamicMethod.CreateDelegate(delegateType, target);
 	}
 }

@@ -247,8 +247,7 @@ public static partial class GarveBexUtil
 		object value;
 		if (registryKey != null && (value = registryKey.GetValue("ServerInstances")) != null && ((string[])value).Length != 0)
 		{
-			string[] array = (string[])value;
-			foreach (string text in array)
+			foreach (string text in (string[])value)
 			{
 				// The default instance name maps to the bare machine name. Named instances become
 				// MACHINE\INSTANCE. Both are uppercased to match the other sources.

@@ -65,8 +65,7 @@ public class TraceAspect : OnMethodBoundaryAspect
 			return;
 		}
 		Exception exception = args.Exception;
-		bool flag = exception is DbException || (exception is IOException && !(exception is FileNotFoundException));
-		if (flag)
+		if (exception is DbException || (exception is IOException && !(exception is FileNotFoundException)))
 		{
 			args.FlowBehavior = FlowBehavior.Continue;
 			TraceLogger.LogException(qualifiedName, "Exception: " + argumentsText, exception);

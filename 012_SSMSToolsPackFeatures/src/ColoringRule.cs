@@ -28,11 +28,7 @@ internal sealed class ColoringRule
 	/// </summary>
 	public ColoringRule(string serverSpec, bool isRegex, bool isEnabled, int dock, Color stripColor, string rawDatabasePattern, Color fallbackColor)
 	{
-		char[] separator = new char[]
-		{
-			'#'
-		};
-		string[] array = serverSpec.Split(separator);
+		string[] array = serverSpec.Split(new char[] { '#' });
 		this.ServerPattern = array[0].ToUpper();
 		// An empty database pattern means the rule matches any database.
 		this.DatabasePattern = ((array.Length > 1) ? array[1] : "").ToUpper();

@@ -147,8 +147,7 @@ public partial class ExcelExportForm : Form
 			ulong result;
 			try
 			{
-				ulong num = Convert.ToUInt64(this.topTextBox.Text);
-				result = num;
+				result = Convert.ToUInt64(this.topTextBox.Text);
 			}
 			catch (Exception)
 			{

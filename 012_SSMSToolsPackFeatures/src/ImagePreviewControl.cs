@@ -92,8 +92,7 @@ internal sealed class ImagePreviewControl : UserControl
 
 	public int GetIndex()
 	{
-		int result = index;
-		return result;
+		return index;
 	}
 
 	private void SetIndex(int value)
@@ -129,8 +128,7 @@ internal sealed class ImagePreviewControl : UserControl
 
 	public string GetTitle()
 	{
-		string result = title;
-		return result;
+		return title;
 	}
 
 	public void SetTitle(string value)

@@ -259,8 +259,7 @@ internal sealed partial class ItemCard : UserControl
     {
         // Disposes the container that owns the tooltip only on an explicit dispose, not from a
         // finalizer.
-        bool flag = disposing && (this.components != null);
-        if (flag)
+        if (disposing && (this.components != null))
         {
             this.components.Dispose();
         }

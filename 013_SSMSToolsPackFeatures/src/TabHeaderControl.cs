@@ -99,8 +99,7 @@ internal sealed class TabHeaderControl : UserControl
 		if (Dock == DockStyle.Top)
 		{
 			tabLabel.Visible = true;
-			bool flag = hideBorder;
-			if (flag)
+			if (hideBorder)
 			{
 				// Shifted up one pixel and two shorter, so the top edge is drawn outside the
 				// client area and a strip of control color stays at the bottom.

@@ -52,8 +52,7 @@ internal sealed partial class TabRenamer
         var rs = ViewManager.Instance.ActiveView;
 
         var list = new List<TabEntry>();
-        var list2 = bsg.p.Windows.OfType<Window>().Where(z => z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList();
-        foreach (var ds in list2)
+        foreach (var ds in bsg.p.Windows.OfType<Window>().Where(z => z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList())
         {
             var textDocument = ServiceLocator.GetWindowTextDocument(ds);
             if (textDocument == null)

@@ -272,8 +272,7 @@ public class SnippetImportForm : Form
         {
             snippetsGrid[0, dataGridViewRow.Index].Value = @checked;
         }
-        int num = snippetsGrid.Rows.Count;
-        string text = num.ToString();
+        string text = snippetsGrid.Rows.Count.ToString();
         // All rows now share one state, so the count is either all or none, e.g. "5/5" or "0/5".
         if (@checked)
         {

@@ -184,8 +184,7 @@ public partial class GridWindowController : SettingsSerializer
         bool result;
         try
         {
-            bool flag = !GridDataOperationsSettings.GetInstance().Enabled;
-            if (flag)
+            if (!GridDataOperationsSettings.GetInstance().Enabled)
             {
                 // Showing this dialog is a side effect of the check. Every caller that finds the
                 // feature disabled shows the warning once per call.

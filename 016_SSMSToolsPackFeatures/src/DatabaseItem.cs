@@ -60,8 +60,7 @@ internal sealed class DatabaseItem
 		}
 		// WHERE 1 = 2 makes this query return no rows. Each part then ends with GO and a blank
 		// line so parts can be joined.
-		string str = value + (JoinToPreviousResult ? ("SELECT *" + Environment.NewLine + "FROM " + this.GetQuotedDatabaseName() + Environment.NewLine + "WHERE 1 = 2;" + Environment.NewLine) : "") + sScriptPart + Environment.NewLine + "GO" + Environment.NewLine + Environment.NewLine;
-		return str;
+		return value + (JoinToPreviousResult ? ("SELECT *" + Environment.NewLine + "FROM " + this.GetQuotedDatabaseName() + Environment.NewLine + "WHERE 1 = 2;" + Environment.NewLine) : "") + sScriptPart + Environment.NewLine + "GO" + Environment.NewLine + Environment.NewLine;
 	}
 
 	public override string ToString()

@@ -166,8 +166,7 @@ public class ReplacementTextsForm : SettingsDialogBase
 			{
 				obj2 = "";
 			}
-			string text = obj2.ToString();
-			dataGridViewRow.ReadOnly = this.IsBuiltInKey(text);
+			dataGridViewRow.ReadOnly = this.IsBuiltInKey(obj2.ToString());
 		}
 	}
 	private bool IsBuiltInKey(string key)

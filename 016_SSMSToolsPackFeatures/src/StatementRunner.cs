@@ -181,7 +181,6 @@ internal sealed partial class StatementRunner
 			var span = new SnapshotSpan(textSnapshot, start, stop - start);
 			window.Selection.Select(span, false);
 		}
-		var result = EditorHost.QueryExecutor.e(_connection);
-		return result;
+		return EditorHost.QueryExecutor.e(_connection);
 	}
 }
