@@ -25,7 +25,7 @@ internal sealed partial class SqlCommandHandler
 	/// than one table (or one, if the settings ask for it). Tables whose columns the script does not list (their columns
 	/// are the database's) leave the star as it is, and the key goes on to the editor.
 	/// </summary>
-	private bool c(IVsTextView textView, IVsTextLines buffer, SelectStarExpression selectStar, List<DerivedTableInfo> tables)
+	private bool DoExpandStar(IVsTextView textView, IVsTextLines buffer, SelectStarExpression selectStar, List<DerivedTableInfo> tables)
 	{
 		bool useAlias = this.UseTableAlias(tables.Count);
 		if (selectStar.Qualifier != null)
@@ -53,7 +53,7 @@ internal static partial class WindowFrameTitles
 	/// state holds the script, or the first parse error, and the table variables the script
 	/// declares, whose columns it lists.
 	/// </summary>
-	internal static ScriptParseState k(EditPoint start, EditPoint end, int line, int column)
+	internal static ScriptParseState ParseScript(EditPoint start, EditPoint end, int line, int column)
 	{
 		ScriptParseState state = new ScriptParseState();
 		if (start == null || end == null)

@@ -87,7 +87,7 @@ internal sealed partial class SqlCommandHandler
 		buffer.CreateEditPoint(lineCount - 1, lastLineLength, out endPoint);
 		// The parser takes 1-based line and column, while the caret position from the text view is
 		// 0-based, hence the +1 on both.
-		ScriptParseState parseState = WindowFrameTitles.k(startPoint as EditPoint, endPoint as EditPoint, line + 1, column + 1);
+		ScriptParseState parseState = WindowFrameTitles.ParseScript(startPoint as EditPoint, endPoint as EditPoint, line + 1, column + 1);
 		// No fragment means parsing failed. With no parse error either, the buffer could not be
 		// read, so the user is told to reopen the window.
 		if (parseState.GetFragment() == null)
@@ -134,7 +134,7 @@ internal sealed partial class SqlCommandHandler
 		fromClause.Accept(fromCollector);
 		CteColumnCollector cteCollector = new CteColumnCollector(fromCollector.GetItems(), line, column);
 		rewriter.GetStatement().Accept(cteCollector);
-		return this.c(textView, buffer, rewriter.GetSelectStar(), fromCollector.GetItems());
+		return this.DoExpandStar(textView, buffer, rewriter.GetSelectStar(), fromCollector.GetItems());
 	}
 
 	/// <summary>
@@ -230,14 +230,14 @@ internal sealed partial class SqlCommandHandler
 	/// '$' are returned as is. Anything else is wrapped in brackets, e.g. "order total" becomes
 	/// "[order total]". An empty name is returned unchanged.
 	/// </summary>
-	private string QuoteName(string a)
+	private string QuoteName(string name)
 	{
-		if (a == "")
+		if (name == "")
 		{
-			return a;
+			return name;
 		}
-		char c = a.First<char>();
-		if ((char.IsLetter(c) || c == '@' || c == '#') && a.All(delegate(char ch)
+		char c = name.First<char>();
+		if ((char.IsLetter(c) || c == '@' || c == '#') && name.All(delegate(char ch)
 		{
 			if (char.IsLetterOrDigit(ch))
 			{
@@ -250,8 +250,8 @@ internal sealed partial class SqlCommandHandler
 			return true;
 		}))
 		{
-			return a;
+			return name;
 		}
-		return "[" + a + "]";
+		return "[" + name + "]";
 	}
 }
