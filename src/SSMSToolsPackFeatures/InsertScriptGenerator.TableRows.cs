@@ -39,7 +39,7 @@ internal sealed partial class InsertScriptGenerator
     }
 
     /// <summary>The script body: the table's rows, read on the node's connection, go to the script file; its path is the result.</summary>
-    private void c(DatabaseWorker worker)
+    private void GenerateScript(DatabaseWorker worker)
     {
         ExportState state = (ExportState)worker.Tag;
         using (SqlConnection connection = SqlConnectionHelper.CreateConnection(SqlConnectionHelper.GetConnectionString(state.Connection)))
@@ -79,7 +79,7 @@ internal sealed partial class InsertScriptGenerator
     /// quoted (its quotes doubled, N before Unicode text), dates quoted in the settings' format, binary as 0x hex, bit
     /// as 1/0, numbers in the invariant culture, anything else quoted.
     /// </summary>
-    private void g(DbDataReader reader, TextWriter writer)
+    private void PrintRowValues(DbDataReader reader, TextWriter writer)
     {
         string[] values = new string[reader.FieldCount];
         for (int index = 0; index < values.Length; index++)

@@ -11,7 +11,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
     private bool RunExport(DatabaseWorker worker)
     {
         worker.ReportProgress(1);
-        this.c(worker);
+        this.GenerateScript(worker);
         worker.ReportProgress(ResourceTables.GetInt(66));
         return true;
     }
@@ -80,7 +80,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 this.WriteText(" INSERT INTO ", writer);
             }
-            this.g(reader, writer);
+            this.PrintRowValues(reader, writer);
             processed += 1UL;
             // Progress is reported only every N rows, with N taken from the same resource value
             // that RunExport reports as its final progress.
