@@ -22,15 +22,15 @@ public class CountdownForm : Form
 
 	private Panel accentPanel;
 
-	public CountdownForm(int a)
-		: this(a, ResourceTables.GetInt(0) != 0)
+	public CountdownForm(int countDown)
+		: this(countDown, ResourceTables.GetInt(0) != 0)
 	{
 	}
 
-	public CountdownForm(int a, bool option)
+	public CountdownForm(int countDown, bool option)
 	{
 		_option = option;
-		_remaining = a;
+		_remaining = countDown;
 		InitializeComponent();
 		countdownLabel.Text = string.Format(StringTable.GetString(72141), _remaining / ResourceTables.GetInt(223));
 	}
@@ -116,9 +116,9 @@ public class CountdownForm : Form
 		ResumeLayout(ResourceTables.GetInt(0) != 0);
 	}
 
-	private void OnDragMouseDown(object A_0, MouseEventArgs A_1)
+	private void OnDragMouseDown(object sender, MouseEventArgs e)
 	{
-		if ((int)A_1.Button == ResourceTables.GetInt(215))
+		if ((int)e.Button == ResourceTables.GetInt(215))
 		{
 			// Mouse capture is released before the window message is sent, so the press on any
 			// child control is handed to the form itself.
@@ -127,21 +127,21 @@ public class CountdownForm : Form
 		}
 	}
 
-	public void SetMessage(string A_0)
+	public void SetMessage(string message)
 	{
-		messageLabel.Text = A_0;
+		messageLabel.Text = message;
 		// Height follows the message but is capped; width is clamped, and the outer Math.Max wins
 		// if the bounds ever cross.
 		Height = Math.Min(messageLabel.Top + messageLabel.Height + ResourceTables.GetInt(22), ResourceTables.GetInt(569));
 		Width = Math.Max(Math.Min(messageLabel.Width + ResourceTables.GetInt(61), ResourceTables.GetInt(288)), ResourceTables.GetInt(390));
 	}
 
-	private void OnCloseClick(object A_0, EventArgs A_1)
+	private void OnCloseClick(object sender, EventArgs e)
 	{
 		Close();
 	}
 
-	private void OnShown(object A_0, EventArgs A_1)
+	private void OnShown(object sender, EventArgs e)
 	{
 		// The countdown begins only once the form is shown, not when it is constructed.
 		global::System.Windows.Forms.Timer timer = new global::System.Windows.Forms.Timer();
@@ -156,13 +156,13 @@ public class CountdownForm : Form
 	/// Each tick subtracts the same amount used as the timer interval and as the display divisor,
 	/// so the label always shows whole intervals left, rounded down by integer division.
 	/// </summary>
-	private void OnTimerTick(object A_0, EventArgs A_1)
+	private void OnTimerTick(object sender, EventArgs e)
 	{
 		_remaining -= ResourceTables.GetInt(223);
 		countdownLabel.Text = string.Format(StringTable.GetString(72231), _remaining / ResourceTables.GetInt(223));
 		if (_remaining <= ResourceTables.GetInt(0))
 		{
-			(A_0 as global::System.Windows.Forms.Timer)?.Stop();
+			(sender as global::System.Windows.Forms.Timer)?.Stop();
 			Close();
 		}
 	}
