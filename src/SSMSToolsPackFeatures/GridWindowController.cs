@@ -29,7 +29,7 @@ public partial class GridWindowController : SettingsSerializer
 
     private List<int> registeredGridHashCodes;
 
-    public static string FormatDecimal(double a)
+    public static string FormatDecimal(double value)
     {
         string result;
         try
@@ -39,12 +39,12 @@ public partial class GridWindowController : SettingsSerializer
             // ToString. Any other value builds an "N" format string with that many places.
             if (numberOfDecimalPlaces == -1)
             {
-                result = a.ToString(CultureInfo.InvariantCulture);
+                result = value.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
                 string format = "N" + numberOfDecimalPlaces;
-                result = a.ToString(format, CultureInfo.InvariantCulture);
+                result = value.ToString(format, CultureInfo.InvariantCulture);
             }
         }
         catch (Exception ex)
@@ -89,7 +89,7 @@ public partial class GridWindowController : SettingsSerializer
         return result;
     }
 
-    private void OnGridActivated(object a, EventArgs b)
+    private void OnGridActivated(object sender, EventArgs e)
     {
         try
         {
@@ -98,7 +98,7 @@ public partial class GridWindowController : SettingsSerializer
             bool flag = !this.gridDataOperationsWindow.Visible;
             if (!flag)
             {
-                GridControl gridControl = a as GridControl;
+                GridControl gridControl = sender as GridControl;
                 int hashCode = gridControl.GetHashCode();
                 // Hash codes mark grids already passed to the adapter, so activating the same grid
                 // again does not add it twice. OnGridDisposed removes the entry when the grid goes
@@ -138,11 +138,11 @@ public partial class GridWindowController : SettingsSerializer
         }
     }
 
-    private void OnGridDisposed(object a, EventArgs b)
+    private void OnGridDisposed(object sender, EventArgs e)
     {
         try
         {
-            GridControl gridControl = a as GridControl;
+            GridControl gridControl = sender as GridControl;
             ((IGridAdapter)this.gridAdapter).b(gridControl);
             // Removing the hash keeps the set in step with live grids. A recycled hash code then
             // does not block a new grid.
