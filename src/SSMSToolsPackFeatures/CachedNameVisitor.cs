@@ -19,7 +19,7 @@ internal sealed class CachedNameVisitor : FragmentRangeVisitor
         this.cachedName = name;
     }
 
-    public CachedNameVisitor(int start, int end) : base(start, end)
+    public CachedNameVisitor(int line, int column) : base(line, column)
     {
     }
 

@@ -8,17 +8,17 @@ using System.Linq;
 /// </summary>
 internal sealed class DerivedTableInfo
 {
-	public bool Matches(string a, string b)
+	public bool Matches(string schema, string name)
 	{
 		bool result;
 		// Both the name and the suffix must match exactly, with ordinal case-sensitive comparison.
-		if (this.bindingName != a)
+		if (this.bindingName != schema)
 		{
 			result = false;
 		}
 		else
 		{
-			result = (this.bindingSuffix == b) ? true : false;
+			result = (this.bindingSuffix == name) ? true : false;
 		}
 		return result;
 	}

@@ -9,31 +9,31 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 		return this.results;
 	}
 
-	private void SetResults(List<DerivedTableInfo> a)
+	private void SetResults(List<DerivedTableInfo> value)
 	{
-		this.results = a;
+		this.results = value;
 	}
 
-	public DerivedTableVisitor(QueryDerivedTable a, int b, int c) : base(b, c)
+	public DerivedTableVisitor(QueryDerivedTable derivedTable, int line, int column) : base(line, column)
 	{
 		this.SetResults(new List<DerivedTableInfo>());
-		this.derivedTable = a;
+		this.derivedTable = derivedTable;
 		this.columnsCollected = false;
 	}
 
-	public override void Visit(BinaryQueryExpression a)
+	public override void Visit(BinaryQueryExpression node)
 	{
 		// The first branch is read before the base walk so that the later branches of UNION,
 		// EXCEPT or INTERSECT never count as the column source.
-		if (a.FirstQueryExpression is QuerySpecification)
+		if (node.FirstQueryExpression is QuerySpecification)
 		{
-			this.Visit(a.FirstQueryExpression as QuerySpecification);
+			this.Visit(node.FirstQueryExpression as QuerySpecification);
 			this.firstBranchVisited = true;
 		}
-		base.Visit(a);
+		base.Visit(node);
 	}
 
-	public override void Visit(QuerySpecification a)
+	public override void Visit(QuerySpecification node)
 	{
 		// Only the first SELECT of the subquery supplies columns, so any later QuerySpecification
 		// in a combined query or nested below is ignored once a column list exists.
@@ -41,26 +41,26 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 		{
 			return;
 		}
-		DerivedTableInfo db = new DerivedTableInfo();
-		db.isWildcard = false;
+		DerivedTableInfo table = new DerivedTableInfo();
+		table.isWildcard = false;
 		if (this.derivedTable.Alias == null)
 		{
-			db.quotedAlias = "";
-			db.alias = "";
+			table.quotedAlias = "";
+			table.alias = "";
 		}
 		else
 		{
 			// The trailing dot lets the alias be put straight in front of a column name; with no
 			// alias both prefixes stay empty.
-			db.quotedAlias = this.WrapWithQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
-			db.alias = this.derivedTable.Alias.Value + ".";
+			table.quotedAlias = this.WrapWithQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
+			table.alias = this.derivedTable.Alias.Value + ".";
 		}
 		// An explicit column list after the alias names the columns; the select elements are only
 		// read when there is no such list.
-		db.columns = (from x in this.derivedTable.Columns
+		table.columns = (from x in this.derivedTable.Columns
 			select this.WrapWithQuotes(x)).ToList<string>();
-		this.GetResults().Add(db);
-		using (IEnumerator<SelectElement> enumerator = a.SelectElements.GetEnumerator())
+		this.GetResults().Add(table);
+		using (IEnumerator<SelectElement> enumerator = node.SelectElements.GetEnumerator())
 		{
 			while (this.derivedTable.Columns.Count == 0 && enumerator.MoveNext())
 			{
@@ -69,13 +69,13 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 				{
 					if (selectElement is SelectStarExpression)
 					{
-						db.columns.Add("*");
+						table.columns.Add("*");
 					}
 					else
 					{
 						// Elements with no usable name are kept as their source text wrapped in
 						// brackets and padded with spaces.
-						db.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectElement) + "] ");
+						table.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectElement) + "] ");
 					}
 				}
 				else
@@ -86,25 +86,25 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 						if (selectScalarExpression.ColumnName.Identifier != null)
 						{
 							Identifier identifier = selectScalarExpression.ColumnName.Identifier;
-							db.columns.Add(this.WrapWithQuotes(identifier.Value, identifier.QuoteType));
+							table.columns.Add(this.WrapWithQuotes(identifier.Value, identifier.QuoteType));
 						}
 						else if (selectScalarExpression.ColumnName.ValueExpression is StringLiteral)
 						{
-							string a2 = FragmentTextExtractor.GetFragmentText(selectScalarExpression.ColumnName);
+							string text = FragmentTextExtractor.GetFragmentText(selectScalarExpression.ColumnName);
 							// Only a literal written in single quotes is re-quoted from its bare
 							// value with brackets; any other form is kept as typed.
-							if (a2.Last<char>() == '\'' && a2.First<char>() == '\'')
+							if (text.Last<char>() == '\'' && text.First<char>() == '\'')
 							{
-								db.columns.Add(this.WrapWithQuotes(selectScalarExpression.ColumnName.Value, QuoteType.SquareBracket));
+								table.columns.Add(this.WrapWithQuotes(selectScalarExpression.ColumnName.Value, QuoteType.SquareBracket));
 							}
 							else
 							{
-								db.columns.Add(a2);
+								table.columns.Add(text);
 							}
 						}
 						else
 						{
-							db.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectScalarExpression.ColumnName) + "] ");
+							table.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectScalarExpression.ColumnName) + "] ");
 						}
 					}
 					else if (selectScalarExpression.Expression is ColumnReferenceExpression)
@@ -112,22 +112,22 @@ internal sealed class DerivedTableVisitor : FragmentRangeVisitor
 						// For a column reference without an alias, the last part names the result
 						// column, so t.dbo.Col gives Col.
 						Identifier identifier2 = (selectScalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.Last<Identifier>();
-						db.columns.Add(this.WrapWithQuotes(identifier2.Value, identifier2.QuoteType));
+						table.columns.Add(this.WrapWithQuotes(identifier2.Value, identifier2.QuoteType));
 					}
 					else
 					{
-						db.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectElement) + "] ");
+						table.columns.Add(" [" + FragmentTextExtractor.GetFragmentText(selectElement) + "] ");
 					}
 				}
 			}
 		}
 		this.columnsCollected = true;
-		base.Visit(a);
+		base.Visit(node);
 	}
 
-	private string WrapWithQuotes(Identifier a)
+	private string WrapWithQuotes(Identifier identifier)
 	{
-		return this.WrapWithQuotes(a.Value, a.QuoteType);
+		return this.WrapWithQuotes(identifier.Value, identifier.QuoteType);
 	}
 
 	private QueryDerivedTable derivedTable;

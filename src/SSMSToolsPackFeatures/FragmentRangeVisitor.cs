@@ -36,14 +36,14 @@ internal class FragmentRangeVisitor : Microsoft.SqlServer.TransactSql.ScriptDom.
                token.LastTokenIndex <= ancestor.LastTokenIndex;
     }
 
-    protected string WrapWithQuotes(string i, QuoteType q)
+    protected string WrapWithQuotes(string name, QuoteType quoteType)
     {
-        if (q == QuoteType.SquareBracket)
-            i = "[" + i + "]";
-        else if (q == QuoteType.DoubleQuote)
-            i = $"\"{i}\"";
+        if (quoteType == QuoteType.SquareBracket)
+            name = "[" + name + "]";
+        else if (quoteType == QuoteType.DoubleQuote)
+            name = $"\"{name}\"";
 
-        return i;
+        return name;
     }
 
 }

@@ -17,9 +17,9 @@ internal sealed class ScriptParseState
         return fragment;
     }
 
-    public void SetFragment(TSqlFragment a)
+    public void SetFragment(TSqlFragment value)
     {
-        fragment = a;
+        fragment = value;
     }
 
     public ParseError GetParseError()
@@ -27,9 +27,9 @@ internal sealed class ScriptParseState
         return parseError;
     }
 
-    public void SetParseError(ParseError a)
+    public void SetParseError(ParseError value)
     {
-        parseError = a;
+        parseError = value;
     }
 
     public List<DerivedTableInfo> GetItems()

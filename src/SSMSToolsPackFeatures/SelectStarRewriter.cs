@@ -12,8 +12,8 @@ internal sealed class SelectStarRewriter : FragmentRangeVisitor
 
     private SelectStarExpression _selectStar;
 
-    public SelectStarRewriter(int startOffset, int length)
-        : base(startOffset, length)
+    public SelectStarRewriter(int line, int column)
+        : base(line, column)
     {
     }
 

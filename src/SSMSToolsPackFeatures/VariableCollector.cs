@@ -31,14 +31,14 @@ internal sealed class VariableCollector : FragmentRangeVisitor
         variables = list;
     }
 
-    public VariableCollector(int start, int end)
-        : base(start, end)
+    public VariableCollector(int line, int column)
+        : base(line, column)
     {
         SetVariables(new List<DerivedTableInfo>());
     }
     
     /// <summary>
-    /// Start and end of -1 mean no position range is used; statements are picked only by useLast.
+    /// Line and column of -1 mean no position range is used; statements are picked only by useLast.
     /// </summary>
     public VariableCollector(bool useLast) : this(-1, -1)
     {
@@ -74,17 +74,17 @@ internal sealed class VariableCollector : FragmentRangeVisitor
     /// </summary>
     public override void Visit(DeclareTableVariableBody node)
     {
-        DerivedTableInfo loc_local;
+        DerivedTableInfo variable;
         IEnumerator<ColumnDefinition> en;
 
         ColumnDefinition cdCurrent;
 
-        loc_local = new DerivedTableInfo();
+        variable = new DerivedTableInfo();
 
-        loc_local.fourthPart = WrapWithQuotes(node.VariableName.Value, node.VariableName.QuoteType);
-        loc_local.isWildcard = false;
+        variable.fourthPart = WrapWithQuotes(node.VariableName.Value, node.VariableName.QuoteType);
+        variable.isWildcard = false;
 
-        loc_local.bindingSuffix = node.VariableName.Value;
+        variable.bindingSuffix = node.VariableName.Value;
 
         en = node.Definition.ColumnDefinitions.GetEnumerator();
         try
@@ -92,7 +92,7 @@ internal sealed class VariableCollector : FragmentRangeVisitor
             while (en.MoveNext())
             {
                 cdCurrent = en.Current;
-                loc_local.columns.Add(cdCurrent.ColumnIdentifier.Value);
+                variable.columns.Add(cdCurrent.ColumnIdentifier.Value);
             }
         }
         finally
@@ -103,45 +103,45 @@ internal sealed class VariableCollector : FragmentRangeVisitor
             }
         }
             
-        loc_local.lastPart = node.VariableName.Value;
-        GetVariables().Add(loc_local);
+        variable.lastPart = node.VariableName.Value;
+        GetVariables().Add(variable);
     }
 
     public override void Visit(DeclareVariableElement node)
     {
-        DerivedTableInfo loc_local;
+        DerivedTableInfo variable;
 
         // User data types are skipped; for other types the type name parts are mapped as server to
         // rawSql/rawAlias, database to firstPart/secondPart, schema to thirdPart/bindingName. A
         // part that is absent leaves its fields untouched.
         if (!(node.DataType is UserDataTypeReference))
         {
-            loc_local = new DerivedTableInfo();
+            variable = new DerivedTableInfo();
 
-            loc_local.bindingSuffix = node.DataType.Name.BaseIdentifier.Value;
-            loc_local.fourthPart = WrapWithQuotes(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
+            variable.bindingSuffix = node.DataType.Name.BaseIdentifier.Value;
+            variable.fourthPart = WrapWithQuotes(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
 
-            loc_local.lastPart = node.VariableName.Value;
+            variable.lastPart = node.VariableName.Value;
 
             if (node.DataType.Name.ServerIdentifier != null)
             {
-                string serverdatabaseschema = node.DataType.Name.ServerIdentifier.Value;
-                loc_local.rawSql = WrapWithQuotes(serverdatabaseschema, node.DataType.Name.ServerIdentifier.QuoteType);
-                loc_local.rawAlias = serverdatabaseschema;
+                string serverName = node.DataType.Name.ServerIdentifier.Value;
+                variable.rawSql = WrapWithQuotes(serverName, node.DataType.Name.ServerIdentifier.QuoteType);
+                variable.rawAlias = serverName;
             }
 
             if (node.DataType.Name.DatabaseIdentifier != null)
             {
-                loc_local.firstPart = WrapWithQuotes(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
-                loc_local.secondPart = node.DataType.Name.DatabaseIdentifier.Value;
+                variable.firstPart = WrapWithQuotes(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
+                variable.secondPart = node.DataType.Name.DatabaseIdentifier.Value;
             }
 
             if (node.DataType.Name.SchemaIdentifier != null)
             {
-                loc_local.thirdPart = WrapWithQuotes(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
-                loc_local.bindingName = node.DataType.Name.SchemaIdentifier.Value;
+                variable.thirdPart = WrapWithQuotes(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
+                variable.bindingName = node.DataType.Name.SchemaIdentifier.Value;
             }
-            GetVariables().Add(loc_local);
+            GetVariables().Add(variable);
         }
 
         base.Visit(node);
