@@ -248,7 +248,7 @@ internal sealed class FindBarControl : UserControl
 		this.buttonPanel.Size = new Size(IntConstants.fl(219), IntConstants.fl(161));
 		this.buttonPanel.TabIndex = IntConstants.fl(34);
 		this.resultsButton.BackColor = Color.White;
-		this.resultsButton.Image = SSMSToolsPackFeatures.Properties.Resources.l();
+		this.resultsButton.Image = SSMSToolsPackFeatures.Properties.Resources.ResultsOutputImage();
 		this.resultsButton.Location = new Point(3, 3);
 		this.resultsButton.Margin = new Padding(3, 3, IntConstants.fl(25), 3);
 		this.resultsButton.Name = "ResultsOutput";
@@ -257,7 +257,7 @@ internal sealed class FindBarControl : UserControl
 		this.resultsButton.UseVisualStyleBackColor = false;
 		this.resultsButton.Click += new EventHandler(this.OnResultsButtonClick);
 		this.sqlButton.BackColor = Color.White;
-		this.sqlButton.Image = SSMSToolsPackFeatures.Properties.Resources.s();
+		this.sqlButton.Image = SSMSToolsPackFeatures.Properties.Resources.SqlOutputImage();
 		this.sqlButton.Location = new Point(IntConstants.fl(82), 3);
 		this.sqlButton.Margin = new Padding(3, 3, IntConstants.fl(25), 3);
 		this.sqlButton.Name = "SqlOutput";
@@ -266,7 +266,7 @@ internal sealed class FindBarControl : UserControl
 		this.sqlButton.UseVisualStyleBackColor = false;
 		this.sqlButton.Click += new EventHandler(this.OnSqlButtonClick);
 		this.testButton.BackColor = Color.White;
-		this.testButton.Image = SSMSToolsPackFeatures.Properties.Resources.r();
+		this.testButton.Image = SSMSToolsPackFeatures.Properties.Resources.TestOutputImage();
 		this.testButton.Location = new Point(IntConstants.fl(165), 3);
 		this.testButton.Margin = new Padding(3, 3, IntConstants.fl(25), 3);
 		this.testButton.Name = "TestOutput";

@@ -89,7 +89,7 @@ internal sealed class FloatingTip : UserControl
 		closeButton.BackColor = Color.White;
 		closeButton.FlatAppearance.BorderSize = 0;
 		closeButton.FlatStyle = FlatStyle.Flat;
-		closeButton.Image = Resources.e();
+		closeButton.Image = Resources.CloseImage();
 		closeButton.Location = new Point(298, 4);
 		closeButton.Name = "btnClose";
 		closeButton.Size = new Size(20, 20);

@@ -6,10 +6,10 @@ namespace SSMSToolsPackFeatures.Properties {
             return new System.Drawing.Bitmap(size, size);
         }
 
-        internal static System.Drawing.Bitmap e() { return Blank(16); }
-        internal static System.Drawing.Bitmap l() { return Blank(48); }
-        internal static System.Drawing.Bitmap r() { return Blank(48); }
-        internal static System.Drawing.Bitmap s() { return Blank(48); }
+        internal static System.Drawing.Bitmap CloseImage() { return Blank(16); }
+        internal static System.Drawing.Bitmap ResultsOutputImage() { return Blank(48); }
+        internal static System.Drawing.Bitmap TestOutputImage() { return Blank(48); }
+        internal static System.Drawing.Bitmap SqlOutputImage() { return Blank(48); }
         internal static System.Drawing.Bitmap arrowDown_8b0905_24px { get { return Blank(24); } }
         internal static System.Drawing.Bitmap arrowDown_70b71b_24px { get { return Blank(24); } }
         internal static System.Drawing.Bitmap Down_14px { get { return Blank(14); } }
