@@ -8,15 +8,15 @@ public class CachedItem
 	string name;
 	string label;
 	string title;
-	public CachedItem(string id, string h, int ch, ValueTriple act) 
+	public CachedItem(string id, string itemTitle, int itemLevel, ValueTriple itemValues) 
     {
-        values = act;
+        values = itemValues;
         name = id;
-        level = ch;
-        title = h;
+        level = itemLevel;
+        title = itemTitle;
         // Label is formatted once here from name, level and title; later changes to those fields
         // do not refresh it.
-        label = string.Format(StringTable.fh(54415), id, ch, h);
+        label = string.Format(StringTable.fh(54415), id, itemLevel, itemTitle);
     }
 	public int Level
 	{
@@ -48,13 +48,13 @@ public class CachedItem
         {
             // A new dictionary is built on every read, so callers may modify it without affecting
             // this entry.
-            Dictionary<string, object> el = new Dictionary<string, object>();
-            el.Add(StringTable.fh(54515), Title);
+            Dictionary<string, object> attributes = new Dictionary<string, object>();
+            attributes.Add(StringTable.fh(54515), Title);
             // Dictionary.Add throws on a duplicate key, so a value field whose key matches the
             // title key added above, or repeats another field, makes this getter throw
             // ArgumentException.
-            foreach (KeyValuePair<string,object> hhe in values.ToDictionary()) el.Add(hhe.Key, hhe.Value);
-            return el;
+            foreach (KeyValuePair<string,object> entry in values.ToDictionary()) attributes.Add(entry.Key, entry.Value);
+            return attributes;
         }
 	}
 }

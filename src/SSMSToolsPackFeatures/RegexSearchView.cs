@@ -207,7 +207,7 @@ internal sealed partial class RegexSearchView : UserControl
 
 	private void InitializeComponent()
 	{
-		var de = new DataGridViewCellStyle();
+		var cellStyle = new DataGridViewCellStyle();
 		this.grid = new DataGridView();
 		this.instanceColumn = new DataGridViewTextBoxColumn();
 		this.databaseColumn = new DataGridViewTextBoxColumn();
@@ -238,14 +238,14 @@ internal sealed partial class RegexSearchView : UserControl
 		this.grid.CausesValidation = false;
 		this.grid.ColumnHeadersHeight = 29;
 		this.grid.Columns.AddRange(new DataGridViewColumn[] { instanceColumn, databaseColumn });
-		de.Alignment = DataGridViewContentAlignment.TopRight;
-		de.BackColor = SystemColors.Window;
-		de.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
-		de.ForeColor = SystemColors.ControlText;
-		de.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-		de.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-		de.WrapMode = DataGridViewTriState.False;
-		this.grid.DefaultCellStyle = de;
+		cellStyle.Alignment = DataGridViewContentAlignment.TopRight;
+		cellStyle.BackColor = SystemColors.Window;
+		cellStyle.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+		cellStyle.ForeColor = SystemColors.ControlText;
+		cellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+		cellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+		cellStyle.WrapMode = DataGridViewTriState.False;
+		this.grid.DefaultCellStyle = cellStyle;
 		this.grid.Dock = DockStyle.Fill;
 		this.grid.Location = new Point(0, 0);
 		this.grid.MultiSelect = false;
