@@ -29,7 +29,7 @@ internal sealed partial class InsertScriptGenerator : ExportBase
         {
             try
             {
-                // The finally block always calls e(true, false) again, even when writing the
+                // The finally block always calls SetEnabled(true, false) again, even when writing the
                 // script throws.
                 PackageHost.Dispatcher.SetEnabled(false, false);
                 base.InsertIntoActiveDocument(worker.Message.ToString());
