@@ -11,38 +11,38 @@ internal sealed class DerivedTableInfo
 	public bool Matches(string schema, string name)
 	{
 		bool result;
-		// Both the name and the suffix must match exactly, with ordinal case-sensitive comparison.
-		if (this.bindingName != schema)
+		// Both the schema and the name must match exactly, with ordinal case-sensitive comparison.
+		if (this.schema != schema)
 		{
 			result = false;
 		}
 		else
 		{
-			result = (this.bindingSuffix == name) ? true : false;
+			result = (this.name == name) ? true : false;
 		}
 		return result;
 	}
 
 	public override string ToString()
 	{
-		return this.firstPart + " " + this.thirdPart + " " + this.fourthPart + "FROM" + this.quotedAlias + "WHERE " + string.Join(" and ", this.columns) + " = '" + this.lastPart;
+		return this.quotedDatabase + " " + this.quotedSchema + " " + this.quotedName + "FROM" + this.quotedAlias + "WHERE " + string.Join(" and ", this.columns) + " = '" + this.variableName;
 	}
 
 	public DerivedTableInfo Clone()
 	{
 		return new DerivedTableInfo
 		{
-			rawSql = this.rawSql,
-			rawAlias = this.rawAlias,
-			firstPart = this.firstPart,
-			secondPart = this.secondPart,
-			thirdPart = this.thirdPart,
-			bindingName = this.bindingName,
-			fourthPart = this.fourthPart,
-			bindingSuffix = this.bindingSuffix,
+			quotedServer = this.quotedServer,
+			server = this.server,
+			quotedDatabase = this.quotedDatabase,
+			database = this.database,
+			quotedSchema = this.quotedSchema,
+			schema = this.schema,
+			quotedName = this.quotedName,
+			name = this.name,
 			quotedAlias = this.quotedAlias,
 			alias = this.alias,
-			lastPart = this.lastPart,
+			variableName = this.variableName,
 			isWildcard = this.isWildcard,
 			columns = this.columns.ToList<string>()
 		};
@@ -50,42 +50,42 @@ internal sealed class DerivedTableInfo
 
 	public DerivedTableInfo()
 	{
-		this.rawSql = "";
-		this.rawAlias = "";
-		this.firstPart = "";
-		this.secondPart = "";
-		this.thirdPart = "";
-		this.bindingName = "";
-		this.fourthPart = "";
-		this.bindingSuffix = "";
+		this.quotedServer = "";
+		this.server = "";
+		this.quotedDatabase = "";
+		this.database = "";
+		this.quotedSchema = "";
+		this.schema = "";
+		this.quotedName = "";
+		this.name = "";
 		this.quotedAlias = "";
 		this.alias = "";
-		this.lastPart = "";
+		this.variableName = "";
 		this.columns = new List<string>();
 		this.isWildcard = true;
 	}
 
-	public string rawSql;
+	public string quotedServer;
 
-	public string rawAlias;
+	public string server;
 
-	public string firstPart;
+	public string quotedDatabase;
 
-	public string secondPart;
+	public string database;
 
-	public string thirdPart;
+	public string quotedSchema;
 
-	public string bindingName;
+	public string schema;
 
-	public string fourthPart;
+	public string quotedName;
 
-	public string bindingSuffix;
+	public string name;
 
 	public string quotedAlias;
 
 	public string alias;
 
-	public string lastPart;
+	public string variableName;
 
 	public List<string> columns;
 

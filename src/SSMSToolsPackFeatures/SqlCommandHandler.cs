@@ -154,7 +154,7 @@ internal sealed partial class SqlCommandHandler
 		return EdPlusSettings.Default().IncludeTableAliasForSingleTable;
 	}
 
-	private void ShowTableAliases(List<DerivedTableInfo> tables, string fallbackSql, string fallbackFirstPart)
+	private void ShowTableAliases(List<DerivedTableInfo> tables, string fallbackServer, string fallbackDatabase)
 	{
 		if (tables.Count != 0)
 		{
@@ -173,37 +173,37 @@ internal sealed partial class SqlCommandHandler
 					text = text + num.ToString() + ". ";
 					// Empty parts fall back to the supplied values, or to "NULL" for the third
 					// part, so every row keeps the same tab-separated columns.
-					if (table.rawSql != "")
+					if (table.quotedServer != "")
 					{
-						text = text + table.rawSql + "\t";
+						text = text + table.quotedServer + "\t";
 					}
 					else
 					{
-						text = text + fallbackSql + "\t";
+						text = text + fallbackServer + "\t";
 					}
-					if (table.firstPart != "")
+					if (table.quotedDatabase != "")
 					{
-						text = text + table.firstPart + "\t";
+						text = text + table.quotedDatabase + "\t";
 					}
 					else
 					{
-						text = text + fallbackFirstPart + "\t";
+						text = text + fallbackDatabase + "\t";
 					}
-					if (table.thirdPart != "")
+					if (table.quotedSchema != "")
 					{
-						text = text + table.thirdPart + "\t";
+						text = text + table.quotedSchema + "\t";
 					}
 					else
 					{
 						text += "NULL\t";
 					}
-					if (table.fourthPart != "")
+					if (table.quotedName != "")
 					{
-						text += table.fourthPart;
+						text += table.quotedName;
 					}
-					if (table.lastPart != "")
+					if (table.variableName != "")
 					{
-						text += table.lastPart;
+						text += table.variableName;
 					}
 					text += Environment.NewLine;
 					num++;

@@ -85,27 +85,27 @@ internal sealed class TableReferenceCollector : FragmentRangeVisitor
         if (!ContainsFragment(currentDerivedTable, node))
         {
             var table = new DerivedTableInfo();
-            table.bindingSuffix = node.SchemaObject.BaseIdentifier.Value;
-            table.fourthPart = WrapWithQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
+            table.name = node.SchemaObject.BaseIdentifier.Value;
+            table.quotedName = WrapWithQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
 
             if (node.SchemaObject.ServerIdentifier != null)
             {
                 string serverName = node.SchemaObject.ServerIdentifier.Value;
                 QuoteType quoteType = node.SchemaObject.ServerIdentifier.QuoteType;
-                table.rawSql = WrapWithQuotes(serverName, quoteType);
-                table.rawAlias = serverName;
+                table.quotedServer = WrapWithQuotes(serverName, quoteType);
+                table.server = serverName;
             }
 
             if (node.SchemaObject.DatabaseIdentifier != null)
             {
-                table.firstPart = WrapWithQuotes(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
-                table.secondPart = node.SchemaObject.DatabaseIdentifier.Value;
+                table.quotedDatabase = WrapWithQuotes(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
+                table.database = node.SchemaObject.DatabaseIdentifier.Value;
             }
 
             if (node.SchemaObject.SchemaIdentifier != null)
             {
-                table.thirdPart = WrapWithQuotes(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
-                table.bindingName = node.SchemaObject.SchemaIdentifier.Value;
+                table.quotedSchema = WrapWithQuotes(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
+                table.schema = node.SchemaObject.SchemaIdentifier.Value;
             }
 
             // With no alias the prefix is the written name itself, for example db.dbo.T gives
@@ -113,8 +113,8 @@ internal sealed class TableReferenceCollector : FragmentRangeVisitor
             // out as an empty string.
             if (node.Alias == null)
             {
-                table.quotedAlias = (table.firstPart == "" ? "" : table.firstPart + ".") + (table.thirdPart == "" ? "" : table.thirdPart + ".") + table.fourthPart + ".";
-                table.alias = (table.secondPart == "" ? "" : table.secondPart + ".") + (table.bindingName == "" ? "" : table.bindingName + ".") + table.bindingSuffix + ".";
+                table.quotedAlias = (table.quotedDatabase == "" ? "" : table.quotedDatabase + ".") + (table.quotedSchema == "" ? "" : table.quotedSchema + ".") + table.quotedName + ".";
+                table.alias = (table.database == "" ? "" : table.database + ".") + (table.schema == "" ? "" : table.schema + ".") + table.name + ".";
             }
             else
             {
@@ -133,27 +133,27 @@ internal sealed class TableReferenceCollector : FragmentRangeVisitor
         {
             var table = new DerivedTableInfo();
             SchemaObjectName so = node.SchemaObject;
-            table.bindingSuffix = so.BaseIdentifier.Value;
-            table.fourthPart = WrapWithQuotes(so.BaseIdentifier.Value, so.BaseIdentifier.QuoteType);
+            table.name = so.BaseIdentifier.Value;
+            table.quotedName = WrapWithQuotes(so.BaseIdentifier.Value, so.BaseIdentifier.QuoteType);
 
             if (node.SchemaObject.ServerIdentifier != null)
             {
                 string serverName = node.SchemaObject.ServerIdentifier.Value;
                 QuoteType quoteType = node.SchemaObject.ServerIdentifier.QuoteType;
-                table.rawSql = WrapWithQuotes(serverName, quoteType);
-                table.rawAlias = serverName;
+                table.quotedServer = WrapWithQuotes(serverName, quoteType);
+                table.server = serverName;
             }
 
             if (node.SchemaObject.DatabaseIdentifier != null)
             {
-                table.firstPart = WrapWithQuotes(so.DatabaseIdentifier.Value, so.DatabaseIdentifier.QuoteType);
-                table.secondPart = so.DatabaseIdentifier.Value;
+                table.quotedDatabase = WrapWithQuotes(so.DatabaseIdentifier.Value, so.DatabaseIdentifier.QuoteType);
+                table.database = so.DatabaseIdentifier.Value;
             }
 
             if (so.SchemaIdentifier != null)
             {
-                table.thirdPart = WrapWithQuotes(so.SchemaIdentifier.Value, so.SchemaIdentifier.QuoteType);
-                table.bindingName = so.SchemaIdentifier.Value;
+                table.quotedSchema = WrapWithQuotes(so.SchemaIdentifier.Value, so.SchemaIdentifier.QuoteType);
+                table.schema = so.SchemaIdentifier.Value;
             }
 
             // Unlike named tables, a function without an alias gets an empty prefix rather than
@@ -186,12 +186,12 @@ internal sealed class TableReferenceCollector : FragmentRangeVisitor
         }
 
         /// <summary>
-        /// Compares lastPart with the variable name exactly, so the comparison is case-sensitive
+        /// Compares variableName with the variable name exactly, so the comparison is case-sensitive
         /// and includes whatever prefix Name carries.
         /// </summary>
         internal bool MatchesVariable(DerivedTableInfo table)
         {
-            return table.lastPart == VariableReference.Variable.Name;
+            return table.variableName == VariableReference.Variable.Name;
         }
     }
 }

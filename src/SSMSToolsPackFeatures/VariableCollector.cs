@@ -69,8 +69,8 @@ internal sealed class VariableCollector : FragmentRangeVisitor
     }
 
     /// <summary>
-    /// Each table variable becomes one entry: the quoted name in fourthPart, the bare name in
-    /// bindingSuffix and lastPart, and every column name in declaration order.
+    /// Each table variable becomes one entry: the quoted name in quotedName, the bare name in
+    /// name and variableName, and every column name in declaration order.
     /// </summary>
     public override void Visit(DeclareTableVariableBody node)
     {
@@ -81,10 +81,10 @@ internal sealed class VariableCollector : FragmentRangeVisitor
 
         variable = new DerivedTableInfo();
 
-        variable.fourthPart = WrapWithQuotes(node.VariableName.Value, node.VariableName.QuoteType);
+        variable.quotedName = WrapWithQuotes(node.VariableName.Value, node.VariableName.QuoteType);
         variable.isWildcard = false;
 
-        variable.bindingSuffix = node.VariableName.Value;
+        variable.name = node.VariableName.Value;
 
         en = node.Definition.ColumnDefinitions.GetEnumerator();
         try
@@ -103,7 +103,7 @@ internal sealed class VariableCollector : FragmentRangeVisitor
             }
         }
             
-        variable.lastPart = node.VariableName.Value;
+        variable.variableName = node.VariableName.Value;
         GetVariables().Add(variable);
     }
 
@@ -112,34 +112,34 @@ internal sealed class VariableCollector : FragmentRangeVisitor
         DerivedTableInfo variable;
 
         // User data types are skipped; for other types the type name parts are mapped as server to
-        // rawSql/rawAlias, database to firstPart/secondPart, schema to thirdPart/bindingName. A
+        // quotedServer/server, database to quotedDatabase/database, schema to quotedSchema/schema. A
         // part that is absent leaves its fields untouched.
         if (!(node.DataType is UserDataTypeReference))
         {
             variable = new DerivedTableInfo();
 
-            variable.bindingSuffix = node.DataType.Name.BaseIdentifier.Value;
-            variable.fourthPart = WrapWithQuotes(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
+            variable.name = node.DataType.Name.BaseIdentifier.Value;
+            variable.quotedName = WrapWithQuotes(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
 
-            variable.lastPart = node.VariableName.Value;
+            variable.variableName = node.VariableName.Value;
 
             if (node.DataType.Name.ServerIdentifier != null)
             {
                 string serverName = node.DataType.Name.ServerIdentifier.Value;
-                variable.rawSql = WrapWithQuotes(serverName, node.DataType.Name.ServerIdentifier.QuoteType);
-                variable.rawAlias = serverName;
+                variable.quotedServer = WrapWithQuotes(serverName, node.DataType.Name.ServerIdentifier.QuoteType);
+                variable.server = serverName;
             }
 
             if (node.DataType.Name.DatabaseIdentifier != null)
             {
-                variable.firstPart = WrapWithQuotes(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
-                variable.secondPart = node.DataType.Name.DatabaseIdentifier.Value;
+                variable.quotedDatabase = WrapWithQuotes(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
+                variable.database = node.DataType.Name.DatabaseIdentifier.Value;
             }
 
             if (node.DataType.Name.SchemaIdentifier != null)
             {
-                variable.thirdPart = WrapWithQuotes(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
-                variable.bindingName = node.DataType.Name.SchemaIdentifier.Value;
+                variable.quotedSchema = WrapWithQuotes(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
+                variable.schema = node.DataType.Name.SchemaIdentifier.Value;
             }
             GetVariables().Add(variable);
         }
