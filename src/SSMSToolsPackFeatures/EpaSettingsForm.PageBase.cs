@@ -40,7 +40,7 @@ namespace SSMSToolsPackGeneral
         }
 
         /// <summary>Called when the page turns the analyzer off; its body is not in the first commit and no caller tells what it does, so it does nothing.</summary>
-        internal static void aky()
+        internal static void OnAnalyzerTurnedOff()
         {
         }
     }
@@ -49,7 +49,7 @@ namespace SSMSToolsPackGeneral
 /// <summary>The aspects woven into EpaSettingsForm's methods; PostSharp is not served, so they run as written.</summary>
 internal static class AdviceTable27
 {
-    internal static readonly WovenAspect d = new WovenAspect(), f = d, h = d, j = d;
+    internal static readonly WovenAspect LoadSettingsAspect = new WovenAspect(), SaveSettingsAspect = LoadSettingsAspect, NumericTextBoxKeyPressAspect = LoadSettingsAspect, InitializeComponentAspect = LoadSettingsAspect;
 
     internal static void Warmup()
     {

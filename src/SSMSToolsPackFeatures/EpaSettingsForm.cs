@@ -56,7 +56,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 	private void LoadSettings()
 	{
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-		AdviceTable27.d.OnEntry(methodExecutionArgs);
+		AdviceTable27.LoadSettingsAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			// Gives the base page the settings object that it works with.
@@ -79,7 +79,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		{
 			Exception exception = exception1;
 			methodExecutionArgs.Exception = exception;
-			AdviceTable27.d.OnException(methodExecutionArgs);
+			AdviceTable27.LoadSettingsAspect.OnException(methodExecutionArgs);
 			FlowBehavior flowBehavior = methodExecutionArgs.FlowBehavior;
 			// The aspect's OnException decides the outcome. Default and Rethrow keep the original
 			// stack. Continue and Return drop the exception and leave the page partly filled.
@@ -104,7 +104,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		}
 		finally
 		{
-			AdviceTable27.d.OnExit(methodExecutionArgs);
+			AdviceTable27.LoadSettingsAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -114,15 +114,15 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 	/// </summary>
 	protected override bool SaveSettings()
 	{
-		bool flag = false;
+		bool saved = false;
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-		AdviceTable27.f.OnEntry(methodExecutionArgs);
+		AdviceTable27.SaveSettingsAspect.OnEntry(methodExecutionArgs);
 		try
 		{
-			// When analysis is switched off, aky runs before Enabled is stored as false.
+			// When analysis is switched off, OnAnalyzerTurnedOff runs before Enabled is stored as false.
 			if (!this.enabledCheckBox.Checked)
 			{
-				SSMSToolsPackGeneral.SettingsPageBase.aky();
+				SSMSToolsPackGeneral.SettingsPageBase.OnAnalyzerTurnedOff();
 			}
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().Enabled = this.enabledCheckBox.Checked;
 			// Convert.ToInt32 on a decimal rounds to the nearest even number, so 2.5 becomes 2.
@@ -131,7 +131,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 			if (int.TryParse(this.maxPlanOperatorsTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxNumberOfPlanOperators = parsed;
 			// The base save runs between the writes. The settings written after it are stored only
 			// after the base save has returned.
-			flag = base.SaveSettings();
+			saved = base.SaveSettings();
 			if (int.TryParse(this.highNumberOfRowsTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().HighNumberOfRows = parsed;
 			SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().DefaultOperatorComparisonPropertyIndex = this.defaultComparisonPropertyComboBox.SelectedIndex;
 			if (int.TryParse(this.maxRowsForSortTextBox.Text, out parsed)) SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().MaxRowsForSort = parsed;
@@ -142,7 +142,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		{
 			Exception exception = exception1;
 			methodExecutionArgs.Exception = exception;
-			AdviceTable27.f.OnException(methodExecutionArgs);
+			AdviceTable27.SaveSettingsAspect.OnException(methodExecutionArgs);
 			FlowBehavior flowBehavior = methodExecutionArgs.FlowBehavior;
 			if (flowBehavior == FlowBehavior.Default || flowBehavior == FlowBehavior.RethrowException)
 			{
@@ -150,7 +150,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 			}
 			else if (flowBehavior == FlowBehavior.Continue || flowBehavior == FlowBehavior.Return)
 			{
-				// The exception is swallowed here, and flag keeps whatever value it held when the
+				// The exception is swallowed here, and saved keeps whatever value it held when the
 				// exception was thrown.
 				methodExecutionArgs.Exception = null;
 			}
@@ -165,9 +165,9 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		}
 		finally
 		{
-			AdviceTable27.f.OnExit(methodExecutionArgs);
+			AdviceTable27.SaveSettingsAspect.OnExit(methodExecutionArgs);
 		}
-		return flag;
+		return saved;
 	}
 
 	/// <summary>
@@ -176,11 +176,11 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 	private void NumericTextBox_KeyPress(object sender, KeyPressEventArgs e)
 	{
 		MethodExecutionArgs methodExecutionArgs;
-		Arguments<object, KeyPressEventArgs> dp = new Arguments<object, KeyPressEventArgs>();
-		dp.Arg0 = sender;
-		dp.Arg1 = e;
-		methodExecutionArgs = new MethodExecutionArgs(null, dp);
-		AdviceTable27.h.OnEntry(methodExecutionArgs);
+		Arguments<object, KeyPressEventArgs> arguments = new Arguments<object, KeyPressEventArgs>();
+		arguments.Arg0 = sender;
+		arguments.Arg1 = e;
+		methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+		AdviceTable27.NumericTextBoxKeyPressAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			// KeyChar is compared as a Keys value. Backspace (8) matches Keys.Back.
@@ -189,18 +189,18 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 			{
 				return;
 			}
-			int num = 0;
-			KeyPressEventArgs keyCharCur46 = e;
+			int digit = 0;
+			KeyPressEventArgs keyPressArgs = e;
 			char keyChar = e.KeyChar;
 			// Handled = true discards the character. For example, '7' is accepted, while '-' and
 			// ',' are dropped.
-			keyCharCur46.Handled = int.TryParse(keyChar.ToString(), out num) == false;
+			keyPressArgs.Handled = int.TryParse(keyChar.ToString(), out digit) == false;
 		}
 		catch (Exception exception1)
 		{
 			Exception exception = exception1;
 			methodExecutionArgs.Exception = exception;
-			AdviceTable27.h.OnException(methodExecutionArgs);
+			AdviceTable27.NumericTextBoxKeyPressAspect.OnException(methodExecutionArgs);
 			FlowBehavior flowBehavior = methodExecutionArgs.FlowBehavior;
 			if (flowBehavior == FlowBehavior.Default || flowBehavior == FlowBehavior.RethrowException)
 			{
@@ -222,7 +222,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		}
 		finally
 		{
-			AdviceTable27.h.OnExit(methodExecutionArgs);
+			AdviceTable27.NumericTextBoxKeyPressAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -238,7 +238,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 	private void InitializeComponent()
 	{
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-		AdviceTable27.j.OnEntry(methodExecutionArgs);
+		AdviceTable27.InitializeComponentAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			this.highNumberOfRowsTextBox = new TextBox();
@@ -432,7 +432,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		{
 			Exception exception = exception1;
 			methodExecutionArgs.Exception = exception;
-			AdviceTable27.j.OnException(methodExecutionArgs);
+			AdviceTable27.InitializeComponentAspect.OnException(methodExecutionArgs);
 			FlowBehavior flowBehavior = methodExecutionArgs.FlowBehavior;
 			if (flowBehavior == FlowBehavior.Default || flowBehavior == FlowBehavior.RethrowException)
 			{
@@ -454,7 +454,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 		}
 		finally
 		{
-			AdviceTable27.j.OnExit(methodExecutionArgs);
+			AdviceTable27.InitializeComponentAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
