@@ -25,7 +25,7 @@ internal sealed class RiskyStatementGuard
     {
         if (!EdPlusSettings.GetInstance().Enabled) return;
 
-        cancelDefault = this.a();
+        cancelDefault = this.ShouldCancelRun();
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal sealed class RiskyStatementGuard
     /// selection or else the whole script, for the user to confirm; true (cancel the run) unless
     /// the user confirms with OK. Nothing risky, or a script that does not parse, runs as it is.
     /// </summary>
-    internal bool a()
+    internal bool ShouldCancelRun()
     {
         IVsTextView view = this.connector.Mapper.ActiveTextView;
         if (view == null) return false;

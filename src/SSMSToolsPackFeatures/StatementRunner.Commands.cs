@@ -29,7 +29,7 @@ internal sealed partial class StatementRunner
 
 /// <summary>
 /// 016's way to the active query editor, declared nowhere: the connector's script windows (the
-/// active text view, <c>d</c>, and its WPF editor view, <c>t</c>) and the query run (<c>e</c>).
+/// active text view, <c>ActiveTextView</c>, and its WPF editor view, <c>GetWpfTextView</c>) and the query run (<c>e</c>).
 /// </summary>
 internal static class EditorHost
 {
@@ -73,11 +73,11 @@ public static partial class UiExtensions
 internal static partial class WindowFrameTitles
 {
     /// <summary>
-    /// 016's parse at the caret (<c>FrameTitleWriter.l</c>): the snapshot's text from start over
+    /// 016's parse at the caret (<c>FrameTitleWriter.ParseSnapshot</c>): the snapshot's text from start over
     /// length is parsed; the state holds the statement at the line and column (0-based), or the
     /// first parse error, and the table variables the script declares.
     /// </summary>
-    internal static ScriptParseState l(ITextSnapshot snapshot, int start, int length, int line, int column)
+    internal static ScriptParseState ParseSnapshot(ITextSnapshot snapshot, int start, int length, int line, int column)
     {
         ScriptParseState state = new ScriptParseState();
         TSqlFragment fragment;
@@ -110,12 +110,12 @@ internal sealed class ActiveEditor
         this.windows = windows;
     }
 
-    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView d
+    public Microsoft.VisualStudio.TextManager.Interop.IVsTextView ActiveTextView
     {
         get { return this.windows.ActiveTextView; }
     }
 
-    public Microsoft.VisualStudio.Text.Editor.IWpfTextView t(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    public Microsoft.VisualStudio.Text.Editor.IWpfTextView GetWpfTextView(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
     {
         return this.windows.GetWpfTextView2(view);
     }

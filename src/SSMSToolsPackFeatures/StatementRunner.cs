@@ -14,7 +14,7 @@ internal sealed partial class StatementRunner
 	/// </summary>
 	internal bool RunStatementAtCursor()
 	{
-		if (!EdPlusSettings.Default().Enabled || !(EditorHost.ActiveEditorAccess.t(EditorHost.ActiveEditorAccess.d) is IWpfTextView window))
+		if (!EdPlusSettings.Default().Enabled || !(EditorHost.ActiveEditorAccess.GetWpfTextView(EditorHost.ActiveEditorAccess.ActiveTextView) is IWpfTextView window))
 		{
 			return false;
 		}
@@ -48,7 +48,7 @@ internal sealed partial class StatementRunner
 		// buffer position 130 on a line starting at 120 gives 10.
 		virtualSpaces = position.Position - lineWithCaret.Start.Position;
 		var lineNumber = lineWithCaret.LineNumber;
-		var sqlScriptResults = FrameTitleWriter.l(textSnapshot, 0, textSnapshot.Length, lineNumber, virtualSpaces);
+		var sqlScriptResults = FrameTitleWriter.ParseSnapshot(textSnapshot, 0, textSnapshot.Length, lineNumber, virtualSpaces);
 		var fragmentFound = sqlScriptResults.GetFragment();
 
 		if (fragmentFound == null)
@@ -112,7 +112,7 @@ internal sealed partial class StatementRunner
 	internal bool RunStatementUpToCursor()
 	{
 		// This command needs the extra up-to-cursor setting on top of the general enable flag.
-		if (!EdPlusSettings.Default().RunStatementAtCursorOnlyUpToCursor || !EdPlusSettings.Default().Enabled || !(EditorHost.ActiveEditorAccess.t(EditorHost.ActiveEditorAccess.d) is IWpfTextView window))
+		if (!EdPlusSettings.Default().RunStatementAtCursorOnlyUpToCursor || !EdPlusSettings.Default().Enabled || !(EditorHost.ActiveEditorAccess.GetWpfTextView(EditorHost.ActiveEditorAccess.ActiveTextView) is IWpfTextView window))
 		{
 			return false;
 		}
@@ -141,7 +141,7 @@ internal sealed partial class StatementRunner
 
 			virtualSpaces = position.Position - lineWithCaret.Start.Position;
 			var lineNumber = lineWithCaret.LineNumber;
-			var sqlScriptResults = FrameTitleWriter.l(textSnapshot, 0, textSnapshot.Length, lineNumber, virtualSpaces);
+			var sqlScriptResults = FrameTitleWriter.ParseSnapshot(textSnapshot, 0, textSnapshot.Length, lineNumber, virtualSpaces);
 			var fragmentFound = sqlScriptResults.GetFragment();
 
 			if (fragmentFound == null)
