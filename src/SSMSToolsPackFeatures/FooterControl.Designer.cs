@@ -14,14 +14,14 @@ public class FooterControl : UserControl
     {
         this.InitializeComponent();
     }
-    public void Populate<w>(TemporalFormatter<w> g)
+    public void Populate<T>(TemporalFormatter<T> summary)
     {
-        this.label15.Text = "Total Checked Node in Visible Filtered Rows: " + g.Lower;
+        this.label15.Text = "Total Checked Node in Visible Filtered Rows: " + summary.Lower;
         this.panel2.BackColor = Color.FromArgb(51, 153, 255);
-        this.label14.Text = "Trued Checked Node in Visible Filtered Rows For " + g.FormatKey(g.Secondary);
+        this.label14.Text = "Trued Checked Node in Visible Filtered Rows For " + summary.FormatKey(summary.Secondary);
         this.label15.Left = (base.Width - this.label15.Width) / 2;
         this.label14.Left = this.panel1.Width - this.label14.Width - 16;
-        this.label13.Text = "Trued Checked Node in Row Property:" + g.FormatKey(((FrequencyTracker<w>)g).Primary);
+        this.label13.Text = "Trued Checked Node in Row Property:" + summary.FormatKey(((FrequencyTracker<T>)summary).Primary);
     }
     protected override void Dispose(bool disposing)
     {

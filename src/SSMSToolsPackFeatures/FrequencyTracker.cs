@@ -26,9 +26,9 @@ public abstract class FrequencyTracker<TDimension> : SpanDescriptor
     }
 
     [Log(AttributeExclude = true)]    
-    public virtual string FormatKey(TDimension TDimension)
+    public virtual string FormatKey(TDimension value)
     {        
-        return TDimension.ToString();
+        return value.ToString();
     }
 
     [Log(AttributeExclude = true)]    

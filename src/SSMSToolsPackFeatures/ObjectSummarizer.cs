@@ -21,9 +21,9 @@ public class ObjectSummarizer
         // Lowest and highest compare the ToString text, so "10" sorts before "9".
         var min = result.Primary.ToString();
         var max = result.Secondary.ToString();
-        foreach (var t in xSeries)
+        foreach (var value in xSeries)
         {
-            var metric = t.ToString();
+            var metric = value.ToString();
 
             var cmp = Comparer<string>.Default;
             if (cmp.Compare(metric, min) < 0) min = metric;

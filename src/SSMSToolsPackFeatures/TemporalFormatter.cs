@@ -46,24 +46,24 @@ public class TemporalFormatter<T>: FrequencyTracker<T>
         return base.Describe() + BuildReport();
     }
 
-    public override string FormatKey(T v)
+    public override string FormatKey(T value)
     {
         if (Lower != "")
         {
             // TimeSpan values skip this format and always use the base formatting. The invariant
             // culture keeps date text the same on every machine.
-            if ((v is IFormattable) && !(v is TimeSpan))
+            if ((value is IFormattable) && !(value is TimeSpan))
             {
-                return (v as IFormattable).ToString(Lower,CultureInfo.InvariantCulture);
+                return (value as IFormattable).ToString(Lower,CultureInfo.InvariantCulture);
             }
             else
             {
-                return base.FormatKey(v);
+                return base.FormatKey(value);
             }
         }
         else
         {
-            return base.FormatKey(v);
+            return base.FormatKey(value);
         }
     }
 
