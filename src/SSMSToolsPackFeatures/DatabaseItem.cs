@@ -8,9 +8,9 @@ internal sealed class DatabaseItem
 		return this.quotedServerName;
 	}
 
-	private void SetQuotedServerName(string a)
+	private void SetQuotedServerName(string value)
 	{
-		this.quotedServerName = a;
+		this.quotedServerName = value;
 	}
 
 	public string GetQuotedDatabaseName()
@@ -18,9 +18,9 @@ internal sealed class DatabaseItem
 		return this.quotedDatabaseName;
 	}
 
-	private void SetQuotedDatabaseName(string a)
+	private void SetQuotedDatabaseName(string value)
 	{
-		this.quotedDatabaseName = a;
+		this.quotedDatabaseName = value;
 	}
 
 	public string GetDatabaseName()
@@ -28,9 +28,9 @@ internal sealed class DatabaseItem
 		return this.databaseName;
 	}
 
-	private void SetDatabaseName(string a)
+	private void SetDatabaseName(string value)
 	{
-		this.databaseName = a;
+		this.databaseName = value;
 	}
 
 	public DatabaseItem(string serverName, string databaseName)

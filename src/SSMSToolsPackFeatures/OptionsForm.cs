@@ -43,12 +43,12 @@ internal sealed partial class OptionsForm : SettingsDialogBase
     private Label labelPrependComment;
     private TextBox textPrependComment;
 
-    public OptionsForm(SettingsController h)
+    public OptionsForm(SettingsController controller)
     {
         // Controls must exist before LoadSettings writes into them.
         InitializeComponent();
 
-        helper = h;
+        helper = controller;
 
         LoadSettings();
     }

@@ -14,9 +14,9 @@ internal sealed class SessionState
 		return item;
 	}
 
-	internal void SetItem(StatusTile a)
+	internal void SetItem(StatusTile value)
 	{
-		item = a;
+		item = value;
 	}
 
 	internal double GetWeight()
@@ -24,9 +24,9 @@ internal sealed class SessionState
 		return weight;
 	}
 
-	internal void SetWeight(double a)
+	internal void SetWeight(double value)
 	{
-		weight = a;
+		weight = value;
 	}
 
 	internal string GetLabel()
@@ -34,9 +34,9 @@ internal sealed class SessionState
 		return label;
 	}
 
-	internal void SetLabel(string a)
+	internal void SetLabel(string value)
 	{
-		label = a;
+		label = value;
 	}
 
 	public SessionState()

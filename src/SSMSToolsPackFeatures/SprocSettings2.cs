@@ -16,16 +16,16 @@ public class SprocSettings2
         return new XElement("AsyncFileTableAlterViewSqlBuilder", new XElement("Prefix", Prefix), new XElement("Suffix", Suffix), new XElement("Template", Template), new XElement("CreateSproc", CreateSproc));
     }
 
-    public void Load(XElement x)
+    public void Load(XElement element)
     {
         // Load requires every child element Save writes; a missing one makes Element return null
         // and Value throw NullReferenceException.
-        Prefix = x.Element("Prefix").Value;
-        Suffix = x.Element("Suffix").Value;
-        Template = x.Element("Template").Value;
+        Prefix = element.Element("Prefix").Value;
+        Suffix = element.Element("Suffix").Value;
+        Template = element.Element("Template").Value;
         // bool.Parse accepts only "True" or "False" (case-insensitive), which is what Save writes
         // for CreateSproc; any other text throws FormatException.
-        CreateSproc = bool.Parse(x.Element("CreateSproc").Value);
+        CreateSproc = bool.Parse(element.Element("CreateSproc").Value);
     }
 
     public void SetOutput(TextBox txtPrefix, TextBox txtSuffix, RichTextBox txtTemplate, CheckBox chkCreateSproc)
