@@ -283,18 +283,18 @@ public class EdPlusOptionsForm : SettingsDialogBase
             {
                 // First() never throws here, because Split always returns at least one element,
                 // even for an empty entry.
-                string text = System.Linq.Enumerable.First(entries[index].Split(' '));
+                string key = System.Linq.Enumerable.First(entries[index].Split(' '));
                 // Each known key adds the same shared TabSortItem instance. A key that repeats in
                 // the setting therefore shows up more than once in the list.
-                if (text == "PP")
+                if (key == "PP")
                 {
                     tabSortOrderListBox.Items.Add(procsInEditorItem);
                 }
-                else if (text == "PU")
+                else if (key == "PU")
                 {
                     tabSortOrderListBox.Items.Add(procsUpToDateItem);
                 }
-                else if (text == "ITP")
+                else if (key == "ITP")
                 {
                     tabSortOrderListBox.Items.Add(indexTuningItem);
                 }
@@ -575,23 +575,23 @@ public class EdPlusOptionsForm : SettingsDialogBase
                 // The target index is computed against the count before removal. Once the item is
                 // removed, the largest possible target, Count - 1, is still a valid insert
                 // position, namely the end.
-                int num = tabSortOrderListBox.SelectedIndex + offset;
-                if (num < 0)
+                int newIndex = tabSortOrderListBox.SelectedIndex + offset;
+                if (newIndex < 0)
                 {
-                    num = tabSortOrderListBox.Items.Count - 1;
+                    newIndex = tabSortOrderListBox.Items.Count - 1;
                 }
-                else if (num >= tabSortOrderListBox.Items.Count)
+                else if (newIndex >= tabSortOrderListBox.Items.Count)
                 {
-                    num = 0;
+                    newIndex = 0;
                 }
                 // The item is captured before removal because SelectedItem no longer points to it
                 // afterwards.
                 object selectedItem = tabSortOrderListBox.SelectedItem;
                 tabSortOrderListBox.Items.Remove(selectedItem);
-                tabSortOrderListBox.Items.Insert(num, selectedItem);
+                tabSortOrderListBox.Items.Insert(newIndex, selectedItem);
                 // The item is reselected at its new position so repeated clicks keep moving the
                 // same entry.
-                tabSortOrderListBox.SetSelected(num, value: true);
+                tabSortOrderListBox.SetSelected(newIndex, value: true);
             }
         }
         catch (System.Exception)
@@ -619,9 +619,9 @@ public class EdPlusOptionsForm : SettingsDialogBase
         {
             // The regex/line choice panel and the character limit follow the auto-rename checkbox
             // together, matching the sync done in LoadSettings.
-            bool flag = (sender as System.Windows.Forms.CheckBox).Checked;
-            autoRenameTabsChoicePanel.Enabled = flag;
-            autoRenameTabsMaxCharsNumericUpDown.Enabled = flag;
+            bool isChecked = (sender as System.Windows.Forms.CheckBox).Checked;
+            autoRenameTabsChoicePanel.Enabled = isChecked;
+            autoRenameTabsMaxCharsNumericUpDown.Enabled = isChecked;
         }
         catch (System.Exception)
         {

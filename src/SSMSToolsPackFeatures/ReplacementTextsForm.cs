@@ -43,47 +43,47 @@ public class ReplacementTextsForm : SettingsDialogBase
 		dataTable.Columns.Add("Value", typeof(string));
 		dataTable.Columns["Value"].DefaultValue = string.Empty;
 		DataRowCollection rows = dataTable.Rows;
-		object[] array = new object[4];
+		object[] databaseNameRow = new object[4];
 		// The four built-in keys are always listed first. Their rows are made read-only in
 		// DataBindingComplete and are never saved back.
-		array[0] = "#DBNAME#";
-		array[1] = false;
-		array[2] = false;
-		array[3] = this._ReplacementTextsSettings.GetDatabaseName();
-		rows.Add(array);
+		databaseNameRow[0] = "#DBNAME#";
+		databaseNameRow[1] = false;
+		databaseNameRow[2] = false;
+		databaseNameRow[3] = this._ReplacementTextsSettings.GetDatabaseName();
+		rows.Add(databaseNameRow);
 		DataRowCollection rows2 = dataTable.Rows;
-		object[] array2 = new object[4];
-		array2[0] = "#DBCONNECTIONNAME#";
-		array2[1] = false;
-		array2[2] = false;
-		array2[3] = this._ReplacementTextsSettings.GetConnectionName();
-		rows2.Add(array2);
+		object[] connectionNameRow = new object[4];
+		connectionNameRow[0] = "#DBCONNECTIONNAME#";
+		connectionNameRow[1] = false;
+		connectionNameRow[2] = false;
+		connectionNameRow[3] = this._ReplacementTextsSettings.GetConnectionName();
+		rows2.Add(connectionNameRow);
 		DataRowCollection rows3 = dataTable.Rows;
-		object[] array3 = new object[4];
-		array3[0] = "#CURRENT_USER#";
-		array3[1] = false;
-		array3[2] = false;
-		array3[3] = this._ReplacementTextsSettings.GetCurrentUser();
-		rows3.Add(array3);
+		object[] currentUserRow = new object[4];
+		currentUserRow[0] = "#CURRENT_USER#";
+		currentUserRow[1] = false;
+		currentUserRow[2] = false;
+		currentUserRow[3] = this._ReplacementTextsSettings.GetCurrentUser();
+		rows3.Add(currentUserRow);
 		DataRowCollection rows4 = dataTable.Rows;
-		object[] array4 = new object[4];
-		array4[0] = "#DATE#";
-		array4[1] = false;
-		array4[2] = false;
-		array4[3] = "Current date";
-		rows4.Add(array4);
+		object[] dateRow = new object[4];
+		dateRow[0] = "#DATE#";
+		dateRow[1] = false;
+		dateRow[2] = false;
+		dateRow[3] = "Current date";
+		rows4.Add(dateRow);
 		// The count is taken from ReplacementKeys. ReplacementValueIsSQL and ReplacementValues
 		// must be at least this long, or the indexing below throws.
 		int count = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementKeys.Count;
 		for (int i = 0; i < count; i++)
 		{
 			DataRowCollection rows5 = dataTable.Rows;
-			object[] array5 = new object[4];
-			array5[0] = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementKeys[i];
-			array5[1] = Convert.ToBoolean(SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementValueIsSQL[i]);
-			array5[2] = false;
-			array5[3] = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementValues[i];
-			rows5.Add(array5);
+			object[] entryRow = new object[4];
+			entryRow[0] = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementKeys[i];
+			entryRow[1] = Convert.ToBoolean(SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementValueIsSQL[i]);
+			entryRow[2] = false;
+			entryRow[3] = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementValues[i];
+			rows5.Add(entryRow);
 		}
 		this.HelperTextRichTextBox.DataBindings.Clear();
 		// The rich text box is bound to Value on the same table, so it shows and edits the value
@@ -117,10 +117,10 @@ public class ReplacementTextsForm : SettingsDialogBase
 			DataGridViewCell dataGridViewCell = dataGridViewRow.Cells[0];
 			if (dataGridViewRow.Index != this.ReplacementsDataGridView.Rows.Count - 1)
 			{
-				string text = dataGridViewRow.Cells[0].Value.ToString();
-				if (!text.StartsWith("#") || !text.EndsWith("#"))
+				string key = dataGridViewRow.Cells[0].Value.ToString();
+				if (!key.StartsWith("#") || !key.EndsWith("#"))
 				{
-					MessageBox.Show("The replacement key: " + text + " should end with a #", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show("The replacement key: " + key + " should end with a #", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					this.ReplacementsDataGridView.CurrentCell = dataGridViewCell;
 					this.ReplacementsDataGridView.BeginEdit(true);
 					return false;
@@ -136,10 +136,10 @@ public class ReplacementTextsForm : SettingsDialogBase
 		foreach (object obj in ((DataTable)this.ReplacementsDataGridView.DataSource).Rows)
 		{
 			DataRow dataRow = (DataRow)obj;
-			string text = dataRow["Key"].ToString();
-			if (!Convert.ToBoolean(dataRow["Delete"]) && !this.IsBuiltInKey(text))
+			string key = dataRow["Key"].ToString();
+			if (!Convert.ToBoolean(dataRow["Delete"]) && !this.IsBuiltInKey(key))
 			{
-				SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementKeys.Add(text);
+				SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementKeys.Add(key);
 				// The SQL flag is stored as the text "True" or "False", which Convert.ToBoolean
 				// reads back when the table is rebuilt.
 				SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().ReplacementValueIsSQL.Add(Convert.ToBoolean(dataRow["SQL Evaluation"]).ToString());
@@ -161,12 +161,12 @@ public class ReplacementTextsForm : SettingsDialogBase
 		foreach (object obj in this.ReplacementsDataGridView.Rows)
 		{
 			DataGridViewRow dataGridViewRow = (DataGridViewRow)obj;
-			object obj2 = dataGridViewRow.Cells[0].Value;
-			if (obj2 == null)
+			object key = dataGridViewRow.Cells[0].Value;
+			if (key == null)
 			{
-				obj2 = "";
+				key = "";
 			}
-			dataGridViewRow.ReadOnly = this.IsBuiltInKey(obj2.ToString());
+			dataGridViewRow.ReadOnly = this.IsBuiltInKey(key.ToString());
 		}
 	}
 	private bool IsBuiltInKey(string key)

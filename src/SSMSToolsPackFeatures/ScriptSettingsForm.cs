@@ -70,12 +70,12 @@ internal sealed partial class ScriptSettingsForm : SettingsDialogBase {
     foreach (DataRow row in dataTable.Rows) {
       // Rows whose column 2 is true are left out of the saved lists.
       if (!Convert.ToBoolean(row[2])) {
-        int num;
+        int position;
         // A position that does not parse falls back to the row count, so with 5 rows a blank
         // position saves as "5".
-        if (!int.TryParse(row[3].ToString(), out num))
-          num = dataTable.Rows.Count;
-        RunCustomScriptSettings.GetInstance().ScriptPosition.Add(num.ToString());
+        if (!int.TryParse(row[3].ToString(), out position))
+          position = dataTable.Rows.Count;
+        RunCustomScriptSettings.GetInstance().ScriptPosition.Add(position.ToString());
         RunCustomScriptSettings.GetInstance().External.Add(row[6].ToString());
         RunCustomScriptSettings.GetInstance().ScriptNames.Add(row[7].ToString());
         RunCustomScriptSettings.GetInstance().RunScript.Add(row[8].ToString());
@@ -91,7 +91,7 @@ internal sealed partial class ScriptSettingsForm : SettingsDialogBase {
   private void OnScriptKeyUp(object sender, KeyEventArgs e) {
     RichTextBox textBox = sender as RichTextBox;
     if (e.Control && e.Shift) {
-      int num = textBox.SelectionStart;
+      int selectionStart = textBox.SelectionStart;
       Keys keyCode = e.KeyCode;
       // The number-row keys are tried first, then the numeric keypad. For example, Ctrl+Shift+3
       // gives index 2, which inserts "/InputValue/".
@@ -99,9 +99,9 @@ internal sealed partial class ScriptSettingsForm : SettingsDialogBase {
       if (index < 0 || index >= Tags.Length)
         index = (int) keyCode - (int) Keys.NumPad1;
       if (index >= 0 && index < Tags.Length) {
-        textBox.Text = textBox.Text.Insert(num, Tags[index]);
+        textBox.Text = textBox.Text.Insert(selectionStart, Tags[index]);
         // Assigning Text moves the caret, so it is put back just after the inserted tag.
-        textBox.SelectionStart = num + Tags[index].Length;
+        textBox.SelectionStart = selectionStart + Tags[index].Length;
       }
     }
   }
