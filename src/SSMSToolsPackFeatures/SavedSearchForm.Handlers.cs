@@ -17,12 +17,12 @@ internal sealed partial class SavedSearchForm
         InitializeComponent();
         oPackage = package;
         OrigSize = Size;
-        BS1 = new BindingSource();
-        BS2 = new BindingSource();
-        BS3 = new BindingSource();
-        DGV_Databases.DataSource = BS1;
-        DGV_SelectedDatabases.DataSource = BS2;
-        DGV_SelectedObjects.DataSource = BS3;
+        databasesBinding = new BindingSource();
+        selectedDatabasesBinding = new BindingSource();
+        selectedObjectsBinding = new BindingSource();
+        DGV_Databases.DataSource = databasesBinding;
+        DGV_SelectedDatabases.DataSource = selectedDatabasesBinding;
+        DGV_SelectedObjects.DataSource = selectedObjectsBinding;
         SearchRequest request = new SearchRequest { Connection = connection, Pattern = "", Database = "", Login = connection.UserName, UseIntegratedAuth = connection.AuthenticationType == 0 };
         bwBackground = new DatabaseWorker { WorkerSupportsCancellation = true, Argument = request };
         bwBackground.DoWork += bwBackground_DoWork;

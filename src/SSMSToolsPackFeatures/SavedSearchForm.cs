@@ -54,9 +54,9 @@ internal sealed partial class SavedSearchForm : Form
 
     SearchService oPackage;
     DatabaseWorker bwBackground;
-    BindingSource BS1;
-    BindingSource BS2;
-    BindingSource BS3;
+    BindingSource databasesBinding;
+    BindingSource selectedDatabasesBinding;
+    BindingSource selectedObjectsBinding;
 
     AutoCompleteStringCollection DatabaseNames = new AutoCompleteStringCollection();
 
@@ -65,7 +65,7 @@ internal sealed partial class SavedSearchForm : Form
     bool Manipulating;
     Size SizeValue;
     Size OrigSize;
-    DataSet DT;
+    DataSet loadedData;
 
     bool mLoaded;
 
@@ -102,12 +102,12 @@ internal sealed partial class SavedSearchForm : Form
     /// <summary />
     public DataSet GetLoadedData()
     {
-        return DT;
+        return loadedData;
     }
 
     private void SetDB(DataSet value)
     {
-        DT = value;
+        loadedData = value;
     }
 
     /// <summary />
@@ -130,21 +130,21 @@ internal sealed partial class SavedSearchForm : Form
     /// <summary />
     public IList<string> GetSelectedNames()
     {
-        List<string> l = new List<string>();
+        List<string> names = new List<string>();
 
-        // Before any database list arrives, BS1 has no source and the result is an empty list.
-        if (BS1.DataSource != null)
+        // Before any database list arrives, databasesBinding has no source and the result is an empty list.
+        if (databasesBinding.DataSource != null)
         {
-            foreach (DataRow dr in (BS1.DataSource as DataTable).Rows)
+            foreach (DataRow dr in (databasesBinding.DataSource as DataTable).Rows)
             {
                 // Only rows whose "check" column is true are returned, in table order.
                 if (Convert.ToBoolean(dr["check"]) == true)
                 {
-                    l.Add(dr["Name"].ToString());
+                    names.Add(dr["Name"].ToString());
                 }
             }
         }
-        return l;
+        return names;
     }
 
     /// <summary />
@@ -196,15 +196,15 @@ internal sealed partial class SavedSearchForm : Form
     private void LoadCheckList()
     {
         TB_SavedSearches.Items.Clear();
-        foreach (string temp0 in SearchTabPageSettings.GetDefault().SavedSearchValues)
+        foreach (string entry in SearchTabPageSettings.GetDefault().SavedSearchValues)
         {
             // The name is the text before the first ':' and the value is the text after it, up to
-            // any second ':'. An entry with no ':' has no temp1[1] and throws.
-            string[] temp1 = temp0.Split(new char[] { ':' });
-            SavedSearchItem ss = new SavedSearchItem();
-            ss.SetName(temp1[0]);
-            ss.SetValue(temp1[1]);
-            TB_SavedSearches.Items.Add(ss);
+            // any second ':'. An entry with no ':' has no parts[1] and throws.
+            string[] parts = entry.Split(new char[] { ':' });
+            SavedSearchItem item = new SavedSearchItem();
+            item.SetName(parts[0]);
+            item.SetValue(parts[1]);
+            TB_SavedSearches.Items.Add(item);
         }
         // Clear the text so no saved search is selected until the user picks one.
         TB_SavedSearches.Text = "";
@@ -238,14 +238,14 @@ internal sealed partial class SavedSearchForm : Form
             // database checked.
             IList<string> SingleTable = e.Result as IList<string>;
 
-            DataTable t = new DataTable("DatabaseList");
-            t.Columns.Add("check", Type.GetType("System.Boolean"));
-            t.Columns.Add("Name");
-            foreach (string val in SingleTable)
+            DataTable table = new DataTable("DatabaseList");
+            table.Columns.Add("check", Type.GetType("System.Boolean"));
+            table.Columns.Add("Name");
+            foreach (string name in SingleTable)
             {
-                t.Rows.Add(new object[] { true, val });
+                table.Rows.Add(new object[] { true, name });
             }
-            BS1.DataSource = t;
+            databasesBinding.DataSource = table;
 
             // Column 0 is the "check" column and column 1 is "Name", in the order they were added
             // to the table above.
@@ -269,16 +269,16 @@ internal sealed partial class SavedSearchForm : Form
         }
         else if (e.Result != null)
         {
-            DataSet temp = e.Result as DataSet;
+            DataSet dataSet = e.Result as DataSet;
             // Keep the DataSet so that GetLoadedData and the select-all handler reach the same
             // rows the grids show.
-            SetDB(temp);
-            BS2.DataSource = temp;
-            BS2.DataMember = "Privileges";
-            // BS3 is bound through BS2 and the "Object" relation, so the objects grid shows only
+            SetDB(dataSet);
+            selectedDatabasesBinding.DataSource = dataSet;
+            selectedDatabasesBinding.DataMember = "Privileges";
+            // selectedObjectsBinding is bound through selectedDatabasesBinding and the "Object" relation, so the objects grid shows only
             // the children of the current database row.
-            BS3.DataSource = BS2;
-            BS3.DataMember = "Object";
+            selectedObjectsBinding.DataSource = selectedDatabasesBinding;
+            selectedObjectsBinding.DataMember = "Object";
 
             DGV_SelectedDatabases.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             DGV_SelectedDatabases.Columns[0].Width = 20;
@@ -390,12 +390,12 @@ internal sealed partial class SavedSearchForm : Form
 
     void TBSearchChanged2(object sender, EventArgs e)
     {
-        // Same rule as TBSearchChanged, but applied to the database checklist bound through BS1.
+        // Same rule as TBSearchChanged, but applied to the database checklist bound through databasesBinding.
         if (Manipulating == false)
         {
             bool check = (sender as CheckBox).Checked;
 
-            foreach (DataRow dr in ((DataTable)BS1.DataSource).Rows)
+            foreach (DataRow dr in ((DataTable)databasesBinding.DataSource).Rows)
             {
                 dr["check"] = check;
             }
@@ -1055,9 +1055,9 @@ internal sealed partial class SavedSearchForm : Form
         this.PerformLayout();
     }
 
-    private bool IsCurrentSavedSearch(SavedSearchItem s)
+    private bool IsCurrentSavedSearch(SavedSearchItem item)
     {
         // This is an exact, case-sensitive match against the combo box text.
-        return s.GetName() == TB_SavedSearches.Text;
+        return item.GetName() == TB_SavedSearches.Text;
     }
 }
