@@ -373,7 +373,7 @@ internal sealed partial class SavedSearchForm : Form
         SetColumnFlag(check, 1);
     }
 
-    void TBSearchChanged(object sender, EventArgs e)
+    void chk_SelectAllResults_CheckedChanged(object sender, EventArgs e)
     {
         // Ignore changes made from code; only a user click on select-all rewrites every "check"
         // value in the Object table.
@@ -388,9 +388,9 @@ internal sealed partial class SavedSearchForm : Form
         }
     }
 
-    void TBSearchChanged2(object sender, EventArgs e)
+    void chk_SelectAllDatabases_CheckedChanged(object sender, EventArgs e)
     {
-        // Same rule as TBSearchChanged, but applied to the database checklist bound through databasesBinding.
+        // Same rule as chk_SelectAllResults_CheckedChanged, but applied to the database checklist bound through databasesBinding.
         if (Manipulating == false)
         {
             bool check = (sender as CheckBox).Checked;
@@ -489,7 +489,7 @@ internal sealed partial class SavedSearchForm : Form
     private void ToggleCheckCell(DataGridViewCell cell)
     {
         // Raise the guard first: unchecking chk_SelectAllResults below would otherwise run
-        // TBSearchChanged and uncheck every object row, not just this one.
+        // chk_SelectAllResults_CheckedChanged and uncheck every object row, not just this one.
         Manipulating = true;
         bool wasChecked = (bool)cell.Value;
         cell.Value = !wasChecked;
@@ -688,7 +688,7 @@ internal sealed partial class SavedSearchForm : Form
         this.chk_SelectAllDatabases.Size = new Size(15, 14);
         this.chk_SelectAllDatabases.TabIndex = 14;
         this.chk_SelectAllDatabases.UseVisualStyleBackColor = true;
-        this.chk_SelectAllDatabases.CheckedChanged += new EventHandler(this.TBSearchChanged2);
+        this.chk_SelectAllDatabases.CheckedChanged += new EventHandler(this.chk_SelectAllDatabases_CheckedChanged);
         // 
         // DGV_Databases
         // 
@@ -914,7 +914,7 @@ internal sealed partial class SavedSearchForm : Form
         this.chk_SelectAllResults.Size = new Size(15, 14);
         this.chk_SelectAllResults.TabIndex = 13;
         this.chk_SelectAllResults.UseVisualStyleBackColor = true;
-        this.chk_SelectAllResults.CheckedChanged += new EventHandler(this.TBSearchChanged);
+        this.chk_SelectAllResults.CheckedChanged += new EventHandler(this.chk_SelectAllResults_CheckedChanged);
         // 
         // DGV_SelectedDatabases
         // 
