@@ -46,30 +46,6 @@ internal static class EditorHost
     }
 }
 
-/// <summary>016's positions of a parsed fragment and token in the editor: the parser counts lines and columns from 1, the editor from 0.</summary>
-public static partial class UiExtensions
-{
-    internal static int m(TSqlFragment fragment)
-    {
-        return fragment.StartLine - 1;
-    }
-
-    internal static int n(TSqlFragment fragment)
-    {
-        return fragment.StartColumn - 1;
-    }
-
-    internal static int o(TSqlParserToken token)
-    {
-        return token.Line - 1;
-    }
-
-    internal static int p(TSqlParserToken token)
-    {
-        return token.Column - 1;
-    }
-}
-
 internal static partial class WindowFrameTitles
 {
     /// <summary>

@@ -72,19 +72,19 @@ internal sealed partial class StatementRunner
 			return false;
 		}
 
-		lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.m(fragmentFound)).Start;
+		lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.GetZeroBasedStartLine(fragmentFound)).Start;
 
-		int startPosition = lineStartPosition.Position + UiExtensions.n(fragmentFound);
+		int startPosition = lineStartPosition.Position + UiExtensions.GetZeroBasedStartColumn(fragmentFound);
 
 		// The end is taken from the last token's line and column plus its text length, so the
 		// selection ends right after that token.
 		var parsedToken = fragmentFound.ScriptTokenStream[fragmentFound.LastTokenIndex];
 
-		lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.o(parsedToken)).Start;
+		lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.GetZeroBasedLine(parsedToken)).Start;
 
 		var stop =
 		lineStartPosition.Position
-		+ (UiExtensions.p(parsedToken) + parsedToken.Text.Length);
+		+ (UiExtensions.GetZeroBasedColumn(parsedToken) + parsedToken.Text.Length);
 
 		// select whole statement at once
 		var span = new SnapshotSpan(textSnapshot, startPosition, stop - startPosition);
@@ -162,11 +162,11 @@ internal sealed partial class StatementRunner
 				return false;
 			}
 
-			lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.m(fragmentFound)).Start;
+			lineStartPosition = textSnapshot.GetLineFromLineNumber(UiExtensions.GetZeroBasedStartLine(fragmentFound)).Start;
 			int start;
 			int stop;
 
-			start = lineStartPosition.Position + UiExtensions.n(fragmentFound);
+			start = lineStartPosition.Position + UiExtensions.GetZeroBasedStartColumn(fragmentFound);
 			// The selection ends at the caret, so the statement is cut at that point; a caret
 			// before the statement start would give a negative length.
 			stop = position.Position;
