@@ -16,17 +16,17 @@ internal sealed partial class TabRenamer
     /// <summary>The connector's DTE and script windows, under the names this copy reaches them by.</summary>
     private sealed class ShellAccess
     {
-        public DTE2 p;
-        public ScriptWindowManager y;
+        public DTE2 Dte;
+        public ScriptWindowManager ScriptWindows;
     }
 
-    private readonly ShellAccess bsg;
+    private readonly ShellAccess shell;
     private readonly AddInConnector owner;
 
     public TabRenamer(AddInConnector owner)
     {
         this.owner = owner;
-        this.bsg = new ShellAccess { p = owner.Dte, y = owner.Mapper };
+        this.shell = new ShellAccess { Dte = owner.Dte, ScriptWindows = owner.Mapper };
         CommandRegistry commands = owner.Controller.Builder;
         string prefix = owner.Broker.ResolvedName;
 
@@ -90,7 +90,7 @@ internal sealed partial class TabRenamer
     private void UpdateStartTimeStatus()
     {
         if (!EdPlusSettings.GetInstance().Enabled) return;
-        System.Windows.Forms.StatusStrip statusStrip = this.bsg.y.StatusBar;
+        System.Windows.Forms.StatusStrip statusStrip = this.shell.ScriptWindows.StatusBar;
         if (statusStrip == null) return;
 
         if (EdPlusSettings.GetInstance().ShowStartTime == 0)
@@ -111,7 +111,7 @@ internal sealed partial class TabRenamer
     {
         public string a;
         public UIConnectionInfo b;
-        public View c;
+        public View FrameView;
     }
 
     /// <summary>

@@ -22,25 +22,25 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled)
             return false;
 
-        string zi = null;
+        string caption = null;
         // The switcher lists only tool windows, not documents. A caption chosen in the dialog is
         // matched back to the first window with that caption.
-        var list = bsg.p.Windows.OfType<Window>().Where(z => !z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList();
-        zi = bsg.p.ActiveWindow.Caption;
-        var list2 = list.Select(z => z.Caption).ToList();
+        var list = shell.Dte.Windows.OfType<Window>().Where(window => !window.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList();
+        caption = shell.Dte.ActiveWindow.Caption;
+        var captions = list.Select(window => window.Caption).ToList();
 
-        using (var ep = new LookupForm2(list2, zi))
+        using (var switcher = new LookupForm2(captions, caption))
         {
             // The dialog opens offset up and left from the mouse pointer.
-            ep.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (ep.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
+            switcher.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
+            if (switcher.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
-            zi = ep.GetResult();
+            caption = switcher.GetResult();
         }
-        var zj = list.FirstOrDefault(z => z.Caption == zi);
-        if (zj == null)
+        var chosen = list.FirstOrDefault(window => window.Caption == caption);
+        if (chosen == null)
             return false;
-        zj.Activate();
+        chosen.Activate();
         return true;
     }
 
@@ -49,42 +49,42 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled)
             return false;
 
-        var rs = ViewManager.Instance.ActiveView;
+        var activeView = ViewManager.Instance.ActiveView;
 
         var list = new List<TabEntry>();
-        foreach (var ds in bsg.p.Windows.OfType<Window>().Where(z => z.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList())
+        foreach (var window in shell.Dte.Windows.OfType<Window>().Where(candidate => candidate.Kind.Equals("Document", StringComparison.InvariantCultureIgnoreCase)).ToList())
         {
-            var textDocument = ServiceLocator.GetWindowTextDocument(ds);
+            var textDocument = ServiceLocator.GetWindowTextDocument(window);
             if (textDocument == null)
                 continue;
             if (textDocument.Language.Equals("SQL", StringComparison.InvariantCultureIgnoreCase) ||
                 textDocument.Language.Equals("SQL Server Tools", StringComparison.InvariantCultureIgnoreCase))
             {
-                var windowFrame = bsg.y.GetWindowFrame(ds);
-                var text = bsg.y.GetConnectionInfo(windowFrame);
+                var windowFrame = shell.ScriptWindows.GetWindowFrame(window);
+                var text = shell.ScriptWindows.GetConnectionInfo(windowFrame);
                 // Only frames that are WindowFrame instances can be reordered, because their
                 // FrameView is what gets moved.
                 if (windowFrame is WindowFrame)
-                    list.Add(new TabEntry { a = ds.Caption, b = text, c = (windowFrame as WindowFrame).FrameView });
+                    list.Add(new TabEntry { a = window.Caption, b = text, FrameView = (windowFrame as WindowFrame).FrameView });
             }
         }
 
         // Each setting entry is split on the first space to keep only the field name, so "Title
         // asc" gives "Title". The direction word is dropped and every key sorts ascending. Fewer
         // than three comma-separated entries makes SortList index past the end.
-        var list3 = EdPlusSettings.GetInstance().TabSortingOrder.Split(',').Select(z => z.Split(' ').First()).ToList();
-        list = SortList(list.AsQueryable(), list3);
+        var sortFields = EdPlusSettings.GetInstance().TabSortingOrder.Split(',').Select(entry => entry.Split(' ').First()).ToList();
+        list = SortList(list.AsQueryable(), sortFields);
 
         // Tabs are moved to position 0 from the last sorted item back to the first, so the first
         // sorted item ends up leftmost. Moving front to back would leave them in reverse order.
-        for (int i3 = list.Count - 1; i3 >= 0; i3--)
+        for (int i = list.Count - 1; i >= 0; i--)
         {
-            EdPlusWorkspaceManager.MoveDocumentTab(list[i3].c, 0);
+            EdPlusWorkspaceManager.MoveDocumentTab(list[i].FrameView, 0);
         }
 
         // Moving tabs changes the selection, so the view that was active before sorting is
         // selected again.
-        rs.Parent.SelectedElement = rs;
+        activeView.Parent.SelectedElement = activeView;
 
         return true;
     }
@@ -105,11 +105,11 @@ internal sealed partial class TabRenamer
         return sortedList;
     }
 
-    Expression<Func<TabEntry, string>> GetKeySelector(string p)
+    Expression<Func<TabEntry, string>> GetKeySelector(string fieldName)
     {
-        var t = Expression.Parameter(typeof(TabEntry), "v");
+        var parameter = Expression.Parameter(typeof(TabEntry), "v");
 
-        switch (p)
+        switch (fieldName)
         {
             // "Active" sorts by database name. A null connection gives an empty string, so windows
             // without a connection sort first instead of throwing.
@@ -117,16 +117,16 @@ internal sealed partial class TabRenamer
                 return Expression.Lambda<Func<TabEntry, string>>(
                     Expression
                     .Condition(
-                        Expression.Equal(Expression.Field(t, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
+                        Expression.Equal(Expression.Field(parameter, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
                         , Expression.Constant("", typeof(string))
-                        , Expression.Call(null, typeof(UIConnectionInfoUtil).GetMethod("GetDatabaseName", new[] { typeof(UIConnectionInfo) }), Expression.Field(t, typeof(TabEntry).GetField("b"))
+                        , Expression.Call(null, typeof(UIConnectionInfoUtil).GetMethod("GetDatabaseName", new[] { typeof(UIConnectionInfo) }), Expression.Field(parameter, typeof(TabEntry).GetField("b"))
                         )
                     )
-                    , t
+                    , parameter
                 );
             case "Title":
                 {
-                    return Expression.Lambda<Func<TabEntry, string>>(Expression.Field(t, typeof(TabEntry).GetField("a")), t);
+                    return Expression.Lambda<Func<TabEntry, string>>(Expression.Field(parameter, typeof(TabEntry).GetField("a")), parameter);
                 }
             // Any name other than "Active" or "Title" falls through to sorting by server name,
             // with an empty string when the connection is null.
@@ -134,11 +134,11 @@ internal sealed partial class TabRenamer
                 return Expression.Lambda<Func<TabEntry, string>>(
                 Expression
                 .Condition(
-                        Expression.Equal(Expression.Field(t, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
+                        Expression.Equal(Expression.Field(parameter, typeof(TabEntry).GetField("b")), Expression.Constant(null, typeof(UIConnectionInfo)))
                         , Expression.Constant("", typeof(string))
-                        , Expression.Property(Expression.Field(t, typeof(TabEntry).GetField("b")), typeof(UIConnectionInfo).GetProperty("ServerName"))
+                        , Expression.Property(Expression.Field(parameter, typeof(TabEntry).GetField("b")), typeof(UIConnectionInfo).GetProperty("ServerName"))
                 )
-                , t
+                , parameter
             );
         }
     }
@@ -148,14 +148,14 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled)
             return false;
 
-        var zk = ViewManager.Instance.ActiveView;
-        if (zk == null)
+        var activeView = ViewManager.Instance.ActiveView;
+        if (activeView == null)
             return false;
 
         // The titles of the other visible tabs are passed to the dialog, so the current tab's own
         // name is not offered.
-        List<string> qc = ((ViewElement) zk).Parent.VisibleChildren.OfType<View>().Where(z => z != zk).Select(z => z.Title.ToString()).ToList();
-        var windowFrameTitle = zk.Title as WindowFrameTitle;
+        List<string> otherTitles = ((ViewElement) activeView).Parent.VisibleChildren.OfType<View>().Where(view => view != activeView).Select(view => view.Title.ToString()).ToList();
+        var windowFrameTitle = activeView.Title as WindowFrameTitle;
         if (windowFrameTitle == null)
             return false;
 
@@ -163,25 +163,25 @@ internal sealed partial class TabRenamer
         string caption = null;
         caption = windowFrameTitle.Title;
 
-        using (var zq = new LookupForm(caption, qc))
+        using (var dialog = new LookupForm(caption, otherTitles))
         {
-            zq.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
-            if (zq.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
+            dialog.Location = new Point(Cursor.Position.X - 71, Cursor.Position.Y - 186);
+            if (dialog.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK)
                 return false;
             // An unchanged or blank entry is treated as a cancel, so no rename takes place.
-            if (zq.EnteredText == caption ||
-                string.IsNullOrWhiteSpace(zq.EnteredText))
+            if (dialog.EnteredText == caption ||
+                string.IsNullOrWhiteSpace(dialog.EnteredText))
                 return false;
             // Both the annotated and plain titles are set so the tab shows the new name.
-            windowFrameTitle.AnnotatedTitle = zq.EnteredText;
-            windowFrameTitle.Title = zq.EnteredText;
-            var control = bsg.y.ActiveEditorControl;
+            windowFrameTitle.AnnotatedTitle = dialog.EnteredText;
+            windowFrameTitle.Title = dialog.EnteredText;
+            var control = shell.ScriptWindows.ActiveEditorControl;
             // Storing the name in Tag marks the tab as renamed by hand, which makes the automatic
             // renamers skip it later.
             if (control != null)
-                control.Tag = zq.EnteredText;
+                control.Tag = dialog.EnteredText;
 
-            EdPlusWorkspaceManager.RenameWindowFrame(bsg.y.ActiveWindowFrame as WindowFrame, zq.EnteredText);
+            EdPlusWorkspaceManager.RenameWindowFrame(shell.ScriptWindows.ActiveWindowFrame as WindowFrame, dialog.EnteredText);
         }
         return true;
     }
@@ -193,10 +193,10 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled
             || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars
             || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0
-            || bsg.y.ActiveEditorControl.Tag != null)
+            || shell.ScriptWindows.ActiveEditorControl.Tag != null)
             return;
 
-        var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);
+        var doc = ServiceLocator.GetWindowTextDocument(shell.Dte.ActiveWindow);
         if (doc == null)
             return;
         var view = ViewManager.Instance.ActiveView;
@@ -205,26 +205,26 @@ internal sealed partial class TabRenamer
 
         var title = view.Title as WindowFrameTitle;
 
-        EditPoint ep = doc.StartPoint.CreateEditPoint();
+        EditPoint editPoint = doc.StartPoint.CreateEditPoint();
 
         {
             string txt="";
-            string txt2 = "";
-            var windowFrame = bsg.y.ActiveWindowFrame as WindowFrame;
+            string lineText = "";
+            var windowFrame = shell.ScriptWindows.ActiveWindowFrame as WindowFrame;
 
             // A configured start line past the end of the document skips renaming entirely, rather
             // than moving the edit point out of range.
             if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart > doc.EndPoint.Line)
                 return;
 
-            ep.MoveToLineAndOffset(EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
-            txt2 = ep.GetText(ep.LineLength);
-            if (!string.IsNullOrWhiteSpace(txt2))
+            editPoint.MoveToLineAndOffset(EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
+            lineText = editPoint.GetText(editPoint.LineLength);
+            if (!string.IsNullOrWhiteSpace(lineText))
             {
-                txt2 = txt2.Trim();
+                lineText = lineText.Trim();
                 // For example, with a limit of 20, a trimmed line of 35 characters keeps its first
                 // 20. Shorter lines are kept whole.
-                txt = txt2.Substring(0, Math.Min(txt2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+                txt = lineText.Substring(0, Math.Min(lineText.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
                 title.Title = txt;
                 title.AnnotatedTitle = txt;
                 EdPlusWorkspaceManager.RenameWindowFrame(windowFrame, txt);
@@ -236,26 +236,26 @@ internal sealed partial class TabRenamer
             int firstLine = 1;
             if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsNextLine == 0)
             {
-                ep.StartOfDocument();
+                editPoint.StartOfDocument();
             }
             else
             {
-                ep.LineDown(1);
-                firstLine = ep.Line;
+                editPoint.LineDown(1);
+                firstLine = editPoint.Line;
             }
 
             // The scan stops at line 68 or at the document end, whichever comes first. A script
             // with no non-blank line in that range keeps its tab name.
             for (int lastLine = Math.Min(doc.EndPoint.Line, 68), line = firstLine; line <= lastLine; line++)
             {
-                txt2 = ep.GetText(ep.LineLength);
-                if (string.IsNullOrWhiteSpace(txt2))
+                lineText = editPoint.GetText(editPoint.LineLength);
+                if (string.IsNullOrWhiteSpace(lineText))
                 {
-                    ep.LineDown(1);
+                    editPoint.LineDown(1);
                     continue;
                 }
-                txt2 = txt2.Trim();
-                txt = txt2.Substring(0, Math.Min(txt2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+                lineText = lineText.Trim();
+                txt = lineText.Substring(0, Math.Min(lineText.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
                 title.Title = txt;
                 title.AnnotatedTitle = txt;
                 EdPlusWorkspaceManager.RenameWindowFrame(windowFrame, txt);
@@ -271,10 +271,10 @@ internal sealed partial class TabRenamer
         if (!EdPlusSettings.GetInstance().Enabled
             || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars
             || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 1
-            || bsg.y.ActiveEditorControl.Tag != null)
+            || shell.ScriptWindows.ActiveEditorControl.Tag != null)
             return;
 
-        var doc = ServiceLocator.GetWindowTextDocument(bsg.p.ActiveWindow);
+        var doc = ServiceLocator.GetWindowTextDocument(shell.Dte.ActiveWindow);
         if (doc == null)
             return;
         var view = ViewManager.Instance.ActiveView;
@@ -284,16 +284,16 @@ internal sealed partial class TabRenamer
         var title = view.Title as WindowFrameTitle;
 
         string txt="";
-        var windowFrame = bsg.y.ActiveWindowFrame as WindowFrame;
+        var windowFrame = shell.ScriptWindows.ActiveWindowFrame as WindowFrame;
 
         var re = new Regex(EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
-        EditPoint ep = doc.StartPoint.CreateEditPoint();
-        EditPoint epe = doc.StartPoint.CreateEditPoint();
+        EditPoint startPoint = doc.StartPoint.CreateEditPoint();
+        EditPoint endPoint = doc.StartPoint.CreateEditPoint();
 
         // The end point is placed the configured number of lines plus one below the start, so the
         // configured count of top lines is searched in full.
-        epe.LineDown((EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange) + 1);
-        string allText = ep.GetText(epe);
+        endPoint.LineDown((EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange) + 1);
+        string allText = startPoint.GetText(endPoint);
 
         var match = re.Match(allText);
 
@@ -314,7 +314,7 @@ internal sealed partial class TabRenamer
 
     internal bool ApplyToAllWindows()
     {
-        foreach (Window window in bsg.p.Windows)
+        foreach (Window window in shell.Dte.Windows)
         {
             RefreshConnectionForNewlyOpenedWindow(window);
         }
@@ -324,7 +324,7 @@ internal sealed partial class TabRenamer
 
     internal bool ApplyToActiveWindow()
     {
-        RefreshConnectionForNewlyOpenedWindow(bsg.p.ActiveWindow);
+        RefreshConnectionForNewlyOpenedWindow(shell.Dte.ActiveWindow);
         return true;
     }
 }
