@@ -26,13 +26,13 @@ public partial class WindowColorizer
             (string guid, int id, ref object customIn, ref object customOut) =>
             {
                 OnAfterExecute(guid, id, ref customIn, ref customOut);
-                SetMSColor(Toll.ActiveTextView);
+                SetMSColor(ScriptWindows.ActiveTextView);
             });
         OnDoWork(this, null);
     }
 
     /// <summary>The script windows, under the name this copy reaches them by.</summary>
-    private ScriptWindowManager Toll
+    private ScriptWindowManager ScriptWindows
     {
         get { return Owner.Mapper; }
     }
@@ -61,13 +61,13 @@ public partial class WindowColorizer
         {
             foreach (Document doc in Owner.Dte.Documents)
             {
-                Control host = Toll.GetFrameView(doc);
+                Control host = ScriptWindows.GetFrameView(doc);
                 if (host == null)
                 {
                     continue;
                 }
 
-                ThemeOption match = FindEntry(Toll.GetConnectionInfo(Toll.GetQueryWindow(doc)));
+                ThemeOption match = FindEntry(ScriptWindows.GetConnectionInfo(ScriptWindows.GetQueryWindow(doc)));
                 TabHeaderControl tab = GetTab(host);
                 if (tab == null)
                 {

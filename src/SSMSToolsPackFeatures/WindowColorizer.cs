@@ -60,7 +60,7 @@ public partial class WindowColorizer : SettingsSerializer
         // border.
         if (WindowColoringSettings.Default.ShowExecAnimationOnTab)
         {
-            var windowFrame = Toll.ActiveWindow;
+            var windowFrame = ScriptWindows.ActiveWindow;
             if (windowFrame != null)
             {
                 var tab = GetTab(windowFrame);
@@ -76,10 +76,10 @@ public partial class WindowColorizer : SettingsSerializer
     {
         if (WindowColoringSettings.Default.ShowExecAnimationOnTab)
         {
-            var doc = Toll.GetDocument(ptv);
+            var doc = ScriptWindows.GetDocument(ptv);
             if (doc != null)
             {
-                var frameView = Toll.GetFrameView(doc);
+                var frameView = ScriptWindows.GetFrameView(doc);
                 if (frameView != null)
                 {
                     var tab = GetTab(frameView);
@@ -240,7 +240,7 @@ public partial class WindowColorizer : SettingsSerializer
             return;
         }
 
-        if (Toll.GetQueryWindow(doc) == null)
+        if (ScriptWindows.GetQueryWindow(doc) == null)
         {
             return;
         }
@@ -250,7 +250,7 @@ public partial class WindowColorizer : SettingsSerializer
             return;
         }
 
-        var windowFrame = Toll.GetWindowFrame(doc.ActiveWindow) as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
+        var windowFrame = ScriptWindows.GetWindowFrame(doc.ActiveWindow) as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
         View view = windowFrame.FrameView;
         if (view == null)
         {
@@ -288,13 +288,13 @@ public partial class WindowColorizer : SettingsSerializer
                 return;
             }
 
-            var ttp = item.ToList<GroupControlTabItem>();
-            if (ttp != null)
+            var tabItems = item.ToList<GroupControlTabItem>();
+            if (tabItems != null)
             {
                 // The tab item whose DataContext is this window's view is the tab belonging to
                 // this document.
                 var found =
-                    (from p in ttp
+                    (from p in tabItems
                         where ((FrameworkElement)p).DataContext == view
                         select p).FirstOrDefault();
                 if (found == null)
