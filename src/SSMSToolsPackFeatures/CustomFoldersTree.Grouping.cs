@@ -40,7 +40,7 @@ public partial class CustomFoldersTree
     }
 
     /// <summary>On a node's expansion: the folders defined for the node group its children.</summary>
-    private void j(HierarchyTreeNode node)
+    private void GroupChildren(HierarchyTreeNode node)
     {
         ItemGroup folder;
         if (node == null || !OeCustomFoldersSettings.Default.Enabled || !folders.TryGetValue(FolderName(node), out folder))
@@ -49,7 +49,7 @@ public partial class CustomFoldersTree
     }
 
     /// <summary>Each folder's icon in the tree's image list, under the key its nodes show.</summary>
-    private void f(List<int> sortOrders, TreeView tree)
+    private void AddFolderIcons(List<int> sortOrders, TreeView tree)
     {
         if (tree.ImageList == null)
             tree.ImageList = new ImageList();
@@ -62,7 +62,7 @@ public partial class CustomFoldersTree
 
     internal static void AddFolderNodesAndSelect(TreeNode parentNode, List<TreeNode> nodes, ItemGroup folder, string selectedName)
     {
-        l(parentNode, nodes, folder, selectedName);
+        GroupIntoFolders(parentNode, nodes, folder, selectedName);
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public partial class CustomFoldersTree
     /// first folder whose rules match its item, the others under the parent. A folder shows its
     /// count and opens when its set says so; the folder named selectedName is selected.
     /// </summary>
-    private static void l(TreeNode parentNode, List<TreeNode> nodes, ItemGroup folder, string selectedName)
+    private static void GroupIntoFolders(TreeNode parentNode, List<TreeNode> nodes, ItemGroup folder, string selectedName)
     {
         folder.SortItems();
         parentNode.Nodes.Clear();

@@ -37,38 +37,38 @@ public partial class CustomFoldersTree : SettingsSerializer
     {
         if (base.Owner.Controller.MainBar != null)
         {
-            CommandBar local = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, "Item").CommandBar;
+            CommandBar popupBar = base.Owner.Controller.Builder.AddPopupAtEnd(base.Owner.Controller.MainBar, "Item").CommandBar;
 
-            CommandBinder local2 = base.Owner.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "3791", 
+            CommandBinder command = base.Owner.Controller.Builder.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "3791", 
                 "SolutionToggleButton", "Speed up the local schema view process ", 
                     85, "");
 
 
-            local2.AddButton(local);
-            local2.SetClickHandler(new CommandBinder.ClickHandler(this.ShowFolderDialog));
+            command.AddButton(popupBar);
+            command.SetClickHandler(new CommandBinder.ClickHandler(this.ShowFolderDialog));
         }
     }
 
     private bool ShowFolderDialog()
     {
-        bool local = false;
-        using (FolderDialog local2 = new FolderDialog())
+        bool result = false;
+        using (FolderDialog dialog = new FolderDialog())
         {
-            if (local2.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 ReloadFolders();
             }
         }
         // Always returns true, whether the dialog was confirmed or cancelled.
-        local = true;
-        return local;
+        result = true;
+        return result;
     }
 
     internal static ItemGroup FindFolder(string name)
     {
-        ItemGroup local = null;
+        ItemGroup folder = null;
 
-        var local3 = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders)
+        var element = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders)
         .Root.Elements("scriptpart").Where(item => 
         {
             var xAttribute = item.Attribute("partname");
@@ -79,8 +79,8 @@ public partial class CustomFoldersTree : SettingsSerializer
         }).FirstOrDefault<XElement>();
 
         // Returns null when no folder has the given name.
-        local = (local3 != null) ? ItemGroup.FromXml(local3.ToString()) : null;
-        return local;
+        folder = (element != null) ? ItemGroup.FromXml(element.ToString()) : null;
+        return folder;
     }
 
     private void ReloadFolders()
@@ -105,19 +105,19 @@ public partial class CustomFoldersTree : SettingsSerializer
             .Distinct()
             .ToList();
         TreeView treeView = base.Owner.Hub.ExplorerTree;
-        f(list, treeView);
+        AddFolderIcons(list, treeView);
     }
 
     public static bool IsChildOfSameContext(INavigableItem item)
     {
-        bool local = false;
+        bool result = false;
         if (item != null && item.Context.Parent != null)
         {
             // True only when the node has a distinct parent that shares its context, which
             // excludes a node that is its own parent.
-            local = ((item.Context.Parent != item.Context) && (item.Context.Context == item.Context.Parent.Context));
+            result = ((item.Context.Parent != item.Context) && (item.Context.Context == item.Context.Parent.Context));
         }
-        return local;
+        return result;
     }
 
     private void ShowCustomFolderForm(string object_name)
@@ -131,9 +131,9 @@ public partial class CustomFoldersTree : SettingsSerializer
             TreeNode selectedNode = base.Owner.Hub.ExplorerTree.SelectedNode;
             if (selectedNode != null)
             {
-                using (CustomFoldersForm local = new CustomFoldersForm(base.Owner, "Custom folder", selectedNode))
+                using (CustomFoldersForm form = new CustomFoldersForm(base.Owner, "Custom folder", selectedNode))
                 {
-                    if (local.ShowDialog() == DialogResult.OK)
+                    if (form.ShowDialog() == DialogResult.OK)
                     {
                         // Folders are reloaded before the refresh so the refreshed node sees the
                         // new definitions.
@@ -141,10 +141,10 @@ public partial class CustomFoldersTree : SettingsSerializer
 
                         // Refresh is looked up by reflection as a non-public instance method; if
                         // the node type has none, the node is simply not refreshed.
-                        MethodInfo local2 = selectedNode.GetType().GetMethod("Refresh", BindingFlags.NonPublic | BindingFlags.Instance);
-                        if (local2 != null)
+                        MethodInfo refresh = selectedNode.GetType().GetMethod("Refresh", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (refresh != null)
                         {
-                            local2.Invoke(selectedNode, null);
+                            refresh.Invoke(selectedNode, null);
                         }
                     }
                 }
@@ -164,19 +164,19 @@ public partial class CustomFoldersTree : SettingsSerializer
         {
             treeView.Invoke(new MethodInvoker(delegate()
             {
-                j(e.Node as HierarchyTreeNode);
+                GroupChildren(e.Node as HierarchyTreeNode);
                 treeView.Refresh();
             }));
         }
         else
         {
-            j(e.Node as HierarchyTreeNode);
+            GroupChildren(e.Node as HierarchyTreeNode);
             treeView.Refresh();
         }
     }
 
     internal static void AddFolderNodes(TreeNode parentNode, List<TreeNode> nodes, ItemGroup folder)
     {
-        l(parentNode, nodes, folder, "Folder");
+        GroupIntoFolders(parentNode, nodes, folder, "Folder");
     }
 }
