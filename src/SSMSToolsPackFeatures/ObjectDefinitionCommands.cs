@@ -27,7 +27,7 @@ internal sealed class ObjectDefinitionCommands
             definitionShortcut = connector.Settings.KeyBindingShortCutPrefix + definitionShortcut;
         }
         CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Show Object Definition", "Show Object Definition", "Show Object Definition", 0, definitionShortcut, vsCommandStyle.vsCommandStyleText);
-        command.SetExecuteHandler(new CommandBinder.ClickHandler(this.a));
+        command.SetExecuteHandler(new CommandBinder.ClickHandler(this.ShowObjectDefinition));
         command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 
@@ -37,7 +37,7 @@ internal sealed class ObjectDefinitionCommands
     /// query window on the same connection. False where the window, its connection, the name or
     /// the definition is missing.
     /// </summary>
-    internal bool a()
+    internal bool ShowObjectDefinition()
     {
         if (!EdPlusSettings.GetInstance().Enabled)
             return false;
