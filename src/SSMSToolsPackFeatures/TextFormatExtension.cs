@@ -46,9 +46,9 @@ public partial class TextFormatExtension : SettingsSerializer
         Array tokens = Enum.GetValues(enumType);
         for (int i = 0; i < tokens.Length; ++i)
         {
-            int tt = (int)tokens.GetValue(i);
-            string name = Enum.GetName(enumType, tt);
-            _tokensByName[name] = tt;
+            int value = (int)tokens.GetValue(i);
+            string name = Enum.GetName(enumType, value);
+            _tokensByName[name] = value;
         }
 
         _beginToken = (Microsoft.SqlServer.TransactSql.ScriptDom.TSqlTokenType)(_tokensByName["BEGIN"]);
@@ -215,20 +215,20 @@ public partial class TextFormatExtension : SettingsSerializer
     /// only public properties typed as TSqlStatement, a subclass of it, or StatementList. Results
     /// are in pre-order, parent before children, and null statements are skipped.
     /// </summary>
-    private void AddChildStatements(TSqlStatement a, List<TSqlStatement> list)
+    private void AddChildStatements(TSqlStatement statement, List<TSqlStatement> list)
     {
-        if (a == null) return;
+        if (statement == null) return;
 
-        list.Add(a);
+        list.Add(statement);
 
-        foreach (System.Reflection.PropertyInfo pi in a.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+        foreach (System.Reflection.PropertyInfo pi in statement.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
         {
             if (pi.PropertyType != typeof(TSqlStatement) && !pi.PropertyType.IsSubclassOf(typeof(TSqlStatement)) && pi.PropertyType != typeof(StatementList))
             {
                 continue;
             }
 
-            object val = pi.GetValue(a, null);
+            object val = pi.GetValue(statement, null);
             if (val != null)
             {
                 if (pi.PropertyType == typeof(StatementList))
@@ -248,27 +248,27 @@ public partial class TextFormatExtension : SettingsSerializer
         }
     }
 
-    private TSqlParserToken Uppercase(TSqlParserToken a)
+    private TSqlParserToken Uppercase(TSqlParserToken token)
     {
         // Tokens are returned unchanged unless FullyQualifyKeywords is set. A replacement token
         // keeps the original offset, line and column.
         if (!TextFormatSettings.Settings().FullyQualifyKeywords)
-            return a;
+            return token;
 
-        if (a.TokenType == _identityToken)
+        if (token.TokenType == _identityToken)
         {
-            return new TSqlParserToken(_rowCountToken, a.Offset, "@@IDENTITY", a.Line, a.Column);
+            return new TSqlParserToken(_rowCountToken, token.Offset, "@@IDENTITY", token.Line, token.Column);
         }
-        if (a.TokenType == _successToken)
+        if (token.TokenType == _successToken)
         {
-            return new TSqlParserToken(_insertToken, a.Offset, "@@ROWCOUNT", a.Line, a.Column);
+            return new TSqlParserToken(_insertToken, token.Offset, "@@ROWCOUNT", token.Line, token.Column);
         }
-        if (a.TokenType == _ifToken)
+        if (token.TokenType == _ifToken)
         {
-            return new TSqlParserToken(_rollbackToken, a.Offset, "@@SUCCESS", a.Line, a.Column);
+            return new TSqlParserToken(_rollbackToken, token.Offset, "@@SUCCESS", token.Line, token.Column);
         }
 
-        return a;
+        return token;
     }
 
     /// <summary>
@@ -280,9 +280,9 @@ public partial class TextFormatExtension : SettingsSerializer
         _wordsByFirstLetter = new Dictionary<char, List<string>>(TextFormatSettings.Settings().ActiveKeyWords.Count);
         foreach (string word in TextFormatSettings.Settings().ActiveKeyWords)
         {
-            char wfl = char.ToUpper(word[0]);
-            if (!_wordsByFirstLetter.ContainsKey(wfl)) _wordsByFirstLetter.Add(wfl, new List<string>());
-            _wordsByFirstLetter[wfl].Add(word.ToUpper());
+            char firstLetter = char.ToUpper(word[0]);
+            if (!_wordsByFirstLetter.ContainsKey(firstLetter)) _wordsByFirstLetter.Add(firstLetter, new List<string>());
+            _wordsByFirstLetter[firstLetter].Add(word.ToUpper());
         }
 
         // Empty lists are added for this character range so that later lookups by these letters
