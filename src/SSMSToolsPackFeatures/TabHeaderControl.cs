@@ -48,14 +48,14 @@ internal sealed class TabHeaderControl : UserControl
 		SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
 		SetStyle(ControlStyles.ResizeRedraw, value: true);
 		SetStyle(ControlStyles.UserPaint, value: true);
-		int num = tabLabel.Height;
-		if (num <= 0)
+		int fontSize = tabLabel.Height;
+		if (fontSize <= 0)
 		{
-			num = 5;
+			fontSize = 5;
 		}
 		// The font is sized in points from the label height (floor 5) and is replaced at the first
 		// background paint by the pixel-based size.
-		tabLabel.Font = new Font(tabLabel.Font.Name, Convert.ToSingle(num * 1.0));
+		tabLabel.Font = new Font(tabLabel.Font.Name, Convert.ToSingle(fontSize * 1.0));
 		tabLabel.BackColor = GetBackColor();
 	}
 
@@ -81,15 +81,15 @@ internal sealed class TabHeaderControl : UserControl
 		accentColor = value;
 	}
 
-	protected override void OnPaintBackground(PaintEventArgs a)
+	protected override void OnPaintBackground(PaintEventArgs e)
 	{
-		float num = Convert.ToSingle(Math.Max(5, tabLabel.Height) * 0.75);
+		float fontSize = Convert.ToSingle(Math.Max(5, tabLabel.Height) * 0.75);
 		// The font is pinned to 0.75 of the label height in pixels, with a floor of 5 px: a 33 px
 		// label gives 24.75 px. It is rebuilt only when the unit or size differs, because a new
 		// Font each paint would repaint without end.
-		if (tabLabel.Font.Unit != GraphicsUnit.Pixel || (tabLabel.Font.Unit == GraphicsUnit.Pixel && tabLabel.Font.Size != num))
+		if (tabLabel.Font.Unit != GraphicsUnit.Pixel || (tabLabel.Font.Unit == GraphicsUnit.Pixel && tabLabel.Font.Size != fontSize))
 		{
-			tabLabel.Font = new Font(tabLabel.Font.Name, num, GraphicsUnit.Pixel);
+			tabLabel.Font = new Font(tabLabel.Font.Name, fontSize, GraphicsUnit.Pixel);
 		}
 		// Set only on change, since assigning BackColor invalidates the label.
 		if (tabLabel.BackColor != GetBackColor())
@@ -106,11 +106,11 @@ internal sealed class TabHeaderControl : UserControl
 				Rectangle rectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width, ClientRectangle.Height - 2);
 				using (Brush brush = new SolidBrush(SystemColors.Control))
 				{
-					a.Graphics.FillRectangle(brush, ClientRectangle);
+					e.Graphics.FillRectangle(brush, ClientRectangle);
 				}
 				using (Brush brush2 = new SolidBrush(GetBackColor()))
 				{
-					a.Graphics.FillRectangle(brush2, rectangle);
+					e.Graphics.FillRectangle(brush2, rectangle);
 				}
 			}
 			else
@@ -118,18 +118,18 @@ internal sealed class TabHeaderControl : UserControl
 				Rectangle rectangle2 = new Rectangle(ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
 				using (Brush brush3 = new SolidBrush(SystemColors.Control))
 				{
-					a.Graphics.FillRectangle(brush3, ClientRectangle);
+					e.Graphics.FillRectangle(brush3, ClientRectangle);
 				}
 				using (Brush brush4 = new SolidBrush(GetBackColor()))
 				{
-					a.Graphics.FillRectangle(brush4, rectangle2);
+					e.Graphics.FillRectangle(brush4, rectangle2);
 				}
 				using (Pen pen = new Pen(SystemColors.ControlDark))
 				{
 					// The bottom line spans the full width and separates the header from the
 					// content below.
-					a.Graphics.DrawLine(pen, ClientRectangle.Left, ClientRectangle.Bottom - 1, ClientRectangle.Right, ClientRectangle.Bottom - 1);
-					a.Graphics.DrawRectangle(pen, ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
+					e.Graphics.DrawLine(pen, ClientRectangle.Left, ClientRectangle.Bottom - 1, ClientRectangle.Right, ClientRectangle.Bottom - 1);
+					e.Graphics.DrawRectangle(pen, ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
 				}
 			}
 		}
@@ -140,19 +140,19 @@ internal sealed class TabHeaderControl : UserControl
 			Rectangle rectangle3 = new Rectangle(ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 1, ClientRectangle.Height);
 			using (Brush brush5 = new SolidBrush(SystemColors.Control))
 			{
-				a.Graphics.FillRectangle(brush5, ClientRectangle);
+				e.Graphics.FillRectangle(brush5, ClientRectangle);
 			}
 			using (Brush brush6 = new SolidBrush(GetBackColor()))
 			{
-				a.Graphics.FillRectangle(brush6, rectangle3);
+				e.Graphics.FillRectangle(brush6, rectangle3);
 			}
 			using (Pen pen2 = new Pen(SystemColors.ControlDark))
 			{
-				a.Graphics.DrawRectangle(pen2, ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 1);
+				e.Graphics.DrawRectangle(pen2, ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 1);
 			}
 			// The white line over the bottom border makes that edge look open toward the adjacent
 			// content.
-			a.Graphics.DrawLine(Pens.White, ClientRectangle.X, ClientRectangle.Bottom - 1, ClientRectangle.Width - 2, ClientRectangle.Bottom - 1);
+			e.Graphics.DrawLine(Pens.White, ClientRectangle.X, ClientRectangle.Bottom - 1, ClientRectangle.Width - 2, ClientRectangle.Bottom - 1);
 		}
 		else if (Dock == DockStyle.Fill)
 		{
@@ -161,24 +161,24 @@ internal sealed class TabHeaderControl : UserControl
 			Rectangle rectangle4 = new Rectangle(ClientRectangle.X + 2, ClientRectangle.Y + 2, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
 			using (Brush brush7 = new SolidBrush(SystemColors.Control))
 			{
-				a.Graphics.FillRectangle(brush7, ClientRectangle);
+				e.Graphics.FillRectangle(brush7, ClientRectangle);
 			}
 			using (Brush brush8 = new SolidBrush(GetBackColor()))
 			{
-				a.Graphics.FillRectangle(brush8, rectangle4);
+				e.Graphics.FillRectangle(brush8, rectangle4);
 			}
 			using (Pen pen3 = new Pen(SystemColors.ControlDark))
 			{
-				a.Graphics.DrawRectangle(pen3, ClientRectangle.X + 1, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
+				e.Graphics.DrawRectangle(pen3, ClientRectangle.X + 1, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
 			}
-			a.Graphics.DrawLine(Pens.White, ClientRectangle.X + 1, ClientRectangle.Bottom - 1, ClientRectangle.Width - 1, ClientRectangle.Bottom - 1);
+			e.Graphics.DrawLine(Pens.White, ClientRectangle.X + 1, ClientRectangle.Bottom - 1, ClientRectangle.Width - 1, ClientRectangle.Bottom - 1);
 		}
 		else
 		{
 			tabLabel.Visible = true;
 			using (Brush brush9 = new SolidBrush(GetBackColor()))
 			{
-				a.Graphics.FillRectangle(brush9, ClientRectangle);
+				e.Graphics.FillRectangle(brush9, ClientRectangle);
 			}
 		}
 	}
