@@ -77,18 +77,18 @@ public partial class ConnectionBarControl : UserControl {
 
         using (Graphics g = this.CreateGraphics()) {
             Size size = TextRenderer.MeasureText(this.serverTextBox.Text, this.serverTextBox.Font);
-            int num = size.Width;
+            int serverWidth = size.Width;
             size = TextRenderer.MeasureText(this.databaseTextBox.Text, this.databaseTextBox.Font);
-            int num2 = size.Width;
+            int databaseWidth = size.Width;
             size = TextRenderer.MeasureText(this.userTextBox.Text, this.userTextBox.Font);
-            int num3 = size.Width;
+            int userWidth = size.Width;
             // Widest of the three measured texts plus 22 pixels of margin; with texts measuring
             // 120, 90 and 60 the needed width is 142.
-            int num4 = Math.Max(num, Math.Max(num2, num3)) + 0x16;
+            int neededWidth = Math.Max(serverWidth, Math.Max(databaseWidth, userWidth)) + 0x16;
             // Shrinks the tile only, never grows it: with a 300-pixel server box and 142 needed,
             // Width drops by 158.
-            if (num4 < this.serverTextBox.Width) {
-                Width -= this.serverTextBox.Width - num4;
+            if (neededWidth < this.serverTextBox.Width) {
+                Width -= this.serverTextBox.Width - neededWidth;
             }
         }
     }
