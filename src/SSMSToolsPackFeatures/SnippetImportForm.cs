@@ -82,49 +82,49 @@ public class SnippetImportForm : Form
 
         foreach (XElement current in XDocument.Load(this.filePathTextBox.Text).Root.Elements("DbaSqlSnippet"))
         {
-            string text = current.Element("Name").Value;
-            string text3 = current.Element("Description").Value;
-            if (text3 == "")
+            string name = current.Element("Name").Value;
+            string description = current.Element("Description").Value;
+            if (description == "")
             {
-                text3 = "";
+                description = "";
             }
             // bool.Parse throws on anything but "true" or "false" in any letter case, so one
             // malformed Enabled value stops the whole load.
-            bool flag = bool.Parse(current.Element("Enabled").Value);
-            string text2 = "";
+            bool enabled = bool.Parse(current.Element("Enabled").Value);
+            string file = "";
             // File is optional in the import file; a missing element leaves the empty string.
             XElement xelement = current.Element("File");
             if (xelement != null)
             {
-                text2 = xelement.Value;
+                file = xelement.Value;
             }
             // Names are matched case-insensitively: both sides are lower-cased, so "Foo" in the
             // file matches "foo" already saved. IndexOf returns the first match, or -1 if there is
             // none.
-            int num2 = existingNames.IndexOf(text.ToLower());
-            if (num2 >= 0)
+            int existingIndex = existingNames.IndexOf(name.ToLower());
+            if (existingIndex >= 0)
             {
                 DataRowCollection rows = table.Rows;
-                object[] array = new object[6];
-                array[0] = true;
-                array[1] = text;
-                array[2] = flag;
-                array[3] = text3;
-                array[4] = existingDescriptions[num2];
-                array[5] = text2;
-                rows.Add(array);
+                object[] values = new object[6];
+                values[0] = true;
+                values[1] = name;
+                values[2] = enabled;
+                values[3] = description;
+                values[4] = existingDescriptions[existingIndex];
+                values[5] = file;
+                rows.Add(values);
             }
             else
             {
                 DataRowCollection rows = table.Rows;
-                object[] array = new object[6];
-                array[0] = true;
-                array[1] = text;
-                array[2] = flag;
-                array[3] = text3;
-                array[4] = "";
-                array[5] = text2;
-                rows.Add(array);
+                object[] values = new object[6];
+                values[0] = true;
+                values[1] = name;
+                values[2] = enabled;
+                values[3] = description;
+                values[4] = "";
+                values[5] = file;
+                rows.Add(values);
             }
         }
 
@@ -216,11 +216,11 @@ public class SnippetImportForm : Form
         // The grid is ReadOnly, so ticks are flipped here in code rather than by editing the
         // checkbox cell.
         dataGridView[0, e.RowIndex].Value = !Convert.ToBoolean(dataGridView[0, e.RowIndex].Value);
-        int num = snippetsGrid.Rows.Count;
-        string text = num.ToString();
-        num = snippetsGrid.Rows.Cast<DataGridViewRow>().Count(IsGridRowChecked);
-        string text2 = num.ToString();
-        this.countTopLabel.Text = text2 + "/" + text;
+        int count = snippetsGrid.Rows.Count;
+        string totalText = count.ToString();
+        count = snippetsGrid.Rows.Cast<DataGridViewRow>().Count(IsGridRowChecked);
+        string countText = count.ToString();
+        this.countTopLabel.Text = countText + "/" + totalText;
         // The flag stops SelectAllCheckBox_CheckedChanged from rewriting every row when the box is
         // cleared here; without it, one click would untick all snippets. It must be reset straight
         // after, or later clicks on "All" would be ignored.
@@ -245,11 +245,11 @@ public class SnippetImportForm : Form
             int index = row.Index;
             dataGridView[0, index].Value = !Convert.ToBoolean(dataGridView[0, index].Value);
         }
-        int num = snippetsGrid.Rows.Count;
-        string text = num.ToString();
-        num = snippetsGrid.Rows.Cast<DataGridViewRow>().Count(IsGridRowEnabled);
-        string text2 = num.ToString();
-        this.countTopLabel.Text = text2 + "/" + text;
+        int count = snippetsGrid.Rows.Count;
+        string totalText = count.ToString();
+        count = snippetsGrid.Rows.Cast<DataGridViewRow>().Count(IsGridRowEnabled);
+        string countText = count.ToString();
+        this.countTopLabel.Text = countText + "/" + totalText;
         suppressSelectAllChanged = true;
         this.selectAllCheckBox.Checked = false;
         suppressSelectAllChanged = false;
@@ -272,14 +272,14 @@ public class SnippetImportForm : Form
         {
             snippetsGrid[0, dataGridViewRow.Index].Value = @checked;
         }
-        string text = snippetsGrid.Rows.Count.ToString();
+        string totalText = snippetsGrid.Rows.Count.ToString();
         // All rows now share one state, so the count is either all or none, e.g. "5/5" or "0/5".
         if (@checked)
         {
-            this.countTopLabel.Text = text + "/" + text;
+            this.countTopLabel.Text = totalText + "/" + totalText;
             return;
         }
-        this.countTopLabel.Text = "0/" + text;
+        this.countTopLabel.Text = "0/" + totalText;
     }
 
     private void Form_Shown(object sender, EventArgs e)
