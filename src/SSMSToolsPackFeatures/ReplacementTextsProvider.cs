@@ -115,7 +115,7 @@ public partial class ReplacementTextsProvider : SettingsSerializer
     /// </summary>
     private bool ShowEditor()
     {
-        bool flag = false;
+        bool result = false;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
         LoggingAspect.Instance.OnEntry(methodExecutionArgs);
         try
@@ -124,7 +124,7 @@ public partial class ReplacementTextsProvider : SettingsSerializer
             // The result of the dialog is not inspected; true only means the dialog was shown and
             // closed without an exception.
             settingsForm.ShowDialog();
-            flag = true;
+            result = true;
         }
         catch (Exception exception)
         {
@@ -138,7 +138,7 @@ public partial class ReplacementTextsProvider : SettingsSerializer
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                     methodExecutionArgs.Exception = null;
-                    return flag;
+                    return result;
                 case FlowBehavior.ThrowException:
                     throw methodExecutionArgs.Exception;
             }
@@ -147,7 +147,7 @@ public partial class ReplacementTextsProvider : SettingsSerializer
         {
             LoggingAspect.Instance.OnExit(methodExecutionArgs);
         }
-        return flag;
+        return result;
     }
 
     /// <summary>
