@@ -254,16 +254,16 @@ public partial class CustomFoldersForm : Form
 			return;
 		}
 
-		bool def = comboBox.SelectedItem.ToString() ==
+		bool nestedFolder = comboBox.SelectedItem.ToString() ==
 		           Enum.GetName(typeof (ConditionTypeEnum), ConditionTypeEnum.ExecAnotherOEFolder);
 
 		// For the nested-folder type the compare box shrinks to the name box's width so the name
 		// panel fits beside it.
-		CompareValue.Width = def
+		CompareValue.Width = nestedFolder
 			? ValueNameTextBox.Width
 			: _compareValueDefaultWidth;
 
-		pbeOeFolderName.Visible = def;
+		pbeOeFolderName.Visible = nestedFolder;
 	}
 
 	private void gridView_CellClick(object sender, DataGridViewCellEventArgs e)
