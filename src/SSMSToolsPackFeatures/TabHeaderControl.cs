@@ -108,21 +108,21 @@ internal sealed class TabHeaderControl : UserControl
 				{
 					e.Graphics.FillRectangle(brush, ClientRectangle);
 				}
-				using (Brush brush2 = new SolidBrush(GetBackColor()))
+				using (Brush brush = new SolidBrush(GetBackColor()))
 				{
-					e.Graphics.FillRectangle(brush2, rectangle);
+					e.Graphics.FillRectangle(brush, rectangle);
 				}
 			}
 			else
 			{
-				Rectangle rectangle2 = new Rectangle(ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
-				using (Brush brush3 = new SolidBrush(SystemColors.Control))
+				Rectangle rectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
+				using (Brush brush = new SolidBrush(SystemColors.Control))
 				{
-					e.Graphics.FillRectangle(brush3, ClientRectangle);
+					e.Graphics.FillRectangle(brush, ClientRectangle);
 				}
-				using (Brush brush4 = new SolidBrush(GetBackColor()))
+				using (Brush brush = new SolidBrush(GetBackColor()))
 				{
-					e.Graphics.FillRectangle(brush4, rectangle2);
+					e.Graphics.FillRectangle(brush, rectangle);
 				}
 				using (Pen pen = new Pen(SystemColors.ControlDark))
 				{
@@ -137,18 +137,18 @@ internal sealed class TabHeaderControl : UserControl
 		{
 			// Bottom and Fill docking hide the label and paint only the frame.
 			tabLabel.Visible = false;
-			Rectangle rectangle3 = new Rectangle(ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 1, ClientRectangle.Height);
-			using (Brush brush5 = new SolidBrush(SystemColors.Control))
+			Rectangle rectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 1, ClientRectangle.Height);
+			using (Brush brush = new SolidBrush(SystemColors.Control))
 			{
-				e.Graphics.FillRectangle(brush5, ClientRectangle);
+				e.Graphics.FillRectangle(brush, ClientRectangle);
 			}
-			using (Brush brush6 = new SolidBrush(GetBackColor()))
+			using (Brush brush = new SolidBrush(GetBackColor()))
 			{
-				e.Graphics.FillRectangle(brush6, rectangle3);
+				e.Graphics.FillRectangle(brush, rectangle);
 			}
-			using (Pen pen2 = new Pen(SystemColors.ControlDark))
+			using (Pen pen = new Pen(SystemColors.ControlDark))
 			{
-				e.Graphics.DrawRectangle(pen2, ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 1);
+				e.Graphics.DrawRectangle(pen, ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 1);
 			}
 			// The white line over the bottom border makes that edge look open toward the adjacent
 			// content.
@@ -158,27 +158,27 @@ internal sealed class TabHeaderControl : UserControl
 		{
 			tabLabel.Visible = false;
 			// Inset by two on the left and top, inside the one-pixel frame drawn below.
-			Rectangle rectangle4 = new Rectangle(ClientRectangle.X + 2, ClientRectangle.Y + 2, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-			using (Brush brush7 = new SolidBrush(SystemColors.Control))
+			Rectangle rectangle = new Rectangle(ClientRectangle.X + 2, ClientRectangle.Y + 2, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+			using (Brush brush = new SolidBrush(SystemColors.Control))
 			{
-				e.Graphics.FillRectangle(brush7, ClientRectangle);
+				e.Graphics.FillRectangle(brush, ClientRectangle);
 			}
-			using (Brush brush8 = new SolidBrush(GetBackColor()))
+			using (Brush brush = new SolidBrush(GetBackColor()))
 			{
-				e.Graphics.FillRectangle(brush8, rectangle4);
+				e.Graphics.FillRectangle(brush, rectangle);
 			}
-			using (Pen pen3 = new Pen(SystemColors.ControlDark))
+			using (Pen pen = new Pen(SystemColors.ControlDark))
 			{
-				e.Graphics.DrawRectangle(pen3, ClientRectangle.X + 1, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
+				e.Graphics.DrawRectangle(pen, ClientRectangle.X + 1, ClientRectangle.Y + 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
 			}
 			e.Graphics.DrawLine(Pens.White, ClientRectangle.X + 1, ClientRectangle.Bottom - 1, ClientRectangle.Width - 1, ClientRectangle.Bottom - 1);
 		}
 		else
 		{
 			tabLabel.Visible = true;
-			using (Brush brush9 = new SolidBrush(GetBackColor()))
+			using (Brush brush = new SolidBrush(GetBackColor()))
 			{
-				e.Graphics.FillRectangle(brush9, ClientRectangle);
+				e.Graphics.FillRectangle(brush, ClientRectangle);
 			}
 		}
 	}
