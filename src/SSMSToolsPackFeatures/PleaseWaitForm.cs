@@ -36,7 +36,7 @@ internal sealed class PleaseWaitForm : Form
     arguments1.Arg1 = message;
     arguments1.Arg2 = callbackFlag;
     MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments1);
-    AspectHelper.b.OnEntry(eventArgs);
+    AspectHelper.ConstructorAspect.OnEntry(eventArgs);
     try
     {
       this.message = message;
@@ -49,7 +49,7 @@ internal sealed class PleaseWaitForm : Form
     catch (Exception ex)
     {
       eventArgs.Exception = ex;
-      AspectHelper.b.OnException(eventArgs);
+      AspectHelper.ConstructorAspect.OnException(eventArgs);
       switch (eventArgs.FlowBehavior)
       {
         case FlowBehavior.Continue:
@@ -64,7 +64,7 @@ internal sealed class PleaseWaitForm : Form
     }
     finally
     {
-      AspectHelper.b.OnExit(eventArgs);
+      AspectHelper.ConstructorAspect.OnExit(eventArgs);
     }
   }
 
@@ -74,7 +74,7 @@ internal sealed class PleaseWaitForm : Form
     arguments1.Arg0 = sender;
     arguments1.Arg1 = e;
     MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments1);
-    AspectHelper.d.OnEntry(eventArgs);
+    AspectHelper.PleaseWaitFormShownAspect.OnEntry(eventArgs);
     try
     {
       // Lets the window finish painting before the callback blocks the UI thread; otherwise it can
@@ -90,7 +90,7 @@ internal sealed class PleaseWaitForm : Form
     catch (Exception ex)
     {
       eventArgs.Exception = ex;
-      AspectHelper.d.OnException(eventArgs);
+      AspectHelper.PleaseWaitFormShownAspect.OnException(eventArgs);
       switch (eventArgs.FlowBehavior)
       {
         case FlowBehavior.Continue:
@@ -105,7 +105,7 @@ internal sealed class PleaseWaitForm : Form
     }
     finally
     {
-      AspectHelper.d.OnExit(eventArgs);
+      AspectHelper.PleaseWaitFormShownAspect.OnExit(eventArgs);
     }
   }
 
@@ -122,7 +122,7 @@ internal sealed class PleaseWaitForm : Form
   private void InitializeComponent()
   {
     MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, Arguments.Empty);
-    AspectHelper.f.OnEntry(eventArgs);
+    AspectHelper.InitializeComponentAspect.OnEntry(eventArgs);
     try
     {
       this.mainPanel = new Panel();
@@ -194,7 +194,7 @@ internal sealed class PleaseWaitForm : Form
     catch (Exception ex)
     {
       eventArgs.Exception = ex;
-      AspectHelper.f.OnException(eventArgs);
+      AspectHelper.InitializeComponentAspect.OnException(eventArgs);
       switch (eventArgs.FlowBehavior)
       {
         case FlowBehavior.Continue:
@@ -209,13 +209,13 @@ internal sealed class PleaseWaitForm : Form
     }
     finally
     {
-      AspectHelper.f.OnExit(eventArgs);
+      AspectHelper.InitializeComponentAspect.OnExit(eventArgs);
     }
   }
 
   static PleaseWaitForm()
   {
     // Runs the shared aspect setup before any instance is created.
-    AspectHelper.a();
+    AspectHelper.Initialize();
   }
 }

@@ -21,7 +21,7 @@ internal interface Filter
 /// <summary>The aspects woven into RecordState's accessors; PostSharp is not served, so they run as written.</summary>
 internal static class AspectMethodSet35
 {
-    internal static readonly LoggingStandardAspect b = new LoggingStandardAspect(), d = b, f = b, h = b, j = b, l = b, n = b;
+    internal static readonly LoggingStandardAspect GetMetadataAspect = new LoggingStandardAspect(), SetMetadataAspect = GetMetadataAspect, GetTimestampAspect = GetMetadataAspect, SetTimestampAspect = GetMetadataAspect, GetTitleAspect = GetMetadataAspect, SetTitleAspect = GetMetadataAspect, ConstructorAspect = GetMetadataAspect;
 
     internal static void Initialize() { }
 }
@@ -29,7 +29,7 @@ internal static class AspectMethodSet35
 /// <summary>The aspects woven into ProductItem's accessors.</summary>
 internal static class AspectMethodSet36
 {
-    internal static readonly LoggingStandardAspect b = new LoggingStandardAspect(), d = b, f = b, h = b, j = b, l = b, n = b;
+    internal static readonly LoggingStandardAspect ConstructorAspect = new LoggingStandardAspect(), GetNameAspect = ConstructorAspect, SetNameAspect = ConstructorAspect, GetCodeAspect = ConstructorAspect, SetCodeAspect = ConstructorAspect, GetPriceAspect = ConstructorAspect, SetPriceAspect = ConstructorAspect;
 
     internal static void Initialize() { }
 }

@@ -16,14 +16,14 @@ internal sealed class ProductItem {
 	internal ProductItem()
 	{
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet36.b.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.ConstructorAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 		}
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.b.OnException(methodExecutionArgs);
+			AspectMethodSet36.ConstructorAspect.OnException(methodExecutionArgs);
 			// Continue and Return swallow the exception; in a getter the method then returns the
 			// default value set before the try.
 			switch (methodExecutionArgs.FlowBehavior)
@@ -44,7 +44,7 @@ internal sealed class ProductItem {
 		finally
 		{
 			// Exit handlers run on success and on failure alike.
-			AspectMethodSet36.b.OnExit(methodExecutionArgs);
+			AspectMethodSet36.ConstructorAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -55,7 +55,7 @@ internal sealed class ProductItem {
 	{
 		string result = default(string);
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet36.d.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.GetNameAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = name;
@@ -63,7 +63,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.d.OnException(methodExecutionArgs);
+			AspectMethodSet36.GetNameAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -78,7 +78,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.d.OnExit(methodExecutionArgs);
+			AspectMethodSet36.GetNameAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -92,7 +92,7 @@ internal sealed class ProductItem {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet36.f.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.SetNameAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			name = value;
@@ -100,7 +100,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.f.OnException(methodExecutionArgs);
+			AspectMethodSet36.SetNameAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -115,7 +115,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.f.OnExit(methodExecutionArgs);
+			AspectMethodSet36.SetNameAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -126,7 +126,7 @@ internal sealed class ProductItem {
 	{
 		string result = default(string);
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet36.h.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.GetCodeAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = code;
@@ -134,7 +134,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.h.OnException(methodExecutionArgs);
+			AspectMethodSet36.GetCodeAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -149,7 +149,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.h.OnExit(methodExecutionArgs);
+			AspectMethodSet36.GetCodeAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -163,7 +163,7 @@ internal sealed class ProductItem {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet36.j.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.SetCodeAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			code = value;
@@ -171,7 +171,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.j.OnException(methodExecutionArgs);
+			AspectMethodSet36.SetCodeAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -186,7 +186,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.j.OnExit(methodExecutionArgs);
+			AspectMethodSet36.SetCodeAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -198,7 +198,7 @@ internal sealed class ProductItem {
 	{
 		double result = default(double);
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet36.l.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.GetPriceAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = price;
@@ -206,7 +206,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.l.OnException(methodExecutionArgs);
+			AspectMethodSet36.GetPriceAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -221,7 +221,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.l.OnExit(methodExecutionArgs);
+			AspectMethodSet36.GetPriceAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -235,7 +235,7 @@ internal sealed class ProductItem {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet36.n.OnEntry(methodExecutionArgs);
+		AspectMethodSet36.SetPriceAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			price = value;
@@ -243,7 +243,7 @@ internal sealed class ProductItem {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet36.n.OnException(methodExecutionArgs);
+			AspectMethodSet36.SetPriceAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -258,7 +258,7 @@ internal sealed class ProductItem {
 		}
 		finally
 		{
-			AspectMethodSet36.n.OnExit(methodExecutionArgs);
+			AspectMethodSet36.SetPriceAspect.OnExit(methodExecutionArgs);
 		}
 	}
 

@@ -19,7 +19,7 @@ internal sealed class RecordState {
 		// No instance is passed to the hook, so handlers see a null instance and an empty argument
 		// list.
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet35.b.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.GetMetadataAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = metadata;
@@ -27,7 +27,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.b.OnException(methodExecutionArgs);
+			AspectMethodSet35.GetMetadataAspect.OnException(methodExecutionArgs);
 			// Continue and Return both swallow the exception, and the method then returns whatever
 			// result held when it failed, here the type's default.
 			switch (methodExecutionArgs.FlowBehavior)
@@ -50,7 +50,7 @@ internal sealed class RecordState {
 		{
 			// Runs on every path, including rethrows, so exit handlers must not assume the body
 			// succeeded.
-			AspectMethodSet35.b.OnExit(methodExecutionArgs);
+			AspectMethodSet35.GetMetadataAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -65,7 +65,7 @@ internal sealed class RecordState {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet35.d.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.SetMetadataAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			this.metadata = value;
@@ -73,7 +73,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.d.OnException(methodExecutionArgs);
+			AspectMethodSet35.SetMetadataAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -88,7 +88,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.d.OnExit(methodExecutionArgs);
+			AspectMethodSet35.SetMetadataAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -100,7 +100,7 @@ internal sealed class RecordState {
 	{
 		long result = default(long);
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet35.f.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.GetTimestampAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = timestamp;
@@ -108,7 +108,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.f.OnException(methodExecutionArgs);
+			AspectMethodSet35.GetTimestampAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -123,7 +123,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.f.OnExit(methodExecutionArgs);
+			AspectMethodSet35.GetTimestampAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -137,7 +137,7 @@ internal sealed class RecordState {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet35.h.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.SetTimestampAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			this.timestamp = value;
@@ -145,7 +145,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.h.OnException(methodExecutionArgs);
+			AspectMethodSet35.SetTimestampAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -160,7 +160,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.h.OnExit(methodExecutionArgs);
+			AspectMethodSet35.SetTimestampAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -171,7 +171,7 @@ internal sealed class RecordState {
 	{
 		string result = default(string);
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet35.j.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.GetTitleAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			result = title;
@@ -179,7 +179,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.j.OnException(methodExecutionArgs);
+			AspectMethodSet35.GetTitleAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -194,7 +194,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.j.OnExit(methodExecutionArgs);
+			AspectMethodSet35.GetTitleAspect.OnExit(methodExecutionArgs);
 		}
 		return result;
 	}
@@ -208,7 +208,7 @@ internal sealed class RecordState {
 		{
 			Arg0 = value
 		});
-		AspectMethodSet35.l.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.SetTitleAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 			title = value;
@@ -216,7 +216,7 @@ internal sealed class RecordState {
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.l.OnException(methodExecutionArgs);
+			AspectMethodSet35.SetTitleAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -231,7 +231,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.l.OnExit(methodExecutionArgs);
+			AspectMethodSet35.SetTitleAspect.OnExit(methodExecutionArgs);
 		}
 	}
 
@@ -242,14 +242,14 @@ internal sealed class RecordState {
 	public RecordState()
 	{
 		PostSharp.Aspects.MethodExecutionArgs methodExecutionArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
-		AspectMethodSet35.n.OnEntry(methodExecutionArgs);
+		AspectMethodSet35.ConstructorAspect.OnEntry(methodExecutionArgs);
 		try
 		{
 		}
 		catch (System.Exception ex)
 		{
 			methodExecutionArgs.Exception = ex;
-			AspectMethodSet35.n.OnException(methodExecutionArgs);
+			AspectMethodSet35.ConstructorAspect.OnException(methodExecutionArgs);
 			switch (methodExecutionArgs.FlowBehavior)
 			{
 			case PostSharp.Aspects.FlowBehavior.Continue:
@@ -264,7 +264,7 @@ internal sealed class RecordState {
 		}
 		finally
 		{
-			AspectMethodSet35.n.OnExit(methodExecutionArgs);
+			AspectMethodSet35.ConstructorAspect.OnExit(methodExecutionArgs);
 		}
 	}
 

@@ -65,5 +65,5 @@ internal sealed class SessionManager
 /// <summary>The aspects woven into SqlHistoryFeature's methods; PostSharp is not served, so they run as written.</summary>
 internal static class AspectMethodSet05
 {
-    internal static readonly LoggingStandardAspect d = new LoggingStandardAspect(), h = d, j = d, n = d, p = d, r = d, t = d, v = d, x = d, z = d, ab = d, ad = d, af = d;
+    internal static readonly LoggingStandardAspect EscapeSpecialCharactersAspect = new LoggingStandardAspect(), InitializeAspect = EscapeSpecialCharactersAspect, OnBackgroundWorkAspect = EscapeSpecialCharactersAspect, CreateHistoryMenuAspect = EscapeSpecialCharactersAspect, AddToolbarCommandAspect = EscapeSpecialCharactersAspect, SettingsAspect = EscapeSpecialCharactersAspect, ShowOptionsAspect = EscapeSpecialCharactersAspect, OpenHistoryAspect = EscapeSpecialCharactersAspect, OpenTabSessionsAspect = EscapeSpecialCharactersAspect, ShowCurrentWindowHistoryAspect = EscapeSpecialCharactersAspect, RunSessionCommandAspect = EscapeSpecialCharactersAspect, OnBeforeExecuteAspect = EscapeSpecialCharactersAspect, LogActiveQueryAspect = EscapeSpecialCharactersAspect;
 }

@@ -28,7 +28,7 @@ public partial class SqlHistoryFeature : PackageBase
         var arguments = new PostSharp.Aspects.Internals.Arguments<string>();
         arguments.Arg0 = text;
         var args = new MethodExecutionArgs(null, arguments);
-        AspectMethodSet05.d.OnEntry(args);
+        AspectMethodSet05.EscapeSpecialCharactersAspect.OnEntry(args);
         try
         {
             // Walks from the end so each insertion only shifts characters already processed;
@@ -51,7 +51,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.d.OnException(args);
+            AspectMethodSet05.EscapeSpecialCharactersAspect.OnException(args);
             // Continue and Return swallow the exception and let the method return its default
             // result; ThrowException rethrows whatever exception the aspect left in args; any
             // other behaviour rethrows the original, keeping its stack trace.
@@ -69,7 +69,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.d.OnExit(args);
+            AspectMethodSet05.EscapeSpecialCharactersAspect.OnExit(args);
         }
         return result;
     }
@@ -77,7 +77,7 @@ public partial class SqlHistoryFeature : PackageBase
     public override void Initialize()
     {
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.h.OnEntry(args);
+        AspectMethodSet05.InitializeAspect.OnEntry(args);
         try
         {
             logWriter.Stop();
@@ -89,7 +89,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.h.OnException(args);
+            AspectMethodSet05.InitializeAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -104,7 +104,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.h.OnExit(args);
+            AspectMethodSet05.InitializeAspect.OnExit(args);
         }
     }
 
@@ -114,7 +114,7 @@ public partial class SqlHistoryFeature : PackageBase
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         var args = new MethodExecutionArgs(null, arguments);
-        AspectMethodSet05.j.OnEntry(args);
+        AspectMethodSet05.OnBackgroundWorkAspect.OnEntry(args);
         try
         {
             this.c();
@@ -122,7 +122,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.j.OnException(args);
+            AspectMethodSet05.OnBackgroundWorkAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -137,14 +137,14 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.j.OnExit(args);
+            AspectMethodSet05.OnBackgroundWorkAspect.OnExit(args);
         }
     }
 
     private void CreateHistoryMenu()
     {
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.n.OnEntry(args);
+        AspectMethodSet05.CreateHistoryMenuAspect.OnEntry(args);
         try
         {
             // With no target menu host, none of the history commands are created and the method
@@ -180,7 +180,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.n.OnException(args);
+            AspectMethodSet05.CreateHistoryMenuAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -195,14 +195,14 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.n.OnExit(args);
+            AspectMethodSet05.CreateHistoryMenuAspect.OnExit(args);
         }
     }
 
     private void AddToolbarCommand()
     {
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.p.OnEntry(args);
+        AspectMethodSet05.AddToolbarCommandAspect.OnEntry(args);
         try
         {
             // The toolbar command clicks straight through to the session manager rather than to a
@@ -214,7 +214,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.p.OnException(args);
+            AspectMethodSet05.AddToolbarCommandAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -229,7 +229,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.p.OnExit(args);
+            AspectMethodSet05.AddToolbarCommandAspect.OnExit(args);
         }
     }
 
@@ -239,7 +239,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             ApplicationSettingsBase result = default(ApplicationSettingsBase);
             var args = new MethodExecutionArgs(null, Arguments.Empty);
-            AspectMethodSet05.r.OnEntry(args);
+            AspectMethodSet05.SettingsAspect.OnEntry(args);
             try
             {
                 result = ActionLoggerSettings.GetDefault();
@@ -247,7 +247,7 @@ public partial class SqlHistoryFeature : PackageBase
             catch (Exception ex)
             {
                 args.Exception = ex;
-                AspectMethodSet05.r.OnException(args);
+                AspectMethodSet05.SettingsAspect.OnException(args);
                 switch (args.FlowBehavior)
                 {
                     case FlowBehavior.Continue:
@@ -262,7 +262,7 @@ public partial class SqlHistoryFeature : PackageBase
             }
             finally
             {
-                AspectMethodSet05.r.OnExit(args);
+                AspectMethodSet05.SettingsAspect.OnExit(args);
             }
             return result;
         }
@@ -272,7 +272,7 @@ public partial class SqlHistoryFeature : PackageBase
     {
         bool result = false;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.t.OnEntry(args);
+        AspectMethodSet05.ShowOptionsAspect.OnEntry(args);
         try
         {
             using (OptionsDialog dialog = new OptionsDialog())
@@ -284,7 +284,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.t.OnException(args);
+            AspectMethodSet05.ShowOptionsAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -299,7 +299,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.t.OnExit(args);
+            AspectMethodSet05.ShowOptionsAspect.OnExit(args);
         }
         return result;
     }
@@ -308,7 +308,7 @@ public partial class SqlHistoryFeature : PackageBase
     {
         bool result = false;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.v.OnEntry(args);
+        AspectMethodSet05.OpenHistoryAspect.OnEntry(args);
         try
         {
             // The browser gets the session manager callback so it can send chosen text back; it is
@@ -320,7 +320,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.v.OnException(args);
+            AspectMethodSet05.OpenHistoryAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -335,7 +335,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.v.OnExit(args);
+            AspectMethodSet05.OpenHistoryAspect.OnExit(args);
         }
         return result;
     }
@@ -344,7 +344,7 @@ public partial class SqlHistoryFeature : PackageBase
     {
         bool result = false;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.x.OnEntry(args);
+        AspectMethodSet05.OpenTabSessionsAspect.OnEntry(args);
         try
         {
             MainForm form = new MainForm(base.Owner, new Action<string>(sessionManager.j));
@@ -354,7 +354,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.x.OnException(args);
+            AspectMethodSet05.OpenTabSessionsAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -369,7 +369,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.x.OnExit(args);
+            AspectMethodSet05.OpenTabSessionsAspect.OnExit(args);
         }
         return result;
     }
@@ -378,7 +378,7 @@ public partial class SqlHistoryFeature : PackageBase
     {
         bool result = false;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.z.OnEntry(args);
+        AspectMethodSet05.ShowCurrentWindowHistoryAspect.OnEntry(args);
         try
         {
             historyPane.SetVisible(IntConstants.fl(1) != 0);
@@ -387,7 +387,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.z.OnException(args);
+            AspectMethodSet05.ShowCurrentWindowHistoryAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -402,7 +402,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.z.OnExit(args);
+            AspectMethodSet05.ShowCurrentWindowHistoryAspect.OnExit(args);
         }
         return result;
     }
@@ -411,7 +411,7 @@ public partial class SqlHistoryFeature : PackageBase
     {
         bool result = false;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.ab.OnEntry(args);
+        AspectMethodSet05.RunSessionCommandAspect.OnEntry(args);
         try
         {
             // The message box is shown only when the session manager reports true; the command
@@ -425,7 +425,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.ab.OnException(args);
+            AspectMethodSet05.RunSessionCommandAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -440,7 +440,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.ab.OnExit(args);
+            AspectMethodSet05.RunSessionCommandAspect.OnExit(args);
         }
         return result;
     }
@@ -458,7 +458,7 @@ public partial class SqlHistoryFeature : PackageBase
         arguments.Arg3 = customOut;
         arguments.Arg4 = cancelDefault;
         var args = new MethodExecutionArgs(null, arguments);
-        AspectMethodSet05.ad.OnEntry(args);
+        AspectMethodSet05.OnBeforeExecuteAspect.OnEntry(args);
         try
         {
             this.LogActiveQuery();
@@ -466,7 +466,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.ad.OnException(args);
+            AspectMethodSet05.OnBeforeExecuteAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -481,7 +481,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.ad.OnExit(args);
+            AspectMethodSet05.OnBeforeExecuteAspect.OnExit(args);
         }
     }
 
@@ -495,7 +495,7 @@ public partial class SqlHistoryFeature : PackageBase
         UIConnectionGroupInfo connectionGroup = null;
         string connectionText = null;
         var args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectMethodSet05.af.OnEntry(args);
+        AspectMethodSet05.LogActiveQueryAspect.OnEntry(args);
         try
         {
             // Only windows of this one type are logged; any other active window leaves the method
@@ -623,7 +623,7 @@ public partial class SqlHistoryFeature : PackageBase
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectMethodSet05.af.OnException(args);
+            AspectMethodSet05.LogActiveQueryAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -638,7 +638,7 @@ public partial class SqlHistoryFeature : PackageBase
         }
         finally
         {
-            AspectMethodSet05.af.OnExit(args);
+            AspectMethodSet05.LogActiveQueryAspect.OnExit(args);
         }
     }
 }
