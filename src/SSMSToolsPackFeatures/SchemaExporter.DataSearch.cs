@@ -34,8 +34,8 @@ public partial class SchemaExporter
             Name = connection.ServerName,
             ServerName = connection.ServerName,
             ConnectionInfo = this.Owner.Hub.ConstantTable(nodes[0]),
-            c = connection.ConnectionString,
-            a = new SearchOptions { a = ServiceLocator.GetTextDocument(window).Selection.Text, b = "" }
+            ConnectionString = connection.ConnectionString,
+            Options = new SearchOptions { SearchText = ServiceLocator.GetTextDocument(window).Selection.Text, ReplaceText = "" }
         };
         string databaseName = urn.GetNameForType("Database");
         if (databaseName != null)
@@ -59,28 +59,28 @@ public partial class SchemaExporter
     /// views go unless everything is loaded; columns go unless their type code is among the
     /// searched ones, and an object goes when none of its columns is left.
     /// </summary>
-    private void f(ServerRegistrationNode node)
+    private void FilterByDataType(ServerRegistrationNode node)
     {
         DataTable parents = node.Data.Tables[StringTable.fh(14485)];
         DataTable children = node.Data.Tables[StringTable.fh(14494)];
-        SearchOptions options = node.Owner.a;
+        SearchOptions options = node.Owner.Options;
         for (int index = parents.Rows.Count - 1; index >= 0; index--)
         {
             DataRow parent = parents.Rows[index];
             DataRow[] childRows = parent.GetChildRows(StringTable.fh(14502));
-            if (parent[StringTable.fh(14558)].ToString() == StringTable.fh(14353) && !options.g)
+            if (parent[StringTable.fh(14558)].ToString() == StringTable.fh(14353) && !options.IncludeAll)
             {
                 foreach (DataRow child in childRows)
                     children.Rows.Remove(child);
                 parents.Rows.RemoveAt(index);
                 continue;
             }
-            if (options.e == (1 | 2 | 4 | 8 | IntConstants.fl(16) | IntConstants.fl(32)))
+            if (options.DataTypes == (1 | 2 | 4 | 8 | IntConstants.fl(16) | IntConstants.fl(32)))
                 continue;
             int removed = 0;
             foreach (DataRow child in childRows)
             {
-                if ((options.e & Convert.ToInt32(child[StringTable.fh(14833)])) == 0)
+                if ((options.DataTypes & Convert.ToInt32(child[StringTable.fh(14833)])) == 0)
                 {
                     children.Rows.Remove(child);
                     removed++;

@@ -26,7 +26,7 @@ public partial class SchemaExporter : PackageBase
         // the group for later runs.
         if (settings.Group.Children.Count == 0)
         {
-            foreach (string databaseName in GetDatabaseNames(settings.Group.c))
+            foreach (string databaseName in GetDatabaseNames(settings.Group.ConnectionString))
             {
                 settings.Group.Children.Add(new ServerRegistrationNode { Name = databaseName, Owner = settings.Group });
             }
@@ -168,18 +168,18 @@ public partial class SchemaExporter : PackageBase
         // querying again.
         if (node.Data == null)
         {
-            node.Data = LoadDataSet(node.Owner.c, node.Name, node.ServerName, node.Description, node.Owner.a.g);
+            node.Data = LoadDataSet(node.Owner.ConnectionString, node.Name, node.ServerName, node.Description, node.Owner.Options.IncludeAll);
         }
 
         // Without this flag every loaded row is exported.
-        if (!node.Owner.a.f)
+        if (!node.Owner.Options.UseFilters)
         {
             return;
         }
 
         if (node.Owner.Children.Count > 1)
         {
-            f(node);
+            FilterByDataType(node);
             return;
         }
 
@@ -254,11 +254,11 @@ public partial class SchemaExporter : PackageBase
 
         DataTable result = null;
 
-        using (SqlConnection connection = new SqlConnection(node.Owner.c))
+        using (SqlConnection connection = new SqlConnection(node.Owner.ConnectionString))
         {
             try
             {
-                string query = BuildQuery(node.Owner.a.a, node.Name, objectName, schemaName, objectType == StringTable.fh(14353), columnRows);
+                string query = BuildQuery(node.Owner.Options.SearchText, node.Name, objectName, schemaName, objectType == StringTable.fh(14353), columnRows);
                 using (SqlCommand command = new SqlCommand(query, connection))
                 {
                     command.CommandTimeout = IntConstants.fl(148);
@@ -277,7 +277,7 @@ public partial class SchemaExporter : PackageBase
             }
             catch (Exception ex)
             {
-                string serverName = node.Owner.a.a.Replace(StringTable.fh(14363), StringTable.fh(14361));
+                string serverName = node.Owner.Options.SearchText.Replace(StringTable.fh(14363), StringTable.fh(14361));
                 DataTable errors = CreateErrorTable();
                 errors.Rows.Add(serverName, objectName, schemaName, objectType,
                     string.Concat(StringTable.fh(14366), GetExceptionMessages(ex)), -1,
@@ -402,9 +402,9 @@ public partial class SchemaExporter : PackageBase
 
     private bool AppendScript(ServerRegistrationNode node, DataTable statistics, StringBuilder script)
     {
-        string serverName = node.Owner.a.a;
-        string prefix = node.Owner.a.b;
-        bool includeDetails = node.Owner.a.c;
+        string serverName = node.Owner.Options.SearchText;
+        string prefix = node.Owner.Options.ReplaceText;
+        bool includeDetails = node.Owner.Options.ScriptReplace;
 
         foreach (DataRow row in statistics.Rows)
         {

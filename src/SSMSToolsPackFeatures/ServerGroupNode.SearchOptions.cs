@@ -4,10 +4,10 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 internal sealed partial class ServerGroupNode
 {
     /// <summary>The search's options.</summary>
-    public SearchOptions a;
+    public SearchOptions Options;
 
     /// <summary>The server's connection string.</summary>
-    public string c;
+    public string ConnectionString;
 }
 
 /// <summary>
@@ -18,20 +18,20 @@ internal sealed partial class ServerGroupNode
 internal sealed class SearchOptions
 {
     /// <summary>The text searched for.</summary>
-    public string a;
+    public string SearchText;
 
     /// <summary>The text that the scripted replace statements put in its place.</summary>
-    public string b;
+    public string ReplaceText;
 
     /// <summary>Whether replace statements are scripted too.</summary>
-    public bool c;
+    public bool ScriptReplace;
 
     /// <summary>The column type codes searched (SchemaExporter.GetTypeCode), as flags.</summary>
-    public int e;
+    public int DataTypes;
 
     /// <summary>Whether the loaded objects and columns are filtered.</summary>
-    public bool f;
+    public bool UseFilters;
 
     /// <summary>Whether everything is loaded, views too.</summary>
-    public bool g;
+    public bool IncludeAll;
 }
