@@ -4,7 +4,7 @@ public partial class ExcelExportForm
 {
     /// <summary>
     /// The export lists the database's tables to pick from (tables mode), or takes the one table it
-    /// was opened on, with a SELECT of the user's own (<see cref="SettingsHolder.r"/> is set first).
+    /// was opened on, with a SELECT of the user's own (<see cref="SettingsHolder.Source"/> is set first).
     /// </summary>
     public ExcelExportForm(bool tablesMode)
     {
@@ -17,7 +17,7 @@ public partial class ExcelExportForm
 /// <summary>The Object Explorer's object that the table export is opened on.</summary>
 internal static class SettingsHolder
 {
-    internal static ExportSource r;
+    internal static ExportSource Source;
 }
 
 /// <summary>
@@ -37,17 +37,17 @@ internal sealed class ExportSource
         this.tableName = tableName;
     }
 
-    public string i()
+    public string GetSchemaName()
     {
         return this.schemaName;
     }
 
-    public string k()
+    public string GetTableName()
     {
         return this.tableName;
     }
 
-    public SqlConnection o()
+    public SqlConnection CreateConnection()
     {
         return new SqlConnection(this.connectionString);
     }

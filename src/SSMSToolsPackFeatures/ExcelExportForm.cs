@@ -23,8 +23,8 @@ public partial class ExcelExportForm : Form
 			}
 			else
 			{
-				string schemaName = SettingsHolder.r.i();
-				string tableName = SettingsHolder.r.k();
+				string schemaName = SettingsHolder.Source.GetSchemaName();
+				string tableName = SettingsHolder.Source.GetTableName();
 				this.selectedItems.Add(new PageCursor(0, schemaName, tableName));
 				this.UpdatePreview();
 			}
@@ -39,7 +39,7 @@ public partial class ExcelExportForm : Form
 	{
 		try
 		{
-			using (SqlConnection connection = SettingsHolder.r.o())
+			using (SqlConnection connection = SettingsHolder.Source.CreateConnection())
 			{
 				using (SqlCommand sqlCommand = new SqlCommand("\r\nSELECT\r\n  t.object_id,\r\n  s.name AS schema_name,\r\n  t.name AS table_name\r\nFROM\r\n  sys.tables AS t INNER JOIN\r\n  sys.schemas AS s ON t.schema_id = s.schema_id\r\nORDER BY\r\n  schema_name, table_name\r\n", connection))
 				{

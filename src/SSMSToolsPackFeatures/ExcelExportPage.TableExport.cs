@@ -30,7 +30,7 @@ public partial class ExcelExportPage
             builder.Password = connection.Password;
         }
         string tableName = urn.GetNameForType("Table");
-        SettingsHolder.r = new ExportSource(builder.ConnectionString, urn.GetAttribute("Schema", "Table"), tableName);
+        SettingsHolder.Source = new ExportSource(builder.ConnectionString, urn.GetAttribute("Schema", "Table"), tableName);
         ExportFileItem export;
         using (ExcelExportForm form = new ExcelExportForm(tableName == null))
         {
@@ -53,7 +53,7 @@ public partial class ExcelExportPage
         ExcelExporter exporter = new ExcelExporter(export.Caption, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile, worker);
         foreach (StatementInfo table in export.Items)
         {
-            using (SqlConnection connection = SettingsHolder.r.o())
+            using (SqlConnection connection = SettingsHolder.Source.CreateConnection())
             {
                 connection.Open();
                 SqlCommand command = new SqlCommand("SELECT TOP (@rows) * FROM [" + table.GetLeadingText().Replace("]", "]]") + "].[" + table.GetTrailingText().Replace("]", "]]") + "]", connection);
