@@ -11,10 +11,10 @@ using SSMSToolsPackFeatures.GridDataOperations;
 public interface IGridAdapter
 {
     /// <summary>The grid that got the focus, under the text, on the colour of its window.</summary>
-    void a(GridControl grid, string text, Color color);
+    void AddGrid(GridControl grid, string text, Color color);
 
     /// <summary>The grid went away.</summary>
-    void b(GridControl grid);
+    void RemoveGrid(GridControl grid);
 }
 
 /// <summary>The groups of the panel's colour filters, one a histogram series.</summary>
@@ -32,12 +32,12 @@ public sealed class HistogramSeries
 {
     public readonly FilterKind Kind;
 
-    public readonly int c;
+    public readonly int Color;
 
     public HistogramSeries(FilterKind kind, int color)
     {
         this.Kind = kind;
-        this.c = color;
+        this.Color = color;
     }
 }
 
@@ -120,11 +120,11 @@ public partial class ColumnFilterPanel : IGridAdapter
         List<string> cells = SelectedCells(gc, histogram.SelectedIndex);
         List<string> values = Values(cells);
         SpanDescriptor summary;
-        if (histogram.Series.c == IntConstants.fl(431))
+        if (histogram.Series.Color == IntConstants.fl(431))
         {
             summary = new NumericSummarizer().SummarizeDoubles(values.Select(value => double.Parse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture)).ToList(), cells.Count);
         }
-        else if (histogram.Series.c == IntConstants.fl(433))
+        else if (histogram.Series.Color == IntConstants.fl(433))
         {
             summary = new SummaryBuilder<DateTime>().Summarize(values.Select(value => DateTime.Parse(value, CultureInfo.InvariantCulture)).ToList(), cells.Count);
         }
@@ -167,14 +167,14 @@ public partial class ColumnFilterPanel : IGridAdapter
     }
 
     /// <summary>The operations window: the grid that got the focus, bound as the statistics window binds it.</summary>
-    void IGridAdapter.a(GridControl grid, string text, Color color)
+    void IGridAdapter.AddGrid(GridControl grid, string text, Color color)
     {
         ResetFilter();
         BindGrid(grid.Parent.Controls.OfType<GridControl>().ToList().IndexOf(grid) + 1, text, grid, color);
     }
 
     /// <summary>The bound grid went away: the panel lets it go.</summary>
-    void IGridAdapter.b(GridControl grid)
+    void IGridAdapter.RemoveGrid(GridControl grid)
     {
         if (m_gridWeakRef != null && m_gridWeakRef.Target == grid)
         {

@@ -32,7 +32,7 @@ public partial class FavoritesOptionsPage : PackageBase
 
     public void LoadSettings()
     {
-        (this.view as IFavoritesView).f();
+        (this.view as IFavoritesView).LoadConnections();
     }
 
     internal bool ShowToolWindow()
@@ -101,7 +101,7 @@ public partial class FavoritesOptionsPage : PackageBase
             {
                 connection.CustomColor = color;
             }
-            (this.view as IFavoritesView).b(connection);
+            (this.view as IFavoritesView).AddConnection(connection);
             result = true;
         }
 

@@ -10,14 +10,14 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SSMSToolsPackFeatures.FavoriteConnections;
 
 /// <summary>
-/// What the favourites feature asks of its tool window's view: b adds a connection, f (re)loads
+/// What the favourites feature asks of its tool window's view: AddConnection adds a connection, LoadConnections (re)loads
 /// the list from the settings.
 /// </summary>
 internal interface IFavoritesView
 {
-    void b(FavoriteConnection connection);
+    void AddConnection(FavoriteConnection connection);
 
-    void f();
+    void LoadConnections();
 }
 
 /// <summary>
@@ -37,7 +37,7 @@ public class FavoritesView : UserControl, IFavoritesView
         this.Controls.Add(this.cards);
     }
 
-    void IFavoritesView.b(FavoriteConnection connection)
+    void IFavoritesView.AddConnection(FavoriteConnection connection)
     {
         connection.Id = Guid.NewGuid();
         connection.CreatedOn = DateTime.Now;
@@ -53,7 +53,7 @@ public class FavoritesView : UserControl, IFavoritesView
     /// as the element's text. A blank setting is an empty list (Mono's settings file keeps the
     /// default list's XML text as blank).
     /// </summary>
-    void IFavoritesView.f()
+    void IFavoritesView.LoadConnections()
     {
         this.connections.Clear();
         string text = FavoriteConnectionsSettings.GetInstance().ConnList;

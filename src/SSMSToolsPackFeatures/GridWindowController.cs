@@ -125,7 +125,7 @@ public partial class GridWindowController : SettingsSerializer
                         Color foreColor = WindowColorResolver.GetControlColor(control);
                         string text = string.Format("Grid {0} on {1}", num, activeDocument.ActiveWindow.Caption);
                         this.gridDataOperationsWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid highlighted";
-                        ((IGridAdapter)this.gridAdapter).a(gridControl, text, foreColor);
+                        ((IGridAdapter)this.gridAdapter).AddGrid(gridControl, text, foreColor);
                         // The hash is recorded only after the adapter has accepted the grid.
                         this.registeredGridHashCodes.Add(hashCode);
                     }
@@ -142,8 +142,8 @@ public partial class GridWindowController : SettingsSerializer
     {
         try
         {
-            GridControl gridControl = sender as GridControl;
-            ((IGridAdapter)this.gridAdapter).b(gridControl);
+            GridControl gridControl = a as GridControl;
+            ((IGridAdapter)this.gridAdapter).RemoveGrid(gridControl);
             // Removing the hash keeps the set in step with live grids. A recycled hash code then
             // does not block a new grid.
             this.registeredGridHashCodes.Remove(gridControl.GetHashCode());

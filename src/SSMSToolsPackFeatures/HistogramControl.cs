@@ -89,7 +89,7 @@ public class HistogramControl : UserControl
         this.SelectedIndex = index;
         this.Series = series;
         this.headerCheckBox.Text = name + " " + value + " distribution";
-        this.colorPanel.BackColor = Color.FromArgb(series.c);
+        this.colorPanel.BackColor = Color.FromArgb(series.Color);
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public class HistogramControl : UserControl
         List<KeyValuePair<string, long>> source = null;
         this.IsExpanded = true;
         this.ShowSummary(summary);
-        if (this.Series.c == IntConstants.fl(431))
+        if (this.Series.Color == IntConstants.fl(431))
         {
             MeasurementRecord measurement = summary as MeasurementRecord;
             source = ((FrequencyTracker<double>)measurement).Counts
@@ -109,12 +109,12 @@ public class HistogramControl : UserControl
                 .OrderByDescending(m => m.Value).ToList();
             this.Setup(measurement);
         }
-        else if (this.Series.c == IntConstants.fl(432))
+        else if (this.Series.Color == IntConstants.fl(432))
         {
             source = (summary as LayoutSettings).Counts.OrderByDescending(m => m.Value).ToList();
             this.Setup(summary as LayoutSettings);
         }
-        else if (this.Series.c == IntConstants.fl(433))
+        else if (this.Series.Color == IntConstants.fl(433))
         {
             if (summary is TemporalFormatter<DateTime>)
             {
@@ -131,14 +131,14 @@ public class HistogramControl : UserControl
                 this.Setup(summary as TemporalFormatter<TimeSpan>);
             }
         }
-        else if (this.Series.c == IntConstants.fl(434))
+        else if (this.Series.Color == IntConstants.fl(434))
         {
             source = (summary as LayoutSettings).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key, m.Value))
                 .OrderByDescending(m => m.Value).ToList();
             this.Setup(summary as LayoutSettings);
         }
-        else if (this.Series.c == IntConstants.fl(435))
+        else if (this.Series.Color == IntConstants.fl(435))
         {
             source = (summary as TextSummary).Counts
                 .Select(m => new KeyValuePair<string, long>(m.Key.ToString(), m.Value))
