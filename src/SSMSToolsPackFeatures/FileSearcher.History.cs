@@ -55,11 +55,11 @@ internal sealed class Pair2<T1, T2> : ValuePair<T1, T2>
 
     public T1 First()
     {
-        return this.a();
+        return this.GetFirst();
     }
 
     public T2 Second()
     {
-        return this.b();
+        return this.GetSecond();
     }
 }

@@ -647,7 +647,7 @@ public class HistogramControl : UserControl
         this.colorPanel.Name = "im";
         this.colorPanel.Size = new Size(4, 0x2e);
         this.colorPanel.TabIndex = 0x67;
-        this.copyButton.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.h();
+        this.copyButton.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetCopyImage();
         this.copyButton.FlatAppearance.BorderSize = 0;
         this.copyButton.FlatStyle = FlatStyle.Flat;
         this.copyButton.Location = new Point(0x9b, 4);

@@ -27,7 +27,7 @@ internal sealed partial class ImageSlider : UserControl
 	internal ImageSlider()
 	{
 		this.InitializeComponent();
-		this.h();
+		this.LoadPresets();
 		this.isDragging = false;
 		this.markerPosition = Convert.ToInt32(this.imagePanel.Width * this.Value);
 		this.Mode = 1;
@@ -44,7 +44,7 @@ internal sealed partial class ImageSlider : UserControl
 		this.markerPosition = Convert.ToInt32(this.Value * this.imagePanel.Width);
 		if (this.Mode == 2)
 		{
-			this.imagePanel.BackgroundImage = ValueFormatter.e(this.Value);
+			this.imagePanel.BackgroundImage = ValueFormatter.GetPresetImage(this.Value);
 		}
 		this.Refresh();
 	}
@@ -55,7 +55,7 @@ internal sealed partial class ImageSlider : UserControl
 		{
 			// Mode 2 shows one of the preset values, so the tooltip text comes from the preset
 			// formatter rather than a scaled number.
-			this.toolTip.SetToolTip(this.imagePanel, ValueFormatter.a(this.Value));
+			this.toolTip.SetToolTip(this.imagePanel, ValueFormatter.FormatPreset(this.Value));
 		}
 		else if (this.Mode == 1)
 		{
@@ -103,7 +103,7 @@ internal sealed partial class ImageSlider : UserControl
 				}
 			}
 			this.Value = this.values[this.valueIndex];
-			this.imagePanel.BackgroundImage = ValueFormatter.e(this.Value);
+			this.imagePanel.BackgroundImage = ValueFormatter.GetPresetImage(this.Value);
 			this.OnValueChanged();
 		}
 		else

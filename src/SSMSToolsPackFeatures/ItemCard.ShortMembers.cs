@@ -8,7 +8,7 @@ internal sealed partial class ItemCard
     }
 
     /// <summary>Colours the strip by the index just stored; what the level selects besides is not in the first commit.</summary>
-    private void q(int level)
+    private void UpdateStripColor(int level)
     {
         this.DisplayIdleStageCheckReapplyKey();
     }

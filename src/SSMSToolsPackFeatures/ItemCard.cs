@@ -145,8 +145,8 @@ internal sealed partial class ItemCard : UserControl
     internal void SetConsumption(double consumptionIndex, int level)
     {
         this.SetConsumptionIndex(consumptionIndex);
-        // The level is handed to q; only the index stored before it feeds the strip colour.
-        this.q(level);
+        // The level is handed to UpdateStripColor; only the index stored before it feeds the strip colour.
+        this.UpdateStripColor(level);
     }
 
     internal void DisplayConsumptionLevelStage()

@@ -7,11 +7,11 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed partial class PlanDiagramControl
 {
-    private readonly List<Profile> ads = new List<Profile>();
-    private readonly List<Profile> adt = new List<Profile>();
+    private readonly List<Profile> firstViewProfiles = new List<Profile>();
+    private readonly List<Profile> secondViewProfiles = new List<Profile>();
 
     /// <summary>Shows each profile's card whose ratio is at or above the percentage, its label as the tip.</summary>
-    private void i(double percentage, IList<Profile> profiles)
+    private void ShowProfiles(double percentage, IList<Profile> profiles)
     {
         foreach (var profile in profiles)
         {
@@ -20,8 +20,8 @@ internal sealed partial class PlanDiagramControl
         }
     }
 
-    private void k(double percentage, IList<Profile> profiles)
+    private void ShowFirstViewProfiles(double percentage, IList<Profile> profiles)
     {
-        this.i(percentage, profiles);
+        this.ShowProfiles(percentage, profiles);
     }
 }

@@ -31,7 +31,7 @@ internal sealed partial class PlanDiagramControl : UserControl
 
         this.Dock = DockStyle.Left;
 
-        this.percentageSlider.a(new EventHandler<SampleArgs>(this.OnSearchPercentageChanged));
+        this.percentageSlider.AddValueChanged(new EventHandler<SampleArgs>(this.OnSearchPercentageChanged));
     }
 
     private void PlanDiagramControl_SizeChanged(object sender, System.EventArgs e)
@@ -97,12 +97,12 @@ internal sealed partial class PlanDiagramControl : UserControl
     {
         // Only this path stores the percentage; the other two views leave _percentage unchanged.
         this._percentage = percentage;
-        this.i(percentage, this.adt);
+        this.ShowProfiles(percentage, this.secondViewProfiles);
     }
 
     private void UpdateFirstView(double percentage)
     {
-        this.k(percentage, this.ads);
+        this.ShowFirstViewProfiles(percentage, this.firstViewProfiles);
     }
 
     private string TruncateText(string text)
@@ -135,7 +135,7 @@ internal sealed partial class PlanDiagramControl : UserControl
         var dependenciesWithTotals = this._items
             .Where(i => dependencies.ContainsKey(i.e()))
             .Select(i => new ValuePair<ItemCard, IList<ProductItem>>(i, dependencies[i.e()]))
-            .OrderByDescending(o => o.b().Max(d => d.GetPrice()));
+            .OrderByDescending(o => o.GetSecond().Max(d => d.GetPrice()));
         var count = dependenciesWithTotals.Count();
         this._items.ForEach(i => i.Visible = false);
 
@@ -144,7 +144,7 @@ internal sealed partial class PlanDiagramControl : UserControl
         // Clearing panel1 detaches the previous cards; they stay in _items and are re-added when
         // they pass the threshold.
         this.panel1.Controls.Clear();
-        this.percentageSlider.f(3);
+        this.percentageSlider.SetMode(3);
         this.percentageSlider.SetValue(percentage);
 
         // With nothing to show, the indicator is placed alone, inactive, with "No results", and
@@ -178,8 +178,8 @@ internal sealed partial class PlanDiagramControl : UserControl
 
         foreach (var itemWithTotal in dependenciesWithTotals)
         {
-            var item = itemWithTotal.a();
-            var deps = itemWithTotal.b();
+            var item = itemWithTotal.GetFirst();
+            var deps = itemWithTotal.GetSecond();
 
             item.SetConsumption(deps.Max(d => d.GetPrice()), 3);
 

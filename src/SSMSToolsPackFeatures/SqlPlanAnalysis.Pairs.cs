@@ -14,12 +14,12 @@ internal class ValuePair<TFirst, TSecond>
         this.second = second;
     }
 
-    public TFirst a()
+    public TFirst GetFirst()
     {
         return first;
     }
 
-    public TSecond b()
+    public TSecond GetSecond()
     {
         return second;
     }
@@ -35,9 +35,9 @@ internal sealed partial class SequenceGapRule
         /// other copies of this rule (015 SkewedRowRule) title their finding "Bookmarked are Composite
         /// Operator problems", the operators between bookmark lookups.
         /// </summary>
-        internal bool a(ValuePair<RecordState, KeyValuePair<string, string>> item)
+        internal bool IsCandidate(ValuePair<RecordState, KeyValuePair<string, string>> item)
         {
-            return item.b().Key == "PhysicalOp" && item.b().Value.EndsWith("Lookup");
+            return item.GetSecond().Key == "PhysicalOp" && item.GetSecond().Value.EndsWith("Lookup");
         }
     }
 }

@@ -76,24 +76,24 @@ internal sealed partial class SequenceGapRule : Filter
 
     public IList<ProductItem> Apply(IList<RecordState> records)
     {
-        RecordSpanState ss = new RecordSpanState();
+        RecordSpanState state = new RecordSpanState();
         List<ProductItem> retWarnings = new List<ProductItem>();
 
-        ss.IsActive = false;
-        ss.Candidates = records
+        state.IsActive = false;
+        state.Candidates = records
             .SelectMany(record => record.GetMetadata(), (record, valuePair) => new ValuePair<RecordState, KeyValuePair<string, string>>(record, valuePair))
-            .Where(ss.a)
-            .Select(item => item.a());
+            .Where(state.IsCandidate)
+            .Select(item => item.GetFirst());
 
         // Min and Max throw on an empty sequence, so this return must stay ahead of any
         // IsWithinRange call.
-        if (ss.Candidates.Count() == 0)
+        if (state.Candidates.Count() == 0)
             return retWarnings;
 
         // Only records whose timestamp lies strictly between the smallest and largest candidate
         // timestamps qualify; the candidates themselves are then removed. With candidates at 3 and
         // 7, records at 4 to 6 are reported.
-        IEnumerable<RecordState> problemOps = records.Where(ss.IsWithinRange).Except(ss.Candidates);
+        IEnumerable<RecordState> problemOps = records.Where(state.IsWithinRange).Except(state.Candidates);
 
         if (problemOps.Count() == 0)
             return retWarnings;

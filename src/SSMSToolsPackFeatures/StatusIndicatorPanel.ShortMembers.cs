@@ -4,7 +4,7 @@ using System.Drawing;
 internal sealed partial class StatusIndicatorPanel
 {
     /// <summary>Colours the indicator by the level in the bands of ItemCard's strip: up to 4 green, up to 5 orange, above red.</summary>
-    private void f()
+    private void UpdateColor()
     {
         this.panel.BackColor = this.level <= 4 ? Color.DarkGreen : this.level <= 5 ? Color.DarkOrange : Color.DarkRed;
     }

@@ -34,9 +34,9 @@ internal sealed partial class StatusIndicatorPanel : UserControl
     internal void ApplyLevel(double a)
     {
         this.SetLevel(a);
-        // The stored level is set before f runs, so f sees the new value through GetLevel or the
+        // The stored level is set before UpdateColor runs, so UpdateColor sees the new value through GetLevel or the
         // field.
-        this.f();
+        this.UpdateColor();
     }
 
     internal string GetTipText()
@@ -57,9 +57,9 @@ internal sealed partial class StatusIndicatorPanel : UserControl
     internal void SetActive(bool a)
     {
         if (a)
-            this.pictureBox.Image = Resources.p();
+            this.pictureBox.Image = Resources.GetActiveImage();
         else
-            this.pictureBox.Image = Resources.q();
+            this.pictureBox.Image = Resources.GetInactiveImage();
     }
 
     protected override void Dispose(bool a)
