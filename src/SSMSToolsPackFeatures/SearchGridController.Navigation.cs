@@ -14,7 +14,7 @@ public partial class SearchGridController
     /// <summary>
     /// The search form's previous button: selects the match before the current one.
     /// </summary>
-    private void c(object sender, EventArgs e)
+    private void ShowPreviousResult(object sender, EventArgs e)
     {
         this.ShowResult(sender as SearchForm, this.currentResultIndex - 1);
     }
@@ -22,7 +22,7 @@ public partial class SearchGridController
     /// <summary>
     /// The search form's next button: selects the match after the current one.
     /// </summary>
-    private void d(object sender, EventArgs e)
+    private void ShowNextResult(object sender, EventArgs e)
     {
         this.ShowResult(sender as SearchForm, this.currentResultIndex + 1);
     }

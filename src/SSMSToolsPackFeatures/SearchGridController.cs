@@ -45,8 +45,8 @@ public partial class SearchGridController : PackageBase
 		{
 			SearchForm searchForm = new SearchForm();
 			searchForm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
-			searchForm.AddCloseRequested(new EventHandler(this.c));
-			searchForm.AddCancelRequested(new EventHandler(this.d));
+			searchForm.AddCloseRequested(new EventHandler(this.ShowPreviousResult));
+			searchForm.AddCancelRequested(new EventHandler(this.ShowNextResult));
 			searchForm.Show(ServiceLocator.MainShellWindow);
 			flag = true;
 		}
@@ -88,7 +88,7 @@ public partial class SearchGridController : PackageBase
 		// start until this one finishes.
 		searchForm.SetConfirmEnabled(false);
 		searchForm.FormClosed += new FormClosedEventHandler(this.OnSearchFormClosed);
-		this.searchResults = base.Owner.Watcher.SelectedTab.GridTabHost.FindMatchingCells(searchForm.GetSearchText(), searchForm.h(), searchForm.i(), searchForm.IsOptionChecked());
+		this.searchResults = base.Owner.Watcher.SelectedTab.GridTabHost.FindMatchingCells(searchForm.GetSearchText(), searchForm.GetMatchMode(), searchForm.GetSearchScope(), searchForm.IsOptionChecked());
 		searchForm.SetTotalPages(this.searchResults.Count);
 		// With matches, the form shows position 1 of Count; with none, it shows 0 of 0.
 		if (this.searchResults.Count != 0)

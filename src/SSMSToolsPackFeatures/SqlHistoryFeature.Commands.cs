@@ -19,7 +19,7 @@ public partial class SqlHistoryFeature
     }
 
     /// <summary>The background work of OnBackgroundWork; its body is in no part, and nothing starts that work.</summary>
-    private void c()
+    private void DoBackgroundWork()
     {
     }
 }
@@ -39,25 +39,25 @@ internal sealed class SessionManager
     }
 
     /// <summary>Opens the chosen text in a new query window on the active window's connection.</summary>
-    public void j(string text)
+    public void LoadResults(string text)
     {
         this.connector.Mapper.OpenScriptWindow(text, this.connector.Mapper.CurrentConnectionInfo);
     }
 
     /// <summary>The toolbar's command: it reports that it ran nothing.</summary>
-    public bool i()
+    public bool ShowLastExecutions()
     {
         return false;
     }
 
     /// <summary>The session command: true would show its message; nothing is cleared.</summary>
-    public bool e()
+    public bool ClearSavedResults()
     {
         return false;
     }
 
     /// <summary>At shutdown.</summary>
-    public void k()
+    public void SaveAtShutdown()
     {
     }
 }

@@ -82,7 +82,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             logWriter.Stop();
             sqlLogger.Stop();
-            sessionManager.k();
+            sessionManager.SaveAtShutdown();
             historyPane.SaveStartUpVisibility();
             ActionLoggerSettings.GetDefault().Save();
         }
@@ -117,7 +117,7 @@ public partial class SqlHistoryFeature : PackageBase
         AspectMethodSet05.OnBackgroundWorkAspect.OnEntry(args);
         try
         {
-            this.c();
+            this.DoBackgroundWork();
         }
         catch (Exception ex)
         {
@@ -208,7 +208,7 @@ public partial class SqlHistoryFeature : PackageBase
             // The toolbar command clicks straight through to the session manager rather than to a
             // handler on this class.
             CommandControl command = base.Owner.Controller.Builder.CreateCommandWithStyle((vsCommandControlType)IntConstants.fl(4), StringTable.fh(29878), StringTable.fh(29892), StringTable.fh(29919), IntConstants.fl(201), "", (vsCommandStyle)IntConstants.fl(18));
-            command.SetClickHandler(new CommandControl.ClickHandler(sessionManager.i));
+            command.SetClickHandler(new CommandControl.ClickHandler(sessionManager.ShowLastExecutions));
             command.AddButtonAt(base.Owner.Controller.ToolBar, IntConstants.fl(1), IntConstants.fl(1) != 0);
         }
         catch (Exception ex)
@@ -313,7 +313,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // The browser gets the session manager callback so it can send chosen text back; it is
             // shown modeless over the owner window.
-            HistoryBrowserForm browser = new HistoryBrowserForm(base.Owner, new Action<string>(sessionManager.j));
+            HistoryBrowserForm browser = new HistoryBrowserForm(base.Owner, new Action<string>(sessionManager.LoadResults));
             browser.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
@@ -347,7 +347,7 @@ public partial class SqlHistoryFeature : PackageBase
         AspectMethodSet05.OpenTabSessionsAspect.OnEntry(args);
         try
         {
-            MainForm form = new MainForm(base.Owner, new Action<string>(sessionManager.j));
+            MainForm form = new MainForm(base.Owner, new Action<string>(sessionManager.LoadResults));
             form.Show(ServiceLocator.MainShellWindow);
             result = IntConstants.fl(1) != 0;
         }
@@ -416,7 +416,7 @@ public partial class SqlHistoryFeature : PackageBase
         {
             // The message box is shown only when the session manager reports true; the command
             // result is true either way.
-            if (sessionManager.e())
+            if (sessionManager.ClearSavedResults())
             {
                 MessageBox.Show(StringTable.fh(29946), StringTable.fh(29712), (MessageBoxButtons)IntConstants.fl(0), (MessageBoxIcon)IntConstants.fl(35));
             }
