@@ -146,7 +146,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
     /// </summary>
     private void LoadSettings()
     {
-        base.LocalSettings = CRUDGeneratorSettings.a();
+        base.LocalSettings = CRUDGeneratorSettings.GetDefault();
         this.LoadGeneralSettings();
         this.LoadSelectSettings();
         this.LoadInsertSettings();
@@ -159,11 +159,11 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
 
     private void LoadGeneralSettings()
     {
-        this.enabledCheckBox.Checked = CRUDGeneratorSettings.a().Enabled;
-        this.closePleaseWaitCheckBox.Checked = CRUDGeneratorSettings.a().ClosePleaseWait;
-        this.generalPrefixTextBox.Text = CRUDGeneratorSettings.a().GeneralPrefix;
-        this.timeoutTextBox.Text = CRUDGeneratorSettings.a().GeneralCommandTimeout.ToString();
-        this.columnSortOrdinalRadioButton.Checked = CRUDGeneratorSettings.a().ColumnSortOrdinal;
+        this.enabledCheckBox.Checked = CRUDGeneratorSettings.GetDefault().Enabled;
+        this.closePleaseWaitCheckBox.Checked = CRUDGeneratorSettings.GetDefault().ClosePleaseWait;
+        this.generalPrefixTextBox.Text = CRUDGeneratorSettings.GetDefault().GeneralPrefix;
+        this.timeoutTextBox.Text = CRUDGeneratorSettings.GetDefault().GeneralCommandTimeout.ToString();
+        this.columnSortOrdinalRadioButton.Checked = CRUDGeneratorSettings.GetDefault().ColumnSortOrdinal;
         // Keeps the two radio buttons opposite, so exactly one sort mode is selected after
         // loading.
         this.defaultSortRadioButton.Checked = this.columnSortOrdinalRadioButton.Checked == false;
@@ -201,7 +201,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
     {
         // Throws if the stored CrudTemplates text is not well-formed XML, and the dialog then
         // fails to open.
-        System.Xml.Linq.XDocument templatesDocument = System.Xml.Linq.XDocument.Parse(CRUDGeneratorSettings.a().CrudTemplates);
+        System.Xml.Linq.XDocument templatesDocument = System.Xml.Linq.XDocument.Parse(CRUDGeneratorSettings.GetDefault().CrudTemplates);
         this.templateStore.LoadItems(templatesDocument);
         // Turned off so the grid shows only the three columns defined here. Each DataPropertyName
         // must match a Template property name, or the column stays blank.
@@ -261,37 +261,37 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
 
     private void LoadSelectSettings()
     {
-        this.selectPrefixTextBox.Text = CRUDGeneratorSettings.a().SelectPrefix;
-        this.selectAllIfNullCheckBox.Checked = CRUDGeneratorSettings.a().SelectAllDataIfNullInput;
-        this.selectTemplateTextBox.Text = CRUDGeneratorSettings.a().SelectTemplate;
-        this.createSelectCheckBox.Checked = CRUDGeneratorSettings.a().CreateSprocSelect;
-        this.selectSuffixTextBox.Text = CRUDGeneratorSettings.a().SelectSuffix;
+        this.selectPrefixTextBox.Text = CRUDGeneratorSettings.GetDefault().SelectPrefix;
+        this.selectAllIfNullCheckBox.Checked = CRUDGeneratorSettings.GetDefault().SelectAllDataIfNullInput;
+        this.selectTemplateTextBox.Text = CRUDGeneratorSettings.GetDefault().SelectTemplate;
+        this.createSelectCheckBox.Checked = CRUDGeneratorSettings.GetDefault().CreateSprocSelect;
+        this.selectSuffixTextBox.Text = CRUDGeneratorSettings.GetDefault().SelectSuffix;
     }
 
     private void LoadInsertSettings()
     {
-        this.insertPrefixTextBox.Text = CRUDGeneratorSettings.a().InsertPrefix;
-        this.insertTemplateTextBox.Text = CRUDGeneratorSettings.a().InsertTemplate;
-        this.createInsertCheckBox.Checked = CRUDGeneratorSettings.a().CreateSprocInsert;
-        this.insertReturnRowCheckBox.Checked = CRUDGeneratorSettings.a().InsertReturnRow;
-        this.insertSuffixTextBox.Text = CRUDGeneratorSettings.a().InsertSuffix;
+        this.insertPrefixTextBox.Text = CRUDGeneratorSettings.GetDefault().InsertPrefix;
+        this.insertTemplateTextBox.Text = CRUDGeneratorSettings.GetDefault().InsertTemplate;
+        this.createInsertCheckBox.Checked = CRUDGeneratorSettings.GetDefault().CreateSprocInsert;
+        this.insertReturnRowCheckBox.Checked = CRUDGeneratorSettings.GetDefault().InsertReturnRow;
+        this.insertSuffixTextBox.Text = CRUDGeneratorSettings.GetDefault().InsertSuffix;
     }
 
     private void LoadUpdateSettings()
     {
-        this.updatePrefixTextBox.Text = CRUDGeneratorSettings.a().UpdatePrefix;
-        this.updateSuffixTextBox.Text = CRUDGeneratorSettings.a().UpdateSuffix;
-        this.updateReturnRowCheckBox.Checked = CRUDGeneratorSettings.a().UpdateReturnRow;
-        this.updateTemplateTextBox.Text = CRUDGeneratorSettings.a().UpdateTemplate;
-        this.createUpdateCheckBox.Checked = CRUDGeneratorSettings.a().CreateSprocUpdate;
+        this.updatePrefixTextBox.Text = CRUDGeneratorSettings.GetDefault().UpdatePrefix;
+        this.updateSuffixTextBox.Text = CRUDGeneratorSettings.GetDefault().UpdateSuffix;
+        this.updateReturnRowCheckBox.Checked = CRUDGeneratorSettings.GetDefault().UpdateReturnRow;
+        this.updateTemplateTextBox.Text = CRUDGeneratorSettings.GetDefault().UpdateTemplate;
+        this.createUpdateCheckBox.Checked = CRUDGeneratorSettings.GetDefault().CreateSprocUpdate;
     }
 
     private void LoadDeleteSettings()
     {
-        this.deletePrefixTextBox.Text = CRUDGeneratorSettings.a().DeletePrefix;
-        this.deleteSuffixTextBox.Text = CRUDGeneratorSettings.a().DeleteSuffix;
-        this.deleteTemplateTextBox.Text = CRUDGeneratorSettings.a().DeleteTemplate;
-        this.createDeleteCheckBox.Checked = CRUDGeneratorSettings.a().CreateSprocDelete;
+        this.deletePrefixTextBox.Text = CRUDGeneratorSettings.GetDefault().DeletePrefix;
+        this.deleteSuffixTextBox.Text = CRUDGeneratorSettings.GetDefault().DeleteSuffix;
+        this.deleteTemplateTextBox.Text = CRUDGeneratorSettings.GetDefault().DeleteTemplate;
+        this.createDeleteCheckBox.Checked = CRUDGeneratorSettings.GetDefault().CreateSprocDelete;
     }
 
     /// <summary>
@@ -311,46 +311,46 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
 
     private void SaveGeneralSettings()
     {
-        CRUDGeneratorSettings.a().Enabled = this.enabledCheckBox.Checked;
-        CRUDGeneratorSettings.a().ClosePleaseWait = this.closePleaseWaitCheckBox.Checked;
-        CRUDGeneratorSettings.a().GeneralPrefix = this.generalPrefixTextBox.Text;
-        CRUDGeneratorSettings.a().GeneralCommandTimeout = int.Parse(this.timeoutTextBox.Text);
-        CRUDGeneratorSettings.a().ColumnSortOrdinal = this.columnSortOrdinalRadioButton.Checked;
+        CRUDGeneratorSettings.GetDefault().Enabled = this.enabledCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().ClosePleaseWait = this.closePleaseWaitCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().GeneralPrefix = this.generalPrefixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().GeneralCommandTimeout = int.Parse(this.timeoutTextBox.Text);
+        CRUDGeneratorSettings.GetDefault().ColumnSortOrdinal = this.columnSortOrdinalRadioButton.Checked;
     }
 
     private void SaveSelectSettings()
     {
-        CRUDGeneratorSettings.a().SelectPrefix = this.selectPrefixTextBox.Text;
-        CRUDGeneratorSettings.a().SelectSuffix = this.selectSuffixTextBox.Text;
-        CRUDGeneratorSettings.a().SelectAllDataIfNullInput = this.selectAllIfNullCheckBox.Checked;
-        CRUDGeneratorSettings.a().SelectTemplate = this.selectTemplateTextBox.Text;
-        CRUDGeneratorSettings.a().CreateSprocSelect = this.createSelectCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().SelectPrefix = this.selectPrefixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().SelectSuffix = this.selectSuffixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().SelectAllDataIfNullInput = this.selectAllIfNullCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().SelectTemplate = this.selectTemplateTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().CreateSprocSelect = this.createSelectCheckBox.Checked;
     }
 
     private void SaveInsertSettings()
     {
-        CRUDGeneratorSettings.a().InsertPrefix = this.insertPrefixTextBox.Text;
-        CRUDGeneratorSettings.a().InsertSuffix = this.insertSuffixTextBox.Text;
-        CRUDGeneratorSettings.a().InsertTemplate = this.insertTemplateTextBox.Text;
-        CRUDGeneratorSettings.a().InsertReturnRow = this.insertReturnRowCheckBox.Checked;
-        CRUDGeneratorSettings.a().CreateSprocInsert = this.createInsertCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().InsertPrefix = this.insertPrefixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().InsertSuffix = this.insertSuffixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().InsertTemplate = this.insertTemplateTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().InsertReturnRow = this.insertReturnRowCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().CreateSprocInsert = this.createInsertCheckBox.Checked;
     }
 
     private void SaveUpdateSettings()
     {
-        CRUDGeneratorSettings.a().UpdatePrefix = this.updatePrefixTextBox.Text;
-        CRUDGeneratorSettings.a().UpdateSuffix = this.updateSuffixTextBox.Text;
-        CRUDGeneratorSettings.a().UpdateTemplate = this.updateTemplateTextBox.Text;
-        CRUDGeneratorSettings.a().UpdateReturnRow = this.updateReturnRowCheckBox.Checked;
-        CRUDGeneratorSettings.a().CreateSprocUpdate = this.createUpdateCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().UpdatePrefix = this.updatePrefixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().UpdateSuffix = this.updateSuffixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().UpdateTemplate = this.updateTemplateTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().UpdateReturnRow = this.updateReturnRowCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().CreateSprocUpdate = this.createUpdateCheckBox.Checked;
     }
 
     private void SaveDeleteSettings()
     {
-        CRUDGeneratorSettings.a().DeletePrefix = this.deletePrefixTextBox.Text;
-        CRUDGeneratorSettings.a().DeleteSuffix = this.deleteSuffixTextBox.Text;
-        CRUDGeneratorSettings.a().DeleteTemplate = this.deleteTemplateTextBox.Text;
-        CRUDGeneratorSettings.a().CreateSprocDelete = this.createDeleteCheckBox.Checked;
+        CRUDGeneratorSettings.GetDefault().DeletePrefix = this.deletePrefixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().DeleteSuffix = this.deleteSuffixTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().DeleteTemplate = this.deleteTemplateTextBox.Text;
+        CRUDGeneratorSettings.GetDefault().CreateSprocDelete = this.createDeleteCheckBox.Checked;
     }
 
     private void SaveTemplates()
@@ -358,7 +358,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
         System.Xml.Linq.XDocument templatesDocument = this.templateStore.ToXml();
         // ToString writes indented XML. InitializeTemplateGrid parses that same text on the next
         // load.
-        CRUDGeneratorSettings.a().CrudTemplates = templatesDocument.ToString();
+        CRUDGeneratorSettings.GetDefault().CrudTemplates = templatesDocument.ToString();
     }
 
     /// <summary>
@@ -401,7 +401,7 @@ internal sealed class CrudSettingsForm : SettingsDialogBase
 
         if (int.TryParse(timeoutBox.Text, out timeout) == false)
         {
-            timeout = CRUDGeneratorSettings.a().GeneralCommandTimeout;
+            timeout = CRUDGeneratorSettings.GetDefault().GeneralCommandTimeout;
             timeoutBox.Text = timeout.ToString();
         }
     }

@@ -26,15 +26,15 @@ internal sealed partial class SearchForm : Form
     {
         InitializeComponent();
         searchHistory = new AutoCompleteStringCollection();
-        foreach (var text in SearchTabPageSettings.a().SearchItems)
+        foreach (var text in SearchTabPageSettings.GetInstance().SearchItems)
         {
             searchHistory.Add(text);
         }
         searchTextBox.AutoCompleteCustomSource = searchHistory;
         // A blank stored shortcut leaves the link showing its designer text, "none".
-        if (SearchTabPageSettings.a().RunSearchShortCut.Trim() != "")
+        if (SearchTabPageSettings.GetInstance().RunSearchShortCut.Trim() != "")
         {
-            shortcutLinkLabel.Text = SearchTabPageSettings.a().RunSearchShortCut;
+            shortcutLinkLabel.Text = SearchTabPageSettings.GetInstance().RunSearchShortCut;
         }
     }
 
@@ -166,7 +166,7 @@ internal sealed partial class SearchForm : Form
         }
         // DialogResult is set before the handlers run, so it is OK even when no one subscribed.
         DialogResult = DialogResult.OK;
-        SearchTabPageSettings.a().LastSearchTypeIndex = scopeComboBox.SelectedIndex;
+        SearchTabPageSettings.GetInstance().LastSearchTypeIndex = scopeComboBox.SelectedIndex;
         // The view switches to navigation only when a handler exists. With none, the options panel
         // stays visible.
         if (searchRequested != null)
@@ -185,7 +185,7 @@ internal sealed partial class SearchForm : Form
         searchModeComboBox.SelectedIndex = 0;
         // The stored index must lie within the five scope items (0 to 4), or the assignment
         // throws.
-        scopeComboBox.SelectedIndex = SearchTabPageSettings.a().LastSearchTypeIndex;
+        scopeComboBox.SelectedIndex = SearchTabPageSettings.GetInstance().LastSearchTypeIndex;
     }
 
     private void searchButton_Click(object sender, EventArgs e)
@@ -228,7 +228,7 @@ internal sealed partial class SearchForm : Form
     {
         // History is written back whole, so entries removed with Delete also disappear from the
         // saved settings.
-        SearchTabPageSettings.a().SearchItems.Clear();
+        SearchTabPageSettings.GetInstance().SearchItems.Clear();
         using (var enumerator = searchHistory.GetEnumerator() as IDisposable)
         {
         }
@@ -236,12 +236,12 @@ internal sealed partial class SearchForm : Form
         while (items.MoveNext())
         {
             var current = items.Current;
-            SearchTabPageSettings.a().SearchItems.Add(current.ToString());
+            SearchTabPageSettings.GetInstance().SearchItems.Add(current.ToString());
         }
 
         // Every close path reaches this point, including Escape and the shortcut link, so history
         // is always persisted.
-        SearchTabPageSettings.a().Save();
+        SearchTabPageSettings.GetInstance().Save();
     }
 
     private void previousButton_Click(object sender, EventArgs e)
@@ -310,8 +310,8 @@ internal sealed partial class SearchForm : Form
     {
         // Clicking the link makes text search the default run action, binds the current mouse
         // shortcut, and closes the dialog. FormClosing then saves these values.
-        SearchTabPageSettings.a().RunSearchIsDefault = true;
-        SearchTabPageSettings.a().RunSearchShortCut = SearchToolsSettings.a().MouseShortCut;
+        SearchTabPageSettings.GetInstance().RunSearchIsDefault = true;
+        SearchTabPageSettings.GetInstance().RunSearchShortCut = SearchToolsSettings.GetDefault().MouseShortCut;
         Close();
     }
 

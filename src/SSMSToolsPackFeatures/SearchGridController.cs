@@ -21,7 +21,7 @@ public partial class SearchGridController : PackageBase
 	{
 		get
 		{
-			return SearchTabPageSettings.a();
+			return SearchTabPageSettings.GetInstance();
 		}
 	}
 	private void RegisterCommand()
@@ -29,7 +29,7 @@ public partial class SearchGridController : PackageBase
 		CommandControl searchCommand = base.Owner.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
-			string.Concat(base.Owner.Broker.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().RunSearchShortCut),
+			string.Concat(base.Owner.Broker.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
 		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.Owner.Controller.k.g);

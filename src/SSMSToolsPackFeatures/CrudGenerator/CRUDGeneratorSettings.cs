@@ -15,7 +15,7 @@ namespace SSMSToolsPackFeatures.CrudGenerator
             return defaultInstance;
         }
 
-        public static CRUDGeneratorSettings a()
+        public static CRUDGeneratorSettings GetDefault()
         {
             return defaultInstance;
         }

@@ -10,7 +10,7 @@ namespace SSMSToolsPackFeatures.Search {
         
         private static SearchTabPageSettings defaultInstance = ((SearchTabPageSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SearchTabPageSettings())));
         
-        public static SearchTabPageSettings a() {
+        public static SearchTabPageSettings GetInstance() {
             return defaultInstance;
         }
         
@@ -94,7 +94,7 @@ namespace SSMSToolsPackFeatures.Search {
         
         private static SearchToolsSettings defaultInstance = ((SearchToolsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SearchToolsSettings())));
         
-        public static SearchToolsSettings a() {
+        public static SearchToolsSettings GetDefault() {
             return defaultInstance;
         }
         
