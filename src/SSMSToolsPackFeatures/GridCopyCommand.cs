@@ -24,7 +24,7 @@ internal sealed partial class GridCopyCommand : GridCommandBase
         }
 
         // Stored before any output, since the output step branches on this value.
-        base.arg = arg;
+        base.destination = arg;
         ExplorerContext.Watcher.UpdateSelectedTab();
         arr = ExplorerContext.Watcher.SelectedTab.GridTabHost.GridControls;
 
@@ -41,11 +41,11 @@ internal sealed partial class GridCopyCommand : GridCommandBase
     private void CopyToClipboardTextFile(string sql)
     {
         // 3 sends the script to an editor, 4 to the clipboard; any other value produces no output.
-        if (arg == 3)
+        if (destination == 3)
         {
             InsertText(sql);
         }
-        else if (arg == 4)
+        else if (destination == 4)
         {
             Clipboard.SetText(sql, TextDataFormat.UnicodeText);
             MessageBox.Show(StringTable.fh(58929), StringTable.fh(58977), MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -18,7 +18,7 @@ internal sealed partial class GridRowCopyCommand : GridCommandBase
         }
 
         // Must be set before CopyToClipboardTextFile, which reads it to choose the destination.
-        base.arg = arg;
+        base.destination = arg;
         ExplorerContext.Watcher.UpdateSelectedTab();
         arr = ExplorerContext.Watcher.SelectedTab.GridTabHost.GridControls;
 
@@ -34,11 +34,11 @@ internal sealed partial class GridRowCopyCommand : GridCommandBase
 
     private void CopyToClipboardTextFile(string sql)
     {
-        if (arg == 3)
+        if (destination == 3)
         {
             base.InsertText(sql);
         }
-        else if (arg == 4)
+        else if (destination == 4)
         {
             Clipboard.SetText(sql, TextDataFormat.UnicodeText);
             MessageBox.Show(StringTable.fh(59323), StringTable.fh(59377), MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -26,7 +26,7 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
             return;
         }
 
-        this.arg = arg;
+        this.destination = arg;
         // The context is refreshed first so the grid list reflects the results window as it is
         // now, not as it was at the last command.
         ExplorerContext.Current.Refresh();
@@ -94,11 +94,11 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
 
     private void ProcessContent(string text)
     {
-        if (arg == Global.CopyRowToEditor)
+        if (destination == Global.CopyRowToEditor)
         {
             this.PasteToEditor(text);
         }
-        else if (arg == Global.CopyRowToClipboard)
+        else if (destination == Global.CopyRowToClipboard)
         {
             // Unicode text format keeps non-ASCII cell values intact on the clipboard.
             Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText);

@@ -21,7 +21,7 @@ internal sealed partial class ScriptStatementsCommand : GridCommandBase
             return;
         }
 
-        this.arg = arg;
+        this.destination = arg;
         ExplorerContext.Current.Refresh();
         grids = ExplorerContext.Current.Window.Results.Grids;
         // With no focused grid the command does nothing and shows no message.
@@ -35,11 +35,11 @@ internal sealed partial class ScriptStatementsCommand : GridCommandBase
 
     private void ProcessContent(string text)
     {
-        if (arg == Global.CopyRowToEditor)
+        if (destination == Global.CopyRowToEditor)
         {
             this.PasteToEditor(text);
         }
-        else if (arg == Global.CopyRowToClipboard)
+        else if (destination == Global.CopyRowToClipboard)
         {
             Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText);
             MessageBox.Show("Selected row copied to clipboard!", "SSMST Info", MessageBoxButtons.OK, MessageBoxIcon.Information);

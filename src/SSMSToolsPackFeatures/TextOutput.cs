@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.InsertStatements;
 
 internal partial class TextOutput
 {
-	protected int arg;
+	protected int destination;
 
 	public virtual void DocumentHelper(int a)
 	{
