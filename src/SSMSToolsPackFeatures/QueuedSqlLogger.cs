@@ -141,7 +141,7 @@ internal sealed class QueuedSqlLogger
 
     }
    
-    private void _DbSave(ActionLogEntry a, SqlConnection myConnection)
+    private void _DbSave(ActionLogEntry entry, SqlConnection myConnection)
     {
         //передати значення параметрами , оскільки пакет можливо вже бере участь в логуванні і буде викинутий вийняток - рекурсія
         string q = ActionLoggerSettings.GetDefault().DbSaveInsertScript;
@@ -151,13 +151,13 @@ internal sealed class QueuedSqlLogger
 
         using (SqlCommand myCommand=new SqlCommand( q, myConnection))
         {
-            myCommand.Parameters.AddWithValue("@Features", "" + a.Features);
-            myCommand.Parameters.AddWithValue("@ServerName", a.ServerName);
+            myCommand.Parameters.AddWithValue("@Features", "" + entry.Features);
+            myCommand.Parameters.AddWithValue("@ServerName", entry.ServerName);
             // The "u" format gives a sortable universal time string such as "2000-01-02
             // 03:04:05Z". It is passed as text, not as a date parameter.
-            myCommand.Parameters.AddWithValue("@EventArgs", a.EventArgs.ToString("u"));
-            myCommand.Parameters.AddWithValue("@Root", a.Root);
-            myCommand.Parameters.AddWithValue("@ConnectionString", "" + a.ConnectionString);
+            myCommand.Parameters.AddWithValue("@EventArgs", entry.EventArgs.ToString("u"));
+            myCommand.Parameters.AddWithValue("@Root", entry.Root);
+            myCommand.Parameters.AddWithValue("@ConnectionString", "" + entry.ConnectionString);
             myCommand.ExecuteNonQuery();
         }
 

@@ -6,11 +6,11 @@ internal sealed class SampleArgs : EventArgs
     private double start;
     private int index;
 
-    internal SampleArgs(double a, int o)
+    internal SampleArgs(double value, int id)
     {
         // Rounds to four decimals, so 1.23456 is stored as 1.2346.
-        SetValue(Math.Round(a, 4));
-        SetId(o);
+        SetValue(Math.Round(value, 4));
+        SetId(id);
     }
 
     internal double ReadValue()

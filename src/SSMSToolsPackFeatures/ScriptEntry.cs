@@ -118,10 +118,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets the script name.
     /// </summary>
-    /// <param name="p"><see cref="T:System.String"/></param>
-    public void SetScriptName(string p)
+    /// <param name="value"><see cref="T:System.String"/></param>
+    public void SetScriptName(string value)
     {
-        __name = p;
+        __name = value;
     }
     
     /// <summary>
@@ -137,10 +137,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets the external.
     /// </summary>
-    /// <param name="p"><see cref="T:System.Boolean"/></param>
-    public void SetExternal(bool p)
+    /// <param name="value"><see cref="T:System.Boolean"/></param>
+    public void SetExternal(bool value)
     {
-        __external = p;
+        __external = value;
     }
     
     /// <summary>
@@ -156,10 +156,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets whether the script should run.
     /// </summary>
-    /// <param name="p"><see cref="T:System.Boolean"/></param>
-    public void SetRunScript(bool p)
+    /// <param name="value"><see cref="T:System.Boolean"/></param>
+    public void SetRunScript(bool value)
     {
-        __runit = p;
+        __runit = value;
     }
     
     /// <summary>
@@ -175,10 +175,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets the SQL.
     /// </summary>
-    /// <param name="p"><see cref="T:System.String"/></param>
-    public void SetSql(string p)
+    /// <param name="value"><see cref="T:System.String"/></param>
+    public void SetSql(string value)
     {
-        __sql = p;
+        __sql = value;
     }
     
     /// <summary>
@@ -194,10 +194,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets the node flag.
     /// </summary>
-    /// <param name="p"><see cref="T:System.Int64"/></param>
-    public void SetNodeFlag(long p)
+    /// <param name="value"><see cref="T:System.Int64"/></param>
+    public void SetNodeFlag(long value)
     {
-        __nodeFlag = p;
+        __nodeFlag = value;
     }
     
     /// <summary>
@@ -213,10 +213,10 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Sets the position.
     /// </summary>
-    /// <param name="p"><see cref="T:System.Int32"/></param>
-    public void SetPosition(int p)
+    /// <param name="value"><see cref="T:System.Int32"/></param>
+    public void SetPosition(int value)
     {
-        __index = p;
+        __index = value;
     }
     
     string ClearQuotes(string sql)

@@ -10,9 +10,9 @@ internal sealed partial class Setting
 		return name;
 	}
 
-	internal void SetName(string a)
+	internal void SetName(string value)
 	{
-		name = a;
+		name = value;
 	}
 
 	internal string GetValue()
@@ -20,9 +20,9 @@ internal sealed partial class Setting
 		return value;
 	}
 
-	internal void SetValue(string a)
+	internal void SetValue(string newValue)
 	{
-		value = a;
+		value = newValue;
 	}
 
 	internal string GetNote()
@@ -30,9 +30,9 @@ internal sealed partial class Setting
 		return note;
 	}
 
-	internal void SetNote(string a)
+	internal void SetNote(string value)
 	{
-		note = a;
+		note = value;
 	}
 
 	internal bool GetEnabled()
@@ -40,9 +40,9 @@ internal sealed partial class Setting
 		return enabled;
 	}
 
-	internal void SetEnabled(bool a)
+	internal void SetEnabled(bool value)
 	{
-		enabled = a;
+		enabled = value;
 	}
 
 	/// <summary>

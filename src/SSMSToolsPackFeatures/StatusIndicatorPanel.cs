@@ -26,14 +26,14 @@ internal sealed partial class StatusIndicatorPanel : UserControl
         return this.level;
     }
 
-    private void SetLevel(double a)
+    private void SetLevel(double value)
     {
-        this.level = a;
+        this.level = value;
     }
 
-    internal void ApplyLevel(double a)
+    internal void ApplyLevel(double level)
     {
-        this.SetLevel(a);
+        this.SetLevel(level);
         // The stored level is set before UpdateColor runs, so UpdateColor sees the new value through GetLevel or the
         // field.
         this.UpdateColor();
@@ -44,9 +44,9 @@ internal sealed partial class StatusIndicatorPanel : UserControl
         return this.tipText;
     }
 
-    internal void SetTipText(string a)
+    internal void SetTipText(string value)
     {
-        this.tipText = a;
+        this.tipText = value;
         // ToolTip binds per control, so each child needs its own call; the control alone would not
         // cover its children.
         this.toolTip.SetToolTip(this.pictureBox, this.tipText);
@@ -54,21 +54,21 @@ internal sealed partial class StatusIndicatorPanel : UserControl
         this.toolTip.SetToolTip(this, this.tipText);
     }
 
-    internal void SetActive(bool a)
+    internal void SetActive(bool active)
     {
-        if (a)
+        if (active)
             this.pictureBox.Image = Resources.GetActiveImage();
         else
             this.pictureBox.Image = Resources.GetInactiveImage();
     }
 
-    protected override void Dispose(bool a)
+    protected override void Dispose(bool disposing)
     {
         // Only a true argument releases the component container, which owns the tooltip.
-        if (a)
+        if (disposing)
             if (this.components != null)
                 this.components.Dispose();
-        base.Dispose(a);
+        base.Dispose(disposing);
     }
 
     private void InitializeComponent()

@@ -11,17 +11,17 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class WindowColorResolver
 {
-	public static Color GetConnectionColor(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo A_0)
+	public static Color GetConnectionColor(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo)
 	{
 		Color result;
-		if (A_0 == null || !SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().Enabled)
+		if (connectionInfo == null || !SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Get().Enabled)
 		{
 			result = Color.Empty;
 		}
 		else
 		{
-			string text = A_0.ServerName.ToUpper();
-			string text2 = UIConnectionInfoUtil.GetDatabaseName(A_0).ToUpper();
+			string text = connectionInfo.ServerName.ToUpper();
+			string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
 			ColoringRule match = null;
 			// Rules are checked in list order. A server-only rule matches but lets the search go
 			// on, so a later rule that also names a database can override it. The first rule that
@@ -69,10 +69,10 @@ internal sealed class WindowColorResolver
 		return result;
 	}
 
-	public static Color GetControlColor(Control A_0)
+	public static Color GetControlColor(Control parent)
 	{
 		Color white;
-		if (A_0 == null)
+		if (parent == null)
 		{
 			white = Color.Empty;
 		}
@@ -80,9 +80,9 @@ internal sealed class WindowColorResolver
 		{
 			// Children are scanned from last to first, so the last visible strip in the collection
 			// wins.
-			for (int i = A_0.Controls.Count - 1; i >= 0; i--)
+			for (int i = parent.Controls.Count - 1; i >= 0; i--)
 			{
-				Control control = A_0.Controls[i];
+				Control control = parent.Controls[i];
 				if (control is BorderedLabelPanel && control.Visible)
 				{
 					return (control as BorderedLabelPanel).GetEffectiveColor();
