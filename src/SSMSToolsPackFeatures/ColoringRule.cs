@@ -28,10 +28,10 @@ internal sealed class ColoringRule
 	/// </summary>
 	public ColoringRule(string serverSpec, bool isRegex, bool isEnabled, int dock, Color stripColor, string rawDatabasePattern, Color fallbackColor)
 	{
-		string[] array = serverSpec.Split(new char[] { '#' });
-		this.ServerPattern = array[0].ToUpper();
+		string[] parts = serverSpec.Split(new char[] { '#' });
+		this.ServerPattern = parts[0].ToUpper();
 		// An empty database pattern means the rule matches any database.
-		this.DatabasePattern = ((array.Length > 1) ? array[1] : "").ToUpper();
+		this.DatabasePattern = ((parts.Length > 1) ? parts[1] : "").ToUpper();
 		this.StripColor = stripColor;
 		this.IsEnabled = isEnabled;
 		this.Dock = (DockStyle)dock;

@@ -162,21 +162,21 @@ public partial class FilterableGridControl : UserControl
 	{
 		if (e.ColumnIndex == 3)
 		{
-			string[] str;
+			string[] parts;
 
-			var cell1 = (sender as DataGridView)[e.ColumnIndex, e.RowIndex];
+			var cell = (sender as DataGridView)[e.ColumnIndex, e.RowIndex];
 
 			// The colour column holds "ARGB integer, separator, tooltip text" as one string,
 			// written by AddRow; only a two-part split is painted, so a separator inside the
 			// tooltip text leaves the cell as plain text.
-			str = cell1.Value.ToString().Split(new string[] { StringTable.fh(31137) }, StringSplitOptions.None);
-			if (str.Length == 2)
+			parts = cell.Value.ToString().Split(new string[] { StringTable.fh(31137) }, StringSplitOptions.None);
+			if (parts.Length == 2)
 			{
 				e.FormattingApplied = true;
-				cell1.ToolTipText = str[1];
+				cell.ToolTipText = parts[1];
 				// Convert.ToInt32 throws on a first part that is not an integer; AddRow always
 				// writes ToArgb() there.
-				e.CellStyle.BackColor = Color.FromArgb(Convert.ToInt32(str[0]));
+				e.CellStyle.BackColor = Color.FromArgb(Convert.ToInt32(parts[0]));
 				// Blanking the value shows only the background colour; FormattingApplied stops the
 				// grid converting the raw string itself.
 				e.Value = "";

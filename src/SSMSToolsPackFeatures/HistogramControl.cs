@@ -315,14 +315,14 @@ public class HistogramControl : UserControl
 
         object shownBars = this.topBarsRadioButton.Tag;
         this.binsLabel.Text = StringTable.fh(57574) + (shownBars == null ? null : shownBars.ToString());
-        List<KeyValuePair<string, long>> list2 = new List<KeyValuePair<string, long>>();
+        List<KeyValuePair<string, long>> leastFrequent = new List<KeyValuePair<string, long>>();
         // This walks back from the end and stops after adding index d.Count - maxBars, so it
         // collects at most maxBars of the least frequent entries. With 100 entries and 62 bars it
         // takes indices 99 down to 38, which is 62 entries; with fewer entries than maxBars it
         // takes them all.
         for (int i = d.Count - 1; i >= 0; i--)
         {
-            list2.Add(d[i]);
+            leastFrequent.Add(d[i]);
             if (i <= (d.Count - maxBars))
             {
                 break;
@@ -330,13 +330,13 @@ public class HistogramControl : UserControl
         }
         // Reversing restores descending order, so the first entry is the largest of the least
         // frequent counts and the last is the smallest.
-        list2.Reverse();
-        this.dataMax = list2.First<KeyValuePair<string, long>>().Value;
+        leastFrequent.Reverse();
+        this.dataMax = leastFrequent.First<KeyValuePair<string, long>>().Value;
         scale = this.dataMax * IntConstants.fo(6);
-        // Tags here count down from list2.Count as the loop advances, matching the numbering of
+        // Tags here count down from leastFrequent.Count as the loop advances, matching the numbering of
         // the top bars.
-        barCount = list2.Count;
-        foreach (KeyValuePair<string, long> pair in list2)
+        barCount = leastFrequent.Count;
+        foreach (KeyValuePair<string, long> pair in leastFrequent)
         {
             KeyValuePair<string, long> entry = pair;
 
@@ -390,7 +390,7 @@ public class HistogramControl : UserControl
             this.dataMin = entry.Value;
             barCount--;
         }
-        this.bottomBarsRadioButton.Tag = list2.Count;
+        this.bottomBarsRadioButton.Tag = leastFrequent.Count;
         this.maxLabel.Text = max.ToString();
         this.minLabel.Text = min.ToString();
     }

@@ -35,59 +35,59 @@ internal sealed class ImagePreviewControl : UserControl
 
 	public void AddItemActivated(EventHandler handler)
 	{
-		EventHandler eventHandler = itemActivated;
-		EventHandler eventHandler2;
+		EventHandler current = itemActivated;
+		EventHandler previous;
 		do
 		{
-			eventHandler2 = eventHandler;
-			EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
+			previous = current;
+			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
 			// Delegates are immutable, so Combine builds a new list. The swap succeeds only if the
 			// field still holds the list that was read; otherwise another thread changed it and
 			// the loop retries with the newer list.
-			eventHandler = Interlocked.CompareExchange(ref this.itemActivated, value, eventHandler2);
+			current = Interlocked.CompareExchange(ref this.itemActivated, value, previous);
 		}
-		while ((object)eventHandler != eventHandler2);
+		while ((object)current != previous);
 	}
 
 	public void RemoveItemActivated(EventHandler handler)
 	{
-		EventHandler eventHandler = itemActivated;
-		EventHandler eventHandler2;
+		EventHandler current = itemActivated;
+		EventHandler previous;
 		do
 		{
-			eventHandler2 = eventHandler;
+			previous = current;
 			// Removing a handler that was never added leaves the list unchanged. Removing the last
 			// one leaves the field null.
-			EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
-			eventHandler = Interlocked.CompareExchange(ref this.itemActivated, value, eventHandler2);
+			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
+			current = Interlocked.CompareExchange(ref this.itemActivated, value, previous);
 		}
-		while ((object)eventHandler != eventHandler2);
+		while ((object)current != previous);
 	}
 
 	public void AddItemDoubleActivated(EventHandler handler)
 	{
-		EventHandler eventHandler = itemDoubleActivated;
-		EventHandler eventHandler2;
+		EventHandler current = itemDoubleActivated;
+		EventHandler previous;
 		do
 		{
-			eventHandler2 = eventHandler;
-			EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
-			eventHandler = Interlocked.CompareExchange(ref this.itemDoubleActivated, value, eventHandler2);
+			previous = current;
+			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
+			current = Interlocked.CompareExchange(ref this.itemDoubleActivated, value, previous);
 		}
-		while ((object)eventHandler != eventHandler2);
+		while ((object)current != previous);
 	}
 
 	public void RemoveItemDoubleActivated(EventHandler handler)
 	{
-		EventHandler eventHandler = itemDoubleActivated;
-		EventHandler eventHandler2;
+		EventHandler current = itemDoubleActivated;
+		EventHandler previous;
 		do
 		{
-			eventHandler2 = eventHandler;
-			EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
-			eventHandler = Interlocked.CompareExchange(ref this.itemDoubleActivated, value, eventHandler2);
+			previous = current;
+			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
+			current = Interlocked.CompareExchange(ref this.itemDoubleActivated, value, previous);
 		}
-		while ((object)eventHandler != eventHandler2);
+		while ((object)current != previous);
 	}
 
 	public int GetIndex()

@@ -24,35 +24,35 @@ internal sealed partial class ItemCard : UserControl
     private ToolTip ToolTip;
     private Panel TimingPanel;
 
-    internal void Add_Click(EventHandler<NodeIdentity> eventA)
+    internal void Add_Click(EventHandler<NodeIdentity> handler)
     {
-        EventHandler<NodeIdentity> eventHandler = this.clickEvent;
+        EventHandler<NodeIdentity> current = this.clickEvent;
 
-        EventHandler<NodeIdentity> eventHandler2;
+        EventHandler<NodeIdentity> previous;
         do
         {
-            eventHandler2 = eventHandler;
+            previous = current;
             // Lock-free add: retry until no other thread swapped the delegate between the read and
             // the exchange, so a concurrent add or remove is never lost.
-            eventHandler = Interlocked.CompareExchange<EventHandler<NodeIdentity>>(ref this.clickEvent,
-                (EventHandler<NodeIdentity>)Delegate.Combine(eventHandler2, eventA),
-                eventHandler);
-        } while (eventHandler != eventHandler2);
+            current = Interlocked.CompareExchange<EventHandler<NodeIdentity>>(ref this.clickEvent,
+                (EventHandler<NodeIdentity>)Delegate.Combine(previous, handler),
+                current);
+        } while (current != previous);
     }
 
-    internal void Remove_Click(EventHandler<NodeIdentity> eventA)
+    internal void Remove_Click(EventHandler<NodeIdentity> handler)
     {
-        EventHandler<NodeIdentity> eventHandler = this.clickEvent;
+        EventHandler<NodeIdentity> current = this.clickEvent;
 
-        EventHandler<NodeIdentity> eventHandler2;
+        EventHandler<NodeIdentity> previous;
         do
         {
-            eventHandler2 = eventHandler;
+            previous = current;
             // Same retry loop as adding; removing a handler that was never added leaves the list
             // unchanged, and removing the last one leaves the field null.
-            eventHandler = Interlocked.CompareExchange<EventHandler<NodeIdentity>>(ref this.clickEvent,
-                (EventHandler<NodeIdentity>)Delegate.Remove(eventHandler2, eventA), eventHandler);
-        } while (eventHandler != eventHandler2);
+            current = Interlocked.CompareExchange<EventHandler<NodeIdentity>>(ref this.clickEvent,
+                (EventHandler<NodeIdentity>)Delegate.Remove(previous, handler), current);
+        } while (current != previous);
     }
 
     internal ItemCard(System.Drawing.Image img, long customValue, int associatedQueryNumberIndex,
@@ -167,25 +167,25 @@ internal sealed partial class ItemCard : UserControl
 
     private System.Drawing.Color GetConsumptionColor()
     {
-        System.Drawing.Color local;
+        System.Drawing.Color color;
 
         // Bands: up to 4 is green, above 4 up to 5 is orange, above 5 is red. For example, 4.0
         // gives green, 4.5 orange and 5.01 red. NaN fails every comparison and falls through to
         // red.
         if (GetConsumptionIndex() <= 4)
         {
-            local = System.Drawing.Color.DarkGreen;
+            color = System.Drawing.Color.DarkGreen;
         }
         else if (GetConsumptionIndex() > 4 && GetConsumptionIndex() <= 5)
         {
-            local = System.Drawing.Color.DarkOrange;
+            color = System.Drawing.Color.DarkOrange;
         }
         else
         {
-            local = System.Drawing.Color.DarkRed;
+            color = System.Drawing.Color.DarkRed;
         }
 
-        return local;
+        return color;
     }
 
     private void PictureBox_Click(object sender, MouseEventArgs e)

@@ -31,11 +31,11 @@ internal sealed class PleaseWaitForm : Form
 
   public PleaseWaitForm(WorkCallback callback, string message, bool callbackFlag)
   {
-    Arguments<WorkCallback, string, bool> arguments1 = new Arguments<WorkCallback, string, bool>();
-    arguments1.Arg0 = callback;
-    arguments1.Arg1 = message;
-    arguments1.Arg2 = callbackFlag;
-    MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments1);
+    Arguments<WorkCallback, string, bool> arguments = new Arguments<WorkCallback, string, bool>();
+    arguments.Arg0 = callback;
+    arguments.Arg1 = message;
+    arguments.Arg2 = callbackFlag;
+    MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments);
     AspectHelper.ConstructorAspect.OnEntry(eventArgs);
     try
     {
@@ -70,10 +70,10 @@ internal sealed class PleaseWaitForm : Form
 
   private void PleaseWaitForm_Shown(object sender, EventArgs e)
   {
-    Arguments<object, EventArgs> arguments1 = new Arguments<object, EventArgs>();
-    arguments1.Arg0 = sender;
-    arguments1.Arg1 = e;
-    MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments1);
+    Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs>();
+    arguments.Arg0 = sender;
+    arguments.Arg1 = e;
+    MethodExecutionArgs eventArgs = new MethodExecutionArgs((object) null, (Arguments) arguments);
     AspectHelper.PleaseWaitFormShownAspect.OnEntry(eventArgs);
     try
     {

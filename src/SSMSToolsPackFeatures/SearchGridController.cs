@@ -36,10 +36,10 @@ public partial class SearchGridController : PackageBase
 	}
 	private bool ShowSearchForm()
 	{
-		bool flag;
+		bool result;
 		if (base.Owner.Dte.ActiveDocument == null)
 		{
-			flag = false;
+			result = false;
 		}
 		else
 		{
@@ -48,9 +48,9 @@ public partial class SearchGridController : PackageBase
 			searchForm.AddCloseRequested(new EventHandler(this.ShowPreviousResult));
 			searchForm.AddCancelRequested(new EventHandler(this.ShowNextResult));
 			searchForm.Show(ServiceLocator.MainShellWindow);
-			flag = true;
+			result = true;
 		}
-		return flag;
+		return result;
 	}
 	private void OnSearchRequested(object sender, EventArgs e)
 	{

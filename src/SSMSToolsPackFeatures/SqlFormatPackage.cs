@@ -359,10 +359,10 @@ public partial class SqlFormatPackage : PackageBase
         }
         for (global::System.Int32 i = 60; i <= 90; i += 1)
         {
-            global::System.Char key2 = ((global::System.Char)(i));
-            if (!keywordsByFirstChar.ContainsKey(key2))
+            global::System.Char key = ((global::System.Char)(i));
+            if (!keywordsByFirstChar.ContainsKey(key))
             {
-                keywordsByFirstChar.Add(key2, new global::System.Collections.Generic.List<global::System.String>());
+                keywordsByFirstChar.Add(key, new global::System.Collections.Generic.List<global::System.String>());
             }
         }
         if (!keywordsByFirstChar.ContainsKey('_'))

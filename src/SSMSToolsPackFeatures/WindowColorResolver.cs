@@ -20,8 +20,8 @@ internal sealed class WindowColorResolver
 		}
 		else
 		{
-			string text = connectionInfo.ServerName.ToUpper();
-			string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
+			string serverName = connectionInfo.ServerName.ToUpper();
+			string databaseName = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
 			ColoringRule match = null;
 			// Rules are checked in list order. A server-only rule matches but lets the search go
 			// on, so a later rule that also names a database can override it. The first rule that
@@ -33,9 +33,9 @@ internal sealed class WindowColorResolver
 				{
 					// Server and database names are upper-cased before this, so patterns are
 					// matched against upper-case text.
-					if (Regex.IsMatch(text, rule.ServerPattern))
+					if (Regex.IsMatch(serverName, rule.ServerPattern))
 					{
-						if (!Regex.IsMatch(text2, rule.DatabasePattern) && rule.DatabasePattern != "")
+						if (!Regex.IsMatch(databaseName, rule.DatabasePattern) && rule.DatabasePattern != "")
 						{
 							continue;
 						}
@@ -46,7 +46,7 @@ internal sealed class WindowColorResolver
 						}
 					}
 				}
-				else if (rule.IsEnabled && text == rule.ServerPattern && (text2 == rule.DatabasePattern || rule.DatabasePattern == ""))
+				else if (rule.IsEnabled && serverName == rule.ServerPattern && (databaseName == rule.DatabasePattern || rule.DatabasePattern == ""))
 				{
 					match = rule;
 					if (rule.DatabasePattern != "")
@@ -55,26 +55,26 @@ internal sealed class WindowColorResolver
 					}
 				}
 			}
-			Color empty;
+			Color color;
 			if (match != null)
 			{
-				empty = match.StripColor;
+				color = match.StripColor;
 			}
 			else
 			{
-				empty = Color.Empty;
+				color = Color.Empty;
 			}
-			result = empty;
+			result = color;
 		}
 		return result;
 	}
 
 	public static Color GetControlColor(Control parent)
 	{
-		Color white;
+		Color color;
 		if (parent == null)
 		{
-			white = Color.Empty;
+			color = Color.Empty;
 		}
 		else
 		{
@@ -89,8 +89,8 @@ internal sealed class WindowColorResolver
 				}
 			}
 			// White, not Empty, means the control was present but showed no visible strip.
-			white = Color.White;
+			color = Color.White;
 		}
-		return white;
+		return color;
 	}
 }
