@@ -40,15 +40,15 @@ internal sealed class FloatingTip : UserControl
 		listPanel.Controls.Clear();
 		// Starts below the title bar plus 4 pixels of margin; each indicator adds its height, and
 		// the result is capped at 215 so long lists scroll instead of growing.
-		int p = titlePanel.Height + 4;
+		int height = titlePanel.Height + 4;
 		foreach (ProductItem current in items.OrderBy(new Func<ProductItem, double>(v => v.GetPrice())))
 		{
 			ScoreIndicator indicator = new ScoreIndicator(current.GetPrice(), current.GetName(), current.GetCode());
 			indicator.Dock = DockStyle.Top;
 			listPanel.Controls.Add(indicator);
-			p += indicator.Height;
+			height += indicator.Height;
 		}
-		Height = Math.Min(p, 215);
+		Height = Math.Min(height, 215);
 	}
 
 	public void Dismiss()

@@ -270,15 +270,15 @@ public class HistogramControl : UserControl
                 Width = barWidth,
                 Tag = barCount - i
             };
-            barPanel.MouseEnter += (a, b) =>
+            barPanel.MouseEnter += (sender, e) =>
             {
-                Control control = a as Control;
+                Control control = sender as Control;
                 control.BackColor = Color.Gainsboro;
                 this.keyTextBox.Text = entry.Key;
                 this.countLabel.Text = entry.Value.ToString();
                 this.positionLabel.Text = control.Tag.ToString() + StringTable.fh(40479);
             };
-            barPanel.MouseLeave += (a, b) => (a as Control).BackColor = Color.White;
+            barPanel.MouseLeave += (sender, e) => (sender as Control).BackColor = Color.White;
             this.topBarsPanel.Controls.Add(barPanel);
 
             Panel valuePanel = new Panel();
@@ -289,15 +289,15 @@ public class HistogramControl : UserControl
             valuePanel.BackColor = Color.Teal;
             valuePanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             valuePanel.Top = this.topBarsPanel.Height - valuePanel.Height;
-            valuePanel.MouseEnter += (a, b) =>
+            valuePanel.MouseEnter += (sender, e) =>
             {
-                Control control = a as Control;
+                Control control = sender as Control;
                 control.Parent.BackColor = Color.Gainsboro;
                 this.keyTextBox.Text = entry.Key;
                 this.countLabel.Text = entry.Value.ToString();
                 this.positionLabel.Text = control.Parent.Tag.ToString() + StringTable.fh(40477);
             };
-            valuePanel.MouseLeave += (a, b) => (a as Control).Parent.BackColor = Color.White;
+            valuePanel.MouseLeave += (sender, e) => (sender as Control).Parent.BackColor = Color.White;
             barPanel.Controls.Add(valuePanel);
 
             string toolTipText = string.Format("Value: {0}; Occurences: {1}", entry.Key, entry.Value);
@@ -347,15 +347,15 @@ public class HistogramControl : UserControl
                 Width = barWidth,
                 Tag = barCount
             };
-            barPanel.MouseEnter += (a, b) =>
+            barPanel.MouseEnter += (sender, e) =>
             {
-                Control control = a as Control;
+                Control control = sender as Control;
                 control.BackColor = Color.Gainsboro;
                 this.keyTextBox.Text = entry.Key;
                 this.countLabel.Text = entry.Value.ToString();
                 this.positionLabel.Text = control.Tag.ToString() + StringTable.fh(40483);
             };
-            barPanel.MouseLeave += (a, b) => (a as Control).BackColor = Color.White;
+            barPanel.MouseLeave += (sender, e) => (sender as Control).BackColor = Color.White;
             this.bottomBarsPanel.Controls.Add(barPanel);
 
             Panel valuePanel = new Panel();
@@ -366,15 +366,15 @@ public class HistogramControl : UserControl
             // The offset uses topBarsPanel's height; both bar panels are built with the same size
             // in InitializeComponent, so the value is the same for either.
             valuePanel.Top = this.topBarsPanel.Height - valuePanel.Height;
-            valuePanel.MouseEnter += (a, b) =>
+            valuePanel.MouseEnter += (sender, e) =>
             {
-                Control control = a as Control;
+                Control control = sender as Control;
                 control.Parent.BackColor = Color.Gainsboro;
                 this.keyTextBox.Text = entry.Key;
                 this.countLabel.Text = entry.Value.ToString();
                 this.positionLabel.Text = control.Parent.Tag.ToString() + StringTable.fh(40481);
             };
-            valuePanel.MouseLeave += (a, b) => (a as Control).Parent.BackColor = Color.White;
+            valuePanel.MouseLeave += (sender, e) => (sender as Control).Parent.BackColor = Color.White;
             barPanel.Controls.Add(valuePanel);
 
             string toolTipText = string.Format("Value: {0}; Occurences: {1}", entry.Key, entry.Value);

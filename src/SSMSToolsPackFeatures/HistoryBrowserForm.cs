@@ -268,29 +268,29 @@ internal sealed partial class HistoryBrowserForm : Form
         HighlightSearch(sender as RichTextBox);
     }
 
-    private void HighlightSearch(RichTextBox r)
+    private void HighlightSearch(RichTextBox richTextBox)
     {
         // Before the first search there is no pattern, so text is shown without highlights.
         if (_pattern == null) return;
 
         // Every earlier highlight is cleared first; otherwise marks from a previous pattern would
         // remain.
-        r.SelectAll();
-        r.SelectionBackColor = Color.White;
-        r.SelectionColor = Color.Black;
+        richTextBox.SelectAll();
+        richTextBox.SelectionBackColor = Color.White;
+        richTextBox.SelectionColor = Color.Black;
 
-        foreach (Match match in _pattern.Matches(r.Text))
+        foreach (Match match in _pattern.Matches(richTextBox.Text))
         {
-            r.Select(match.Index, match.Length);
-            r.SelectionBackColor = Color.DarkRed;
-            r.SelectionColor = Color.WhiteSmoke;
+            richTextBox.Select(match.Index, match.Length);
+            richTextBox.SelectionBackColor = Color.DarkRed;
+            richTextBox.SelectionColor = Color.WhiteSmoke;
         }
 
         // Collapsing the selection to the start and resetting colours keeps the last match from
         // staying selected.
-        r.Select(0, 0);
-        r.SelectionBackColor = Color.White;
-        r.SelectionColor = Color.Black;
+        richTextBox.Select(0, 0);
+        richTextBox.SelectionBackColor = Color.White;
+        richTextBox.SelectionColor = Color.Black;
     }
 
     private void Form_FormClosing(object sender, FormClosingEventArgs args)

@@ -24,31 +24,31 @@ internal sealed class RadioOptionPanel : UserControl
 
     internal void AddSelectionChanged(EventHandler<OperatorFilter> handler)
     {
-        EventHandler<OperatorFilter> eventHandler = this.selectionChanged;
-        EventHandler<OperatorFilter> current;
+        EventHandler<OperatorFilter> current = this.selectionChanged;
+        EventHandler<OperatorFilter> previous;
         do
         {
-            current = eventHandler;
-            EventHandler<OperatorFilter> value = (EventHandler<OperatorFilter>)Delegate.Combine(current, handler);
+            previous = current;
+            EventHandler<OperatorFilter> value = (EventHandler<OperatorFilter>)Delegate.Combine(previous, handler);
             // Lock-free subscribe: the combined delegate is stored only if no other thread
             // replaced the field since it was read, otherwise the loop retries with the newer
             // value.
-            eventHandler = Interlocked.CompareExchange(ref this.selectionChanged, value, current);
+            current = Interlocked.CompareExchange(ref this.selectionChanged, value, previous);
         }
-        while (eventHandler != current);
+        while (current != previous);
     }
 
     internal void RemoveSelectionChanged(EventHandler<OperatorFilter> handler)
     {
-        EventHandler<OperatorFilter> eventHandler = this.selectionChanged;
-        EventHandler<OperatorFilter> current;
+        EventHandler<OperatorFilter> current = this.selectionChanged;
+        EventHandler<OperatorFilter> previous;
         do
         {
-            current = eventHandler;
-            EventHandler<OperatorFilter> value = (EventHandler<OperatorFilter>)Delegate.Remove(current, handler);
-            eventHandler = Interlocked.CompareExchange(ref this.selectionChanged, value, current);
+            previous = current;
+            EventHandler<OperatorFilter> value = (EventHandler<OperatorFilter>)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.selectionChanged, value, previous);
         }
-        while (eventHandler != current);
+        while (current != previous);
     }
 
     internal string GetSelectedValue()
