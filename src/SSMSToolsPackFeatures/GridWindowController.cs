@@ -142,7 +142,7 @@ public partial class GridWindowController : SettingsSerializer
     {
         try
         {
-            GridControl gridControl = a as GridControl;
+            GridControl gridControl = sender as GridControl;
             ((IGridAdapter)this.gridAdapter).RemoveGrid(gridControl);
             // Removing the hash keeps the set in step with live grids. A recycled hash code then
             // does not block a new grid.
