@@ -64,12 +64,12 @@ public class CoreJobsTests
         {
             int before = 0;
             var views = new List<IVsTextView>();
-            connector.Recorder.AddScriptHandler(() => before++);
-            connector.Recorder.AddTextViewHandler(views.Add);
+            connector.EditorEvents.AddScriptHandler(() => before++);
+            connector.EditorEvents.AddTextViewHandler(views.Add);
             host.Dte.ExecuteCommand("Query.Execute");   // the window open before the start is not hooked
             Assert.Equal(0, before);
 
-            connector.Mapper.CreateBlankScriptWindow(Connection("srv", "db"));
+            connector.ScriptWindows.CreateBlankScriptWindow(Connection("srv", "db"));
             host.ActiveQuery.Editor.Text = "select 1";
             host.Dte.ExecuteCommand("Query.Execute");
             Assert.Equal(1, before);

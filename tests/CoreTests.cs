@@ -90,10 +90,10 @@ public class CoreTests
         WithHost((host, connector) =>
         {
             var seen = new List<string>();
-            connector.Broker.BindCommand("Query.Execute",
+            connector.CommandEvents.BindCommand("Query.Execute",
                 (string guid, int id, ref object i, ref object o, ref bool cancel) => { seen.Add("before"); cancel = host.Editor.Text == "drop table t"; },
                 (string guid, int id, ref object i, ref object o) => seen.Add("after"));
-            connector.Broker.BindCommand("No.Such.Command", null, null);   // skipped
+            connector.CommandEvents.BindCommand("No.Such.Command", null, null);   // skipped
             host.Editor.Text = "select 1";
             host.Dte.ExecuteCommand("Query.Execute");
             host.Editor.Text = "drop table t";
@@ -102,7 +102,7 @@ public class CoreTests
             Assert.Equal(1, host.Grid.Rows.Count);
 
             var file = Path.GetTempFileName();
-            connector.Broker.ExportCommandList(file);
+            connector.CommandEvents.ExportCommandList(file);
             Assert.Contains("Name: Query.Execute\r\n", File.ReadAllText(file));
         });
     }
@@ -142,24 +142,24 @@ public class CoreTests
         {
             var registered = new List<IVsTextView>();
             var selected = new List<IVsTextView>();
-            connector.Gateway.AddOnRegisterHandler(v => { registered.Add(v); return true; });
-            connector.Tracker.AddHandler(v => { selected.Add(v); return true; });
+            connector.TextManagerEvents.AddOnRegisterHandler(v => { registered.Add(v); return true; });
+            connector.SelectionEvents.AddHandler(v => { selected.Add(v); return true; });
             var file = Path.Combine(Path.GetTempPath(), "part005.sql");
             File.WriteAllText(file, "select 1");
             var ci = Connection("srv", "db");
 
-            var window = connector.Mapper.OpenScriptWindow(file, ci);
+            var window = connector.ScriptWindows.OpenScriptWindow(file, ci);
             var query = host.ActiveQuery;
             Assert.Equal("part005.sql", window.Caption);
             Assert.Equal("select 1", query.Editor.Text);
-            Assert.Same(ci, connector.Mapper.CurrentConnectionInfo);
+            Assert.Same(ci, connector.ScriptWindows.CurrentConnectionInfo);
             Assert.Same(query.View, Fwd.Plain(registered.Single()));
             Assert.Same(query.View, Fwd.Plain(selected.Last()));
-            Assert.Same(query.View, Fwd.Plain(connector.Mapper.GetTextView(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument))));
+            Assert.Same(query.View, Fwd.Plain(connector.ScriptWindows.GetTextView(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument))));
 
             // Open already: the window comes to the front, no second one.
             host.EditorWindow.Activate();
-            connector.Mapper.OpenScriptWindow(file, ci);
+            connector.ScriptWindows.OpenScriptWindow(file, ci);
             Assert.Same(query, host.ActiveQuery);
             Assert.Equal(2, host.Queries.Count);
         });
@@ -173,21 +173,21 @@ public class CoreTests
             var ci = Connection("srv", "db");
             host.Queries[0].SetConnection(ci, null);
             host.EditorWindow.Activate();
-            connector.Mapper.CreateScriptForActiveConnection();
+            connector.ScriptWindows.CreateScriptForActiveConnection();
             Assert.NotSame(host.Queries[0], host.ActiveQuery);
             Assert.Same(ci, host.ActiveQuery.Connection);
 
             // Without a connection the factory opens in mode 1 and is put back after.
-            connector.Mapper.OpenScriptWindow(Path.Combine(Path.GetTempPath(), "none.sql"), null);
+            connector.ScriptWindows.OpenScriptWindow(Path.Combine(Path.GetTempPath(), "none.sql"), null);
             Assert.Equal((OpenFileModeEnum)1, host.ActiveQuery.OpenMode);
             Assert.Equal(OpenFileModeEnum.Normal, host.Scripts.OpenFileMode);
-            Assert.Null(connector.Mapper.CurrentConnectionInfo);
+            Assert.Null(connector.ScriptWindows.CurrentConnectionInfo);
 
             // A window connected to several servers reports no single connection.
             host.Queries[0].Window.Activate();
-            Assert.Same(ci, connector.Mapper.CurrentConnectionInfo);
+            Assert.Same(ci, connector.ScriptWindows.CurrentConnectionInfo);
             host.Queries[0].ConnectionInfoList.Add(Connection("srv2", "db"));
-            Assert.Null(connector.Mapper.CurrentConnectionInfo);
+            Assert.Null(connector.ScriptWindows.CurrentConnectionInfo);
         });
     }
 
@@ -202,10 +202,10 @@ public class CoreTests
                 host.Dte.ExecuteCommand("Query.Execute");
             }
             host.EditorWindow.Activate();
-            connector.Watcher.UpdateSelectedTab();
-            var tabs = connector.Watcher.SelectedTab;
+            connector.TabLocator.UpdateSelectedTab();
+            var tabs = connector.TabLocator.SelectedTab;
             Assert.NotNull(tabs.MessagesTab);
-            Assert.Same(tabs.TabControl, connector.Watcher.GetTabForDocument(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument)).TabControl);
+            Assert.Same(tabs.TabControl, connector.TabLocator.GetTabForDocument(Fwd.Wrap<EnvDTE.Document>(host.Dte.ActiveDocument)).TabControl);
 
             var found = tabs.GridTabHost.FindMatchingCells("SYS.", MatchMode.AnyColumn, TabGridHost.SearchScope.Cells, false);
             Assert.Equal(new[] { 0L }, found.Select(f => f.Value.OriginalY));
@@ -216,7 +216,7 @@ public class CoreTests
             // Within a selected block over both columns every column of the block is searched.
             host.Queries[0].Results.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 0) { Width = 2, Height = 2 });
             Assert.Equal(2, tabs.GridTabHost.FindMatchingCells("select", MatchMode.AnyColumn, TabGridHost.SearchScope.Cells, true).Count);
-            Assert.Null(connector.Watcher.GetTabForDocument(null));
+            Assert.Null(connector.TabLocator.GetTabForDocument(null));
         });
     }
 
@@ -226,12 +226,12 @@ public class CoreTests
         WithHost((host, connector) =>
         {
             string clicked = null;
-            connector.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Script node", label => clicked = label));
-            connector.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Tables only", ObjectExplorerBridge.NodeTypes.Table, label => clicked = label));
+            connector.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Script node", label => clicked = label));
+            connector.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Tables only", ObjectExplorerBridge.NodeTypes.Table, label => clicked = label));
             var master = host.Explorer.Nodes[0].Nodes[0].Nodes[0];
             host.Explorer.SelectedNode = master;
             var node = (ExplorerNode)master.Tag;
-            Assert.Same(connector.Hub.CurrentNode, node.Menu.Children["OESelectionChanged"]);
+            Assert.Same(connector.ObjectExplorer.CurrentNode, node.Menu.Children["OESelectionChanged"]);
 
             var menu = host.Explorer.ContextMenuStrip;
             menu.Show(host.Explorer, 0, 0);
@@ -241,8 +241,8 @@ public class CoreTests
             items.Single(i => i.Text == "Script node").PerformClick();
             Assert.Equal("Script node", clicked);
 
-            Assert.Equal("(local)", connector.Hub.ConstantTable(node).ServerName);
-            Assert.Null(connector.Hub.ConstantTable(null));
+            Assert.Equal("(local)", connector.ObjectExplorer.ConstantTable(node).ServerName);
+            Assert.Null(connector.ObjectExplorer.ConstantTable(null));
         });
     }
 
@@ -251,7 +251,7 @@ public class CoreTests
     {
         WithHost((host, connector) =>
         {
-            var catalog = connector.Dispatcher;
+            var catalog = connector.Catalog;
             catalog.SetRules(new List<ItemInfo> { new ItemInfo { Title = "skipped", Description = "" } });
             Assert.False(catalog.TryConnect(Connection("SKIPPED", "db")));
             Assert.False(catalog.TryConnect(null));
@@ -274,7 +274,7 @@ public class CoreTests
     {
         WithHost((host, connector) =>
         {
-            var catalog = connector.Dispatcher;
+            var catalog = connector.Catalog;
             var folder = Path.Combine(Path.GetTempPath(), "part005-cache");
             Directory.CreateDirectory(folder);
             // The cache file, under the name the catalogue writes it; one line a record: id, owner, name, data, kind, hash, position.

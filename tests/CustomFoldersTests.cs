@@ -15,7 +15,7 @@ public class CustomFoldersTests
 
     static TreeNode Tables(Host.HostWindow host) => host.Explorer.Nodes[0].Nodes[0].Nodes[0].Nodes[1];    // (local) / Databases / master / Tables
 
-    static void Expand(AddInConnector connector, TreeNode node) => connector.Hub.RaiseSelectionChanged(node.TreeView, new TreeViewEventArgs(node, TreeViewAction.Expand));
+    static void Expand(AddInConnector connector, TreeNode node) => connector.ObjectExplorer.RaiseSelectionChanged(node.TreeView, new TreeViewEventArgs(node, TreeViewAction.Expand));
 
     // "Custom folder" on the Tables node's menu opens the folders' form: a folder with a name
     // condition groups the matching tables in the form's tree; OK saves it, and the Tables node's

@@ -19,17 +19,17 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 	protected AddIn addInInstance;
 	protected List<SettingsSerializer> handlers = new List<SettingsSerializer>();
 	private DateTime loadTime;
-	private ObjectExplorerBridge hub;
-	private ServiceHolder monitor;
-	private SelectionWatcher tracker;
-	private TextViewEventSink gateway;
-	private TextViewTracker loader;
-	private ScriptWindowManager mapper;
+	private ObjectExplorerBridge objectExplorer;
+	private ServiceHolder serviceHolder;
+	private SelectionWatcher selectionEvents;
+	private TextViewEventSink textManagerEvents;
+	private TextViewTracker viewTracker;
+	private ScriptWindowManager scriptWindows;
 	private CommandBarSet controller;
-	private CommandEventBinder broker;
-	private ServerCatalog dispatcher;
-	private TabControlLocator watcher;
-	private EditorEventHub recorder;
+	private CommandEventBinder commandEvents;
+	private ServerCatalog catalog;
+	private TabControlLocator tabLocator;
+	private EditorEventHub editorEvents;
 	private Package hostPackage;
 	protected AddInConnector()
 	{
@@ -58,17 +58,17 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 		ArgumentPacker.StatusText = windowHash.ToString();
 		// Each helper receives this connector and may read the properties set above, so the static
 		// values are assigned first.
-		this.Hub = new ObjectExplorerBridge(this);
-		this.Tracker = new SelectionWatcher(this);
-		this.Mapper = new ScriptWindowManager(this);
+		this.ObjectExplorer = new ObjectExplorerBridge(this);
+		this.SelectionEvents = new SelectionWatcher(this);
+		this.ScriptWindows = new ScriptWindowManager(this);
 		this.Controller = new CommandBarSet(this, setupFlag);
-		this.Broker = new CommandEventBinder(this);
-		this.Gateway = new TextViewEventSink(this);
-		this.Loader = new TextViewTracker(this);
-		this.Watcher = new TabControlLocator(this);
-		this.Dispatcher = new ServerCatalog(this);
-		this.Recorder = new EditorEventHub(this);
-		this.Monitor = new ServiceHolder(this);
+		this.CommandEvents = new CommandEventBinder(this);
+		this.TextManagerEvents = new TextViewEventSink(this);
+		this.ViewTracker = new TextViewTracker(this);
+		this.TabLocator = new TabControlLocator(this);
+		this.Catalog = new ServerCatalog(this);
+		this.EditorEvents = new EditorEventHub(this);
+		this.ServiceHolder = new ServiceHolder(this);
 	}
     public DTE2 Dte
     {
@@ -93,70 +93,70 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
             this.loadTime = value;
         }
     }
-    public ObjectExplorerBridge Hub
+    public ObjectExplorerBridge ObjectExplorer
     {
         get
         {
-            return this.hub;
+            return this.objectExplorer;
         }
         private set
         {
-            this.hub = value;
+            this.objectExplorer = value;
         }
     }
-    public ServiceHolder Monitor
+    public ServiceHolder ServiceHolder
     {
         get
         {
-            return this.monitor;
+            return this.serviceHolder;
         }
         private set
         {
-            this.monitor = value;
+            this.serviceHolder = value;
         }
     }
-    public SelectionWatcher Tracker
+    public SelectionWatcher SelectionEvents
     {
         get
         {
-            return this.tracker;
+            return this.selectionEvents;
         }
         private set
         {
-            this.tracker = value;
+            this.selectionEvents = value;
         }
     }
-    public TextViewEventSink Gateway
+    public TextViewEventSink TextManagerEvents
     {
         get
         {
-            return this.gateway;
+            return this.textManagerEvents;
         }
         private set
         {
-            this.gateway = value;
+            this.textManagerEvents = value;
         }
     }
-    public TextViewTracker Loader
+    public TextViewTracker ViewTracker
     {
         get
         {
-            return this.loader;
+            return this.viewTracker;
         }
         private set
         {
-            this.loader = value;
+            this.viewTracker = value;
         }
     }
-    public ScriptWindowManager Mapper
+    public ScriptWindowManager ScriptWindows
     {
         get
         {
-            return this.mapper;
+            return this.scriptWindows;
         }
         private set
         {
-            this.mapper = value;
+            this.scriptWindows = value;
         }
     }
     public CommandBarSet Controller
@@ -170,48 +170,48 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
             this.controller = value;
         }
     }
-    public CommandEventBinder Broker
+    public CommandEventBinder CommandEvents
     {
         get
         {
-            return this.broker;
+            return this.commandEvents;
         }
         private set
         {
-            this.broker = value;
+            this.commandEvents = value;
         }
     }
-    public ServerCatalog Dispatcher
+    public ServerCatalog Catalog
     {
         get
         {
-            return this.dispatcher;
+            return this.catalog;
         }
         private set
         {
-            this.dispatcher = value;
+            this.catalog = value;
         }
     }
-    public TabControlLocator Watcher
+    public TabControlLocator TabLocator
     {
         get
         {
-            return this.watcher;
+            return this.tabLocator;
         }
         private set
         {
-            this.watcher = value;
+            this.tabLocator = value;
         }
     }
-    public EditorEventHub Recorder
+    public EditorEventHub EditorEvents
     {
         get
         {
-            return this.recorder;
+            return this.editorEvents;
         }
         private set
         {
-            this.recorder = value;
+            this.editorEvents = value;
         }
     }
     /// <summary>
@@ -304,7 +304,7 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
         }
         // The cookie from the earlier advise call must be returned to the same selection service,
         // or the host keeps calling into the unloaded add-in.
-        ServiceLocator.MonitorSelection.UnadviseSelectionEvents(this.Tracker.adviseCookie);
+        ServiceLocator.MonitorSelection.UnadviseSelectionEvents(this.SelectionEvents.adviseCookie);
     }
     public virtual void OnStartupComplete(ref Array custom)
     {

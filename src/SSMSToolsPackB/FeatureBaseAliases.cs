@@ -286,7 +286,7 @@ public partial class AddInConnector
 
     public CommandEventBinder Settings
     {
-        get { return this.Broker; }
+        get { return this.CommandEvents; }
     }
 
     public DTE2 ApplicationObject
@@ -554,7 +554,7 @@ public partial class AddInConnector
 {
     public ScriptWindowManager Editor
     {
-        get { return this.Mapper; }
+        get { return this.ScriptWindows; }
     }
 }
 
@@ -650,7 +650,7 @@ public partial class AddInConnector
 {
     public TabControlLocator Current
     {
-        get { return this.Watcher; }
+        get { return this.TabLocator; }
     }
 }
 
@@ -781,13 +781,13 @@ public partial class TabControlLocator
     /// <summary>The active query window's control.</summary>
     public System.Windows.Forms.Control j
     {
-        get { return this.connector.Mapper.ActiveEditorControl; }
+        get { return this.connector.ScriptWindows.ActiveEditorControl; }
     }
 
     /// <summary>The document whose view is the control.</summary>
     public Document r(System.Windows.Forms.Control control)
     {
-        return this.connector.Mapper.FindDocumentByControl(control);
+        return this.connector.ScriptWindows.FindDocumentByControl(control);
     }
 }
 
@@ -856,7 +856,7 @@ public partial class AddInConnector
     /// <summary>The object catalogue, which the grid scripting switches off while it writes to the editor.</summary>
     public ServerCatalog Events
     {
-        get { return this.Dispatcher; }
+        get { return this.Catalog; }
     }
 }
 
@@ -921,7 +921,7 @@ public partial class AddInConnector
 {
     public ScriptWindowManager ActiveDocumentProvider
     {
-        get { return this.Mapper; }
+        get { return this.ScriptWindows; }
     }
 }
 
@@ -972,7 +972,7 @@ public partial class AddInConnector
     /// <summary>The object catalogue, switched on while object formatting (or the editor's extras) needs it.</summary>
     public ServerCatalog FormatButtons
     {
-        get { return this.Dispatcher; }
+        get { return this.Catalog; }
     }
 }
 

@@ -24,7 +24,7 @@ public partial class AddInConnector
 {
 	public DTE2 AddInState { get { return this.Dte; } }
 
-	public ScriptWindowManager Buttons { get { return this.Mapper; } }
+	public ScriptWindowManager Buttons { get { return this.ScriptWindows; } }
 }
 
 public partial class ScriptWindowManager

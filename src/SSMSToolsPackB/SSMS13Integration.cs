@@ -88,7 +88,7 @@ public class ObjectExplorerConnector
     private void TryToSync(string findId)
     {
         INodeInformation ni = ServiceLocator.ObjectExplorerService.FindNode(findId);
-        TreeNode tNode = this.addinCollection.Hub.FindTreeNode(ni);
+        TreeNode tNode = this.addinCollection.ObjectExplorer.FindTreeNode(ni);
         // A node already present in the tree is revealed directly, with no stack walk.
         if (tNode != null)
         {
@@ -121,13 +121,13 @@ public class ObjectExplorerConnector
     }
     private void AttachSelectionHandler()
     {
-        this.addinCollection.Hub.AddSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
+        this.addinCollection.ObjectExplorer.AddSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
     }
     private void DetachSelectionHandler()
     {
         // Removal works with a fresh delegate because delegates over the same target and method
         // compare equal.
-        this.addinCollection.Hub.RemoveSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
+        this.addinCollection.ObjectExplorer.RemoveSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
     }
     #endregion
     #region Object Explorer interface methods
@@ -144,19 +144,19 @@ public class ObjectExplorerConnector
             // When the server is not yet in the tree, connecting triggers the selection changes
             // that drive the path walk; otherwise the existing node is located and synchronized
             // directly.
-            if (!addinCollection.Hub.CheckIfAlreadyConnected(ci, out bool alreadyTyped))
+            if (!addinCollection.ObjectExplorer.CheckIfAlreadyConnected(ci, out bool alreadyTyped))
             {
-                findId = addinCollection.Hub.BuildDisplayPath(ci.ServerName, dbName, preconnectedServer);
+                findId = addinCollection.ObjectExplorer.BuildDisplayPath(ci.ServerName, dbName, preconnectedServer);
                 this.TryToConnectToNode(findId, ci);
                 return ConnectionResult.Connected;
             }
-            IExplorerHierarchy hierarchy = addinCollection.Hub.GetHierarchy(ci, alreadyTyped);
+            IExplorerHierarchy hierarchy = addinCollection.ObjectExplorer.GetHierarchy(ci, alreadyTyped);
             var serversNode = ObjectExplorerBridge.ServerTypeInfo.ValueGetter(hierarchy.Root) as INavigableItem;
             if (serversNode == null)
                 return ConnectionResult.ServerNotFound;
 
-            string diId = addinCollection.Hub.GenericInvoker(((INodeContext)serversNode.Context).Context);
-            findId = addinCollection.Hub.BuildDisplayPath(diId, dbName, preconnectedServer);
+            string diId = addinCollection.ObjectExplorer.GenericInvoker(((INodeContext)serversNode.Context).Context);
+            findId = addinCollection.ObjectExplorer.BuildDisplayPath(diId, dbName, preconnectedServer);
             // A filtered object may be hidden from the tree, so navigation is not attempted.
             if (this.IsAlreadyFiltered(findId))
                 return ConnectionResult.Filtered;
@@ -245,7 +245,7 @@ public class ObjectExplorerConnector
                     this.DetachSelectionHandler();
                     return;
                 }
-                tn = this.addinCollection.Hub.FindTreeNode(t);
+                tn = this.addinCollection.ObjectExplorer.FindTreeNode(t);
                 // tree node doesn't exist yet, sync and wait for the next selection
                 if (tn == null)
                 {
@@ -284,14 +284,14 @@ public class EditorEventHub
     public EditorEventHub(AddInConnector addins)
     {
         addinCollection = addins;
-        addins.Mapper.SubscribeDocumentEvents(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
+        addins.ScriptWindows.SubscribeDocumentEvents(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
         documentCompleted = new List<TextViewHandler>();
         beforeDocumentSave = new List<ScriptHandler>();
         queryWorkerGetter = typeof(SqlScriptEditorControl).GetMethod("b", BindingFlags.NonPublic | BindingFlags.Instance);
     }
     private bool ExtensibilityIntegration(Document document)
     {
-        Control c = this.addinCollection.Mapper.GetDocumentControl(document);
+        Control c = this.addinCollection.ScriptWindows.GetDocumentControl(document);
         var s = c as SqlScriptEditorControl;
         if (s == null) return false;
         // Each script editor exposes a query worker whose publish events are hooked by name; a

@@ -60,7 +60,7 @@ public partial class ScriptWindowManager
 		if (hasDocument)
 		{
 			IVsTextView vsTextViewProperty = this.GetTextView(GotFocus.Document);
-			this._locator.Loader.RepairToolbarForActiveEditor(vsTextViewProperty);
+			this._locator.ViewTracker.RepairToolbarForActiveEditor(vsTextViewProperty);
 		}
 	}
 

@@ -45,7 +45,7 @@ public class SelectionWatcher : IVsSelectionEvents
 		{
 			return VSConstants.S_OK;
 		}
-		l = connector.Mapper.ActiveEditorControl;
+		l = connector.ScriptWindows.ActiveEditorControl;
 		// Listeners are only told when the active window is a code window that has a last active
 		// view.
 		if (l is IVsCodeWindow)

@@ -439,7 +439,7 @@ public partial class ServerCatalog
 		this.cacheFolder = "";
 		this.pinnedKeys = new System.Collections.Generic.List<string>();
 		this.rules = new System.Collections.Generic.List<ItemInfo>();
-		connector.Tracker.AddHandler(new SelectionWatcher.TextViewHandler(this.OnTextViewChanged));
+		connector.SelectionEvents.AddHandler(new SelectionWatcher.TextViewHandler(this.OnTextViewChanged));
 	}
 
 	/// <summary>
@@ -506,7 +506,7 @@ public partial class ServerCatalog
 		this.RegisterConnection(connectionInfo, server, database);
 		ServerCatalog.LoadRequest request = new ServerCatalog.LoadRequest
 		{
-			View = this.connector.Mapper.ActiveTextView,
+			View = this.connector.ScriptWindows.ActiveTextView,
 			ConnectionInfo = connectionInfo,
 			ForceRefresh = true,
 			Database = server,
@@ -567,7 +567,7 @@ public partial class ServerCatalog
 		{
 			return false;
 		}
-		UIConnectionInfo uIConnectionInfo = this.connector.Mapper.CurrentConnectionInfo;
+		UIConnectionInfo uIConnectionInfo = this.connector.ScriptWindows.CurrentConnectionInfo;
 		// The membership check is done under the shared lock so two views do not both start a load
 		// for the same database.
 		lock (ServerCatalog.syncRoot)

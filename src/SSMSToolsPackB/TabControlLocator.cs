@@ -32,7 +32,7 @@ public partial class TabControlLocator
 	{
 		Control				root;
 
-		root = connector.Mapper.ActiveEditorControl;
+		root = connector.ScriptWindows.ActiveEditorControl;
 		// With no active editor window there is no tab strip, so a previous selection must not
 		// survive.
 		if (root == null)
@@ -66,7 +66,7 @@ public partial class TabControlLocator
 			return null;
 		}
 		// Null input or a document with no mapped window gives null rather than throwing.
-		root = connector.Mapper.GetDocumentControl(document);
+		root = connector.ScriptWindows.GetDocumentControl(document);
 		if (root == null)
 		{
 			return null;

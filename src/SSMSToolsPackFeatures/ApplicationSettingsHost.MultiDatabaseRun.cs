@@ -16,7 +16,7 @@ public partial class ApplicationSettingsHost
     /// </summary>
     public ApplicationSettingsHost(AddInConnector owner) : base(owner)
     {
-        owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Run Script on Multiple Databases", this.RunOnSelectedServer));
+        owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Run Script on Multiple Databases", this.RunOnSelectedServer));
     }
 
     /// <summary>
@@ -25,13 +25,13 @@ public partial class ApplicationSettingsHost
     /// </summary>
     private void RunOnSelectedServer(string label)
     {
-        Window window = this.Owner.Mapper.GetActiveWindow();
+        Window window = this.Owner.ScriptWindows.GetActiveWindow();
         if (window == null)
             return;
         TextDocument document = ServiceLocator.GetTextDocument(window);
         string script = document.StartPoint.CreateEditPoint().GetText(document.EndPoint);
         ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out INodeInformation[] nodes);
-        UIConnectionInfo connection = this.Owner.Hub.ConstantTable(nodes[0]);
+        UIConnectionInfo connection = this.Owner.ObjectExplorer.ConstantTable(nodes[0]);
         Server server = new Server(new ServerConnection((SqlConnectionInfo)nodes[0].Connection));
         using (MultiTargetScriptForm form = new MultiTargetScriptForm(server))
         {
@@ -54,7 +54,7 @@ public partial class ApplicationSettingsHost
 
     private void RunInNewWindow(string script, UIConnectionInfo connection)
     {
-        Window window = this.Owner.Mapper.CreateBlankScriptWindow(connection);
+        Window window = this.Owner.ScriptWindows.CreateBlankScriptWindow(connection);
         if (window == null)
             return;
         ServiceLocator.GetTextDocument(window).StartPoint.CreateEditPoint().Insert(script);

@@ -8,6 +8,6 @@ public partial class CommandBarManager
     public CommandBarManager(AddInConnector owner) : base(owner)
     {
         this.AddCommands();
-        owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Generate Insert Statements", this.OpenStatementEditor));
+        owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Generate Insert Statements", this.OpenStatementEditor));
     }
 }

@@ -58,14 +58,9 @@ public partial class ObjectExplorerBridge
 
 public partial class AddInConnector
 {
-    public ObjectExplorerBridge ObjectExplorer
-    {
-        get { return this.Hub; }
-    }
-
     public ServerCatalog ConnectionManager
     {
-        get { return this.Dispatcher; }
+        get { return this.Catalog; }
     }
 }
 

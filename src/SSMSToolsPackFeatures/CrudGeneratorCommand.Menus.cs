@@ -20,7 +20,7 @@ public partial class CrudGeneratorCommand
     {
         _CRUDGSPDoc = owner.Sections.OfType<ReplacementTextProcessor>().FirstOrDefault();
         BuildContextMenu();
-        Host.Hub.CurrentNode.AddChild(new ExplorerMenuNode("CRUD Generator", GenerateForSelectedNode));
+        Host.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("CRUD Generator", GenerateForSelectedNode));
     }
 
     /// <summary>

@@ -14,8 +14,8 @@ public partial class CustomFoldersTree
     {
         ReloadFolders();
         AddMenuButton();
-        owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode(CustomFoldersKey, ShowCustomFolderForm));
-        owner.Hub.AddSelectionHandler(HandleTreeNodeEvent);
+        owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode(CustomFoldersKey, ShowCustomFolderForm));
+        owner.ObjectExplorer.AddSelectionHandler(HandleTreeNodeEvent);
     }
 
     /// <summary>The key a node's folders are kept under: its context, else its path in the tree.</summary>

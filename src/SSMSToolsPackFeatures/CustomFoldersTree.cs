@@ -104,7 +104,7 @@ public partial class CustomFoldersTree : SettingsSerializer
             .SelectMany(ids => ids)
             .Distinct()
             .ToList();
-        TreeView treeView = base.Owner.Hub.ExplorerTree;
+        TreeView treeView = base.Owner.ObjectExplorer.ExplorerTree;
         AddFolderIcons(list, treeView);
     }
 
@@ -128,7 +128,7 @@ public partial class CustomFoldersTree : SettingsSerializer
         }
         else
         {
-            TreeNode selectedNode = base.Owner.Hub.ExplorerTree.SelectedNode;
+            TreeNode selectedNode = base.Owner.ObjectExplorer.ExplorerTree.SelectedNode;
             if (selectedNode != null)
             {
                 using (CustomFoldersForm form = new CustomFoldersForm(base.Owner, "Custom folder", selectedNode))

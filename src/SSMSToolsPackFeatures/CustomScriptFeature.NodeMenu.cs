@@ -28,7 +28,7 @@ public partial class CustomScriptFeature
             new Replacement(Constants.formatObjectName, Strings.ObjectName, () => this.SelectedNode.Name),
         };
         this.scriptsMenu = new ExplorerMenuNode(Strings.MenuCustomScripts);
-        this.Host.Hub.CurrentNode.AddChild(this.scriptsMenu);
+        this.Host.ObjectExplorer.CurrentNode.AddChild(this.scriptsMenu);
         this.AddScriptCommands();
         this.AddSettingsButton();
     }
@@ -65,9 +65,9 @@ public partial class CustomScriptFeature
     private void RunEntry(ScriptEntry entry)
     {
         INodeInformation node = this.SelectedNode;
-        UIConnectionInfo connection = this.Host.Hub.ConstantTable(node).Copy();
+        UIConnectionInfo connection = this.Host.ObjectExplorer.ConstantTable(node).Copy();
         UIConnectionInfoUtil.SetDatabaseName(connection, new Urn(node.Context).GetNameForType("Database") ?? "");
-        EnvDTE.Window window = this.Host.Mapper.CreateBlankScriptWindow(connection);
+        EnvDTE.Window window = this.Host.ScriptWindows.CreateBlankScriptWindow(connection);
         ServiceLocator.GetWindowTextDocument(window).StartPoint.CreateEditPoint().Insert(entry.GetSql());
         if (entry.ShouldRunScript())
         {

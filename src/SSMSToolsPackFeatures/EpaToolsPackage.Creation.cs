@@ -12,7 +12,7 @@ public partial class EpaToolsPackage
 	/// <summary>A runner over the plan graph of the active query window; null when the window shows no plan.</summary>
 	private EpaRunner CreateRunner()
 	{
-		Control window = this.Owner.Mapper.ActiveEditorControl;
+		Control window = this.Owner.ScriptWindows.ActiveEditorControl;
 		PlanGraphSearch plan = window == null ? null : new PlanGraphSearch(window);
 		return plan == null || plan.Graph == null ? null : new EpaRunner(plan.Graph);
 	}

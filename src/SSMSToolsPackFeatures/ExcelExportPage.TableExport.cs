@@ -15,7 +15,7 @@ public partial class ExcelExportPage
     /// </summary>
     private void AddTableExportCommand()
     {
-        base.Owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Export Tables to Excel", this.ExportTables));
+        base.Owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Export Tables to Excel", this.ExportTables));
     }
 
     private void ExportTables(string label)

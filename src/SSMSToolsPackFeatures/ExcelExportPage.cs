@@ -73,9 +73,9 @@ public partial class ExcelExportPage : SettingsSerializer
 
     private void _ExportAllResultSetsToClipboard(String sourceConnection, Boolean withHeaders)
     {
-        base.Owner.Watcher.UpdateSelectedTab();
+        base.Owner.TabLocator.UpdateSelectedTab();
 
-        var resultSets = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
+        var resultSets = base.Owner.TabLocator.SelectedTab.GridTabHost.GridControls;
 
         // The row limit per file comes from the shared settings at the time of each export.
         var exporter = new ExcelExporter(sourceConnection, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
@@ -100,9 +100,9 @@ public partial class ExcelExportPage : SettingsSerializer
 
     private void _ExportAllResultSetsToExcel(String sourceConnection, Boolean withHeaders)
     {
-        base.Owner.Watcher.UpdateSelectedTab();
+        base.Owner.TabLocator.UpdateSelectedTab();
 
-        var resultSets = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
+        var resultSets = base.Owner.TabLocator.SelectedTab.GridTabHost.GridControls;
 
         // Only grids with a current cell are kept; a negative row or column counts as no
         // selection, so the list may be empty.

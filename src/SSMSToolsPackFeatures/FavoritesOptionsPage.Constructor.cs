@@ -19,7 +19,7 @@ public partial class FavoritesOptionsPage
         this.toolWindow = (Window2)((Windows2)this.Owner.Dte.Windows).CreateToolWindow2(this.Owner.CurrentAddIn, typeof(FavoritesView).Assembly.Location, typeof(FavoritesView).FullName, "Favorite Connections", ToolWindowGuid, ref control);
         this.view = control;
         ObjectExplorerHelper.Navigator = new ObjectExplorerConnector(owner);
-        ConnectionBarControl.QueryWindows = owner.Mapper;
+        ConnectionBarControl.QueryWindows = owner.ScriptWindows;
         this.LoadSettings();
         this.toolWindow.Visible = global::SSMSToolsPackFeatures.FavoriteConnections.FavoriteConnectionsSettings.GetInstance().IsVisibleOnStartup;
         this.AddMenuCommands();

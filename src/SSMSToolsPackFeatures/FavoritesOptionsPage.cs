@@ -83,7 +83,7 @@ public partial class FavoritesOptionsPage : PackageBase
     internal bool AddCurrentConnection()
     {
         bool result;
-        UIConnectionInfo ci = this.Owner.Mapper.CurrentConnectionInfo;
+        UIConnectionInfo ci = this.Owner.ScriptWindows.CurrentConnectionInfo;
         // With no current connection nothing is added and the click reports false.
         if (ci == null)
         {

@@ -29,7 +29,7 @@ internal sealed partial class FindInOeCommands
     /// <summary>The frame lookup, which the workspace manager reaches through the connector's script windows.</summary>
     private ScriptWindowManager EdPlusWorkspaceManager
     {
-        get { return this.Global.Mapper; }
+        get { return this.Global.ScriptWindows; }
     }
 
     // The two commands run the checks their twins in EdPlusWorkspaceManager are given as handlers.
@@ -46,7 +46,7 @@ internal sealed partial class FindInOeCommands
     /// <summary>The frame of the document that has the focus, on whose editor the context menu opens.</summary>
     private object GetFocusedGridObject()
     {
-        return this.Global.Mapper.ActiveDocumentFrame;
+        return this.Global.ScriptWindows.ActiveDocumentFrame;
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ internal sealed partial class FindInOeCommands
         if (name == null)
             return false;
         string[] schema = name.SchemaIdentifier == null ? new string[0] : new[] { name.SchemaIdentifier.Value };
-        ResourceNode node = this.Global.Dispatcher.LookupEntries(ArgumentPacker.ReplaceMachineName(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection), name.BaseIdentifier.Value, true, schema).FirstOrDefault();
+        ResourceNode node = this.Global.Catalog.LookupEntries(ArgumentPacker.ReplaceMachineName(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection), name.BaseIdentifier.Value, true, schema).FirstOrDefault();
         return this.navigator.ConnectOrActivate(connection, node) == ConnectionResult.Connected;
     }
 

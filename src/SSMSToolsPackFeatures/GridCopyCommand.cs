@@ -25,8 +25,8 @@ internal sealed partial class GridCopyCommand : GridCommandBase
 
         // Stored before any output, since the output step branches on this value.
         base.destination = arg;
-        ExplorerContext.Watcher.UpdateSelectedTab();
-        arr = ExplorerContext.Watcher.SelectedTab.GridTabHost.GridControls;
+        ExplorerContext.TabLocator.UpdateSelectedTab();
+        arr = ExplorerContext.TabLocator.SelectedTab.GridTabHost.GridControls;
 
         // When no grid has focus, the command ends silently.
         var focusedGrid = arr.Where(r => r.Focused).FirstOrDefault();

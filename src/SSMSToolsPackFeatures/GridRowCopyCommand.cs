@@ -19,8 +19,8 @@ internal sealed partial class GridRowCopyCommand : GridCommandBase
 
         // Must be set before CopyToClipboardTextFile, which reads it to choose the destination.
         base.destination = arg;
-        ExplorerContext.Watcher.UpdateSelectedTab();
-        arr = ExplorerContext.Watcher.SelectedTab.GridTabHost.GridControls;
+        ExplorerContext.TabLocator.UpdateSelectedTab();
+        arr = ExplorerContext.TabLocator.SelectedTab.GridTabHost.GridControls;
 
         // Only the first focused grid is used; with none, nothing happens.
         var focusedGrid = arr.Where(r => r.Focused).FirstOrDefault();

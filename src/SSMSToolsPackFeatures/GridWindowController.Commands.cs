@@ -49,12 +49,12 @@ public partial class GridWindowController
     /// <summary>The grids of the active query window tell the feature when they get the focus and when they go.</summary>
     private void FollowGrids()
     {
-        this.Owner.Watcher.UpdateSelectedTab();
-        if (this.Owner.Watcher.SelectedTab == null)
+        this.Owner.TabLocator.UpdateSelectedTab();
+        if (this.Owner.TabLocator.SelectedTab == null)
         {
             return;
         }
-        foreach (GridControl grid in this.Owner.Watcher.SelectedTab.GridTabHost.GridControls)
+        foreach (GridControl grid in this.Owner.TabLocator.SelectedTab.GridTabHost.GridControls)
         {
             grid.GotFocus -= this.OnGridActivated;
             grid.GotFocus += this.OnGridActivated;

@@ -116,7 +116,7 @@ public partial class GridWindowController : SettingsSerializer
                     {
                         control = control.Parent;
                     }
-                    Document activeDocument = base.Owner.Watcher.r(control);
+                    Document activeDocument = base.Owner.TabLocator.r(control);
                     // If no document is found for the control, the grid is left unregistered, so a
                     // later activation tries again.
                     flag = (activeDocument == null);
@@ -216,8 +216,8 @@ public partial class GridWindowController : SettingsSerializer
             else
             {
                 // The grid list below is read only after this call.
-                base.Owner.Watcher.UpdateSelectedTab();
-                IList<GridControl> list = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
+                base.Owner.TabLocator.UpdateSelectedTab();
+                IList<GridControl> list = base.Owner.TabLocator.SelectedTab.GridTabHost.GridControls;
                 // This is the 1-based position of the focused grid in the list, passed to the
                 // helper with the grid.
                 int gridIndex = 1;
@@ -231,7 +231,7 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.Watcher.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.j);
                             string text = base.Owner.Dte.ActiveWindow.Caption;
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid detached... " + text;
                             this.detachedGridWindow.Visible = true;
@@ -267,8 +267,8 @@ public partial class GridWindowController : SettingsSerializer
             }
             else
             {
-                base.Owner.Watcher.UpdateSelectedTab();
-                IList<GridControl> list = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
+                base.Owner.TabLocator.UpdateSelectedTab();
+                IList<GridControl> list = base.Owner.TabLocator.SelectedTab.GridTabHost.GridControls;
                 int gridIndex = 1;
                 using (var enumerator = list.GetEnumerator())
                 {
@@ -278,7 +278,7 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.Watcher.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.j);
                             string text = base.Owner.Dte.ActiveWindow.Caption;
                             // This follows ShowDetachedGrid step for step. The two differ only in
                             // the caption text and in calling the panel's BindGridDone instead of BindGrid.

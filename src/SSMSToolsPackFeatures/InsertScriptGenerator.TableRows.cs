@@ -32,7 +32,7 @@ internal sealed partial class InsertScriptGenerator
             return;
         state.TableName = (state.SchemaName == null ? "" : QuoteName(state.SchemaName) + ".") + QuoteName(state.ObjectName);
         state.Text = Path.Combine(Path.GetTempPath(), state.TableName + ".sql");
-        state.Connection = this.PackageHost.Hub.SelectedConnection;
+        state.Connection = this.PackageHost.ObjectExplorer.SelectedConnection;
         ProgressForm progress = new ProgressForm(this.RunExport, this.DeliverResult, "Insert Statements", InsertStatementsSettings.Current().ClosePleaseWait);
         progress.SetPayload(state);
         progress.Start();

@@ -31,12 +31,12 @@ internal sealed partial class InsertScriptGenerator : ExportBase
             {
                 // The finally block always calls SetEnabled(true, false) again, even when writing the
                 // script throws.
-                PackageHost.Dispatcher.SetEnabled(false, false);
+                PackageHost.Catalog.SetEnabled(false, false);
                 base.InsertIntoActiveDocument(worker.Message.ToString());
             }
             finally
             {
-                PackageHost.Dispatcher.SetEnabled(true, false);
+                PackageHost.Catalog.SetEnabled(true, false);
             }
         }
         else if (savedIndex == 4)

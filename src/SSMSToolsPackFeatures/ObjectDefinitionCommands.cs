@@ -42,8 +42,8 @@ internal sealed class ObjectDefinitionCommands
         if (!EdPlusSettings.GetInstance().Enabled)
             return false;
 
-        IVsTextView textView = this.connector.Mapper.ActiveTextView;
-        UIConnectionInfo connection = (this.connector.Mapper.ActiveEditorControl as SqlScriptEditorControl)?.Connection;
+        IVsTextView textView = this.connector.ScriptWindows.ActiveTextView;
+        UIConnectionInfo connection = (this.connector.ScriptWindows.ActiveEditorControl as SqlScriptEditorControl)?.Connection;
         if (textView == null || connection == null)
             return false;
         if (FindInOeCommands.NameUnderCaret(textView, out string name) == null)
@@ -60,7 +60,7 @@ internal sealed class ObjectDefinitionCommands
         if (definition == null)
             return false;
 
-        this.connector.Mapper.OpenScriptWindow(definition, connection);
+        this.connector.ScriptWindows.OpenScriptWindow(definition, connection);
         return true;
     }
 }

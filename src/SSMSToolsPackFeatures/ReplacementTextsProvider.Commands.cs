@@ -29,7 +29,7 @@ public partial class ReplacementTextsProvider
         replace.AddButtonAt(this.Host.Menus.EditBar, this.Host.Menus.EditBar.Controls.Count + 1, true);
         replace.SetClickHandler(this.ReplaceInActiveWindow);
         // The new-query template, whose page takes this feature as its context.
-        this.Host.Mapper.SubscribeDocumentEvents(null, this.ApplyNewQueryTemplate, null, null);
+        this.Host.ScriptWindows.SubscribeDocumentEvents(null, this.ApplyNewQueryTemplate, null, null);
     }
 
     /// <summary>

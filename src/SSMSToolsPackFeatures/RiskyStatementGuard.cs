@@ -18,7 +18,7 @@ internal sealed class RiskyStatementGuard
     public RiskyStatementGuard(AddInConnector connector)
     {
         this.connector = connector;
-        connector.Broker.BindCommand("Query.Execute", this.InterceptCommand, null);
+        connector.CommandEvents.BindCommand("Query.Execute", this.InterceptCommand, null);
     }
 
     private void InterceptCommand(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
@@ -35,7 +35,7 @@ internal sealed class RiskyStatementGuard
     /// </summary>
     internal bool ShouldCancelRun()
     {
-        IVsTextView view = this.connector.Mapper.ActiveTextView;
+        IVsTextView view = this.connector.ScriptWindows.ActiveTextView;
         if (view == null) return false;
         view.GetBuffer(out IVsTextLines buffer);
         view.GetSelection(out int startLine, out int startColumn, out int endLine, out int endColumn);
@@ -61,7 +61,7 @@ internal sealed class RiskyStatementGuard
         fragment.Accept(visitor);
         List<ListEntry> findings = visitor.GetOrderedFindings();
         if (findings.Count == 0) return false;
-        using (SelectionForm form = new SelectionForm(findings, this.connector.Mapper.ActiveEditorControl, "The script holds risky statements. Run it anyway?"))
+        using (SelectionForm form = new SelectionForm(findings, this.connector.ScriptWindows.ActiveEditorControl, "The script holds risky statements. Run it anyway?"))
         {
             return form.ShowDialog(ServiceLocator.MainShellWindow) != DialogResult.OK;
         }

@@ -13,7 +13,7 @@ public partial class SchemaExporter
     /// </summary>
     public SchemaExporter(AddInConnector owner) : base(owner)
     {
-        owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Search Data", this.SearchSelectedNode));
+        owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Search Data", this.SearchSelectedNode));
     }
 
     /// <summary>
@@ -23,7 +23,7 @@ public partial class SchemaExporter
     /// </summary>
     private void SearchSelectedNode(string label)
     {
-        Window window = this.Owner.Mapper.GetActiveWindow();
+        Window window = this.Owner.ScriptWindows.GetActiveWindow();
         if (window == null)
             return;
         ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out INodeInformation[] nodes);
@@ -33,7 +33,7 @@ public partial class SchemaExporter
         {
             Name = connection.ServerName,
             ServerName = connection.ServerName,
-            ConnectionInfo = this.Owner.Hub.ConstantTable(nodes[0]),
+            ConnectionInfo = this.Owner.ObjectExplorer.ConstantTable(nodes[0]),
             ConnectionString = connection.ConnectionString,
             Options = new SearchOptions { SearchText = ServiceLocator.GetTextDocument(window).Selection.Text, ReplaceText = "" }
         };
@@ -48,7 +48,7 @@ public partial class SchemaExporter
     private bool OpenScript(ExportProgress worker)
     {
         ConnectionScriptBuilder builder = (ConnectionScriptBuilder)worker.Tag;
-        Window window = this.Owner.Mapper.CreateBlankScriptWindow(builder.ConnectionInfo);
+        Window window = this.Owner.ScriptWindows.CreateBlankScriptWindow(builder.ConnectionInfo);
         if (window != null)
             ServiceLocator.GetTextDocument(window).StartPoint.CreateEditPoint().Insert(builder.Builder.ToString());
         return true;

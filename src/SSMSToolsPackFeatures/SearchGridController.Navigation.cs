@@ -38,7 +38,7 @@ public partial class SearchGridController
             return;
         }
         this.currentResultIndex = index;
-        base.Owner.Watcher.SelectedTab.GridTabHost.SelectBlockInGrid(this.searchResults[index].Key, this.searchResults[index].Value);
+        base.Owner.TabLocator.SelectedTab.GridTabHost.SelectBlockInGrid(this.searchResults[index].Key, this.searchResults[index].Value);
         searchForm.SetCurrentPage(index + 1);
     }
 }

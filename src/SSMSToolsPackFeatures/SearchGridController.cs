@@ -29,7 +29,7 @@ public partial class SearchGridController : PackageBase
 		CommandControl searchCommand = base.Owner.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
-			string.Concat(base.Owner.Broker.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
+			string.Concat(base.Owner.CommandEvents.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
 		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.Owner.Controller.k.g);
@@ -60,13 +60,13 @@ public partial class SearchGridController : PackageBase
 		// behind.
 		this.searchResults = null;
 		this.currentResultIndex = 0;
-		base.Owner.Watcher.UpdateSelectedTab();
-		if (base.Owner.Watcher.SelectedTab == null || base.Owner.Watcher.SelectedTab.GridTabHost == null)
+		base.Owner.TabLocator.UpdateSelectedTab();
+		if (base.Owner.TabLocator.SelectedTab == null || base.Owner.TabLocator.SelectedTab.GridTabHost == null)
 		{
 			return;
 		}
 		// Each grid is checked separately; Any stops at the first grid over the threshold.
-		IList<GridControl> grids = base.Owner.Watcher.SelectedTab.GridTabHost.GridControls;
+		IList<GridControl> grids = base.Owner.TabLocator.SelectedTab.GridTabHost.GridControls;
 		filter.checkCount = 0;
 		// The search runs only if no grid is over the threshold, or if the user answers Yes.
 		if (grids.Any(new Func<GridControl, bool>(filter.ExceedsCellThreshold)) && MessageBox.Show(
@@ -88,7 +88,7 @@ public partial class SearchGridController : PackageBase
 		// start until this one finishes.
 		searchForm.SetConfirmEnabled(false);
 		searchForm.FormClosed += new FormClosedEventHandler(this.OnSearchFormClosed);
-		this.searchResults = base.Owner.Watcher.SelectedTab.GridTabHost.FindMatchingCells(searchForm.GetSearchText(), searchForm.GetMatchMode(), searchForm.GetSearchScope(), searchForm.IsOptionChecked());
+		this.searchResults = base.Owner.TabLocator.SelectedTab.GridTabHost.FindMatchingCells(searchForm.GetSearchText(), searchForm.GetMatchMode(), searchForm.GetSearchScope(), searchForm.IsOptionChecked());
 		searchForm.SetTotalPages(this.searchResults.Count);
 		// With matches, the form shows position 1 of Count; with none, it shows 0 of 0.
 		if (this.searchResults.Count != 0)
@@ -112,9 +112,9 @@ public partial class SearchGridController : PackageBase
 		// Any exception from clearing is ignored, so closing the window never fails.
 		try
 		{
-			if (base.Owner.Watcher.SelectedTab != null && base.Owner.Watcher.SelectedTab.GridTabHost != null)
+			if (base.Owner.TabLocator.SelectedTab != null && base.Owner.TabLocator.SelectedTab.GridTabHost != null)
 			{
-				base.Owner.Watcher.SelectedTab.GridTabHost.ClearGridSelections();
+				base.Owner.TabLocator.SelectedTab.GridTabHost.ClearGridSelections();
 			}
 		}
 		catch

@@ -26,13 +26,13 @@ public class SearchService : SettingsSerializer
 
     public SearchService(AddInConnector owner) : base(owner)
     {
-        owner.Hub.CurrentNode.AddChild(new ExplorerMenuNode("Search Objects", this.OpenSearch));
+        owner.ObjectExplorer.CurrentNode.AddChild(new ExplorerMenuNode("Search Objects", this.OpenSearch));
     }
 
     private void OpenSearch(string label)
     {
         ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out INodeInformation[] nodes);
-        using (SavedSearchForm form = new SavedSearchForm(this, this.Owner.Hub.ConstantTable(nodes[0])))
+        using (SavedSearchForm form = new SavedSearchForm(this, this.Owner.ObjectExplorer.ConstantTable(nodes[0])))
             form.ShowDialog();
     }
 

@@ -15,7 +15,7 @@ public partial class SqlHistoryFeature
         this.CreateHistoryMenu();
         this.AddToolbarCommand();
         this.historyPane = new VisibilityHistoryPane(owner);
-        owner.Broker.BindCommand("Query.Execute", this.OnBeforeExecute, null);
+        owner.CommandEvents.BindCommand("Query.Execute", this.OnBeforeExecute, null);
     }
 
     /// <summary>The background work of OnBackgroundWork; its body is in no part, and nothing starts that work.</summary>
@@ -41,7 +41,7 @@ internal sealed class SessionManager
     /// <summary>Opens the chosen text in a new query window on the active window's connection.</summary>
     public void LoadResults(string text)
     {
-        this.connector.Mapper.OpenScriptWindow(text, this.connector.Mapper.CurrentConnectionInfo);
+        this.connector.ScriptWindows.OpenScriptWindow(text, this.connector.ScriptWindows.CurrentConnectionInfo);
     }
 
     /// <summary>The toolbar's command: it reports that it ran nothing.</summary>

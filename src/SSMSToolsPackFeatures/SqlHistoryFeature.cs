@@ -557,8 +557,8 @@ public partial class SqlHistoryFeature : PackageBase
             {
                 return;
             }
-            UIConnectionInfo connection = base.Owner.Mapper.CurrentConnectionInfo;
-            connectionGroup = base.Owner.Mapper.ConnectionGroupInfo;
+            UIConnectionInfo connection = base.Owner.ScriptWindows.CurrentConnectionInfo;
+            connectionGroup = base.Owner.ScriptWindows.ConnectionGroupInfo;
             // The default text is used when no connection can be found, and also for a group of
             // one or fewer members.
             connectionText = StringTable.fh(29735);
@@ -594,7 +594,7 @@ public partial class SqlHistoryFeature : PackageBase
             entry.d = WindowsIdentity.GetCurrent().Name;
             // The machine name and the connection text are joined into one field.
             entry.e = string.Concat(Environment.MachineName, StringTable.fh(29796), connectionText);
-            entry.f = WindowColorResolver.GetControlColor(base.Owner.Mapper.ActiveEditorControl);
+            entry.f = WindowColorResolver.GetControlColor(base.Owner.ScriptWindows.ActiveEditorControl);
             // The per-window pane gets every entry, including ones the exclusion prefix keeps out
             // of the file and SQL logs below.
             historyPane.Attach(entry);

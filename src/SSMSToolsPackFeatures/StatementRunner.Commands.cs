@@ -37,7 +37,7 @@ internal static class EditorHost
 
     public static ActiveEditor ActiveEditorAccess
     {
-        get { return new ActiveEditor(Connector.Mapper); }
+        get { return new ActiveEditor(Connector.ScriptWindows); }
     }
 
     public static AddInConnector QueryExecutor

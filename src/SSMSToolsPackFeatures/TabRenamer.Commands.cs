@@ -26,9 +26,9 @@ internal sealed partial class TabRenamer
     public TabRenamer(AddInConnector owner)
     {
         this.owner = owner;
-        this.shell = new ShellAccess { Dte = owner.Dte, ScriptWindows = owner.Mapper };
+        this.shell = new ShellAccess { Dte = owner.Dte, ScriptWindows = owner.ScriptWindows };
         CommandRegistry commands = owner.Controller.Builder;
-        string prefix = owner.Broker.ResolvedName;
+        string prefix = owner.CommandEvents.ResolvedName;
 
         CommandBar tabCommandBar = commands.a("Easy MDI Document Window", (int)MsoBarPosition.msoBarPopup);
         CommandBinder command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "New tab", "New Tab", "New tab", 0, "", vsCommandStyle.vsCommandStyleText);
@@ -51,7 +51,7 @@ internal sealed partial class TabRenamer
 
         // After a command the start time shows in the status bar and the active tab is renamed from
         // its script (EdPlusWorkspaceManager.RefreshAfterCommand).
-        owner.Broker.BindCommand("Query.Execute", null, (string guid, int id, ref object customIn, ref object customOut) =>
+        owner.CommandEvents.BindCommand("Query.Execute", null, (string guid, int id, ref object customIn, ref object customOut) =>
         {
             this.UpdateStartTimeStatus();
 

@@ -13,7 +13,7 @@ internal partial class TextOutput
 
 	protected void InsertText(string statements)
 	{
-		EnvDTE.Window activeWindow = ExplorerContext.Mapper.GetActiveWindow();
+		EnvDTE.Window activeWindow = ExplorerContext.ScriptWindows.GetActiveWindow();
 		if (activeWindow == null)
 		{
 			return;

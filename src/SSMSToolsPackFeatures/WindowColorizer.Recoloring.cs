@@ -22,7 +22,7 @@ public partial class WindowColorizer
         AddMenuButton();
         // A run marks the window's strip as executing; after it the windows are recoloured and the
         // run's tab takes its solid colour again.
-        owner.Broker.BindCommand("Query.Execute", (string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault) => SetColor(),
+        owner.CommandEvents.BindCommand("Query.Execute", (string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault) => SetColor(),
             (string guid, int id, ref object customIn, ref object customOut) =>
             {
                 OnAfterExecute(guid, id, ref customIn, ref customOut);
@@ -34,7 +34,7 @@ public partial class WindowColorizer
     /// <summary>The script windows, under the name this copy reaches them by.</summary>
     private ScriptWindowManager ScriptWindows
     {
-        get { return Owner.Mapper; }
+        get { return Owner.ScriptWindows; }
     }
 
     /// <summary>The command bars, under the name this copy reaches them by.</summary>
