@@ -145,11 +145,6 @@ public partial class CommandBarSet
     {
         get { return this.MainBar; }
     }
-
-    public CommandBar MenuBar
-    {
-        get { return this.MainBar; }
-    }
 }
 
 public sealed partial class CommandRegistry
@@ -225,12 +220,6 @@ public sealed partial class CommandRegistry
 // the options dialog
 public abstract partial class SettingsSerializer
 {
-    /// <summary>The owner, whose features are the settings sections the backup goes through.</summary>
-    public AddInConnector Registry
-    {
-        get { return this.Owner; }
-    }
-
     public System.Configuration.ApplicationSettingsBase CurrentSettings
     {
         get { return this.Settings; }
@@ -282,11 +271,6 @@ public partial class AddInConnector
     public CommandBarSet MenuHelper
     {
         get { return this.Controller; }
-    }
-
-    public CommandEventBinder Settings
-    {
-        get { return this.CommandEvents; }
     }
 
     public DTE2 ApplicationObject
@@ -383,36 +367,8 @@ public partial class SettingsDialogBase
 }
 
 // custom scripts
-public abstract partial class SettingsSerializer
-{
-    /// <summary>The owner, under the name part 013's custom scripts use.</summary>
-    public AddInConnector Package
-    {
-        get { return this.Owner; }
-    }
-
-    /// <summary>The settings were saved by the feature's page: the feature takes them anew.</summary>
-    public void First()
-    {
-        this.RaiseReloadConfigurationEvent();
-    }
-}
-
-public partial class AddInConnector
-{
-    public CommandBarSet Shell
-    {
-        get { return this.Controller; }
-    }
-}
-
 public partial class CommandBarSet
 {
-    public CommandBar QueryMenu
-    {
-        get { return this.MainBar; }
-    }
-
     public CommandRegistry Commands
     {
         get { return this.Builder; }
@@ -467,11 +423,6 @@ public partial class AddInConnector
 
 public partial class CommandBarSet
 {
-    public CommandBar CommandBars
-    {
-        get { return this.MainBar; }
-    }
-
     public CommandBar MenuCommandBar
     {
         get { return this.EditBar; }
@@ -519,14 +470,6 @@ public sealed partial class CommandBinder
     }
 }
 
-public static partial class ServiceLocator
-{
-    public static TextDocument GetActiveDocument(Window window)
-    {
-        return GetWindowTextDocument(window);
-    }
-}
-
 // CRUD generator
 public partial class ReplacementTextsProvider
 {
@@ -547,14 +490,6 @@ public partial class DatabaseWorker
     {
         get { return this.Tag; }
         set { this.Tag = value; }
-    }
-}
-
-public partial class AddInConnector
-{
-    public ScriptWindowManager Editor
-    {
-        get { return this.ScriptWindows; }
     }
 }
 
@@ -646,24 +581,11 @@ public sealed partial class CommandBinder
     }
 }
 
-public partial class AddInConnector
-{
-    public TabControlLocator Current
-    {
-        get { return this.TabLocator; }
-    }
-}
-
 public partial class TabControlLocator
 {
     public void Refresh()
     {
         this.UpdateSelectedTab();
-    }
-
-    public GridTabLocator Window
-    {
-        get { return this.SelectedTab; }
     }
 }
 
@@ -704,15 +626,6 @@ namespace SSMSToolsPackFeatures.Logging
 }
 
 // plan analyzer
-public abstract partial class SettingsSerializer
-{
-    /// <summary>The owner, under the name 012's plan analyzer uses.</summary>
-    public AddInConnector Shell
-    {
-        get { return this.Owner; }
-    }
-}
-
 public partial class CommandBarSet
 {
     public CommandBar ContextBar
@@ -851,25 +764,10 @@ public partial class AddInConnector
     }
 }
 
-public partial class AddInConnector
-{
-    /// <summary>The object catalogue, which the grid scripting switches off while it writes to the editor.</summary>
-    public ServerCatalog Events
-    {
-        get { return this.Catalog; }
-    }
-}
-
 
 // 013's window colouring reaches the script windows and its settings by these names
 public partial class ScriptWindowManager
 {
-    /// <summary>The active document's editor control.</summary>
-    public System.Windows.Forms.Control ActiveWindow
-    {
-        get { return this.ActiveEditorControl; }
-    }
-
     public Document GetDocument(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
     {
         return this.FindDocumentByTextView(view);
@@ -964,15 +862,6 @@ public sealed partial class CommandRegistry
     public CommandBarPopup AddPopup(CommandBar menuCommands, string caption)
     {
         return this.GetPopup(menuCommands, caption);
-    }
-}
-
-public partial class AddInConnector
-{
-    /// <summary>The object catalogue, switched on while object formatting (or the editor's extras) needs it.</summary>
-    public ServerCatalog FormatButtons
-    {
-        get { return this.Catalog; }
     }
 }
 

@@ -5,27 +5,9 @@ global using ArgumentPacker = GarveBexUtil;
 global using DteConnector = AddInConnector;
 global using FilteredStreamReader = CommentStrippingReader;
 
-using System;
 using System.Collections.Generic;
-using System.Linq.Expressions;
-using System.Reflection;
 using EnvDTE;
-using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
-
-public static partial class GarveBexUtil
-{
-	public static long j(object comObject) { return GetComPointerValue(comObject); }
-
-	public static MethodInfo c<T1, T2>(Expression<Action<T1, T2>> expression) { return GetMethodInfoWithTwoArgs(expression); }
-}
-
-public partial class AddInConnector
-{
-	public DTE2 AddInState { get { return this.Dte; } }
-
-	public ScriptWindowManager Buttons { get { return this.ScriptWindows; } }
-}
 
 public partial class ScriptWindowManager
 {

@@ -292,11 +292,11 @@ public static partial class GarveBexUtil
 	{
 		try
 		{
-			if (!((_DTE)connector.AddInState.DTE).Commands.Item(commandName, -1).IsAvailable)
+			if (!((_DTE)connector.Dte.DTE).Commands.Item(commandName, -1).IsAvailable)
 			{
 				return false;
 			}
-			((_DTE)connector.AddInState.DTE).ExecuteCommand(commandName, "");
+			((_DTE)connector.Dte.DTE).ExecuteCommand(commandName, "");
 			return true;
 		}
 		catch
@@ -309,11 +309,11 @@ public static partial class GarveBexUtil
 	{
 		try
 		{
-			if (!((_DTE)connector.AddInState.DTE).Commands.Item(StringTable.fe(10310), -1).IsAvailable)
+			if (!((_DTE)connector.Dte.DTE).Commands.Item(StringTable.fe(10310), -1).IsAvailable)
 			{
 				return false;
 			}
-			((_DTE)connector.AddInState.DTE).ExecuteCommand(StringTable.fe(10310), "");
+			((_DTE)connector.Dte.DTE).ExecuteCommand(StringTable.fe(10310), "");
 			return true;
 		}
 		catch
@@ -328,7 +328,7 @@ public static partial class GarveBexUtil
 	/// </summary>
 	public static bool InsertTextIntoWindow(DteConnector connector, string text, bool execute, UIConnectionInfo connectionInfo)
 	{
-		Window window = connector.Buttons.m(connectionInfo);
+		Window window = connector.ScriptWindows.m(connectionInfo);
 		if (window == null)
 		{
 			return false;
@@ -344,7 +344,7 @@ public static partial class GarveBexUtil
 	}
 
 	/// <summary>
-	/// Passing null connection info leaves the choice of window to connector.Buttons.m.
+	/// Passing null connection info leaves the choice of window to connector.ScriptWindows.m.
 	/// </summary>
 	public static bool InsertTextAtSelection(DteConnector connector, string text, bool execute)
 	{

@@ -176,7 +176,7 @@ public partial class ObjectExplorerBridge
                 var target = Expression.Constant(this, typeof(ObjectExplorerBridge));
                 var callee = typeof(ObjectExplorerBridge).GetMethod(nameof(OnNodeExpanded), BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(object), typeof(TreeViewEventArgs) }, null);
                 var call = Expression.Call(target, callee, new Expression[] { senderParameter, argsParameter });
-                handlerMethod = ArgumentPacker.c<object, TreeViewEventArgs>(Expression.Lambda<Action<object, TreeViewEventArgs>>(call, new ParameterExpression[] { senderParameter, argsParameter }));
+                handlerMethod = ArgumentPacker.GetMethodInfoWithTwoArgs<object, TreeViewEventArgs>(Expression.Lambda<Action<object, TreeViewEventArgs>>(call, new ParameterExpression[] { senderParameter, argsParameter }));
             }
             // The compiled method is bound to this instance and converted to the event's own
             // delegate type, because that type is only known at run time.

@@ -146,7 +146,7 @@ public static class SqlConnectionHelper {
             result = xmlDocument.OuterXml.ToString();
         } catch (Exception exception) {
             Exception exception2 = new Exception("Unable to get Source XML", exception);
-            ErrorLogger.DisplayException("GetCoreConnectionInfo", exception2.Message, exception2);
+            ErrorLogger.LogException("GetCoreConnectionInfo", exception2.Message, exception2);
             return "";
         }
         return result;

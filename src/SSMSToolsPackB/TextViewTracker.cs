@@ -27,7 +27,7 @@ public class TextViewTracker
 			return false;
 		}
 		// Views are keyed by a packed long, so one view maps to at most one filter.
-		key = ArgumentPacker.j(view);
+		key = ArgumentPacker.GetComPointerValue(view);
 		// A second open for a view already tracked returns false and keeps the existing filter.
 		if (filters.ContainsKey(key))
 		{
@@ -47,7 +47,7 @@ public class TextViewTracker
 		{
 			return false;
 		}
-		key = ArgumentPacker.j(view);
+		key = ArgumentPacker.GetComPointerValue(view);
 		if (!filters.ContainsKey(key))
 		{
 			return false;

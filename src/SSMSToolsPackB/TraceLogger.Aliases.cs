@@ -16,9 +16,4 @@ public partial class TraceLogger
 	{
 		LogException(source, message, exception);
 	}
-
-	public static void DisplayException(string source, string message, Exception exception)
-	{
-		LogException(source, message, exception);
-	}
 }

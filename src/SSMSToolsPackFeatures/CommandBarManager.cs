@@ -24,25 +24,25 @@ public partial class CommandBarManager : PackageBase
     {
         // Without a command bar collection there is nothing to attach to, so no command is
         // registered and neither popup field is assigned.
-        if (Host.Shell.CommandBars == null) return;
+        if (Host.Controller.MainBar == null) return;
 
         // The help command goes on this existing popup, not on the add-in's own popup created
         // below.
-        CommandBar toolsMenu = Host.Shell.CommandHelper.FindPopup(Host.Shell.CommandBars, StringTable.Get(50998)).CommandBar;
+        CommandBar toolsMenu = Host.Controller.CommandHelper.FindPopup(Host.Controller.MainBar, StringTable.Get(50998)).CommandBar;
 
-        CommandControl helpCommand = Host.Shell.CommandHelper.AddCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(51016), StringTable.Get(51045), StringTable.Get(51057), IntConstants.Get(28), "");
+        CommandControl helpCommand = Host.Controller.CommandHelper.AddCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(51016), StringTable.Get(51045), StringTable.Get(51057), IntConstants.Get(28), "");
         helpCommand.AttachTo(toolsMenu);
         helpCommand.SetHandler(new CommandControl.ClickHandler(ShowHelp));
 
-        CommandBar menuBar = Host.Shell.CommandHelper.MenuBar;
+        CommandBar menuBar = Host.Controller.CommandHelper.MenuBar;
         // This popup must exist before any command below is added, since every AddTo in the
         // following groups targets it. The position comes from the menu bar's current control
         // count, so it depends on what other menus are already there.
-        commandBarSsmsToolsPackMenu = Host.Shell.CommandHelper.AddPopup(menuBar, StringTable.Get(50323), menuBar.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0).CommandBar;
+        commandBarSsmsToolsPackMenu = Host.Controller.CommandHelper.AddPopup(menuBar, StringTable.Get(50323), menuBar.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0).CommandBar;
 
         // export
-        CommandControl exportPrimary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50343), StringTable.Get(50373), StringTable.Get(50420), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl exportSecondary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50220), StringTable.Get(50263), StringTable.Get(50302), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl exportPrimary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50343), StringTable.Get(50373), StringTable.Get(50420), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl exportSecondary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50220), StringTable.Get(50263), StringTable.Get(50302), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         // Every handler is set before its control is added, and each group repeats this
         // set-then-add order.
         exportPrimary.SetHandler(new CommandControl.ClickHandler(ExportGridPrimary));
@@ -54,9 +54,9 @@ public partial class CommandBarManager : PackageBase
         exportSecondary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
 
         // copy grid
-        CommandControl copyFocused = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50640), StringTable.Get(50680), StringTable.Get(50475), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl copyPrimary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49799), StringTable.Get(49826), StringTable.Get(49853), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl copySecondary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49674), StringTable.Get(49706), StringTable.Get(49738), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl copyFocused = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50640), StringTable.Get(50680), StringTable.Get(50475), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl copyPrimary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49799), StringTable.Get(49826), StringTable.Get(49853), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl copySecondary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49674), StringTable.Get(49706), StringTable.Get(49738), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         copyFocused.SetHandler(new CommandControl.ClickHandler(CopyFocusedGrid));
         // The first command of each group passes the table entry 1 as its last argument, while the
         // other commands in the group pass entry 0. Keep this pattern if a group gains a new first
@@ -68,33 +68,33 @@ public partial class CommandBarManager : PackageBase
         copySecondary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
 
         // script statements
-        CommandControl scriptPrimary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50068), StringTable.Get(50101), StringTable.Get(50143), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl scriptSecondary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49947), StringTable.Get(49977), StringTable.Get(50016), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl scriptPrimary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(50068), StringTable.Get(50101), StringTable.Get(50143), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl scriptSecondary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49947), StringTable.Get(49977), StringTable.Get(50016), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         scriptPrimary.SetHandler(new CommandControl.ClickHandler(ScriptStatementsPrimary));
         scriptPrimary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(1) != 0);
         scriptSecondary.SetHandler(new CommandControl.ClickHandler(ScriptStatementsSecondary));
         scriptSecondary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
 
         // copy rows
-        CommandControl rowsPrimary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49313), StringTable.Get(49345), StringTable.Get(49386), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl rowsSecondary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49189), StringTable.Get(49226), StringTable.Get(49264), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl rowsPrimary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49313), StringTable.Get(49345), StringTable.Get(49386), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl rowsSecondary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49189), StringTable.Get(49226), StringTable.Get(49264), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         rowsPrimary.SetHandler(new CommandControl.ClickHandler(CopyGridRowsPrimary));
         rowsPrimary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(1) != 0);
         rowsSecondary.SetHandler(new CommandControl.ClickHandler(CopyGridRowsSecondary));
         rowsSecondary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
 
         // insert statements
-        CommandControl insertPrimary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49584), StringTable.Get(49618), StringTable.Get(49644), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl insertSecondary = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49449), StringTable.Get(49480), StringTable.Get(49519), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl insertPrimary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49584), StringTable.Get(49618), StringTable.Get(49644), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl insertSecondary = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(49449), StringTable.Get(49480), StringTable.Get(49519), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         insertPrimary.SetHandler(new CommandControl.ClickHandler(InsertStatementsPrimary));
         insertPrimary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(1) != 0);
         insertSecondary.SetHandler(new CommandControl.ClickHandler(InsertStatementsSecondary));
         insertSecondary.AddTo(commandBarSsmsToolsPackMenu, commandBarSsmsToolsPackMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
 
         // grid focus
-        gridFocusMenu = Host.Shell.CommandHelper.AddPopup(menuBar, StringTable.Get(65193), menuBar.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0).CommandBar;
-        CommandControl focusGrid = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(65223), StringTable.Get(65251), StringTable.Get(65026), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
-        CommandControl focusNextGrid = Host.Shell.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(65108), StringTable.Get(65136), StringTable.Get(65431), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        gridFocusMenu = Host.Controller.CommandHelper.AddPopup(menuBar, StringTable.Get(65193), menuBar.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0).CommandBar;
+        CommandControl focusGrid = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(65223), StringTable.Get(65251), StringTable.Get(65026), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
+        CommandControl focusNextGrid = Host.Controller.CommandHelper.AddStyledCommand((vsCommandControlType)IntConstants.Get(4), StringTable.Get(65108), StringTable.Get(65136), StringTable.Get(65431), IntConstants.Get(0), "", (vsCommandStyle)IntConstants.Get(4));
         focusGrid.SetHandler(new CommandControl.ClickHandler(FocusGrid));
         focusGrid.AddTo(gridFocusMenu, gridFocusMenu.Controls.Count + IntConstants.Get(1), IntConstants.Get(0) != 0);
         focusNextGrid.SetHandler(new CommandControl.ClickHandler(FocusNextGrid));

@@ -28,7 +28,7 @@ public partial class ConnectionDialogHandler : SettingsSerializer {
             // First runs only when the dialog is confirmed with OK; the form is disposed either
             // way.
             if (signIn.ShowDialog() == DialogResult.OK)
-                First();
+                RaiseReloadConfigurationEvent();
         }
         return true;
     }

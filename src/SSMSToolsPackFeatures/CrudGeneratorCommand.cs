@@ -64,7 +64,7 @@ public partial class CrudGeneratorCommand : PackageBase
     /// </summary>
     public bool InsertIntoEditor(ExportProgress bgw)
     {
-        var dteWindow = Host.Editor.GetActiveWindow();
+        var dteWindow = Host.ScriptWindows.GetActiveWindow();
 
         // Make sure we have a valid dteWindow.
         if (dteWindow == null)

@@ -95,10 +95,10 @@ public partial class CustomScriptFeature : SettingsSerializer
     private void AddSettingsButton()
     {
         // Without a query menu, no settings button is added.
-        if (Package.Shell.QueryMenu != null)
+        if (Owner.Controller.MainBar != null)
         {
-            CommandBar commandBar = Package.Shell.Commands.FindControl(Package.Shell.QueryMenu, StringTable.GetString(55263)).CommandBar;
-            CommandBinder button = Package.Shell.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(55208), StringTable.GetString(55217), StringTable.GetString(55173), ArrayDataAccess.GetIntElement(39), "");
+            CommandBar commandBar = Owner.Controller.Commands.FindControl(Owner.Controller.MainBar, StringTable.GetString(55263)).CommandBar;
+            CommandBinder button = Owner.Controller.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(55208), StringTable.GetString(55217), StringTable.GetString(55173), ArrayDataAccess.GetIntElement(39), "");
             button.AddTo(commandBar);
             button.AddClickHandler(new CommandBinder.ClickHandler(ShowSettings));
         }
@@ -111,7 +111,7 @@ public partial class CustomScriptFeature : SettingsSerializer
             settingsDlg.ShowDialog();
             // This runs after every close, whatever the dialog result, and before the dialog is
             // disposed.
-            First();
+            RaiseReloadConfigurationEvent();
         }
 
         return true;

@@ -17,17 +17,17 @@ public partial class EpaToolsPackage : PackageBase
 	{
 		CommandControl command;
 		CommandBar bar;
-		command = base.Shell.Menus.Commands.AddMenuCommand((vsCommandControlType)IntConstants.Value(4), StringTable.Get(6526), StringTable.Get(5767), StringTable.Get(5777), 0, "", (vsCommandStyle)IntConstants.Value(4));
+		command = base.Owner.Menus.Commands.AddMenuCommand((vsCommandControlType)IntConstants.Value(4), StringTable.Get(6526), StringTable.Get(5767), StringTable.Get(5777), 0, "", (vsCommandStyle)IntConstants.Value(4));
 		command.AddClickHandler(new CommandControl.ClickHandler(this.RunAnalysis));
-		command.AttachTo(base.Shell.Menus.MainBar);
+		command.AttachTo(base.Owner.Menus.MainBar);
 		// The context-bar copy starts disabled, so it cannot be clicked until something else
 		// enables it.
-		command.InsertInto(base.Shell.Menus.ContextBar, IntConstants.Value(4), true).Enabled = false;
-		if (base.Shell.Menus.ExtraBar != null)
+		command.InsertInto(base.Owner.Menus.ContextBar, IntConstants.Value(4), true).Enabled = false;
+		if (base.Owner.Menus.ExtraBar != null)
 		{
-			bar = base.Shell.Menus.Commands.FindPopup(base.Shell.Menus.ExtraBar, StringTable.Get(5815)).CommandBar;
+			bar = base.Owner.Menus.Commands.FindPopup(base.Owner.Menus.ExtraBar, StringTable.Get(5815)).CommandBar;
 			CommandControl settingsCommand;
-			settingsCommand = base.Shell.Menus.Commands.AddButton((vsCommandControlType)IntConstants.Value(4), StringTable.Get(5839), StringTable.Get(5849), StringTable.Get(5861), IntConstants.Value(28), "");
+			settingsCommand = base.Owner.Menus.Commands.AddButton((vsCommandControlType)IntConstants.Value(4), StringTable.Get(5839), StringTable.Get(5849), StringTable.Get(5861), IntConstants.Value(28), "");
 			settingsCommand.AttachTo(bar);
 			settingsCommand.AddClickHandler(new CommandControl.ClickHandler(this.ShowSettings));
 			command.AttachTo(bar);

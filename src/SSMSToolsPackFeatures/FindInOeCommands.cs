@@ -11,7 +11,7 @@ internal sealed partial class FindInOeCommands
         // An empty or blank setting leaves the shortcut empty, so no prefix is added and the
         // command gets no key binding.
         if (shortCut != "")
-            shortCut = Global.Settings.KeyBindingShortCutPrefix + shortCut;
+            shortCut = Global.CommandEvents.KeyBindingShortCutPrefix + shortCut;
 
         CommandBinder cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66558), StringTable.GetString(66503), StringTable.GetString(66503), 0, shortCut, vsCommandStyle.vsCommandStyleText);
         cmd.SetExecuteHandler(new CommandBinder.ClickHandler(OnShowInOEExecute));

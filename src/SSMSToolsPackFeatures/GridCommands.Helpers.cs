@@ -51,14 +51,14 @@ internal sealed class GridFocusHelpers
 
     public void FocusGrid()
     {
-        this.host.Current.Refresh();
-        this.host.Current.Window.Results.Grids.FirstOrDefault()?.Focus();
+        this.host.TabLocator.Refresh();
+        this.host.TabLocator.SelectedTab.Results.Grids.FirstOrDefault()?.Focus();
     }
 
     public void FocusNextGrid()
     {
-        this.host.Current.Refresh();
-        var grids = this.host.Current.Window.Results.Grids;
+        this.host.TabLocator.Refresh();
+        var grids = this.host.TabLocator.SelectedTab.Results.Grids;
         if (grids.Count > 0)
             grids[(grids.IndexOf(grids.FirstOrDefault(grid => grid.Focused)) + 1) % grids.Count].Focus();
     }

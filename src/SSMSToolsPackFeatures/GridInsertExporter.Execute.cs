@@ -17,9 +17,9 @@ internal sealed partial class GridInsertExporter
     public override void Execute(int target)
     {
         OutputTargetSettings = (eOutputTargetSettings)target;
-        EditorAccessor.Current.Refresh();
+        EditorAccessor.TabLocator.Refresh();
         // The job's own list: the output clears it when done.
-        Grids = new List<GridControl>(EditorAccessor.Current.Window.Results.Grids);
+        Grids = new List<GridControl>(EditorAccessor.TabLocator.SelectedTab.Results.Grids);
         var progress = new ProgressForm(GenerateInsertStatements, OutputInsertStatements, "Insert Statements", InsertStatementsSettings.GetInstance().ClosePleaseWait);
         progress.SetPayload(Grids.Sum(grid => grid.GridStorage.NumRows()));
         progress.Start();

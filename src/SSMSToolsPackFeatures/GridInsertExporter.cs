@@ -77,12 +77,12 @@ internal sealed partial class GridInsertExporter : TextCopyBase
             {
                 // Editor events are switched off while the script is written and always switched
                 // back on, even if writing throws.
-                EditorAccessor.Events.SetEnabled(false, false);
+                EditorAccessor.Catalog.SetEnabled(false, false);
                 base.WriteOutput(backgroundJobData.Result.ToString());
             }
             finally
             {
-                EditorAccessor.Events.SetEnabled(true, false);
+                EditorAccessor.Catalog.SetEnabled(true, false);
             }
         }
         else if (OutputTargetSettings == eOutputTargetSettings.FileTargeted)

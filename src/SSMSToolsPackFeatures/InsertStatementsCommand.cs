@@ -29,8 +29,8 @@ internal sealed partial class InsertStatementsCommand : GridCommandBase
         this.destination = arg;
         // The context is refreshed first so the grid list reflects the results window as it is
         // now, not as it was at the last command.
-        ExplorerContext.Current.Refresh();
-        grids = ExplorerContext.Current.Window.Results.Grids;
+        ExplorerContext.TabLocator.Refresh();
+        grids = ExplorerContext.TabLocator.SelectedTab.Results.Grids;
         // Only the grid holding keyboard focus is used; with no focused grid the command does
         // nothing and shows no message.
         var focuesdGrid = grids.Where(e => e.Focused).FirstOrDefault();

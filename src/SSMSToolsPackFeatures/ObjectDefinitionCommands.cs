@@ -24,7 +24,7 @@ internal sealed class ObjectDefinitionCommands
         string definitionShortcut = EdPlusSettings.GetInstance().ShowObjectDefinitionShortCut.Trim();
         if (definitionShortcut != "")
         {
-            definitionShortcut = connector.Settings.KeyBindingShortCutPrefix + definitionShortcut;
+            definitionShortcut = connector.CommandEvents.KeyBindingShortCutPrefix + definitionShortcut;
         }
         CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Show Object Definition", "Show Object Definition", "Show Object Definition", 0, definitionShortcut, vsCommandStyle.vsCommandStyleText);
         command.SetExecuteHandler(new CommandBinder.ClickHandler(this.ShowObjectDefinition));

@@ -32,7 +32,7 @@ public partial class ScreenshotAddIn : SettingsSerializer
         {
             // The popup's position is computed from the current number of menu bar controls, so it
             // lands after whatever items are already there.
-            popup = base.Host.Menus.Builder.AddPopup(base.Host.Menus.MenuBar, StringTable.GetString(88823), base.Host.Menus.MenuBar.Controls.Count + ArrayDataAccess.GetIntElement(1), (ArrayDataAccess.GetIntElement(1) != 0));
+            popup = base.Host.Menus.Builder.AddPopup(base.Host.Menus.MainBar, StringTable.GetString(88823), base.Host.Menus.MainBar.Controls.Count + ArrayDataAccess.GetIntElement(1), (ArrayDataAccess.GetIntElement(1) != 0));
             CommandBinder copyCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88647), StringTable.GetString(88663), StringTable.GetString(88633), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
             // The click handler is attached before the command is placed on a bar, so the command
             // is never shown without a handler.
@@ -43,7 +43,7 @@ public partial class ScreenshotAddIn : SettingsSerializer
             saveCommand.AddToCommandBar(popup.CommandBar);
             // The full-window commands are placed in a popup fetched by name with GetPopup, while
             // the partial ones go into the popup created above.
-            fullPopup = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, StringTable.GetString(88699));
+            fullPopup = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MainBar, StringTable.GetString(88699));
             CommandBinder copyFullCommand = base.Host.Menus.Builder.AddCommand((EnvDTE80.vsCommandControlType) ArrayDataAccess.GetIntElement(4), StringTable.GetString(88799), StringTable.GetString(88747), StringTable.GetString(88716), ArrayDataAccess.GetIntElement(0), "", (EnvDTE80.vsCommandStyle) ArrayDataAccess.GetIntElement(8));
             copyFullCommand.SetClickHandler(new CommandBinder.ClickHandler(this.CopyFullToClipboard));
             copyFullCommand.AddToCommandBar(fullPopup.CommandBar);

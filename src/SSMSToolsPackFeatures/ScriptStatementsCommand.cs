@@ -22,8 +22,8 @@ internal sealed partial class ScriptStatementsCommand : GridCommandBase
         }
 
         this.destination = arg;
-        ExplorerContext.Current.Refresh();
-        grids = ExplorerContext.Current.Window.Results.Grids;
+        ExplorerContext.TabLocator.Refresh();
+        grids = ExplorerContext.TabLocator.SelectedTab.Results.Grids;
         // With no focused grid the command does nothing and shows no message.
         var focusedGrid = grids.Where(e => e.Focused).FirstOrDefault();
         if (focusedGrid != null)

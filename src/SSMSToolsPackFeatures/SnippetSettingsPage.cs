@@ -100,9 +100,9 @@ public partial class SnippetSettingsPage : SettingsSerializer
 
     private void AddSqlSnippetCommandBarButtons()
     {
-        if (base.Host.CommandLayout.CommandBars != null)
+        if (base.Host.CommandLayout.MainBar != null)
         {
-            var cmdSSBarItem = base.Host.CommandLayout.ButtonFactory.FindCommandBarControl(base.Host.CommandLayout.CommandBars, "List").CommandBar;
+            var cmdSSBarItem = base.Host.CommandLayout.ButtonFactory.FindCommandBarControl(base.Host.CommandLayout.MainBar, "List").CommandBar;
 
             //Snippet dialog
             var cmdSave = base.Host.CommandLayout.ButtonFactory.AddCommandLayoutButton(
@@ -198,7 +198,7 @@ public partial class SnippetSettingsPage : SettingsSerializer
 
     private bool FormatTextEditorSelection()
     {
-        var sqlDoc = ServiceLocator.GetActiveDocument(base.Host.Dte.ActiveWindow);
+        var sqlDoc = ServiceLocator.GetWindowTextDocument(base.Host.Dte.ActiveWindow);
         if (sqlDoc == null || string.IsNullOrWhiteSpace(sqlDoc.Selection.Text))
             return false; //When no text is selected, do nothing
 
@@ -225,7 +225,7 @@ public partial class SnippetSettingsPage : SettingsSerializer
 
     private bool ExtractSnippetFromTextEditorSelection()
     {
-        var sqlDoc = ServiceLocator.GetActiveDocument(base.Host.Dte.ActiveWindow);
+        var sqlDoc = ServiceLocator.GetWindowTextDocument(base.Host.Dte.ActiveWindow);
         if (sqlDoc == null) return false;
         var selectedText = sqlDoc.Selection.Text;
         // With nothing selected, the whole document from its first to last line becomes the

@@ -104,7 +104,7 @@ public partial class TextFormatExtension : SettingsSerializer
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 bool enabled = WindowColorHelper.IsFormatEnabled();
-                Host.FormatButtons.SetState(enabled, !enabled);
+                Host.Catalog.SetState(enabled, !enabled);
             }
         }
         return true;

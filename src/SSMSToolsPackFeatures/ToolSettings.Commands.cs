@@ -27,7 +27,7 @@ public partial class ToolSettings
         }
         // the EdPlus feature's settings item on the Tools menu (013 EdPlusWorkspaceManager.AddCommands;
         // that feature is not built) opens this feature's options dialog
-        if (base.Owner.Controller.CommandBars != null)
+        if (base.Owner.Controller.MainBar != null)
         {
             CommandControl toolsSettings = base.Owner.Controller.Builder.CreateCommand(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPack SSMSToolsPack&Settings...", "SSMSToolsPack SSMSToolsPack Settings", "Tools._SSMSToolsPackAddIn.SSMSToolsPack", 0, "");
             toolsSettings.AddButton(base.Owner.Controller.ToolsMenu);
@@ -56,7 +56,7 @@ public partial class ToolSettings
             if (optionsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 bool formatEnabled = WindowColorHelper.IsFormatEnabled();
-                base.Owner.FormatButtons.SetState(formatEnabled, !formatEnabled);
+                base.Owner.Catalog.SetState(formatEnabled, !formatEnabled);
                 foreach (SettingsSerializer feature in base.Owner.Sections)
                 {
                     (feature as WindowColorizer)?.RecolorWindows();
@@ -92,7 +92,7 @@ public partial class ToolSettings
     /// <summary>Every section's settings back to their defaults, saved, and the sections told so.</summary>
     public bool ResetSettings()
     {
-        foreach (SettingsSerializer section in base.Registry.Sections)
+        foreach (SettingsSerializer section in base.Owner.Sections)
         {
             if (section.CurrentSettings != null)
             {

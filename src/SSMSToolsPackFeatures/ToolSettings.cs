@@ -207,7 +207,7 @@ public partial class ToolSettings : SettingsSerializer
             xmlWriter.WriteStartElement("Configuration");
 
             //Write section
-            using (var sections = base.Registry.Sections.GetEnumerator())
+            using (var sections = base.Owner.Sections.GetEnumerator())
             {
                 while (sections.MoveNext())
                 {
@@ -242,7 +242,7 @@ public partial class ToolSettings : SettingsSerializer
 		xmlDoc.Load(filePath);
 
 		//Read the sections, then read the value accordingly
-		using (var confSectionEnum = base.Registry.Sections.GetEnumerator())
+		using (var confSectionEnum = base.Owner.Sections.GetEnumerator())
 		{
 			// Every section reads from the same document before any is saved, so a section that
 			// throws while reading leaves all sections unsaved.
@@ -252,7 +252,7 @@ public partial class ToolSettings : SettingsSerializer
 			}
 		}
 
-		using (var confSectionEnum = base.Registry.Sections.GetEnumerator())
+		using (var confSectionEnum = base.Owner.Sections.GetEnumerator())
 		{
 			while (confSectionEnum.MoveNext())
 			{

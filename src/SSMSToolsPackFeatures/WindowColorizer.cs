@@ -60,7 +60,7 @@ public partial class WindowColorizer : SettingsSerializer
         // border.
         if (WindowColoringSettings.Default.ShowExecAnimationOnTab)
         {
-            var windowFrame = ScriptWindows.ActiveWindow;
+            var windowFrame = ScriptWindows.ActiveEditorControl;
             if (windowFrame != null)
             {
                 var tab = GetTab(windowFrame);
@@ -399,9 +399,9 @@ public partial class WindowColorizer : SettingsSerializer
     private void AddMenuButton()
     {
         // The menu command is added only when command bars are available.
-        if (AddInHelper.CommandBars != null)
+        if (AddInHelper.MainBar != null)
         {
-            CommandBar commandBar = AddInHelper.CommandManager.FindPopup(AddInHelper.CommandBars, "MenuBar").CommandBar;
+            CommandBar commandBar = AddInHelper.CommandManager.FindPopup(AddInHelper.MainBar, "MenuBar").CommandBar;
 
             CommandBinder cmd = AddInHelper.CommandManager.CreateCommand(
                             vsCommandControlType.vsCommandControlTypeDropDownCombo,
