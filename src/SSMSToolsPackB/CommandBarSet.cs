@@ -14,19 +14,19 @@ public partial class CommandBarSet
         // withoutGroup picks which registry call and parent bar hold the main "Tools" popup.
         if (withoutGroup)
         {
-            this.mainBar = this.builder.AddPopupWithoutGroup(this.builder.c, "Tools", 12).CommandBar;
+            this.mainBar = this.builder.AddPopupWithoutGroup(this.builder.MenuBar, "Tools", 12).CommandBar;
         }
         else
         {
-            this.mainBar = this.builder.AddPopup(this.builder.d, "Tools", 12, true).CommandBar;
+            this.mainBar = this.builder.AddPopup(this.builder.ToolsMenu, "Tools", 12, true).CommandBar;
         }
         // Gets the toolbar from the registry by id.
-        this.toolBar = (builder.a("SSMSToolsPackExtBarId", 1));
+        this.toolBar = (builder.FindOrAddBar("SSMSToolsPackExtBarId", 1));
         // Count + 1 places each popup after the controls already on that bar, so it is appended at
         // the end.
-        this.debugBar = (this.builder.AddPopup(this.builder.i, "Proc[0] Intellisense", this.builder.i.Controls.Count + 1, true)).CommandBar;
-        this.projectBar = (this.builder.AddPopup(this.builder.f, "Tools", this.builder.f.Controls.Count + 1, true)).CommandBar;
-        this.editBar = (this.builder.AddPopup(this.builder.h, "Tools", this.builder.h.Controls.Count + 1, true)).CommandBar;
+        this.queryBar = (this.builder.AddPopup(this.builder.QueryMenu, "Proc[0] Intellisense", this.builder.QueryMenu.Controls.Count + 1, true)).CommandBar;
+        this.objectExplorerBar = (this.builder.AddPopup(this.builder.ObjectExplorerContextMenu, "Tools", this.builder.ObjectExplorerContextMenu.Controls.Count + 1, true)).CommandBar;
+        this.editBar = (this.builder.AddPopup(this.builder.EditorContextMenu, "Tools", this.builder.EditorContextMenu.Controls.Count + 1, true)).CommandBar;
     }
 
     private Microsoft.VisualStudio.CommandBars.CommandBar mainBar;
@@ -43,11 +43,11 @@ public partial class CommandBarSet
         get { return toolBar; }
     }
 
-    private Microsoft.VisualStudio.CommandBars.CommandBar projectBar;
+    private Microsoft.VisualStudio.CommandBars.CommandBar objectExplorerBar;
 
-    public Microsoft.VisualStudio.CommandBars.CommandBar ProjectBar
+    public Microsoft.VisualStudio.CommandBars.CommandBar ObjectExplorerBar
     {
-        get { return projectBar; }
+        get { return objectExplorerBar; }
     }
 
     private Microsoft.VisualStudio.CommandBars.CommandBar editBar;
@@ -57,11 +57,11 @@ public partial class CommandBarSet
         get { return editBar; }
     }
 
-    private Microsoft.VisualStudio.CommandBars.CommandBar debugBar;
+    private Microsoft.VisualStudio.CommandBars.CommandBar queryBar;
 
-    public Microsoft.VisualStudio.CommandBars.CommandBar DebugBar
+    public Microsoft.VisualStudio.CommandBars.CommandBar QueryBar
     {
-        get { return debugBar; }
+        get { return queryBar; }
     }
 
     /// <summary>

@@ -6,23 +6,23 @@ using Microsoft.VisualStudio.CommandBars;
 /// The host command bars that CommandBarSet puts the add-in's popups on, and the add-in toolbar.
 /// </summary>
 public sealed partial class CommandRegistry {
-    public CommandBar c {
+    public CommandBar MenuBar {
         get { return Bars["MenuBar"]; }
     }
 
-    public CommandBar d {
+    public CommandBar ToolsMenu {
         get { return Bars["Tools"]; }
     }
 
-    public CommandBar f {
+    public CommandBar ObjectExplorerContextMenu {
         get { return Bars["Object Explorer Context"]; }
     }
 
-    public CommandBar h {
+    public CommandBar EditorContextMenu {
         get { return Bars["SQL Files Editor Context"]; }
     }
 
-    public CommandBar i {
+    public CommandBar QueryMenu {
         get { return Bars["Query"]; }
     }
 
@@ -35,7 +35,7 @@ public sealed partial class CommandRegistry {
     /// The toolbar with this name, created temporary at the given MsoBarPosition when the host has
     /// none yet.
     /// </summary>
-    public CommandBar a( string name, int position ) {
+    public CommandBar FindOrAddBar( string name, int position ) {
         foreach( CommandBar bar in Bars )
             if( bar.Name == name )
                 return bar;

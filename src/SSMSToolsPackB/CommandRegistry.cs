@@ -15,8 +15,8 @@ using Microsoft.VisualStudio.Shell.Interop;
 public sealed partial class CommandRegistry {
     private Dictionary<string, CommandBinder> cachedCommands;
     private AddInConnector service;
-    public CommandRegistry( AddInConnector s) {
-        service = s;
+    public CommandRegistry( AddInConnector connector) {
+        service = connector;
         cachedCommands = new Dictionary<string, CommandBinder>();
     }
 

@@ -74,8 +74,7 @@ public partial class CommandBarSet
 }
 
 /// <summary>
-/// The registry's commands under the names the features use. The registry's own short names
-/// (c, d, f, ...) are its command bars, so the features reach the commands through this view.
+/// The registry's commands under the names the features use.
 /// </summary>
 public partial interface IFeatureCommands
 {
@@ -206,12 +205,12 @@ public static partial class ServiceLocator
 public partial interface IFeatureCommands
 {
     /// <summary>The query editor's toolbar.</summary>
-    CommandBar g { get; }
+    CommandBar SqlEditorToolBar { get; }
 }
 
 public sealed partial class CommandRegistry
 {
-    CommandBar IFeatureCommands.g
+    CommandBar IFeatureCommands.SqlEditorToolBar
     {
         get { return this.Bars["SQL Editor"]; }
     }
@@ -288,16 +287,7 @@ public partial class CommandBarSet
 
     public CommandBar ToolsMenu
     {
-        get { return this.Builder.d; }
-    }
-}
-
-public sealed partial class CommandRegistry
-{
-    /// <summary>The query editor's context menu.</summary>
-    public CommandBar ContextMenu
-    {
-        get { return this.h; }
+        get { return this.Builder.ToolsMenu; }
     }
 }
 
@@ -507,7 +497,7 @@ public partial class CommandBarSet
     /// <summary>The query editor's context menu.</summary>
     public CommandBar QueryContextBar
     {
-        get { return this.Builder.h; }
+        get { return this.Builder.EditorContextMenu; }
     }
 }
 
@@ -547,11 +537,6 @@ public partial class CommandBarSet
 
 public sealed partial class CommandRegistry
 {
-    public CommandBar MenuBar
-    {
-        get { return this.c; }
-    }
-
     public CommandBarPopup FindPopup(CommandBar menuCommands, string caption)
     {
         return this.GetPopup(menuCommands, caption);

@@ -24,7 +24,7 @@ internal sealed partial class FindInOeCommands
         // The context entry is always added with an empty shortcut, whatever the settings hold.
         CommandBinder cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66479), StringTable.GetString(66437), StringTable.GetString(66413), 0, "", vsCommandStyle.vsCommandStyleText);
         cmd.SetExecuteHandler(new CommandBinder.ClickHandler(OnShowInOEContextExecute));
-        cmd.AddControlTo(Global.MenuHelper.CommandManager.ContextMenu);
+        cmd.AddControlTo(Global.MenuHelper.CommandManager.EditorContextMenu);
     }
 
     internal bool IsFindInOeEnabled()

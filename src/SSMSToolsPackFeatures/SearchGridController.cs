@@ -32,7 +32,7 @@ public partial class SearchGridController : PackageBase
 			string.Concat(base.Owner.CommandEvents.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
-		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.Owner.Controller.k.g);
+		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.Owner.Controller.k.SqlEditorToolBar);
 	}
 	private bool ShowSearchForm()
 	{

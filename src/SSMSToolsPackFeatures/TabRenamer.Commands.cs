@@ -30,7 +30,7 @@ internal sealed partial class TabRenamer
         CommandRegistry commands = owner.Controller.Builder;
         string prefix = owner.CommandEvents.ResolvedName;
 
-        CommandBar tabCommandBar = commands.a("Easy MDI Document Window", (int)MsoBarPosition.msoBarPopup);
+        CommandBar tabCommandBar = commands.FindOrAddBar("Easy MDI Document Window", (int)MsoBarPosition.msoBarPopup);
         CommandBinder command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "New tab", "New Tab", "New tab", 0, "", vsCommandStyle.vsCommandStyleText);
         command.SetClickHandler(this.ApplyToActiveWindow);
         command.AddButtonAt(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
@@ -41,7 +41,7 @@ internal sealed partial class TabRenamer
         command.SetClickHandler(this.ApplyToAllWindows);
         command.AddButtonAt(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
 
-        CommandBar commandBar = commands.i;
+        CommandBar commandBar = commands.QueryMenu;
         command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "Sort tabs", "Sort tabs", "Sort tabs", 0, prefix + EdPlusSettings.GetInstance().SortTabsShortCut, vsCommandStyle.vsCommandStylePictAndText);
         command.SetClickHandler(this.RefreshTabOrder);
         command.AddButtonAt(commandBar, commandBar.Controls.Count + 1, false);
