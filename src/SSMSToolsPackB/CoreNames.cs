@@ -28,7 +28,7 @@ public static partial class GarveBexUtil
     /// <summary>The grey hint an empty edit control shows (EM_SETCUEBANNER); 010's LoginForm sets its user name box's.</summary>
     public static void SetCueBanner(IntPtr handle, string text)
     {
-        global::NativeMethods.b(handle, 0x1501u, IntPtr.Zero, text);
+        global::NativeMethods.SendMessage(handle, 0x1501u, IntPtr.Zero, text);
     }
 }
 

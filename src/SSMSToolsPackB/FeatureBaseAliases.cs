@@ -114,7 +114,7 @@ public partial class ServerCatalog
     /// <summary>
     /// Refreshes the connection's database; the catalogue runs the refresh on a worker of its own.
     /// </summary>
-    public bool c(UIConnectionInfo connectionInfo, DatabaseWorker worker)
+    public bool TryConnect(UIConnectionInfo connectionInfo, DatabaseWorker worker)
     {
         return this.TryConnect(connectionInfo);
     }
@@ -677,13 +677,13 @@ public static partial class ServiceLocator
 public partial class TabControlLocator
 {
     /// <summary>The active query window's control.</summary>
-    public System.Windows.Forms.Control j
+    public System.Windows.Forms.Control ActiveEditorControl
     {
         get { return this.connector.ScriptWindows.ActiveEditorControl; }
     }
 
     /// <summary>The document whose view is the control.</summary>
-    public Document r(System.Windows.Forms.Control control)
+    public Document FindDocumentByControl(System.Windows.Forms.Control control)
     {
         return this.connector.ScriptWindows.FindDocumentByControl(control);
     }
@@ -743,7 +743,7 @@ public partial class DatabaseWorker
 public partial class AddInConnector
 {
     /// <summary>Runs the active query window (its selection) on the window's own connection, the only one the runner passes (null).</summary>
-    public bool e(string connection)
+    public bool ExecuteQuery(string connection)
     {
         return GarveBexUtil.TryExecuteCommand(this, "Query.Execute");
     }

@@ -12,7 +12,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 public partial class ScriptWindowManager
 {
 	/// <summary>A new query window for the connection, or for the active window's connection when none is given.</summary>
-	public Window m(UIConnectionInfo connectionInfo)
+	public Window CreateScriptWindow(UIConnectionInfo connectionInfo)
 	{
 		return connectionInfo == null ? this.CreateScriptForActiveConnection() : this.CreateBlankScriptWindow(connectionInfo);
 	}

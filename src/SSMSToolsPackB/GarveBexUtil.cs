@@ -79,22 +79,22 @@ public static partial class GarveBexUtil
 
 	public static void SendSetText(IntPtr handle, string text)
 	{
-		global::NativeMethods.b(handle, 78u, IntPtr.Zero, text);
+		global::NativeMethods.SendMessage(handle, 78u, IntPtr.Zero, text);
 	}
 
 	public static void SendSetTextEx(IntPtr handle, string text)
 	{
-		global::NativeMethods.b(handle, 79u, IntPtr.Zero, text);
+		global::NativeMethods.SendMessage(handle, 79u, IntPtr.Zero, text);
 	}
 
 	public static void NativeMethods(IntPtr handle)
 	{
-		global::NativeMethods.a(handle, 24u, new IntPtr(10), IntPtr.Zero);
+		global::NativeMethods.PostMessage(handle, 24u, new IntPtr(10), IntPtr.Zero);
 	}
 
 	public static void PostMessageWithValue(IntPtr handle, uint value)
 	{
-		global::NativeMethods.a(handle, 24u, new IntPtr(value), IntPtr.Zero);
+		global::NativeMethods.PostMessage(handle, 24u, new IntPtr(value), IntPtr.Zero);
 	}
 
 	/// <summary>
@@ -328,7 +328,7 @@ public static partial class GarveBexUtil
 	/// </summary>
 	public static bool InsertTextIntoWindow(DteConnector connector, string text, bool execute, UIConnectionInfo connectionInfo)
 	{
-		Window window = connector.ScriptWindows.m(connectionInfo);
+		Window window = connector.ScriptWindows.CreateScriptWindow(connectionInfo);
 		if (window == null)
 		{
 			return false;
@@ -344,7 +344,7 @@ public static partial class GarveBexUtil
 	}
 
 	/// <summary>
-	/// Passing null connection info leaves the choice of window to connector.ScriptWindows.m.
+	/// Passing null connection info leaves the choice of window to connector.ScriptWindows.CreateScriptWindow.
 	/// </summary>
 	public static bool InsertTextAtSelection(DteConnector connector, string text, bool execute)
 	{

@@ -633,7 +633,7 @@ public partial class ServerCatalog
 	{
 		// GetOrAdd keeps this working even if the entry was removed while the worker was queued.
 		ServerCatalog.DatabaseNode database = this.servers.GetOrAddServer(request.GetServerName()).GetOrAddDatabase(request.GetDatabaseName());
-		return this.r(request, database, worker);
+		return this.LoadDatabase(request, database, worker);
 	}
 
 	private bool LoadFromCache(ServerCatalog.DatabaseNode database, DatabaseWorker worker)

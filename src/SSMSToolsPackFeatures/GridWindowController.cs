@@ -116,7 +116,7 @@ public partial class GridWindowController : SettingsSerializer
                     {
                         control = control.Parent;
                     }
-                    Document activeDocument = base.Owner.TabLocator.r(control);
+                    Document activeDocument = base.Owner.TabLocator.FindDocumentByControl(control);
                     // If no document is found for the control, the grid is left unregistered, so a
                     // later activation tries again.
                     flag = (activeDocument == null);
@@ -231,7 +231,7 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.ActiveEditorControl);
                             string text = base.Owner.Dte.ActiveWindow.Caption;
                             this.detachedGridWindow.Caption = "Grid Data Operations \u00a0-\u00a0 Grid detached... " + text;
                             this.detachedGridWindow.Visible = true;
@@ -278,7 +278,7 @@ public partial class GridWindowController : SettingsSerializer
                         flag = gridControl.Focused;
                         if (flag)
                         {
-                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.j);
+                            Color foreColor = WindowColorResolver.GetControlColor(base.Owner.TabLocator.ActiveEditorControl);
                             string text = base.Owner.Dte.ActiveWindow.Caption;
                             // This follows ShowDetachedGrid step for step. The two differ only in
                             // the caption text and in calling the panel's BindGridDone instead of BindGrid.

@@ -314,7 +314,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private bool UpdateConnection(ExportProgress progress)
     {
-        base.Owner.Catalog.c(this.connectionInfo, progress);
+        base.Owner.Catalog.TryConnect(this.connectionInfo, progress);
         this.isConnected = false;
         return true;
     }

@@ -22,7 +22,7 @@ internal sealed partial class StatementRunner
 		// An existing selection is run as it is, with no parsing and no change to the selection.
 		if (!window.Selection.IsEmpty)
 		{
-			return EditorHost.QueryExecutor.e(_connection);
+			return EditorHost.QueryExecutor.ExecuteQuery(_connection);
 		}
 
 		var textSnapshot = window.TextSnapshot;
@@ -94,7 +94,7 @@ internal sealed partial class StatementRunner
 		// with the caret at its end.
 		window.Caret.MoveTo(new SnapshotPoint(textSnapshot, stop));
 
-		var result = EditorHost.QueryExecutor.e(_connection);
+		var result = EditorHost.QueryExecutor.ExecuteQuery(_connection);
 
 		// Avoid crippling effect on intellisense
 		if (!EdPlusSettings.Default().RunStatementAtCursorSelectQuery)
@@ -181,6 +181,6 @@ internal sealed partial class StatementRunner
 			var span = new SnapshotSpan(textSnapshot, start, stop - start);
 			window.Selection.Select(span, false);
 		}
-		return EditorHost.QueryExecutor.e(_connection);
+		return EditorHost.QueryExecutor.ExecuteQuery(_connection);
 	}
 }
