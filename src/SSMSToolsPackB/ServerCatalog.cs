@@ -41,15 +41,15 @@ public partial class ServerCatalog
 		{
 			// Keys are lower-cased so lookups ignore case, while the node keeps the name as first
 			// given.
-			string text = name.ToLower();
-			if (!this.servers.ContainsKey(text))
+			string key = name.ToLower();
+			if (!this.servers.ContainsKey(key))
 			{
 				ServerCatalog.ServerNode result = new ServerCatalog.ServerNode(name);
 				result.owner = this;
-				this.servers[text] = result;
+				this.servers[key] = result;
 				return result;
 			}
-			return this.servers[text];
+			return this.servers[key];
 		}
 
 		public void RemoveServer(string name)
@@ -99,15 +99,15 @@ public partial class ServerCatalog
 
 		public ServerCatalog.DatabaseNode GetOrAddDatabase(string name)
 		{
-			string text = name.ToLower();
-			if (!this.databases.ContainsKey(text))
+			string key = name.ToLower();
+			if (!this.databases.ContainsKey(key))
 			{
 				ServerCatalog.DatabaseNode result = new ServerCatalog.DatabaseNode(name);
 				result.server = this;
-				this.databases[text] = result;
+				this.databases[key] = result;
 				return result;
 			}
-			return this.databases[text];
+			return this.databases[key];
 		}
 
 		public void RemoveDatabase(string name)
@@ -236,14 +236,14 @@ public partial class ServerCatalog
 
 		public ScriptRecord(string line)
 		{
-			string[] array = line.Split(new char[] { ServiceLocator.Delimiter });
-			this.Id = Convert.ToInt32(array[0]);
-			this.Name = array[1];
-			this.SchemaName = array[2];
-			this.Content = Convert.FromBase64String(array[3]);
-			this.Kind = array[4];
-			this.Hash = Convert.FromBase64String(array[5]);
-			this.Position = Convert.ToInt32(array[6]);
+			string[] fields = line.Split(new char[] { ServiceLocator.Delimiter });
+			this.Id = Convert.ToInt32(fields[0]);
+			this.Name = fields[1];
+			this.SchemaName = fields[2];
+			this.Content = Convert.FromBase64String(fields[3]);
+			this.Kind = fields[4];
+			this.Hash = Convert.FromBase64String(fields[5]);
+			this.Position = Convert.ToInt32(fields[6]);
 		}
 
 		public override string ToString()
@@ -296,12 +296,12 @@ public partial class ServerCatalog
 
 		public DependencyRecord(string line)
 		{
-			string[] array = line.Split(new char[] { ServiceLocator.Delimiter });
-			this.Id = Convert.ToInt32(array[1]);
-			this.Name = array[2];
-			this.Owner = array[3];
-			this.Content = Convert.FromBase64String(array[4]);
-			this.Kind = array[5];
+			string[] fields = line.Split(new char[] { ServiceLocator.Delimiter });
+			this.Id = Convert.ToInt32(fields[1]);
+			this.Name = fields[2];
+			this.Owner = fields[3];
+			this.Content = Convert.FromBase64String(fields[4]);
+			this.Kind = fields[5];
 		}
 
 		public override string ToString()
@@ -519,14 +519,14 @@ public partial class ServerCatalog
 	{
 		// An empty string means "take the name from the connection"; null is passed through and
 		// then rejected.
-		string text = (server == "") ? ArgumentPacker.ReplaceMachineName(connectionInfo.ServerNameNoDot) : server;
-		string text2 = (database == "") ? UIConnectionInfoUtil.GetDatabaseName(connectionInfo) : database;
-		if (text == null || text2 == null)
+		string serverName = (server == "") ? ArgumentPacker.ReplaceMachineName(connectionInfo.ServerNameNoDot) : server;
+		string databaseName = (database == "") ? UIConnectionInfoUtil.GetDatabaseName(connectionInfo) : database;
+		if (serverName == null || databaseName == null)
 		{
 			return false;
 		}
 		// Removing the database first makes the next load rebuild it from scratch.
-		this.servers.GetOrAddServer(text).RemoveDatabase(text2);
+		this.servers.GetOrAddServer(serverName).RemoveDatabase(databaseName);
 		return true;
 	}
 
@@ -549,9 +549,9 @@ public partial class ServerCatalog
 			return false;
 		}
 		ServerCatalog.ServerNode node = this.servers.GetOrAddServer(server);
-		foreach (string current in databases)
+		foreach (string database in databases)
 		{
-			node.RemoveDatabase(current);
+			node.RemoveDatabase(database);
 		}
 		// A server left with no databases is removed as well.
 		if (node.DatabaseCount == 0)
@@ -591,16 +591,16 @@ public partial class ServerCatalog
 	{
 		// Enabled rules match by regular expression, disabled ones by exact case-insensitive name;
 		// an empty database pattern matches every database on the server.
-		foreach (ItemInfo current in this.rules)
+		foreach (ItemInfo rule in this.rules)
 		{
-			if (current.Enabled)
+			if (rule.Enabled)
 			{
-				if (Regex.IsMatch(request.GetServerName(), current.Title) && (Regex.IsMatch(request.GetDatabaseName(), current.Description) || current.Description == ""))
+				if (Regex.IsMatch(request.GetServerName(), rule.Title) && (Regex.IsMatch(request.GetDatabaseName(), rule.Description) || rule.Description == ""))
 				{
 					return false;
 				}
 			}
-			else if (current.Title.ToLower() == request.GetServerName().ToLower() && (current.Description.ToLower() == request.GetDatabaseName().ToLower() || current.Description == ""))
+			else if (rule.Title.ToLower() == request.GetServerName().ToLower() && (rule.Description.ToLower() == request.GetDatabaseName().ToLower() || rule.Description == ""))
 			{
 				return false;
 			}
@@ -638,17 +638,17 @@ public partial class ServerCatalog
 
 	private bool LoadFromCache(ServerCatalog.DatabaseNode database, DatabaseWorker worker)
 	{
-		string text = this.SanitizeFileName(database.server.Name + "." + database.Name);
-		string path = Path.Combine(this.cacheFolder, text);
+		string fileName = this.SanitizeFileName(database.server.Name + "." + database.Name);
+		string path = Path.Combine(this.cacheFolder, fileName);
 		if (!File.Exists(path))
 		{
 			return false;
 		}
 		int result = 0;
 		ServerCatalog.ScriptRecord previous = new ServerCatalog.ScriptRecord();
-		Dictionary<int, ResourceNode> dictionary2 = new Dictionary<int, ResourceNode>();
-		Dictionary<string, ResourceNode> dictionary = new Dictionary<string, ResourceNode>();
-		int num = 1;
+		Dictionary<int, ResourceNode> byId = new Dictionary<int, ResourceNode>();
+		Dictionary<string, ResourceNode> objects = new Dictionary<string, ResourceNode>();
+		int lineNumber = 1;
 		try
 		{
 			using (FileStream fileStream = File.OpenRead(path))
@@ -671,29 +671,29 @@ public partial class ServerCatalog
 							}
 							try
 							{
-								string text2 = streamReader.ReadLine();
+								string line = streamReader.ReadLine();
 								// Dependency lines are told apart by their leading tag; every
 								// other line is parsed as a script record, which keeps the
 								// grouping-by-Id rule from the written order.
-								if (text2.StartsWith(string.Format("myKey={0}{1}", ServerCatalog.DependencyRecord.DependencyTag, ServiceLocator.Delimiter)))
+								if (line.StartsWith(string.Format("myKey={0}{1}", ServerCatalog.DependencyRecord.DependencyTag, ServiceLocator.Delimiter)))
 								{
-									ServerCatalog.DependencyRecord dependency = new ServerCatalog.DependencyRecord(text2);
-									result += this.AddDependencyRecord(dependency, database, dictionary);
+									ServerCatalog.DependencyRecord dependency = new ServerCatalog.DependencyRecord(line);
+									result += this.AddDependencyRecord(dependency, database, objects);
 								}
 								else
 								{
-									ServerCatalog.ScriptRecord record = new ServerCatalog.ScriptRecord(text2);
-									result += this.AddScriptRecord(record, previous, database, dictionary, dictionary2);
+									ServerCatalog.ScriptRecord record = new ServerCatalog.ScriptRecord(line);
+									result += this.AddScriptRecord(record, previous, database, objects, byId);
 									previous = record;
 								}
 								// Progress is reported every 179 lines, for example at lines 179,
 								// 358 and 537, to keep UI updates infrequent.
-								if (num % 179 == 0)
+								if (lineNumber % 179 == 0)
 								{
 									worker.Status = "Analyzed " + result.ToString();
 									worker.ReportProgress(worker.Progress);
 								}
-								num++;
+								lineNumber++;
 							}
 							catch (Exception ex)
 							{
@@ -716,41 +716,41 @@ public partial class ServerCatalog
 
 	private bool LoadFromDatabase(ServerCatalog.LoadRequest request, ServerCatalog.DatabaseNode database, DatabaseWorker worker)
 	{
-		string text = "";
+		string query = "";
 		string filter = "";
 		if (request.IsDatabaseMissing())
 		{
 			filter = request.BuildKey() + "File ";
 		}
-		text = string.Format(text, filter);
-		string text2 = (database.server.Name + "." + database.Name).ToLower();
+		query = string.Format(query, filter);
+		string key = (database.server.Name + "." + database.Name).ToLower();
 		int result = 0;
 		ServerCatalog.ScriptRecord previous = new ServerCatalog.ScriptRecord();
 		StreamWriter streamWriter = null;
 		bool completed = false;
 		// Only server.database keys listed in the pinned keys are written to the cache file while
 		// reading; the key is lower-cased to match the list.
-		if (this.pinnedKeys.Contains(text2))
+		if (this.pinnedKeys.Contains(key))
 		{
-			string path = this.SanitizeFileName(text2);
+			string path = this.SanitizeFileName(key);
 			// File.Create truncates any earlier cache file; a cancelled or failed read deletes the
 			// partial file in the finally block.
 			streamWriter = new StreamWriter(new GZipStream(File.Create(Path.Combine(this.cacheFolder, path)), CompressionMode.Compress));
 		}
-		Dictionary<string, ResourceNode> dictionary = new Dictionary<string, ResourceNode>();
-		Dictionary<int, ResourceNode> dictionary2 = new Dictionary<int, ResourceNode>();
+		Dictionary<string, ResourceNode> objects = new Dictionary<string, ResourceNode>();
+		Dictionary<int, ResourceNode> byId = new Dictionary<int, ResourceNode>();
 		try
 		{
 			using (SqlConnection sqlConnection = SqlConnectionHelper.CreateConnectionFromInfo(request.ConnectionInfo))
 			{
-				using (SqlCommand sqlCommand = SqlConnectionHelper.CreateCommand(text, sqlConnection))
+				using (SqlCommand sqlCommand = SqlConnectionHelper.CreateCommand(query, sqlConnection))
 				{
 					// The command is handed to the worker so it can be reached while running; it
 					// is cleared in the finally block.
 					worker.SetResource(sqlCommand);
 					sqlCommand.CommandTimeout = 180;
 					sqlConnection.Open();
-					int num = 1;
+					int rowNumber = 1;
 					// SequentialAccess requires columns to be read in ordinal order, so the field
 					// order in the reader constructors must follow the query's column order.
 					SqlDataReader sqlDataReader = sqlCommand.ExecuteReader(CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
@@ -767,18 +767,18 @@ public partial class ServerCatalog
 							return false;
 						}
 						ServerCatalog.ScriptRecord record = new ServerCatalog.ScriptRecord(sqlDataReader);
-						result += this.AddScriptRecord(record, previous, database, dictionary, dictionary2);
+						result += this.AddScriptRecord(record, previous, database, objects, byId);
 						if (streamWriter != null)
 						{
 							streamWriter.WriteLine(record.ToString());
 						}
 						previous = record;
-						if (num % 179 == 0)
+						if (rowNumber % 179 == 0)
 						{
 							worker.Status = "Analyzed " + result.ToString();
 							worker.ReportProgress(worker.Progress);
 						}
-						num++;
+						rowNumber++;
 					}
 					// A second result set, when present, holds dependency rows; these are linked
 					// only to owners by name and do not take part in Id grouping.
@@ -792,7 +792,7 @@ public partial class ServerCatalog
 								return false;
 							}
 							ServerCatalog.DependencyRecord dependency = new ServerCatalog.DependencyRecord(sqlDataReader);
-							result += this.AddDependencyRecord(dependency, database, dictionary);
+							result += this.AddDependencyRecord(dependency, database, objects);
 							if (streamWriter != null)
 							{
 								streamWriter.WriteLine(dependency.ToString());
@@ -819,7 +819,7 @@ public partial class ServerCatalog
 				streamWriter.Dispose();
 				if (!completed)
 				{
-					File.Delete(Path.Combine(this.cacheFolder, this.SanitizeFileName(text2)));
+					File.Delete(Path.Combine(this.cacheFolder, this.SanitizeFileName(key)));
 				}
 			}
 			worker.SetResource(null);
@@ -829,7 +829,7 @@ public partial class ServerCatalog
 
 	private int AddScriptRecord(ServerCatalog.ScriptRecord record, ServerCatalog.ScriptRecord previous, ServerCatalog.DatabaseNode database, Dictionary<string, ResourceNode> objects, Dictionary<int, ResourceNode> byId)
 	{
-		int num = 0;
+		int count = 0;
 		// A new Id starts a new object: consecutive records with the same Id only add further
 		// children, so rows must arrive grouped by Id. The first record always starts one, even
 		// with the starting previous record's Id 0.
@@ -847,7 +847,7 @@ public partial class ServerCatalog
 				ResourceNode owner = new ResourceNode(name, data);
 				objects.Add(record.Name, owner);
 				database.AddObject(owner.Name, owner);
-				num++;
+				count++;
 			}
 			ResourceNode node = new ResourceNode(record.SchemaName, record.Content);
 			objects[record.Name].AddChild(node);
@@ -855,7 +855,7 @@ public partial class ServerCatalog
 			// whose Id was never registered here throws KeyNotFoundException.
 			byId[record.Id] = node;
 			database.AddObject(node.Name, node);
-			num++;
+			count++;
 		}
 		// An empty Kind means the record only describes the object; a non-empty one adds a child
 		// carrying Hash and Position.
@@ -864,9 +864,9 @@ public partial class ServerCatalog
 			ResourceNode child = new ResourceNode(record.Kind, record.Hash, record.Position);
 			byId[record.Id].AddChild(child);
 			database.AddObject(child.Name, child);
-			num++;
+			count++;
 		}
-		return num;
+		return count;
 	}
 
 	private int AddDependencyRecord(ServerCatalog.DependencyRecord record, ServerCatalog.DatabaseNode database, Dictionary<string, ResourceNode> objects)
@@ -937,9 +937,9 @@ public partial class ServerCatalog
 		{
 			objectName = schemaObjectName.BaseIdentifier.Value;
 		}
-		ExtendedResourceNode bm = new ExtendedResourceNode(type, binary, myKeyType, serverName, dbName, schemaName, objectName);
-		objects[record.Name].AddChild(bm);
-		database.AddObject(bm.Name, bm);
+		ExtendedResourceNode node = new ExtendedResourceNode(type, binary, myKeyType, serverName, dbName, schemaName, objectName);
+		objects[record.Name].AddChild(node);
+		database.AddObject(node.Name, node);
 		return 1;
 	}
 }
