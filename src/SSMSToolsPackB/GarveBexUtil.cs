@@ -114,13 +114,13 @@ public static partial class GarveBexUtil
 		{
 			TraceLog.LogException("Unable to load class from path {0}", ex.Message, ex);
 		}
-		catch (UnauthorizedAccessException ex2)
+		catch (UnauthorizedAccessException ex)
 		{
-			TraceLog.LogException("Unauthorized access to class at path '{0}'", ex2.Message, ex2);
+			TraceLog.LogException("Unauthorized access to class at path '{0}'", ex.Message, ex);
 		}
-		catch (SecurityException ex3)
+		catch (SecurityException ex)
 		{
-			TraceLog.LogException("Security violation while loading class from path {0}", ex3.Message, ex3);
+			TraceLog.LogException("Security violation while loading class from path {0}", ex.Message, ex);
 		}
 		return result;
 	}
@@ -142,13 +142,13 @@ public static partial class GarveBexUtil
 		{
 			TraceLog.LogException("Unable to load schema from path {0}", ex.Message, ex);
 		}
-		catch (UnauthorizedAccessException ex2)
+		catch (UnauthorizedAccessException ex)
 		{
-			TraceLog.LogException("Unauthorized access to schema at path '{0}'", ex2.Message, ex2);
+			TraceLog.LogException("Unauthorized access to schema at path '{0}'", ex.Message, ex);
 		}
-		catch (SecurityException ex3)
+		catch (SecurityException ex)
 		{
-			TraceLog.LogException("Security violation while loading schema from path {0}", ex3.Message, ex3);
+			TraceLog.LogException("Security violation while loading schema from path {0}", ex.Message, ex);
 		}
 		return result;
 	}
@@ -201,10 +201,10 @@ public static partial class GarveBexUtil
 			if (ex.Data.Count > 0)
 			{
 				stringBuilder.AppendLine("-------------------Exception data-------------------");
-				foreach (object current in ex.Data.Keys)
+				foreach (object key in ex.Data.Keys)
 				{
-					stringBuilder.Append("\t").Append(current.ToString()).Append("=")
-						.AppendLine(Convert.ToString(ex.Data[current]));
+					stringBuilder.Append("\t").Append(key.ToString()).Append("=")
+						.AppendLine(Convert.ToString(ex.Data[key]));
 				}
 			}
 			stringBuilder.AppendLine("--------------------Stack--------------------").AppendLine(ex.StackTrace).AppendLine();
@@ -234,10 +234,10 @@ public static partial class GarveBexUtil
 		{
 			foreach (DataRow row in dataTable.Rows)
 			{
-				string text2 = row["Name"].ToString().ToUpper();
-				if (!list.Contains(text2))
+				string serverName = row["Name"].ToString().ToUpper();
+				if (!list.Contains(serverName))
 				{
-					list.Add(text2);
+					list.Add(serverName);
 				}
 			}
 		}
@@ -247,11 +247,11 @@ public static partial class GarveBexUtil
 		object value;
 		if (registryKey != null && (value = registryKey.GetValue("ServerInstances")) != null && ((string[])value).Length != 0)
 		{
-			foreach (string text in (string[])value)
+			foreach (string instance in (string[])value)
 			{
 				// The default instance name maps to the bare machine name. Named instances become
 				// MACHINE\INSTANCE. Both are uppercased to match the other sources.
-				string serverName = ((text == "MSSQLSERVER") ? Environment.MachineName.ToUpper() : (Environment.MachineName + "\\" + text).ToUpper());
+				string serverName = ((instance == "MSSQLSERVER") ? Environment.MachineName.ToUpper() : (Environment.MachineName + "\\" + instance).ToUpper());
 				if (!list.Contains(serverName))
 				{
 					list.Add(serverName);
@@ -263,15 +263,15 @@ public static partial class GarveBexUtil
 			IList<RegisteredServer> registeredServers = ServiceLocator.RegisteredServers;
 			if (registeredServers != null)
 			{
-				foreach (RegisteredServer current in registeredServers)
+				foreach (RegisteredServer server in registeredServers)
 				{
-					string text5 = "";
-					if (current.ServerName != null)
+					string serverName = "";
+					if (server.ServerName != null)
 					{
-						text5 = current.ServerName.ToUpper();
-						if (!list.Contains(text5))
+						serverName = server.ServerName.ToUpper();
+						if (!list.Contains(serverName))
 						{
-							list.Add(text5);
+							list.Add(serverName);
 						}
 					}
 				}
@@ -353,60 +353,60 @@ public static partial class GarveBexUtil
 
 	public static byte[] CompressBytes(byte[] data)
 	{
-		using MemoryStream memoryStream = new MemoryStream();
-		memoryStream.Write(data, 0, data.Length);
+		using MemoryStream input = new MemoryStream();
+		input.Write(data, 0, data.Length);
 		// The position is rewound so that the copy loop reads from the start of the data just
 		// written.
-		memoryStream.Position = 0L;
-		using MemoryStream memoryStream2 = new MemoryStream();
-		using (DeflateStream deflateStream = new DeflateStream(memoryStream2, CompressionMode.Compress))
+		input.Position = 0L;
+		using MemoryStream output = new MemoryStream();
+		using (DeflateStream deflateStream = new DeflateStream(output, CompressionMode.Compress))
 		{
-			byte[] array = new byte[4096];
-			int num;
-			while ((num = memoryStream.Read(array, 0, array.Length)) != 0)
+			byte[] buffer = new byte[4096];
+			int count;
+			while ((count = input.Read(buffer, 0, buffer.Length)) != 0)
 			{
-				deflateStream.Write(array, 0, num);
+				deflateStream.Write(buffer, 0, count);
 			}
 		}
 		// The DeflateStream must be disposed before ToArray so that its final compressed block is
-		// flushed into memoryStream2. Reading earlier would return truncated output.
-		return memoryStream2.ToArray();
+		// flushed into output. Reading earlier would return truncated output.
+		return output.ToArray();
 	}
 
 	public static Stream CompressStream(Stream source)
 	{
-		MemoryStream memoryStream = new MemoryStream();
-		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true))
+		MemoryStream output = new MemoryStream();
+		using (DeflateStream deflateStream = new DeflateStream(output, CompressionMode.Compress, true))
 		{
-			byte[] array = new byte[4096];
-			int num;
-			while ((num = source.Read(array, 0, array.Length)) != 0)
+			byte[] buffer = new byte[4096];
+			int count;
+			while ((count = source.Read(buffer, 0, buffer.Length)) != 0)
 			{
-				deflateStream.Write(array, 0, num);
+				deflateStream.Write(buffer, 0, count);
 			}
 		}
-		memoryStream.Position = 0L;
-		return memoryStream;
+		output.Position = 0L;
+		return output;
 	}
 
 	public static byte[] DecompressBytes(byte[] data)
 	{
-		using MemoryStream memoryStream = new MemoryStream();
-		memoryStream.Write(data, 0, data.Length);
-		memoryStream.Position = 0L;
-		using MemoryStream memoryStream2 = new MemoryStream();
-		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Decompress))
+		using MemoryStream input = new MemoryStream();
+		input.Write(data, 0, data.Length);
+		input.Position = 0L;
+		using MemoryStream output = new MemoryStream();
+		using (DeflateStream deflateStream = new DeflateStream(input, CompressionMode.Decompress))
 		{
-			byte[] array = new byte[4096];
-			int num;
-			while ((num = deflateStream.Read(array, 0, array.Length)) != 0)
+			byte[] buffer = new byte[4096];
+			int count;
+			while ((count = deflateStream.Read(buffer, 0, buffer.Length)) != 0)
 			{
-				memoryStream2.Write(array, 0, num);
+				output.Write(buffer, 0, count);
 			}
 		}
 		// The decompressed bytes are read only after the inflater is disposed, so everything it
 		// produced has already been written.
-		return memoryStream2.ToArray();
+		return output.ToArray();
 	}
 
 	public static string ReplaceMachineName(string text)
@@ -442,13 +442,13 @@ public static partial class GarveBexUtil
 	/// </summary>
 	public static void ReplaceBitmapColor(Bitmap bitmap, Color oldColor, Color newColor)
 	{
-		for (int num = 0; num < bitmap.Width; num++)
+		for (int x = 0; x < bitmap.Width; x++)
 		{
-			for (int i = 0; i < bitmap.Height; i++)
+			for (int y = 0; y < bitmap.Height; y++)
 			{
-				if (bitmap.GetPixel(num, i) == oldColor)
+				if (bitmap.GetPixel(x, y) == oldColor)
 				{
-					bitmap.SetPixel(num, i, newColor);
+					bitmap.SetPixel(x, y, newColor);
 				}
 			}
 		}
