@@ -488,7 +488,7 @@ public partial class ScriptWindowManager
     /// <summary>The active document's window; null when no document is open.</summary>
     public EnvDTE.Window GetActiveWindow()
     {
-        return _locator.Dte.ActiveDocument?.ActiveWindow;
+        return _connector.Dte.ActiveDocument?.ActiveWindow;
     }
 }
 

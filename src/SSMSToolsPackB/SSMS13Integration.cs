@@ -71,12 +71,12 @@ public class PropertyAccessorCache
 }
 public class ObjectExplorerConnector
 {
-    private AddInConnector addinCollection;
+    private AddInConnector connector;
     private string pathMarker = "To disambiguate";
     private Stack objectExplorerPathLastTry = new Stack();
-    public ObjectExplorerConnector(AddInConnector addins)
+    public ObjectExplorerConnector(AddInConnector connector)
     {
-        this.addinCollection = addins;
+        this.connector = connector;
     }
     #region Object Explorer support methods
     void TryToConnectToNode(string findId, UIConnectionInfo ci)
@@ -88,7 +88,7 @@ public class ObjectExplorerConnector
     private void TryToSync(string findId)
     {
         INodeInformation ni = ServiceLocator.ObjectExplorerService.FindNode(findId);
-        TreeNode tNode = this.addinCollection.ObjectExplorer.FindTreeNode(ni);
+        TreeNode tNode = this.connector.ObjectExplorer.FindTreeNode(ni);
         // A node already present in the tree is revealed directly, with no stack walk.
         if (tNode != null)
         {
@@ -121,13 +121,13 @@ public class ObjectExplorerConnector
     }
     private void AttachSelectionHandler()
     {
-        this.addinCollection.ObjectExplorer.AddSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
+        this.connector.ObjectExplorer.AddSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
     }
     private void DetachSelectionHandler()
     {
         // Removal works with a fresh delegate because delegates over the same target and method
         // compare equal.
-        this.addinCollection.ObjectExplorer.RemoveSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
+        this.connector.ObjectExplorer.RemoveSelectionHandler(new ObjectExplorerBridge.SelectionChangedHandler(this.OnTreeSelectionChanged));
     }
     #endregion
     #region Object Explorer interface methods
@@ -144,19 +144,19 @@ public class ObjectExplorerConnector
             // When the server is not yet in the tree, connecting triggers the selection changes
             // that drive the path walk; otherwise the existing node is located and synchronized
             // directly.
-            if (!addinCollection.ObjectExplorer.CheckIfAlreadyConnected(ci, out bool alreadyTyped))
+            if (!connector.ObjectExplorer.CheckIfAlreadyConnected(ci, out bool alreadyTyped))
             {
-                findId = addinCollection.ObjectExplorer.BuildDisplayPath(ci.ServerName, dbName, preconnectedServer);
+                findId = connector.ObjectExplorer.BuildDisplayPath(ci.ServerName, dbName, preconnectedServer);
                 this.TryToConnectToNode(findId, ci);
                 return ConnectionResult.Connected;
             }
-            IExplorerHierarchy hierarchy = addinCollection.ObjectExplorer.GetHierarchy(ci, alreadyTyped);
+            IExplorerHierarchy hierarchy = connector.ObjectExplorer.GetHierarchy(ci, alreadyTyped);
             var serversNode = ObjectExplorerBridge.ServerTypeInfo.ValueGetter(hierarchy.Root) as INavigableItem;
             if (serversNode == null)
                 return ConnectionResult.ServerNotFound;
 
-            string diId = addinCollection.ObjectExplorer.GenericInvoker(((INodeContext)serversNode.Context).Context);
-            findId = addinCollection.ObjectExplorer.BuildDisplayPath(diId, dbName, preconnectedServer);
+            string diId = connector.ObjectExplorer.GenericInvoker(((INodeContext)serversNode.Context).Context);
+            findId = connector.ObjectExplorer.BuildDisplayPath(diId, dbName, preconnectedServer);
             // A filtered object may be hidden from the tree, so navigation is not attempted.
             if (this.IsAlreadyFiltered(findId))
                 return ConnectionResult.Filtered;
@@ -245,7 +245,7 @@ public class ObjectExplorerConnector
                     this.DetachSelectionHandler();
                     return;
                 }
-                tn = this.addinCollection.ObjectExplorer.FindTreeNode(t);
+                tn = this.connector.ObjectExplorer.FindTreeNode(t);
                 // tree node doesn't exist yet, sync and wait for the next selection
                 if (tn == null)
                 {
@@ -277,26 +277,26 @@ public class EditorEventHub
 {
     public delegate void ScriptHandler();
     public delegate void TextViewHandler(IVsTextView ivt);
-    private AddInConnector addinCollection;
+    private AddInConnector owner;
     private List<ScriptHandler> beforeDocumentSave;
     private List<TextViewHandler> documentCompleted;
     private MethodInfo queryWorkerGetter;
-    public EditorEventHub(AddInConnector addins)
+    public EditorEventHub(AddInConnector connector)
     {
-        addinCollection = addins;
-        addins.ScriptWindows.SubscribeDocumentEvents(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
+        owner = connector;
+        connector.ScriptWindows.SubscribeDocumentEvents(null, new CommandHelpers.DocumentEventAction(this.ExtensibilityIntegration), null, null);
         documentCompleted = new List<TextViewHandler>();
         beforeDocumentSave = new List<ScriptHandler>();
         queryWorkerGetter = typeof(SqlScriptEditorControl).GetMethod("b", BindingFlags.NonPublic | BindingFlags.Instance);
     }
     private bool ExtensibilityIntegration(Document document)
     {
-        Control c = this.addinCollection.ScriptWindows.GetDocumentControl(document);
-        var s = c as SqlScriptEditorControl;
-        if (s == null) return false;
+        Control control = this.owner.ScriptWindows.GetDocumentControl(document);
+        var editor = control as SqlScriptEditorControl;
+        if (editor == null) return false;
         // Each script editor exposes a query worker whose publish events are hooked by name; a
         // missing event is simply skipped.
-        var queryWorker = queryWorkerGetter.Invoke(c, null);
+        var queryWorker = queryWorkerGetter.Invoke(control, null);
         var beforePublish = queryWorker.GetType().GetEvent("BeforeQueryPublish", BindingFlags.Public | BindingFlags.Instance);
         if (beforePublish != null)
         {
@@ -315,9 +315,9 @@ public class EditorEventHub
     }
     private void FileIsSavingStartedHandler(object sender, EventArgs e)
     {
-       foreach (var d in this.beforeDocumentSave)
+       foreach (var handler in this.beforeDocumentSave)
         {
-            d();
+            handler();
         }
     }
     private void FileIsSavingHandler(object sender, EventArgs e)
@@ -330,24 +330,24 @@ public class EditorEventHub
 
         if (span.TextView is IVsTextView ivt)
         {
-            foreach (var d in this.documentCompleted)
+            foreach (var handler in this.documentCompleted)
             {
-                d(ivt);
+                handler(ivt);
             }
         }
     }
     /// <summary>
     /// Duplicate delegates, by target and method, are registered only once.
     /// </summary>
-    public void AddScriptHandler(ScriptHandler f)
+    public void AddScriptHandler(ScriptHandler handler)
     {
-        if (!this.beforeDocumentSave.Contains(f))
-            this.beforeDocumentSave.Add(f);
+        if (!this.beforeDocumentSave.Contains(handler))
+            this.beforeDocumentSave.Add(handler);
     }
-    public void AddTextViewHandler(TextViewHandler f)
+    public void AddTextViewHandler(TextViewHandler handler)
     {
-        if (!this.documentCompleted.Contains(f))
-            this.documentCompleted.Add(f);
+        if (!this.documentCompleted.Contains(handler))
+            this.documentCompleted.Add(handler);
 
     }
 }

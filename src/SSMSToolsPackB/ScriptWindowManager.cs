@@ -26,14 +26,14 @@ public partial class ScriptWindowManager
 	private static EnvDTE.Window _mainWindow;
 	private CommandHelpers _documentEvents;
 	private WindowEventHandler _windowEvents;
-	private AddInConnector _locator;
+	private AddInConnector _connector;
 
-	public ScriptWindowManager(AddInConnector locator)
+	public ScriptWindowManager(AddInConnector connector)
 	{
-		this._locator = locator;
+		this._connector = connector;
 		this._documentEvents = new CommandHelpers();
 		this._windowEvents = new WindowEventHandler();
-		ScriptWindowManager._mainWindow = this._locator.Dte.MainWindow;
+		ScriptWindowManager._mainWindow = this._connector.Dte.MainWindow;
 		// Only the focus-change callback is wired at construction; the other window handlers are
 		// passed as null.
 		this.SubscribeWindowEvents(null, null, new WindowEventHandler.WindowEventCallback(this.RepairWindow));
@@ -43,9 +43,9 @@ public partial class ScriptWindowManager
 	{
 		bool hasDocument = GotFocus.Document != null;
 		// CommandBar control collections are 1-based, so the index runs from 1 to Count inclusive.
-		for (int index = 1; index <= this._locator.Controller.ToolBar.Controls.Count; index++)
+		for (int index = 1; index <= this._connector.Controller.ToolBar.Controls.Count; index++)
 		{
-			CommandBarControl control = this._locator.Controller.ToolBar.Controls[index];
+			CommandBarControl control = this._connector.Controller.ToolBar.Controls[index];
 			// The Execute button stays enabled in every window; all other buttons are enabled only
 			// when the focused window holds a document.
 			if (control.Caption == "E&xecute" || control.Caption == "E&xecute")
@@ -60,19 +60,19 @@ public partial class ScriptWindowManager
 		if (hasDocument)
 		{
 			IVsTextView vsTextViewProperty = this.GetTextView(GotFocus.Document);
-			this._locator.ViewTracker.RepairToolbarForActiveEditor(vsTextViewProperty);
+			this._connector.ViewTracker.RepairToolbarForActiveEditor(vsTextViewProperty);
 		}
 	}
 
 	public void SubscribeWindowEvents(WindowEventHandler.WindowEventAction windowHandler, WindowEventHandler.WindowEventAction lastActiveWindowHandler, WindowEventHandler.WindowEventCallback repairToolbarBindingHandler)
 	{
-		WindowEvents windowEvents = _locator.Dte.Events.get_WindowEvents(null);
+		WindowEvents windowEvents = _connector.Dte.Events.get_WindowEvents(null);
 		_windowEvents.Advise(windowEvents, windowHandler, lastActiveWindowHandler, repairToolbarBindingHandler);
 	}
 
 	public void SubscribeDocumentEvents(CommandHelpers.DocumentEventCallback documentOpeningHandler, CommandHelpers.DocumentEventAction documentOpenedHandler, CommandHelpers.DocumentEventAction documentClosingHandler, CommandHelpers.DocumentEventAction documentSavedHandler)
 	{
-		DocumentEvents documentEvents = _locator.Dte.Events.get_DocumentEvents(null);
+		DocumentEvents documentEvents = _connector.Dte.Events.get_DocumentEvents(null);
 		_documentEvents.Advise(documentEvents, documentOpeningHandler, documentOpenedHandler, documentClosingHandler, documentSavedHandler);
 	}
 
@@ -84,9 +84,9 @@ public partial class ScriptWindowManager
 		}
 	}
 
-	public IVsWindowFrame GetWindowFrame(EnvDTE.Window p)
+	public IVsWindowFrame GetWindowFrame(EnvDTE.Window window)
 	{
-		return this.GetWindowFrame(p.Document);
+		return this.GetWindowFrame(window.Document);
 	}
 
 	public IVsWindowFrame GetWindowFrame(Document doc)
@@ -99,9 +99,9 @@ public partial class ScriptWindowManager
 				// The document moniker is rebuilt from folder and file name to find its open
 				// frame; on failure the error is logged and null is returned.
 				string path = Path.Combine(doc.Path, doc.Name);
-				uint num;
+				uint itemId;
 				IVsUIHierarchy ppHier;
-				VsShellUtilities.IsDocumentOpen((System.IServiceProvider)ServiceCache.ServiceProvider, path, VSConstants.LOGVIEWID_Primary, out ppHier, out num, out result);
+				VsShellUtilities.IsDocumentOpen((System.IServiceProvider)ServiceCache.ServiceProvider, path, VSConstants.LOGVIEWID_Primary, out ppHier, out itemId, out result);
 			}
 		}
 		catch (Exception ex)
@@ -113,18 +113,18 @@ public partial class ScriptWindowManager
 
 	public bool GetWindowFlag(EnvDTE.Window wnd)
 	{
-		IVsWindowFrame p = this.GetWindowFrame(wnd);
-		object obj;
+		IVsWindowFrame frame = this.GetWindowFrame(wnd);
+		object value;
 		// The frame from GetWindowFrame can be null for a window without an open document, and
 		// this call would then throw.
-		p.GetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, out obj);
-		return Convert.ToBoolean(obj);
+		frame.GetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, out value);
+		return Convert.ToBoolean(value);
 	}
 
 	public int SetWindowFlag(EnvDTE.Window wnd)
 	{
-		IVsWindowFrame p = this.GetWindowFrame(wnd);
-		return p.SetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, true);
+		IVsWindowFrame frame = this.GetWindowFrame(wnd);
+		return frame.SetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, true);
 	}
 
 	/// <summary>
@@ -225,7 +225,7 @@ public partial class ScriptWindowManager
 	{
 		// A document whose full name equals the passed text is brought to the front instead of
 		// being opened a second time.
-		foreach (Document document in _locator.Dte.Documents)
+		foreach (Document document in _connector.Dte.Documents)
 		{
 			if (document.FullName == contents)
 			{
@@ -258,9 +258,9 @@ public partial class ScriptWindowManager
 			}
 			// The new script is taken to be the active document right after creation; if none is
 			// active, null is returned.
-			if (_locator.Dte.ActiveDocument == null)
+			if (_connector.Dte.ActiveDocument == null)
 				return null;
-			EnvDTE.Window activeWindow = _locator.Dte.ActiveDocument.ActiveWindow;
+			EnvDTE.Window activeWindow = _connector.Dte.ActiveDocument.ActiveWindow;
 			if (activeWindow != null)
 				activeWindow.Activate();
 			return activeWindow;
@@ -272,10 +272,10 @@ public partial class ScriptWindowManager
 		IScriptFactory scriptFactory = ServiceLocator.ScriptFactory;
 		if (scriptFactory == null)
 			return null;
-		object obj = scriptFactory.CreateNewBlankScript(ScriptType.Sql, connectionInfo, (IDbConnection)null);
-		if (_locator.Dte.ActiveDocument == null)
+		object script = scriptFactory.CreateNewBlankScript(ScriptType.Sql, connectionInfo, (IDbConnection)null);
+		if (_connector.Dte.ActiveDocument == null)
 			return null;
-		EnvDTE.Window activeWindow = _locator.Dte.ActiveDocument.ActiveWindow;
+		EnvDTE.Window activeWindow = _connector.Dte.ActiveDocument.ActiveWindow;
 		if (activeWindow != null)
 			activeWindow.Activate();
 		return activeWindow;
@@ -361,7 +361,7 @@ public partial class ScriptWindowManager
 		{
 			try
 			{
-				foreach (Document document in _locator.Dte.Documents)
+				foreach (Document document in _connector.Dte.Documents)
 				{
 					Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame vsWindowFrame = this.GetWindowFrame(document);
 					if (vsWindowFrame != null)
@@ -400,9 +400,9 @@ public partial class ScriptWindowManager
 	public IVsTextView GetTextView(Document document)
 	{
 		IVsTextView lppTextView = null;
-		System.Windows.Forms.Control control1 = this.GetDocumentControl(document);
-		if (control1 is IVsCodeWindow)
-			(control1 as IVsCodeWindow).GetLastActiveView(out lppTextView);
+		System.Windows.Forms.Control control = this.GetDocumentControl(document);
+		if (control is IVsCodeWindow)
+			(control as IVsCodeWindow).GetLastActiveView(out lppTextView);
 		return lppTextView;
 	}
 
@@ -416,7 +416,7 @@ public partial class ScriptWindowManager
 			return null;
 		try
 		{
-			foreach (Document document in _locator.Dte.Documents)
+			foreach (Document document in _connector.Dte.Documents)
 			{
 				Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame vsWindowFrame = this.GetWindowFrame(document);
 				if (vsWindowFrame != null)

@@ -36,8 +36,8 @@ public class SelectionWatcher : IVsSelectionEvents
 
 	public int OnSelectionChanged(IVsHierarchy oldHierarchy, uint oldItemId, IVsMultiItemSelect oldMultiSelect, ISelectionContainer oldContainer, IVsHierarchy newHierarchy, uint newItemId, IVsMultiItemSelect newMultiSelect, ISelectionContainer newContainer)
 	{
-		Control					l;
-		IVsTextView				m;
+		Control					control;
+		IVsTextView				view;
 
 		// Selection events with no new container are ignored and still report success to the
 		// shell.
@@ -45,19 +45,19 @@ public class SelectionWatcher : IVsSelectionEvents
 		{
 			return VSConstants.S_OK;
 		}
-		l = connector.ScriptWindows.ActiveEditorControl;
+		control = connector.ScriptWindows.ActiveEditorControl;
 		// Listeners are only told when the active window is a code window that has a last active
 		// view.
-		if (l is IVsCodeWindow)
+		if (control is IVsCodeWindow)
 		{
-			(l as IVsCodeWindow).GetLastActiveView(out m);
-			if (m != null)
+			(control as IVsCodeWindow).GetLastActiveView(out view);
+			if (view != null)
 			{
 				// Handlers run in the order they were added, and the same handler added twice runs
 				// twice.
-				foreach (TextViewHandler Delegate in handlers)
+				foreach (TextViewHandler handler in handlers)
 				{
-					Delegate(m);
+					handler(view);
 				}
 			}
 		}
