@@ -29,8 +29,8 @@ namespace SSMSToolsPack
 
 		private void Disconnect()
 		{
-			Array array = new object[ValueProvider.Compute(0)];
-						this.host.OnDisconnection((ext_DisconnectMode)ValueProvider.Compute(0), ref array);
+			Array custom = new object[ValueProvider.Compute(0)];
+						this.host.OnDisconnection((ext_DisconnectMode)ValueProvider.Compute(0), ref custom);
 						this.host = null;
 						return;
 		}

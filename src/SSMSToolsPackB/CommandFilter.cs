@@ -44,18 +44,18 @@ public class CommandFilter : IOleCommandTarget
         if (pguidCmdGroup == VSConstants.VSStd2K)
         {
             VSConstants.VSStd2KCmdID commandId = (VSConstants.VSStd2KCmdID)nCmdID;
-            IList<CommandDispatcher.CommandHandler> list = CommandDispatcher.GetHandlers(commandId);
-            if (list.Count > 0)
+            IList<CommandDispatcher.CommandHandler> handlers = CommandDispatcher.GetHandlers(commandId);
+            if (handlers.Count > 0)
             {
-                bool flag = false;
+                bool handled = false;
                 // Every handler runs even after one has handled the command; the command is
                 // consumed if any handler returns true.
-                foreach (CommandDispatcher.CommandHandler item in list)
+                foreach (CommandDispatcher.CommandHandler handler in handlers)
                 {
-                    if (item(commandId, textView, pvaIn))
-                        flag = true;
+                    if (handler(commandId, textView, pvaIn))
+                        handled = true;
                 }
-                if (flag)
+                if (handled)
                     return 0;
             }
         }

@@ -6,7 +6,7 @@ using System.IO;
 /// while keeping the StreamReader interface.
 /// </summary>
 public class CommentStrippingReader : StreamReader {
-    public CommentStrippingReader( Stream x ) : base( x, FlagTable.fh( 1) != 0) {}
+    public CommentStrippingReader( Stream stream ) : base( stream, FlagTable.fh( 1) != 0) {}
 
     //
     // Overloaded constructor that calls StreamReader's constructor,

@@ -78,15 +78,15 @@ public class CrashReportForm : Form
                 return;
             // The Version constructor throws on malformed text. The catch below then hides the
             // warning and clears _changed.
-            Version v = new Version(version);
-            Version vz = typeof(CrashReportForm).Assembly.GetName().Version;
+            Version publishedVersion = new Version(version);
+            Version runningVersion = typeof(CrashReportForm).Assembly.GetName().Version;
             // A warning appears only when the running assembly is strictly older than the
             // published version. Equal or newer versions show nothing.
-            if (vz < v)
+            if (runningVersion < publishedVersion)
             {
                 this.lblDraroRa.Text = "***WAARSCHUWING*** Mogelijk benadeeld doordat we al twee keer een nieuwere versie uitgebracht hebben" + Environment.NewLine + Environment.NewLine +
-                                      "Je gebruikt versie : " + (vz != null ? vz.ToString() : null) + Environment.NewLine +
-                                      "Er is sinds enige tijd versie : " + (v != null ? v.ToString() : null) + Environment.NewLine + Environment.NewLine +
+                                      "Je gebruikt versie : " + (runningVersion != null ? runningVersion.ToString() : null) + Environment.NewLine +
+                                      "Er is sinds enige tijd versie : " + (publishedVersion != null ? publishedVersion.ToString() : null) + Environment.NewLine + Environment.NewLine +
                                       "Heb je deze versie niet geinstalleerd -> installeer deze als het even kan";
                 // _changed records that the warning is active. The note box's Enter and Leave
                 // handlers use it to hide and restore the label.
@@ -105,8 +105,8 @@ public class CrashReportForm : Form
     {
         // Each table row becomes one grid row, in column order: the send column, then name, then
         // value.
-        foreach (DataRow dgv in ArgumentPacker.ServerTable.Rows)
-            dataGrid.Rows.Add(dgv["Type"].ToString(), dgv["Name"].ToString(), dgv["Value"].ToString());
+        foreach (DataRow row in ArgumentPacker.ServerTable.Rows)
+            dataGrid.Rows.Add(row["Type"].ToString(), row["Name"].ToString(), row["Value"].ToString());
     }
 
     private void AppendException(Exception err)
@@ -118,8 +118,8 @@ public class CrashReportForm : Form
 
         // Some information may not be available. Ignore any errors
 
-        var ompiper = AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a.FullName);
-        foreach (Assembly asm in ompiper)
+        var assemblies = AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a.FullName);
+        foreach (Assembly asm in assemblies)
         {
             // assembly heeft geen juiste location
             try
@@ -176,8 +176,8 @@ public class CrashReportForm : Form
         {
             // This method returns true only on Success. Every other result or exception shows a
             // message and returns false.
-            var xcore = ServiceClient.Instance.SendRegistration(err);
-            switch (xcore)
+            var result = ServiceClient.Instance.SendRegistration(err);
+            switch (result)
             {
                 case ServiceClient.ServiceResult.Success:
                     MessageBox.Show("Verzonden", "Fout", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -190,9 +190,9 @@ public class CrashReportForm : Form
                     break;
             }
         }
-        catch (Exception ees)
+        catch (Exception ex)
         {
-            MessageBox.Show("Probleem bij versieverschil opsporen -> neem even contact op met DraroRa" + Environment.NewLine + "Info:" + ees.Message, "Fout", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show("Probleem bij versieverschil opsporen -> neem even contact op met DraroRa" + Environment.NewLine + "Info:" + ex.Message, "Fout", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         return false;
     }
@@ -225,18 +225,18 @@ public class CrashReportForm : Form
 
     private void WriteElement(XmlWriter writer)
     {
-        var exsum = "";
-        var exrows = "";
+        var elementValue = "";
+        var elementName = "";
         writer.WriteStartElement("GridElementen");
         foreach (DataGridViewRow row in dataGrid.Rows)
         {
             // The element name is column 1 with the marker text removed. The value is column 2
             // only when column 0 equals My_Ready, and otherwise the element is empty.
-            exrows = row.Cells[1].Value.ToString().Replace(CrashReportMarker.My_Cel_Acht.ToString(), "");
-            exsum = "";
+            elementName = row.Cells[1].Value.ToString().Replace(CrashReportMarker.My_Cel_Acht.ToString(), "");
+            elementValue = "";
             if (row.Cells[0].Value.ToString() == CrashReportMarker.My_Ready.ToString())
-                exsum = row.Cells[2].Value.ToString();
-            writer.WriteElementString(exrows, exsum);
+                elementValue = row.Cells[2].Value.ToString();
+            writer.WriteElementString(elementName, elementValue);
         }
         writer.WriteEndElement();
     }

@@ -143,17 +143,17 @@ public partial class ItemPickerForm : Form
     private void _valueSelectDlg_Load (object sender, EventArgs e)
     {
         // Expand the size of the dialog to show all values.
-        List<ResourceNode> snl = new List<ResourceNode> (_entries);
+        List<ResourceNode> entries = new List<ResourceNode> (_entries);
         // The longest Path is chosen as the widest text by character count. With a proportional
         // font this is only an estimate.
-        var name = snl.OrderByDescending (nameEntry => nameEntry.Path.Length).FirstOrDefault ();
-        if (name != null)
+        var longest = entries.OrderByDescending (nameEntry => nameEntry.Path.Length).FirstOrDefault ();
+        if (longest != null)
         using (var g = _grid.CreateGraphics ()) {
             // Width = measured text + cell padding + scrollbar width + 10 px slack. For example,
             // 200 + 0 + 17 + 10 = 227. The form only grows, so the designer width of 296 stays the
             // minimum.
             var cellWidth = DataGridViewCell.MeasureTextWidth (g,
-                name.Path,
+                longest.Path,
                 _grid.DefaultCellStyle.Font,
                 _grid.RowTemplate.Height,
                 TextFormatFlags.Default) + _grid.DefaultCellStyle.Padding.Left +

@@ -202,9 +202,9 @@ public class PlanGraphSearch
             // Horizontal position of the node as a fraction of the whole plan width, e.g. Left 600
             // in a world 2400 wide gives 0.25. A zero world width makes this infinite or NaN, so
             // the conversion on the next line would throw.
-            double num = Convert.ToDouble(boundingRect.Left*1.0)/
+            double fraction = Convert.ToDouble(boundingRect.Left*1.0)/
                          this.Graph.WorldSize.Width;
-            int scrollValueForNode = Convert.ToInt32(this.Graph.hScrollBar.Maximum*num);
+            int scrollValueForNode = Convert.ToInt32(this.Graph.hScrollBar.Maximum*fraction);
             // Clamp keeps a node whose left edge sits past the world width inside the scroll bar
             // range, because assigning a larger Value throws.
             if (scrollValueForNode > this.Graph.hScrollBar.Maximum)

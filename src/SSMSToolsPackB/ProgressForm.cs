@@ -61,11 +61,11 @@ public class ProgressForm : Form
         // Places the window in the bottom-left corner of the working area of the screen holding
         // the form. Example: with a working area from y=0 to y=1040 and a form 160 high, Top
         // becomes 880.
-        var eo = Screen.GetWorkingArea(this);
-        var ep = eo.Left;
-        var eq = eo.Bottom;
-        var el = Size;
-        this.Location = new Point(ep, eq - el.Height);
+        var workingArea = Screen.GetWorkingArea(this);
+        var left = workingArea.Left;
+        var bottom = workingArea.Bottom;
+        var size = Size;
+        this.Location = new Point(left, bottom - size.Height);
         messageLabel.Text = "";
         statusLabel.Text = "";
     }

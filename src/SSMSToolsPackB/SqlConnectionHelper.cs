@@ -145,8 +145,8 @@ public static class SqlConnectionHelper {
             }
             result = xmlDocument.OuterXml.ToString();
         } catch (Exception exception) {
-            Exception exception2 = new Exception("Unable to get Source XML", exception);
-            ErrorLogger.LogException("GetCoreConnectionInfo", exception2.Message, exception2);
+            Exception error = new Exception("Unable to get Source XML", exception);
+            ErrorLogger.LogException("GetCoreConnectionInfo", error.Message, error);
             return "";
         }
         return result;

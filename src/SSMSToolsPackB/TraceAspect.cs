@@ -96,9 +96,9 @@ public class TraceAspect : OnMethodBoundaryAspect
 		}
 		args.FlowBehavior = FlowBehavior.Continue;
 		TraceLogger.LogException(qualifiedName, "Exception: " + argumentsText, exception);
-		using (ErrorDialog errorDialog2 = new ErrorDialog(exception))
+		using (ErrorDialog errorDialog = new ErrorDialog(exception))
 		{
-			errorDialog2.ShowDialog();
+			errorDialog.ShowDialog();
 		}
 	}
 }
