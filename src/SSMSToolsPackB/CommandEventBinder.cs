@@ -21,12 +21,12 @@ public partial class CommandEventBinder
     /// <summary>
     /// Stays "Global.Refresh" unless ReadBindingScope finds exactly one binding.
     /// </summary>
-    private string resolvedName = "Global.Refresh";
+    private string keyBindingShortCutPrefix = "Global.Refresh";
 
-    public string ResolvedName
+    public string KeyBindingShortCutPrefix
     {
-        get { return resolvedName; }
-        private set { resolvedName = value; }
+        get { return keyBindingShortCutPrefix; }
+        private set { keyBindingShortCutPrefix = value; }
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public partial class CommandEventBinder
         if (bindings.Length == 1)
         {
             var parts = bindings[0].ToString().Split(new string[] { " :: " }, StringSplitOptions.RemoveEmptyEntries);
-            this.ResolvedName = parts[0] + " :: ";
+            this.KeyBindingShortCutPrefix = parts[0] + " :: ";
         }
     }
 

@@ -291,14 +291,6 @@ public partial class CommandBarSet
     }
 }
 
-public partial class CommandEventBinder
-{
-    public string KeyBindingShortCutPrefix
-    {
-        get { return this.ResolvedName; }
-    }
-}
-
 public sealed partial class CommandBinder
 {
     public void SetExecuteHandler(ClickHandler handler)
@@ -309,11 +301,6 @@ public sealed partial class CommandBinder
     public CommandBarControl AddControlTo(CommandBar commandBar)
     {
         return this.AddButton(commandBar);
-    }
-
-    public CommandBarControl AddControlsTo(CommandBar commandBar, int position, bool beginGroup)
-    {
-        return this.AddButtonAt(commandBar, position, beginGroup);
     }
 }
 
@@ -334,25 +321,6 @@ public abstract partial class SettingsSerializer
     /// <summary>Reads the feature's entries anew from its settings.</summary>
     public virtual void Reload()
     {
-    }
-}
-
-public static partial class ServiceLocator
-{
-    /// <summary>The host's script factory, which knows the active query window's connection.</summary>
-    public static Microsoft.SqlServer.Management.UI.VSIntegration.Editors.IScriptFactory ConnectionWindowManager
-    {
-        get { return ScriptFactory; }
-    }
-}
-
-public partial class SettingsDialogBase
-{
-    /// <summary>The page's settings, under the name the replacement texts' editor sets them.</summary>
-    protected System.Configuration.ApplicationSettingsBase _dialogSettings
-    {
-        get { return this.LocalSettings; }
-        set { this.LocalSettings = value; }
     }
 }
 
@@ -444,19 +412,9 @@ public sealed partial class CommandRegistry
 
 public sealed partial class CommandBinder
 {
-    public CommandBarControl AddCommandLayout(CommandBar commandBar)
-    {
-        return this.AddButton(commandBar);
-    }
-
     public void AddCommandBarButtonClickDelegate(ClickHandler handler)
     {
         this.SetClickHandler(handler);
-    }
-
-    public CommandBarControl InsertCommandLayout(CommandBar commandBar, int position, bool beginGroup)
-    {
-        return this.AddButtonAt(commandBar, position, beginGroup);
     }
 }
 
@@ -825,28 +783,9 @@ public partial class CommandBarSet
 
 public sealed partial class CommandBinder
 {
-    public CommandBarControl Create(CommandBar commandBar)
-    {
-        return this.AddButton(commandBar);
-    }
-
     public void AttachMenuClickHandler(ClickHandler handler)
     {
         this.SetClickHandler(handler);
-    }
-
-    public CommandBarControl PlaceMenu(CommandBar commandBar, int position, bool beginGroup)
-    {
-        return this.AddButtonAt(commandBar, position, beginGroup);
-    }
-}
-
-public sealed partial class CommandRegistry
-{
-    /// <summary>The popup with this caption on the bar, added at its end when the bar has none.</summary>
-    public CommandBarPopup AddPopup(CommandBar menuCommands, string caption)
-    {
-        return this.GetPopup(menuCommands, caption);
     }
 }
 

@@ -122,7 +122,7 @@ public partial class ConnectionBarControl : UserControl {
     private void NewQuery() {
         // With no connection info the action does nothing rather than open a window.
         if (this.GetServerNode().ConnectionInfo != null) {
-            ServiceLocator.ConnectionWindowManager.CreateNewBlankScript(ScriptType.Sql, this.GetServerNode().ConnectionInfo, null);
+            ServiceLocator.ScriptFactory.CreateNewBlankScript(ScriptType.Sql, this.GetServerNode().ConnectionInfo, null);
         }
     }
 

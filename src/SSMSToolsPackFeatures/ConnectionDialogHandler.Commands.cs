@@ -56,14 +56,6 @@ public partial class ObjectExplorerBridge
     }
 }
 
-public partial class AddInConnector
-{
-    public ServerCatalog ConnectionManager
-    {
-        get { return this.Catalog; }
-    }
-}
-
 public partial class ServerCatalog
 {
     /// <summary>Refreshes the connection's database in the catalogue (an empty name is the connection's own).</summary>

@@ -19,7 +19,7 @@ public partial class ConnectionDialogHandler : SettingsSerializer {
         UIConnectionInfo conn = null;
         conn = Host.ObjectExplorer.SelectedConnection;
         // Always returns true, so callers cannot tell whether a connection was made.
-        Host.ConnectionManager.Connect(conn, "", "");
+        Host.Catalog.Connect(conn, "", "");
         return true;
     }
 

@@ -29,7 +29,7 @@ public partial class ExcelExportPage
     private void AddExportCommand(string name, string caption, string shortcut, CommandControl.ClickHandler handler)
     {
         // A command without a shortcut gets no key binding.
-        string binding = shortcut == "" ? "" : string.Concat(base.Owner.CommandEvents.ResolvedName, shortcut);
+        string binding = shortcut == "" ? "" : string.Concat(base.Owner.CommandEvents.KeyBindingShortCutPrefix, shortcut);
         CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, binding, global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(handler);
         control.AddButton(this.commandBar);

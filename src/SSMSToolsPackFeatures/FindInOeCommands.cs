@@ -16,7 +16,7 @@ internal sealed partial class FindInOeCommands
         CommandBinder cmd = Global.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.GetString(66558), StringTable.GetString(66503), StringTable.GetString(66503), 0, shortCut, vsCommandStyle.vsCommandStyleText);
         cmd.SetExecuteHandler(new CommandBinder.ClickHandler(OnShowInOEExecute));
         // Count + 1 places the entry after every existing Tools menu control.
-        cmd.AddControlsTo(Global.MenuHelper.ToolsMenu, Global.MenuHelper.ToolsMenu.Controls.Count + 1, false);
+        cmd.AddButtonAt(Global.MenuHelper.ToolsMenu, Global.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 
     private void AddContextMenuShowInOE()

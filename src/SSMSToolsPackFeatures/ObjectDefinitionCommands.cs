@@ -28,7 +28,7 @@ internal sealed class ObjectDefinitionCommands
         }
         CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Show Object Definition", "Show Object Definition", "Show Object Definition", 0, definitionShortcut, vsCommandStyle.vsCommandStyleText);
         command.SetExecuteHandler(new CommandBinder.ClickHandler(this.ShowObjectDefinition));
-        command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
+        command.AddButtonAt(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 
     /// <summary>

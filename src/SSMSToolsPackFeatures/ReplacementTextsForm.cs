@@ -25,7 +25,7 @@ public class ReplacementTextsForm : SettingsDialogBase
 	}
 	private void OnLoad()
 	{
-		this._dialogSettings = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance();
+		this.LocalSettings = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance();
 		this.ReplaceEnabledCheckBox.Checked = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance().Enabled;
 		this.SetupReplacementKeyValueTable();
 	}

@@ -81,7 +81,7 @@ public partial class ReplacementTextsProvider
     {
         get
         {
-            var active = ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo;
+            var active = ServiceLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo;
             return active == null ? null : active.UIConnectionInfo;
         }
     }

@@ -506,7 +506,7 @@ public partial class ReplacementTextsProvider : SettingsSerializer
         {
             // Falls back to "Not available" when no connection window or connection info is
             // active, so the token always yields text.
-            result = ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo != null && ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null ? ServiceLocator.ConnectionWindowManager.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName : "Not available";
+            result = ServiceLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo != null && ServiceLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null ? ServiceLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName : "Not available";
         }
         catch (Exception exception)
         {

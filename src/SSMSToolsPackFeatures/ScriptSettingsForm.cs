@@ -47,7 +47,7 @@ internal sealed partial class ScriptSettingsForm : SettingsDialogBase {
   }
 
   private void LoadSettings() {
-    this._dialogSettings = RunCustomScriptSettings.GetInstance();
+    this.LocalSettings = RunCustomScriptSettings.GetInstance();
     this.checkBoxEnabled.Checked = RunCustomScriptSettings.GetInstance().Enabled;
     this.FillGrid();
     // One tag-list item per catalog entry, with the entry's description shown as its tooltip.

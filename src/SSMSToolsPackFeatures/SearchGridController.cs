@@ -29,7 +29,7 @@ public partial class SearchGridController : PackageBase
 		CommandControl searchCommand = base.Owner.Controller.Builder.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, StringTable.fh(8957),
 			"F", StringTable.fh(8730),
 			IntConstants.fl(364),
-			string.Concat(base.Owner.CommandEvents.ResolvedName, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
+			string.Concat(base.Owner.CommandEvents.KeyBindingShortCutPrefix, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetInstance().RunSearchShortCut),
 			vsCommandStyle.vsCommandStylePictAndText);
 		searchCommand.SetClickHandler(new CommandControl.ClickHandler(this.ShowSearchForm));
 		this.searchButton = (CommandBarButton)searchCommand.AddButton(base.Owner.Controller.k.SqlEditorToolBar);

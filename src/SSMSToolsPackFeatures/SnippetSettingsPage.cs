@@ -112,7 +112,7 @@ public partial class SnippetSettingsPage : SettingsSerializer
                        "",
                        0,
                         "");
-            cmdSave.AddCommandLayout(cmdSSBarItem);
+            cmdSave.AddButton(cmdSSBarItem);
             cmdSave.AddCommandBarButtonClickDelegate(OpenSqlSnippetsDialog);
 
             //Snippet from the editor selection
@@ -126,7 +126,7 @@ public partial class SnippetSettingsPage : SettingsSerializer
             cmqShowManageFrm.AddCommandBarButtonClickDelegate(ExtractSnippetFromTextEditorSelection);
             // Appending at Count + 1 places the button after the existing menu controls; this one
             // starts a new group, the next does not.
-            cmqShowManageFrm.InsertCommandLayout(base.Host.CommandLayout.MenuCommandBar, base.Host.CommandLayout.MenuCommandBar.Controls.Count + 1, true);
+            cmqShowManageFrm.AddButtonAt(base.Host.CommandLayout.MenuCommandBar, base.Host.CommandLayout.MenuCommandBar.Controls.Count + 1, true);
 
             //Format the editor selection
             var cmqShowFrm = base.Host.CommandLayout.ButtonFactory.AddStyledCommandLayoutButton(
@@ -137,7 +137,7 @@ public partial class SnippetSettingsPage : SettingsSerializer
                    0,
                     "", EnvDTE80.vsCommandStyle.vsCommandStyleText);
             cmqShowFrm.AddCommandBarButtonClickDelegate(FormatTextEditorSelection);
-            cmqShowFrm.InsertCommandLayout(base.Host.CommandLayout.MenuCommandBar, base.Host.CommandLayout.MenuCommandBar.Controls.Count + 1, false);
+            cmqShowFrm.AddButtonAt(base.Host.CommandLayout.MenuCommandBar, base.Host.CommandLayout.MenuCommandBar.Controls.Count + 1, false);
         }
     }
 

@@ -206,7 +206,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.Owner.CommandEvents.ResolvedName, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.Owner.CommandEvents.KeyBindingShortCutPrefix, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
         control.AddButtonAt(base.Owner.Controller.EditBar, (base.Owner.Controller.EditBar.Controls.Count + 1), true);

@@ -20,10 +20,10 @@ internal sealed partial class StatementRunner
         EditorHost.Connector = connector;
         CommandBinder command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement at cursor", "Run statement", "Run statement", 0, connector.CommandEvents.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementAtCursorShortcut, vsCommandStyle.vsCommandStyleText);
         command.SetExecuteHandler(new CommandBinder.ClickHandler(this.RunStatementAtCursor));
-        command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, true);
+        command.AddButtonAt(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, true);
         command = connector.MenuHelper.CommandManager.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Run statement up to cursor", "Run up to cursor", "Run up to cursor", 0, connector.CommandEvents.KeyBindingShortCutPrefix + EdPlusSettings.GetInstance().RunStatementUpToCursorShortcut, vsCommandStyle.vsCommandStyleText);
         command.SetExecuteHandler(new CommandBinder.ClickHandler(this.RunStatementUpToCursor));
-        command.AddControlsTo(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
+        command.AddButtonAt(connector.MenuHelper.ToolsMenu, connector.MenuHelper.ToolsMenu.Controls.Count + 1, false);
     }
 }
 

@@ -28,7 +28,7 @@ internal sealed partial class TabRenamer
         this.owner = owner;
         this.shell = new ShellAccess { Dte = owner.Dte, ScriptWindows = owner.ScriptWindows };
         CommandRegistry commands = owner.Controller.Builder;
-        string prefix = owner.CommandEvents.ResolvedName;
+        string prefix = owner.CommandEvents.KeyBindingShortCutPrefix;
 
         CommandBar tabCommandBar = commands.FindOrAddBar("Easy MDI Document Window", (int)MsoBarPosition.msoBarPopup);
         CommandBinder command = commands.CreateCommandWithStyle(vsCommandControlType.vsCommandControlTypeButton, "New tab", "New Tab", "New tab", 0, "", vsCommandStyle.vsCommandStyleText);

@@ -78,9 +78,9 @@ public partial class TextFormatExtension : SettingsSerializer
     {
         if (Host.Menus.ParentMenu != null)
         {
-            CommandBar optionsBar = Host.Menus.Builder.AddPopup(Host.Menus.ParentMenu, "T-SQL Formatting").CommandBar;
+            CommandBar optionsBar = Host.Menus.Builder.GetPopup(Host.Menus.ParentMenu, "T-SQL Formatting").CommandBar;
             CommandBinder optionsItem = Host.Menus.Builder.AddButton(vsCommandControlType.vsCommandControlTypeButton, "FormatOptions", "Formatting Options...", "Edit the T-SQL formatting options", ArrayDataAccess.GetIntElement(39), "");
-            optionsItem.Create(optionsBar);
+            optionsItem.AddButton(optionsBar);
             optionsItem.AttachMenuClickHandler(new CommandBinder.ClickHandler(this.ShowOptions));
         }
     }
@@ -92,7 +92,7 @@ public partial class TextFormatExtension : SettingsSerializer
     {
         CommandBinder newTextEditorButton = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "ReformatTSql", "Reformat T-SQL", "Reformat the T-SQL code", 0, string.Concat(Host.ApplicationObject.Name, TextFormatSettings.Settings().FormatKeywordsShortCut), vsCommandStyle.vsCommandStyleText);
         newTextEditorButton.AttachMenuClickHandler(new CommandBinder.ClickHandler(this.FormatSql));
-        newTextEditorButton.PlaceMenu(Host.Menus.SqlEditorCommandBar, Host.Menus.SqlEditorCommandBar.Controls.Count + 1, true);
+        newTextEditorButton.AddButtonAt(Host.Menus.SqlEditorCommandBar, Host.Menus.SqlEditorCommandBar.Controls.Count + 1, true);
     }
 
     private bool ShowOptions()
