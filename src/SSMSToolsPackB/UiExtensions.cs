@@ -18,9 +18,9 @@ public static partial class UiExtensions
     /// Descendants of every level come before the direct children; recursion depth follows the
     /// nesting depth.
     /// </summary>
-    public static IEnumerable<Control> GetAllControls(this Control c)
+    public static IEnumerable<Control> GetAllControls(this Control control)
     {
-        var allControls = c.Controls.Cast<Control>();
+        var allControls = control.Controls.Cast<Control>();
 
         return allControls
             .SelectMany(ctrl => GetAllControls(ctrl))
@@ -29,39 +29,39 @@ public static partial class UiExtensions
 
     #endregion
 
-    public static IEnumerable<TreeNode> GetDescendantNodes(this TreeNode c)
+    public static IEnumerable<TreeNode> GetDescendantNodes(this TreeNode parent)
     {
-        return c.Nodes.Cast<TreeNode>().Concat(c.Nodes.Cast<TreeNode>().SelectMany(x => x.GetDescendantNodes()));
+        return parent.Nodes.Cast<TreeNode>().Concat(parent.Nodes.Cast<TreeNode>().SelectMany(x => x.GetDescendantNodes()));
     }
 
-    public static IEnumerable<TreeNode> GetLeafNodes(this TreeNode c)
+    public static IEnumerable<TreeNode> GetLeafNodes(this TreeNode parent)
     {
         // Only nodes without children are kept; a node without children returns an empty sequence.
-        return c.Nodes.Cast<TreeNode>().Concat(c.Nodes.Cast<TreeNode>().SelectMany(x => x.GetLeafNodes())).Where(node => node.Nodes.Count == 0);
+        return parent.Nodes.Cast<TreeNode>().Concat(parent.Nodes.Cast<TreeNode>().SelectMany(x => x.GetLeafNodes())).Where(node => node.Nodes.Count == 0);
     }
 
     /// <summary>
-    ///     takes from the last 'n' elements
-    ///     same as .Skip(a.Count - n).Take(n)
+    ///     takes from the last 'count' elements
+    ///     same as .Skip(items.Count - count).Take(count)
     ///     but is more tolerant to values greater than the total
     /// </summary>
-    public static IEnumerable<T> TakeLastItems<T>(this IList<T> a, int n)
+    public static IEnumerable<T> TakeLastItems<T>(this IList<T> items, int count)
     {
         // Math.Max keeps the skip count at zero or above: Count = 3 with n = 5 returns all 3
         // items.
-        return a.Skip(Math.Max(0, a.Count - n));
+        return items.Skip(Math.Max(0, items.Count - count));
     }
 
     /// <summary>
     ///     Returns a row by row basis the selected cells in the grid
     /// </summary>
-    public static IEnumerable<CounterPair> GetGridCells(this GridControl a)
+    public static IEnumerable<CounterPair> GetGridCells(this GridControl grid)
     {
         // Yields one pair per cell, range by range in selection order, rows outer and columns
         // inner; a cell covered by two overlapping ranges is yielded twice.
-        for (var i = 0; i < a.SelectedCells.Count; i++)
+        for (var i = 0; i < grid.SelectedCells.Count; i++)
         {
-            var range = a.SelectedCells[i];
+            var range = grid.SelectedCells[i];
 
             var rowTop = range.Y;
             // Range bounds are inclusive: Y = 3 with Height = 2 covers rows 3 and 4.
@@ -78,7 +78,7 @@ public static partial class UiExtensions
                 if (colIndex <= 0)
                     continue;
 
-                var currentColumn = a.GetStorageColumnIndexByUIIndex(colIndex);
+                var currentColumn = grid.GetStorageColumnIndexByUIIndex(colIndex);
 
                 // Total carries the row index and Count the storage column index.
                 yield return new CounterPair
@@ -90,21 +90,21 @@ public static partial class UiExtensions
         }
     }
 
-    public static StorageViewBase GetStorageView(this GridControl g)
+    public static StorageViewBase GetStorageView(this GridControl grid)
     {
         // Reads the non-public field "m_currentView" by reflection; if the storage type has no
         // such field, storageViewField is null and GetValue throws. A value of another type yields
         // null through the "as" cast.
-        var storageViewField = g.GridStorage
+        var storageViewField = grid.GridStorage
            .GetType()
            .GetField("m_currentView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
-        return storageViewField.GetValue(g.GridStorage) as StorageViewBase;
+        return storageViewField.GetValue(grid.GridStorage) as StorageViewBase;
     }
 
-    public static object GetCellValue(this StorageViewBase s, long rowIndex, int colIndex)
+    public static object GetCellValue(this StorageViewBase view, long rowIndex, int colIndex)
     {
-        var data = s.GetCellData(rowIndex, colIndex);
+        var data = view.GetCellData(rowIndex, colIndex);
 
         // Values whose type name starts with "sqlnullvalue" are unwrapped through a dynamic
         // "value" member; when that member cannot be read, the text of the wrapper is returned.
@@ -128,19 +128,19 @@ public static partial class UiExtensions
     /// <summary>
     ///     Returns the datatype name of the given column
     /// </summary>
-    public static string GetColumnDataTypeName(this StorageViewBase v, int colIndex)
+    public static string GetColumnDataTypeName(this StorageViewBase view, int colIndex)
     {
         // The column index is shifted down by one before the lookup, so grid column 1 reads column
         // info 0.
-        return v.GetColumnInfo(colIndex - 1).GetDataTypeName();
+        return view.GetColumnInfo(colIndex - 1).GetDataTypeName();
     }
 
     /// <summary>
     ///     Converts it into a common understood datatype by the application
     /// </summary>
-    public static TypeBinding GetColumnTypeInfo(this StorageViewBase v, int colIndex)
+    public static TypeBinding GetColumnTypeInfo(this StorageViewBase view, int colIndex)
     {
-        var type = v.GetColumnInfo(colIndex - 1).GetFieldType();
+        var type = view.GetColumnInfo(colIndex - 1).GetFieldType();
         // A field type named "sqlnullvalue..." is classified by its "value" property type; without
         // such a property the kind is Unknown.
         if (type.Name.ToLower().StartsWith("sqlnullvalue"))
@@ -205,46 +205,46 @@ public static partial class UiExtensions
     /// Children are added before their parent (post-order), and each item appears once. With
     /// greater set, revisiting an item that is still being expanded, which is a cycle, throws.
     /// </summary>
-    public static IEnumerable<T> ExpandRecursive<T>(this IEnumerable<T> a, Func<T, IEnumerable<T>> expression,
+    public static IEnumerable<T> ExpandRecursive<T>(this IEnumerable<T> items, Func<T, IEnumerable<T>> expression,
             bool greater = false)
     {
         var everything = new List<T>();
 
         var everythingSet = new HashSet<T>();
 
-        foreach (var obj in a)
+        foreach (var obj in items)
             innerGetAll(obj, everythingSet, everything, expression, greater);
 
         return everything;
     }
 
-    private static void innerGetAll<T>(T ctrl, HashSet<T> dejavu, List<T> everything, Func<T, IEnumerable<T>> exp,
+    private static void innerGetAll<T>(T ctrl, HashSet<T> visited, List<T> everything, Func<T, IEnumerable<T>> expression,
             bool orderGreater)
     {
         // eliminate duplicate nodes
-        if (dejavu.Contains(ctrl))
+        if (visited.Contains(ctrl))
         {
-            // An item in dejavu but not yet in everything is still on the recursion stack.
+            // An item in visited but not yet in everything is still on the recursion stack.
             if (orderGreater && !everything.Contains(ctrl))
                 throw new Exception("GetAll method failed due to unordered greater dependency. Use \"greadter:true\"");
             return;
         }
-        dejavu.Add(ctrl);
+        visited.Add(ctrl);
 
         // for every child control       
-        foreach (var child in exp(ctrl))
+        foreach (var child in expression(ctrl))
             // do the same for the child
-            innerGetAll(child, dejavu, everything, exp, orderGreater);
+            innerGetAll(child, visited, everything, expression, orderGreater);
 
         everything.Add(ctrl);
     }
 
-    public static string GetFramePropertyText(this IVsWindowFrame a)
+    public static string GetFramePropertyText(this IVsWindowFrame frame)
     {
-        object o;
-        a.GetProperty((int)__VSFPROPID.VSFPROPID_Caption, out o);
+        object caption;
+        frame.GetProperty((int)__VSFPROPID.VSFPROPID_Caption, out caption);
         // A null caption becomes an empty string.
-        return (o ?? "").ToString();
+        return (caption ?? "").ToString();
     }
 
     #region rsproject
