@@ -46,7 +46,7 @@ public class CoreTests
             Assert.Equal("SSMSToolsPack.Connect", connector.CurrentAddIn.ProgID);
             Assert.Equal("0E4C5F0B-4B5B-4F36-9C55-6A3C2E1D7B10", connector.CurrentAddIn.Guid);
             Assert.StartsWith("AddInForSSMS", connector.CurrentAddIn.Name);
-            Assert.Equal("16.0.0.0", GarveBexUtil.ServerTable.Rows[0]["Value"]);   // the host version, read from the host's file
+            Assert.Equal("16.0.0.0", GarveBexUtil.InfoTable.Rows[0]["Value"]);   // the host version, read from the host's file
         });
         // A type without a ProgID gives no identity.
         Assert.Throws<InvalidOperationException>(() => new VisualStudioAddIn(null, typeof(CoreTests)));
@@ -384,7 +384,7 @@ public class CoreTests
             using (var form = new CrashReportForm(new InvalidOperationException("probe failure")))
             {
                 var grid = Find<DataGridView>(form);
-                Assert.Equal(GarveBexUtil.ServerTable.Rows.Count, grid.Rows.Count);
+                Assert.Equal(GarveBexUtil.InfoTable.Rows.Count, grid.Rows.Count);
                 Assert.Equal("LocaleID", grid.Rows[1].Cells[1].Value);
                 Assert.Equal("1033", grid.Rows[1].Cells[2].Value);
                 var details = Find<RichTextBox>(form).Text;

@@ -43,19 +43,19 @@ public partial class AddInConnector : Extensibility.IDTExtensibility2, EnvDTE.ID
 	/// Must run after ReadHostVersion, because the logger and the information table both read the
 	/// stored host version.
 	/// </summary>
-	protected void SetUpServices(bool setupFlag, string argument, bool errorFlag, string errorContext)
+	protected void SetUpServices(bool setupFlag, string addInName, bool loggingEnabled, string logDirectory)
 	{
 		int windowHash = 0;
-		ErrorLogger.InitializeLogFile(ArgumentPacker.AssemblyVersion.ToString(2), errorContext);
-		ErrorLogger.SetLoggingEnabled(errorFlag);
-		ArgumentPacker.ServerTable = this.BuildInfoTable();
-		ArgumentPacker.TitleText = argument;
+		ErrorLogger.InitializeLogFile(ArgumentPacker.AssemblyVersion.ToString(2), logDirectory);
+		ErrorLogger.SetLoggingEnabled(loggingEnabled);
+		ArgumentPacker.InfoTable = this.BuildInfoTable();
+		ArgumentPacker.AddInName = addInName;
 		// Captures the context of the calling thread, expected to be the host UI thread, so later
 		// work can be posted back to it.
 		ArgumentPacker.UiContext = SynchronizationContext.Current;
 		// The main window's hash code is stored as a string to identify this host instance.
 		windowHash = this.dteInstance.MainWindow.GetHashCode();
-		ArgumentPacker.StatusText = windowHash.ToString();
+		ArgumentPacker.MainWindowHash = windowHash.ToString();
 		// Each helper receives this connector and may read the properties set above, so the static
 		// values are assigned first.
 		this.ObjectExplorer = new ObjectExplorerBridge(this);

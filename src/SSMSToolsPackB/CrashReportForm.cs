@@ -58,7 +58,7 @@ public class CrashReportForm : Form
                           "     (de foutmelding in de samenvatting is veelal voldoende)" + Environment.NewLine;
 
         inputTextBox.Text = bijschrijftekst;
-        this.summaryTextBox.Text = ArgumentPacker.TitleText;
+        this.summaryTextBox.Text = ArgumentPacker.AddInName;
 
         // Without support only the summary and details remain. The send button is hidden, so no
         // report can be sent from this dialog.
@@ -105,7 +105,7 @@ public class CrashReportForm : Form
     {
         // Each table row becomes one grid row, in column order: the send column, then name, then
         // value.
-        foreach (DataRow row in ArgumentPacker.ServerTable.Rows)
+        foreach (DataRow row in ArgumentPacker.InfoTable.Rows)
             dataGrid.Rows.Add(row["Type"].ToString(), row["Name"].ToString(), row["Value"].ToString());
     }
 

@@ -27,15 +27,15 @@ public static partial class GarveBexUtil
 
 	public static Color SeparatorColor = Color.FromArgb(45, 45, 45);
 
-	public static DataTable ServerTable;
+	public static DataTable InfoTable;
 
 	public static SynchronizationContext UiContext;
 
-	public static string TitleText;
+	public static string AddInName;
 
 	public static Version AssemblyVersion;
 
-	public static string StatusText = "";
+	public static string MainWindowHash = "";
 
 	public static string AssemblyDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
@@ -47,18 +47,18 @@ public static partial class GarveBexUtil
 
 	public const string ToolWindowGuid = "7560377F-344C-4C07-9FF2-846324B903E4";
 
-	public static string CommandIdResolver
+	public static string AppDataFolder
 	{
 		get
 		{
 			// The value is computed once and cached. When there is no AppData folder the cached
 			// value is an empty string, which is not null, so it is never recomputed.
-			string text = GarveBexUtil.appDataFolder;
-			if (text == null)
+			string folder = GarveBexUtil.appDataFolder;
+			if (folder == null)
 			{
-				text = (GarveBexUtil.appDataFolder = ((!string.IsNullOrEmpty(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData))) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZZZ Code Generator SSMS20 2") : ""));
+				folder = (GarveBexUtil.appDataFolder = ((!string.IsNullOrEmpty(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData))) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZZZ Code Generator SSMS20 2") : ""));
 			}
-			return text;
+			return folder;
 		}
 	}
 
