@@ -241,8 +241,8 @@ public class CoreTests
             items.Single(i => i.Text == "Script node").PerformClick();
             Assert.Equal("Script node", clicked);
 
-            Assert.Equal("(local)", connector.ObjectExplorer.ConstantTable(node).ServerName);
-            Assert.Null(connector.ObjectExplorer.ConstantTable(null));
+            Assert.Equal("(local)", connector.ObjectExplorer.GetConnectionInfo(node).ServerName);
+            Assert.Null(connector.ObjectExplorer.GetConnectionInfo(null));
         });
     }
 

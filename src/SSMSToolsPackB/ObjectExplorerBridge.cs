@@ -409,7 +409,7 @@ public partial class ObjectExplorerBridge
     }
 
 
-    public String GenericInvoker(String urn)
+    public String GetUrnName(String urn)
     {
         return new SfcUrn(urn).GetNameForType("Name");
     }
@@ -456,9 +456,9 @@ public partial class ObjectExplorerBridge
         return new SfcUrn(CurrentNode.Parent.Context).GetNameForType(typeName);
     }
 
-    public String ConnectionInfoHelper()
+    public String GetCurrentUrnName()
     {
-        return this.GenericInvoker(CurrentNode.Parent.Context);
+        return this.GetUrnName(CurrentNode.Parent.Context);
     }
 
     public String GetCurrentOwnerName()
@@ -490,7 +490,7 @@ public partial class ObjectExplorerBridge
         return uiconn;
     }
 
-    public UIConnectionInfo ConstantTable(INodeInformation node)
+    public UIConnectionInfo GetConnectionInfo(INodeInformation node)
     {
         if (node == null || connectionLookupMethod == null) return null;
         // Unlike GetCurrentConnectionInfo, this returns the looked-up instance itself, not a copy.

@@ -155,7 +155,7 @@ public class ObjectExplorerConnector
             if (serversNode == null)
                 return ConnectionResult.ServerNotFound;
 
-            string diId = connector.ObjectExplorer.GenericInvoker(((INodeContext)serversNode.Context).Context);
+            string diId = connector.ObjectExplorer.GetUrnName(((INodeContext)serversNode.Context).Context);
             findId = connector.ObjectExplorer.BuildDisplayPath(diId, dbName, preconnectedServer);
             // A filtered object may be hidden from the tree, so navigation is not attempted.
             if (this.IsAlreadyFiltered(findId))

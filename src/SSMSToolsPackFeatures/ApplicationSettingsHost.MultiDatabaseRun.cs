@@ -31,7 +31,7 @@ public partial class ApplicationSettingsHost
         TextDocument document = ServiceLocator.GetTextDocument(window);
         string script = document.StartPoint.CreateEditPoint().GetText(document.EndPoint);
         ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out INodeInformation[] nodes);
-        UIConnectionInfo connection = this.Owner.ObjectExplorer.ConstantTable(nodes[0]);
+        UIConnectionInfo connection = this.Owner.ObjectExplorer.GetConnectionInfo(nodes[0]);
         Server server = new Server(new ServerConnection((SqlConnectionInfo)nodes[0].Connection));
         using (MultiTargetScriptForm form = new MultiTargetScriptForm(server))
         {

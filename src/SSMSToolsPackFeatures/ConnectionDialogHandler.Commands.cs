@@ -46,7 +46,7 @@ public partial class ObjectExplorerBridge
         get
         {
             ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation[] nodes);
-            Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connection = count == 0 ? null : this.ConstantTable(nodes[0])?.Copy();
+            Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connection = count == 0 ? null : this.GetConnectionInfo(nodes[0])?.Copy();
             if (connection != null)
             {
                 Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, new Microsoft.SqlServer.Management.Sdk.Sfc.Urn(nodes[0].Context).GetNameForType("Database"));

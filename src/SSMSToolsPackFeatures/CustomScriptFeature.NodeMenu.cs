@@ -65,7 +65,7 @@ public partial class CustomScriptFeature
     private void RunEntry(ScriptEntry entry)
     {
         INodeInformation node = this.SelectedNode;
-        UIConnectionInfo connection = this.Host.ObjectExplorer.ConstantTable(node).Copy();
+        UIConnectionInfo connection = this.Host.ObjectExplorer.GetConnectionInfo(node).Copy();
         UIConnectionInfoUtil.SetDatabaseName(connection, new Urn(node.Context).GetNameForType("Database") ?? "");
         EnvDTE.Window window = this.Host.ScriptWindows.CreateBlankScriptWindow(connection);
         ServiceLocator.GetWindowTextDocument(window).StartPoint.CreateEditPoint().Insert(entry.GetSql());

@@ -33,7 +33,7 @@ public partial class SchemaExporter
         {
             Name = connection.ServerName,
             ServerName = connection.ServerName,
-            ConnectionInfo = this.Owner.ObjectExplorer.ConstantTable(nodes[0]),
+            ConnectionInfo = this.Owner.ObjectExplorer.GetConnectionInfo(nodes[0]),
             ConnectionString = connection.ConnectionString,
             Options = new SearchOptions { SearchText = ServiceLocator.GetTextDocument(window).Selection.Text, ReplaceText = "" }
         };

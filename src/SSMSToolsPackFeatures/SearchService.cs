@@ -32,7 +32,7 @@ public class SearchService : SettingsSerializer
     private void OpenSearch(string label)
     {
         ServiceLocator.ObjectExplorerService.GetSelectedNodes(out int count, out INodeInformation[] nodes);
-        using (SavedSearchForm form = new SavedSearchForm(this, this.Owner.ObjectExplorer.ConstantTable(nodes[0])))
+        using (SavedSearchForm form = new SavedSearchForm(this, this.Owner.ObjectExplorer.GetConnectionInfo(nodes[0])))
             form.ShowDialog();
     }
 
