@@ -122,8 +122,8 @@ public class CoreJobsTests
         Assert.Equal("Studio", ci.ApplicationName);
         Assert.Null(SqlConnectionHelper.GetConnectionString(null));
 
-        Assert.True(SqlConnectionHelper.IsKnownGuid(new Guid("9F48529C-1F40-48c4-8079-043D8F29F5CE")));
-        Assert.True(SqlConnectionHelper.IsKnownGuid(new Guid("DB891464-90FF-4677-AA79-7E9B22510D56")));
-        Assert.False(SqlConnectionHelper.IsKnownGuid(Guid.Empty));
+        Assert.True(SqlConnectionHelper.IsKnownServerType(new Guid("9F48529C-1F40-48c4-8079-043D8F29F5CE")));
+        Assert.True(SqlConnectionHelper.IsKnownServerType(new Guid("DB891464-90FF-4677-AA79-7E9B22510D56")));
+        Assert.False(SqlConnectionHelper.IsKnownServerType(Guid.Empty));
     }
 }

@@ -1,46 +1,46 @@
 /// <summary>
-/// Resource node that also carries a label, owner, source and category; all are set once in the
-/// constructor.
+/// Resource node that also carries a server, database, schema and object name; all are set once in
+/// the constructor.
 /// </summary>
 public class ExtendedResourceNode : ResourceNode
 {
-    public ExtendedResourceNode(string name, byte[] data, int index, string label, string owner, string source, string category)
+    public ExtendedResourceNode(string name, byte[] data, int index, string serverName, string databaseName, string schemaName, string objectName)
         : base(name, data, index)
     {
-        this.Label = label;
-        this.Owner = owner;
-        this.Source = source;
-        this.Category = category;
+        this.ServerName = serverName;
+        this.DatabaseName = databaseName;
+        this.SchemaName = schemaName;
+        this.ObjectName = objectName;
     }
 
-    private string label;
+    private string serverName;
 
-    public string Label
+    public string ServerName
     {
-        get { return label; }
-        private set { label = value; }
+        get { return serverName; }
+        private set { serverName = value; }
     }
 
-    private string owner;
+    private string databaseName;
 
-    public string Owner
+    public string DatabaseName
     {
-        get { return owner; }
-        private set { owner = value; }
+        get { return databaseName; }
+        private set { databaseName = value; }
     }
 
-    public string Source
+    public string SchemaName
     {
-        get { return source; }
-        private set { source = value; }
+        get { return schemaName; }
+        private set { schemaName = value; }
     }
 
-    public string Category
+    public string ObjectName
     {
-        get { return category; }
-        private set { category = value; }
+        get { return objectName; }
+        private set { objectName = value; }
     }
 
-    private string source;
-    private string category;
+    private string schemaName;
+    private string objectName;
 }

@@ -574,7 +574,7 @@ public partial class ServerCatalog
 		{
 			// A refresh starts only for a known server type with a database name that is not yet
 			// catalogued.
-			if (uIConnectionInfo == null || !SqlConnectionHelper.IsKnownGuid(uIConnectionInfo.ServerType) || string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)) || this.ContainsDatabase(ArgumentPacker.ReplaceMachineName(uIConnectionInfo.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)))
+			if (uIConnectionInfo == null || !SqlConnectionHelper.IsKnownServerType(uIConnectionInfo.ServerType) || string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)) || this.ContainsDatabase(ArgumentPacker.ReplaceMachineName(uIConnectionInfo.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(uIConnectionInfo)))
 			{
 				return false;
 			}

@@ -12,8 +12,8 @@ using EnvDTE80;
 using System.Reflection;
 
 public static class SqlConnectionHelper {
-    private static Guid primaryAddinGuid;
-    private static Guid secondaryAddinGuid;
+    private static Guid primaryServerType;
+    private static Guid secondaryServerType;
     private static String queryPrefix;
 
     public static String QueryPrefix {
@@ -85,8 +85,8 @@ public static class SqlConnectionHelper {
         return new SqlDataAdapter(sqlCommand);
     }
 
-    public static Boolean IsKnownGuid(Guid guid) {
-        if (!(guid == primaryAddinGuid)) return guid == secondaryAddinGuid;
+    public static Boolean IsKnownServerType(Guid guid) {
+        if (!(guid == primaryServerType)) return guid == secondaryServerType;
 
         return true;
     }
@@ -153,8 +153,8 @@ public static class SqlConnectionHelper {
     }
 
     static SqlConnectionHelper() {
-        primaryAddinGuid = new Guid("{9F48529C-1F40-48c4-8079-043D8F29F5CE}");
-        secondaryAddinGuid = new Guid("{DB891464-90FF-4677-AA79-7E9B22510D56}");
+        primaryServerType = new Guid("{9F48529C-1F40-48c4-8079-043D8F29F5CE}");
+        secondaryServerType = new Guid("{DB891464-90FF-4677-AA79-7E9B22510D56}");
         queryPrefix = "";
     }
 }
