@@ -35,7 +35,7 @@ public class PlanPanelTests
         {
             All(host.MenuBar.Items).First(i => i.Text == "5767").PerformClick();
             var panel = graph.Parent.Controls.Cast<Control>().Single(c => c.GetType().Name == "PlanDiagramControl");   // beside the plan
-            return Controls(panel).Where(c => c.GetType().Name == "ItemCard" && c.Visible).Select(card => Call(card, "e") + ":"
+            return Controls(panel).Where(c => c.GetType().Name == "ItemCard" && c.Visible).Select(card => Call(card, "GetCustomValue") + ":"
                 + string.Join(",", ((IEnumerable)card.GetType().GetField("Items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(card)).Cast<object>().Select(f => Call(f, "GetCode")))
                 + ":" + Controls(card).Single(c => c.Name == "MemoryPanel").BackColor.Name).ToArray();
         }

@@ -133,8 +133,8 @@ internal sealed partial class PlanDiagramControl : UserControl
         // with its list, highest maximum GetPrice first. The query is lazy, so it re-runs on
         // Count() and again in the loop below.
         var dependenciesWithTotals = this._items
-            .Where(i => dependencies.ContainsKey(i.e()))
-            .Select(i => new ValuePair<ItemCard, IList<ProductItem>>(i, dependencies[i.e()]))
+            .Where(i => dependencies.ContainsKey(i.GetCustomValue()))
+            .Select(i => new ValuePair<ItemCard, IList<ProductItem>>(i, dependencies[i.GetCustomValue()]))
             .OrderByDescending(o => o.GetSecond().Max(d => d.GetPrice()));
         var count = dependenciesWithTotals.Count();
         this._items.ForEach(i => i.Visible = false);
