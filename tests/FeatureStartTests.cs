@@ -18,7 +18,7 @@ public class FeatureStartTests
                 .SelectMany(p => p.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "Format Keywords");
 
             // The settings' defaults are not in the first commit (formatting starts off), so the test turns it on.
-            var settings = Type.GetType("SSMSToolsPackFeatures.TextFormat.TextFormatSettings, SSMSAddIn").GetMethod("a").Invoke(null, null);
+            var settings = Type.GetType("SSMSToolsPackFeatures.TextFormat.TextFormatSettings, SSMSAddIn").GetMethod("GetInstance").Invoke(null, null);
             void Set(string name, object value) => settings.GetType().GetProperty(name).SetValue(settings, value);
             Set("Enabled", true);
             Set("FormatKeywords", true);

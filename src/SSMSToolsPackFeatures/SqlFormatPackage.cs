@@ -30,7 +30,7 @@ public partial class SqlFormatPackage : PackageBase
     {
         get
         {
-            return global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a();
+            return global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance();
         }
     }
     
@@ -39,9 +39,9 @@ public partial class SqlFormatPackage : PackageBase
     {
         // Returns false without touching the text when formatting is disabled, when neither
         // keywords nor database objects are to be formatted, or when no document is active.
-        if ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled) || 
-                    ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects) && 
-                        (!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords)) || 
+        if ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().Enabled) || 
+                    ((!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatDatabaseObjects) && 
+                        (!global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywords)) || 
                     (base.Owner.Dte.ActiveDocument == null))
         {
             return false;
@@ -74,11 +74,11 @@ public partial class SqlFormatPackage : PackageBase
         // afterwards.
         Active = activeWindowTextDocument.Selection.ActivePoint.AbsoluteCharOffset;
         this.FindSkippedRanges(CurrentText);
-        if (global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords)
+        if (global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywords)
         {
             this.BuildKeywordTable();
         }
-        if (global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects)
+        if (global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatDatabaseObjects)
         {
             this.BuildDatabaseObjectList();
         }
@@ -121,9 +121,9 @@ public partial class SqlFormatPackage : PackageBase
         global::System.Int32 length = chars.Length;
         global::System.Text.StringBuilder word = new StringBuilder(50);
         global::System.Boolean inComment = false;
-        global::System.Boolean formatKeywords = global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords;
+        global::System.Boolean formatKeywords = global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywords;
         global::System.Int32 position = 0;
-        global::System.Boolean formatDatabaseObjects = global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects;
+        global::System.Boolean formatDatabaseObjects = global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatDatabaseObjects;
         for (; (position < length); position += 1)
         {
             // When a batch separator range is skipped, next differs from position and the comment
@@ -206,7 +206,7 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void AddFormatKeywordsCommand()
     {
-        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.Owner.CommandEvents.KeyBindingShortCutPrefix, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
+        CommandControl control = base.Owner.Controller.Builder.CreateCommandWithStyle(global::EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FormatKeywordsCommandID", "Format Keywords", "Format Keywords", 0, string.Concat(base.Owner.CommandEvents.KeyBindingShortCutPrefix, global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywordsShortCut), global::EnvDTE80.vsCommandStyle.vsCommandStyleText);
         control.SetClickHandler(new CommandControl.ClickHandler(this.FormatDocument));
         // Count + 1 places the button after all existing controls.
         control.AddButtonAt(base.Owner.Controller.EditBar, (base.Owner.Controller.EditBar.Controls.Count + 1), true);
@@ -291,11 +291,11 @@ public partial class SqlFormatPackage : PackageBase
         // is that word, and it is trimmed and upper-cased before the lookup.
         largerEditPoint.WordLeft(1);
         string word = largerEditPoint.GetText(originalEditPoint).Trim().ToUpper();
-        if (TextFormatSettings.a().ActiveKeyWords.Contains(word))
+        if (TextFormatSettings.GetInstance().ActiveKeyWords.Contains(word))
         {
             // Deleting from the word start replaces the word in place with its re-cased form.
             largerEditPoint.Delete(word.Length);
-            if (! TextFormatSettings.a().SetToUpper)
+            if (! TextFormatSettings.GetInstance().SetToUpper)
             {
                 largerEditPoint.Insert(word.ToLower());
             }
@@ -346,8 +346,8 @@ public partial class SqlFormatPackage : PackageBase
     [Log]
     private void BuildKeywordTable()
     {
-        this.keywordsByFirstChar = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords.Count);
-        foreach (string text in global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords)
+        this.keywordsByFirstChar = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords.Count);
+        foreach (string text in global::SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords)
         {
             // Each active keyword must be non-empty, because its first character becomes the key.
             global::System.Char key = char.ToUpper(text[0]);
@@ -401,7 +401,7 @@ public partial class SqlFormatPackage : PackageBase
             // Changes are made in place, so the text length never changes.
             for (global::System.Int32 index = end - word.Length; (index < end); index += 1)
             {
-                if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().SetToUpper)
+                if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().SetToUpper)
                 {
                     chars[index] = char.ToUpper(chars[index]);
                 }

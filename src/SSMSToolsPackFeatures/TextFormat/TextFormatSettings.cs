@@ -9,10 +9,6 @@ namespace SSMSToolsPackFeatures.TextFormat {
         
         private static TextFormatSettings defaultInstance = ((TextFormatSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new TextFormatSettings())));
         
-        public static TextFormatSettings a() {
-            return defaultInstance;
-        }
-        
         public static TextFormatSettings Settings() {
             return defaultInstance;
         }
