@@ -414,28 +414,26 @@ public partial class ObjectExplorerBridge
         return new SfcUrn(urn).GetNameForType("Name");
     }
 
-    String GetPrimaryName(String urn)
+    String GetServerName(String urn)
     {
         String name = new SfcUrn(urn).GetNameForType("Server");
         return name ?? "";
     }
 
-    String GetSecondaryName(String urn)
+    String GetDatabaseName(String urn)
     {
         String name = new SfcUrn(urn).GetNameForType("Database");
         return name ?? "";
     }
 
-    public String GetCurrentDatabaseName()
+    public String GetCurrentServerName()
     {
-        // This returns the Server segment of the current URN, as GetPrimaryName reads it.
-        return this.GetPrimaryName(CurrentNode.Parent.Context);
+        return this.GetServerName(CurrentNode.Parent.Context);
     }
 
-    public String GetCurrentSchemaName()
+    public String GetCurrentDatabaseName()
     {
-        // This returns the Database segment of the current URN, as GetSecondaryName reads it.
-        return this.GetSecondaryName(CurrentNode.Parent.Context);
+        return this.GetDatabaseName(CurrentNode.Parent.Context);
     }
 
     public String GetCurrentRootName()
@@ -466,10 +464,10 @@ public partial class ObjectExplorerBridge
         return this.GetOwnerName(CurrentNode.Parent.Context);
     }
 
-    public String GetCurrentServerName()
+    public String GetCurrentConnectionString()
     {
-        String serverName = SqlConnectionHelper.GetConnectionString(this.GetCurrentConnectionInfo());
-        return serverName ?? "";
+        String connectionString = SqlConnectionHelper.GetConnectionString(this.GetCurrentConnectionInfo());
+        return connectionString ?? "";
     }
 
     public UIConnectionInfo GetCurrentConnectionInfo()
@@ -480,12 +478,12 @@ public partial class ObjectExplorerBridge
         // The copy is what gets modified, so setting the database below does not change the
         // connection held by the explorer.
         UIConnectionInfo uiconn = (connectionLookupMethod.Invoke(null, new object[] { parent }) as UIConnectionInfo).Copy();
-        // When no database is set, the name from the URN's Database segment (GetCurrentSchemaName) is
+        // When no database is set, the name from the URN's Database segment (GetCurrentDatabaseName) is
         // used as the database name. Nothing changes when that name is empty too.
         if (String.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(uiconn)))
         {
-            String ownerName = this.GetCurrentSchemaName();
-            if (!String.IsNullOrEmpty(ownerName)) UIConnectionInfoUtil.SetDatabaseName(uiconn, ownerName);
+            String databaseName = this.GetCurrentDatabaseName();
+            if (!String.IsNullOrEmpty(databaseName)) UIConnectionInfoUtil.SetDatabaseName(uiconn, databaseName);
         }
         return uiconn;
     }
