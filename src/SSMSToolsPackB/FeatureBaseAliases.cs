@@ -9,7 +9,6 @@ global using Quad = SettingsSerializer;
 
 // The option pages' base: a settings dialog with OK, Apply, Cancel and Reset.
 global using BaseOptionsDlg = SettingsDialogBase;
-global using Dn_BaseSettingsForm = SettingsDialogBase;
 global using frmSSMSToolsPackBaseForm = SettingsDialogBase;
 global using SettingsDialog = SettingsDialogBase;
 
@@ -20,8 +19,6 @@ global using ExportProgress = DatabaseWorker;
 global using ConfigureKeyboardShortCut = HotkeyForm;
 // part 016: the option pages' shortcut dialog
 global using frmSelectShortcut = HotkeyForm;
-// part 016: its option pages under the names their owners in 013/014 give them
-global using ColorSettingsDialog = WindowColoringForm;
 // the options dialog: 015 ToolSettings opens 016 OptionsForm with itself
 global using SettingsController = ToolSettings;
 // Excel export (part 015's ExcelExportPage): the info button's dialog is 016's SettingsForm, as
@@ -745,8 +742,6 @@ namespace SSMSToolsPackFeatures.WindowColoring
     internal sealed partial class WindowColoringSettings
     {
         public static WindowColoringSettings Default => Get();
-
-        public static WindowColoringSettings Instance => Get();
     }
 }
 

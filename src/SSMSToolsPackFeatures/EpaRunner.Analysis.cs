@@ -15,11 +15,6 @@ internal sealed partial class EpaRunner
         this.commandHost = new PluginRegistry();
     }
 
-    internal IDictionary<long, IList<ProductItem>> GetFindings()
-    {
-        return findings;
-    }
-
     /// <summary>Makes a record of each node, runs the rules over them and lists what they found in the plan's tip and in the side panel.</summary>
     internal void Run()
     {

@@ -14,17 +14,9 @@ namespace SSMSToolsPackFeatures.Search {
             return defaultInstance;
         }
         
-        // the same settings under the names that 014/015's grid search and 016's object search use
+        // the same settings under the name that 016's object search uses
         public static SearchTabPageSettings GetDefault() {
             return defaultInstance;
-        }
-        
-        public static SearchTabPageSettings Instance {
-            get { return defaultInstance; }
-        }
-        
-        public static SearchTabPageSettings Default {
-            get { return defaultInstance; }
         }
         
         /// <summary>
