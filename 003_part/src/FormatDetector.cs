@@ -151,9 +151,9 @@ public partial class FormatDetector
                     continue;
             }
 
-            // The rule's extension goes into Title, its MIME type into Category and its
-            // description into Location, following the constructor's parameter order.
-            return new EntryDescriptor(sig.Extension, sig.MimeType, sig.Description);
+            // The rule's extension goes into Title, its description into Category and its MIME
+            // type into Location, as in the fallback result below.
+            return new EntryDescriptor(sig.Extension, sig.Description, sig.MimeType);
         }
 
         return new EntryDescriptor(".txt", "Unknown file type", "application/octet-stream");
