@@ -26,8 +26,8 @@ public class TextSummary : KeyCounter<object>
             {NameSpace.NA_STRING_COUNT, Offset},
             {NameSpace.BLANK_STRING_COUNT, Balance},
             {NameSpace.ABSOLUTE_VARIANCE, Limit + System.Math.Sign(Balance)},
-            {NameSpace.MIN, Secondary},
-            {NameSpace.COMPLETENESSCOUNT, base.Primary}
+            {NameSpace.MAX, Secondary},
+            {NameSpace.MIN, base.Primary}
         };
     }
     #endregion Overrides
