@@ -32,8 +32,8 @@ internal sealed class FromClauseVisitor : NameCaptureVisitorBase
     // The flag is set before the walk descends, so nested FROM clauses return early.
     fromClauseVisited = true;
     collector.SetScopedSources(scopedSources);
-    GetFromColumns().AddRange(collector.GetSources());
     node.Accept(collector);
+    GetFromColumns().AddRange(collector.GetSources());
     base.Visit(node);
   }
 }
