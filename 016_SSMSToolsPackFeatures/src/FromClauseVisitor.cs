@@ -37,10 +37,10 @@ internal sealed class FromClauseVisitor : TokenRangeVisitor
         // The collector receives the same start position as this visitor, so it works from the
         // same token range.
         TableSourceCollector collector = new TableSourceCollector(this.StartLine, this.StartColumn);
+        collector.SetVariableSources(this.variableSources);
         arg.Accept(collector);
         this.fromClauseVisited = true;
         this.GetSources().AddRange(collector.GetSources());
-        collector.SetVariableSources(this.variableSources);
         base.Visit(arg);
     }
 }

@@ -27,11 +27,11 @@ internal sealed class TableSourceCollector : TokenRangeVisitor
     if (this.currentDerivedTable != null && this.ContainsFragment(this.currentDerivedTable, node))
       return;
     this.currentDerivedTable = node;
-    // Results are added before the collector walks the children, so this depends on GetResults
-    // returning a list that the walk fills later.
+    // Results are added after the collector has walked the children, since AddRange copies only
+    // the entries the list holds at that moment.
     DerivedTableCollector collector = new DerivedTableCollector(node, this.StartLine, this.StartColumn);
-    this.GetSources().AddRange(collector.GetResults());
     node.AcceptChildren(collector);
+    this.GetSources().AddRange(collector.GetResults());
     base.Visit(node);
   }
 
