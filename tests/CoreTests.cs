@@ -316,6 +316,9 @@ public class CoreTests
 
             search.RevealNode(2);
             Assert.Equal(2, ((Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay)search.Graph.SelectedObject).ID);
+            search.Graph.hScrollBar.Visible = false;   // a plan that fits the view shows no scroll bar
+            search.RevealNode(1);
+            Assert.Equal(1, ((Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay)search.Graph.SelectedObject).ID);
             Assert.Equal("Node with ID = '9' not found.", Assert.Throws<Exception>(() => search.RevealNode(9)).Message);
         });
     }

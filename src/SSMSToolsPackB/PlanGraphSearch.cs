@@ -193,11 +193,10 @@ public class PlanGraphSearch
 
         ((Microsoft.AnalysisServices.Graphing.GraphCtrl) this.Graph).SelectIDisplayObject(null);
         this.Graph.Activate();
-        // Scrolling is only needed when the plan is wider than the view; without a visible scroll
-        // bar the node is left unselected after the clear above.
+        ((Microsoft.AnalysisServices.Graphing.GraphCtrl) this.Graph).SelectNode(node);
+        // Scrolling is only needed when the plan is wider than the view.
         if (this.Graph.hScrollBar.Visible)
         {
-            ((Microsoft.AnalysisServices.Graphing.GraphCtrl) this.Graph).SelectNode(node);
             Rectangle boundingRect = node.BoundingRect;
             // Horizontal position of the node as a fraction of the whole plan width, e.g. Left 600
             // in a world 2400 wide gives 0.25. A zero world width makes this infinite or NaN, so
