@@ -161,16 +161,15 @@ public class ShowPlanGraphAdapter
         // Deselect all nodes first
         this.Graph.SelectIDisplayObject(null);
         
-        // Scrolling applies only when the plan is wider than the view; otherwise the selection has
-        // already been cleared and no node is selected.
+        // Bring window to top
+        this.Graph.Activate();
+
+        // Select node
+        this.Graph.SelectNode(node);
+
+        // Scrolling applies only when the plan is wider than the view.
         if (this.Graph.hScrollBar.Visible)
         {
-            // Bring window to top
-            this.Graph.Activate();
-
-            // Select node
-            this.Graph.SelectNode(node);
-
             // Calculate scroll position
             double magic = IntDecoder.fl(1);
             // Fraction of the world width at which the node's left edge sits; for example, Left

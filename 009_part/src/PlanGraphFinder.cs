@@ -144,17 +144,15 @@ public class PlanGraphFinder
         {
             throw new Exception("Node chooers " + id.ToString() + " NOT found");
         }
-        // The current selection is cleared before anything else, so even when no scrolling is
-        // possible the previous node no longer shows as selected.
+        // The current selection is cleared before the node is selected.
         this.GraphControl.SelectIDisplayObject(null);
-        // With no horizontal scrollbar the whole plan already fits, so the method returns before
-        // selecting the node.
+        this.GraphControl.Activate();
+        this.GraphControl.SelectNode(doExtract);
+        // With no horizontal scrollbar the whole plan already fits, so no scrolling is needed.
         if (this.GraphControl.hScrollBar.Visible == false)
         {
             return;
         }
-        this.GraphControl.Activate();
-        this.GraphControl.SelectNode(doExtract);
         System.Drawing.Rectangle boundingRectangle = doExtract.BoundingRect;
         // The node's left edge as a fraction of the world width maps onto the scrollbar range,
         // e.g. Left 500 in a 2000-wide world with Maximum 400 gives 0.25 * 400 = 100, so the node
