@@ -322,7 +322,7 @@ partial class HotkeyPickerForm {
     this.cancelButton.Name = "aownSentraalLubequieteezaangungkAndersAneenVodefAwiscasDeModu";
     this.cancelButton.Size = new System.Drawing.Size(93, 67);
     this.cancelButton.TabIndex = 33;
-    this.cancelButton.Text = "OK";
+    this.cancelButton.Text = "Cancel";
     this.cancelButton.UseVisualStyleBackColor = true;
     //
     // okButton
@@ -334,7 +334,7 @@ partial class HotkeyPickerForm {
     this.okButton.Name = "dr12";
     this.okButton.Size = new System.Drawing.Size(93, 67);
     this.okButton.TabIndex = 9;
-    this.okButton.Text = "baseballfaseball";
+    this.okButton.Text = "OK";
     this.okButton.UseVisualStyleBackColor = true;
     //
     // bottomPanel
