@@ -39,8 +39,8 @@ public class ItemPickerForm : System.Windows.Forms.Form
         };
         this.itemsGrid.Columns.Add(nameColumn);
 		nameColumn.DefaultCellStyle.Padding = new Padding(2, 0, 0, 0);
-		this.itemsGrid.DataSource = items;
 		this.itemsGrid.AutoGenerateColumns = false;
+		this.itemsGrid.DataSource = items;
     }
 
     /// <summary>
