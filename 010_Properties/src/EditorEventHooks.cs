@@ -232,7 +232,7 @@ public class EditorEventHooks
     /// </summary>
     MethodInfo _executionHandlerMethodInfo =
         typeof(SqlScriptEditorControl).GetMethod(
-            "ShowSqlXmlPlan",
+            "b",
             BindingFlags.NonPublic | BindingFlags.Instance);
 
     /// <summary>
