@@ -192,6 +192,23 @@ public class CoreTests
     }
 
     [Fact]
+    public void AWindowsFlagIsKeptOnItsDocumentsFrameAndAWindowWithoutADocumentHasNone()
+    {
+        WithHost((host, connector) =>
+        {
+            host.EditorWindow.Activate();
+            var query = connector.Dte.ActiveWindow;
+            Assert.False(connector.ScriptWindows.GetWindowFlag(query));
+            Assert.Equal(VSConstants.S_OK, connector.ScriptWindows.SetWindowFlag(query));
+            Assert.True(connector.ScriptWindows.GetWindowFlag(query));
+
+            // The main window holds no document, so it has no frame and no flag.
+            Assert.False(connector.ScriptWindows.GetWindowFlag(ScriptWindowManager.MainWindow));
+            Assert.NotEqual(VSConstants.S_OK, connector.ScriptWindows.SetWindowFlag(ScriptWindowManager.MainWindow));
+        });
+    }
+
+    [Fact]
     public void TheResultTabsOfTheActiveQueryAreSearchedCellByCell()
     {
         WithHost((host, connector) =>

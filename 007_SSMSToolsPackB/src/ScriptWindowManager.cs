@@ -136,9 +136,9 @@ public class ScriptWindowManager
     public bool IsWindowFlagSet(Window window )
     {
         object obj = null;
-        // GetWindowFrame returns null for a window without a document or with no open frame, so
-        // this call then throws NullReferenceException. The same holds in SetWindowFlag.
-        this.GetWindowFrame(window).GetProperty(-4001, out obj);
+        // GetWindowFrame returns null for a window without a document or with no open frame; such
+        // a window has no flag, and SetWindowFlag reports a failure for it.
+        this.GetWindowFrame(window)?.GetProperty(-4001, out obj);
         // Convert.ToBoolean returns false when the property is null.
         return Convert.ToBoolean(obj);
     }
@@ -149,7 +149,7 @@ public class ScriptWindowManager
     /// <param name="window">The window to edit.</param>
     public int SetWindowFlag(Window window)
     {
-        return this.GetWindowFrame(window).SetProperty(-4001, (object) true);
+        return this.GetWindowFrame(window)?.SetProperty(-4001, (object) true) ?? Microsoft.VisualStudio.VSConstants.E_FAIL;
     }
 
     /// <summary>

@@ -109,16 +109,16 @@ public class ScriptWindowManager
 
 	public bool IsWindowFlagSet(Window window)
 	{
-		object property;
-		// GetWindowFrame returns null for a window with no document or no frame, and this call
-		// then throws; callers must pass a window that has a document frame.
-		this.GetWindowFrame(window).GetProperty(IntDecoder.fi(189), out property);
+		object property = null;
+		// GetWindowFrame returns null for a window with no document or no frame; such a window
+		// has no flag, and SetWindowFlag reports a failure for it.
+		this.GetWindowFrame(window)?.GetProperty(IntDecoder.fi(189), out property);
 		return Convert.ToBoolean(property);
 	}
 
 	public int SetWindowFlag(Window window)
 	{
-		return this.GetWindowFrame(window).SetProperty(IntDecoder.fi(189), IntDecoder.fi(1) != 0);
+		return this.GetWindowFrame(window)?.SetProperty(IntDecoder.fi(189), IntDecoder.fi(1) != 0) ?? VSConstants.E_FAIL;
 	}
 
 	public UIConnectionInfo GetFrameConnectionInfo(IVsWindowFrame frame)

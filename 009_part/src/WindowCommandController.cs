@@ -122,19 +122,19 @@ public class WindowCommandController
     }
 
     /// <summary>
-    /// GetWindowFrame returns null for a window without a document, so this and SetFrameFlag throw
-    /// in that case.
+    /// GetWindowFrame returns null for a window without a document; such a window has no flag, and
+    /// SetFrameFlag reports a failure for it.
     /// </summary>
     public bool GetFrameFlag(EnvDTE.Window window)
     {
-        object obj;
-        this.GetWindowFrame(window).GetProperty(ConstantTable.fi(189), out obj);
+        object obj = null;
+        this.GetWindowFrame(window)?.GetProperty(ConstantTable.fi(189), out obj);
         return Convert.ToBoolean(obj);
     }
 
     public int SetFrameFlag(EnvDTE.Window window)
     {
-        return this.GetWindowFrame(window).SetProperty(ConstantTable.fi(189), true);
+        return this.GetWindowFrame(window)?.SetProperty(ConstantTable.fi(189), true) ?? Microsoft.VisualStudio.VSConstants.E_FAIL;
     }
 
     public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo GetConnectionInfo(Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame wFrame)

@@ -114,9 +114,10 @@ public partial class ScriptWindowManager
 	public bool GetWindowFlag(EnvDTE.Window wnd)
 	{
 		IVsWindowFrame frame = this.GetWindowFrame(wnd);
+		// A window without an open document has no frame, so it has no flag.
+		if (frame == null)
+			return false;
 		object value;
-		// The frame from GetWindowFrame can be null for a window without an open document, and
-		// this call would then throw.
 		frame.GetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, out value);
 		return Convert.ToBoolean(value);
 	}
@@ -124,6 +125,8 @@ public partial class ScriptWindowManager
 	public int SetWindowFlag(EnvDTE.Window wnd)
 	{
 		IVsWindowFrame frame = this.GetWindowFrame(wnd);
+		if (frame == null)
+			return VSConstants.E_FAIL;
 		return frame.SetProperty((int)__VSFPROPID2.VSFPROPID_OverrideDirtyState, true);
 	}
 
