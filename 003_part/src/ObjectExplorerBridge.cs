@@ -106,7 +106,7 @@ public class ObjectExplorerBridge
 		ServerNodeType = PropertyAccessor.GetAccessors(_cmoConnectionInfoAssembly.GetType(AssemblyTypePrefix + "Type")).Where(r => r.Name == "SqlCLREnum_Server_Name_OLAP").FirstOrDefault();
 
 		GetNode = _cmoConnectionInfoAssembly.GetType(AssemblyTypePrefix + "SqlOlapConnectionInfo").GetMethod("GetNode", BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-		GetNodeParent = _cmoConnectionInfoAssembly.GetType(AssemblyTypePrefix + "SqlOlapConnectionInfo").GetMethod("GetNode", BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		GetNodeParent = _cmoConnectionInfoAssembly.GetType(AssemblyTypePrefix + "SqlOlapConnectionInfo").GetMethod("GetNodeParent", BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 
 		ContextProperty = _cmoConnectionInfoAssembly.GetType(AssemblyTypePrefix + "ServerProperties").GetProperty("UIConnectionInfo", BindingFlags.Instance | BindingFlags.NonPublic);
 
