@@ -46,10 +46,10 @@ public class SelectionEventListener : IVsSelectionEvents
 	{
 		Guid key;
 
-		// Only element ids 1 and 5 are handled. Any other id returns without notifying anyone.
+		// Only element ids 1 and 2 are handled. Any other id returns without notifying anyone.
 		if (elementid != 1)
 		{
-			if (elementid != 5)
+			if (elementid != 2)
 			{
 				return 0;
 			}
