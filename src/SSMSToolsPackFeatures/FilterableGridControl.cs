@@ -57,7 +57,8 @@ public partial class FilterableGridControl : UserControl
 		resultTable = new DataTable();
 		resultTable.Columns.Add(StringTable.fh(31228), typeof(string));
 		resultTable.Columns.Add(StringTable.fh(31233), typeof(string));
-		resultTable.Columns.Add(StringTable.fh(31238), typeof(Color));
+		resultTable.Columns.Add("TimeStarted", typeof(string));
+		resultTable.Columns.Add(StringTable.fh(31238), typeof(string));
 		resultTable.Columns.Add(StringTable.fh(31245), typeof(int));
 		// Binding to DefaultView lets Search change RowFilter without touching the table.
 		resultGrid.DataSource = resultTable.DefaultView;
