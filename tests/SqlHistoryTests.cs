@@ -78,6 +78,22 @@ public class SqlHistoryTests
         }));
     }
 
+    // The history window's results view splits its width between the results grid and the chosen
+    // query's text: neither side is pressed to the splitter's minimum.
+    [Fact]
+    public void TheHistoryResultsViewGivesTheQueryTextPanelItsShareOfTheWidth()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+        WithSettings(folder, 0, () => WithHost((host, connector) =>
+        {
+            All(host.MenuBar.Items).Single(i => i.Text == "30324").PerformClick();
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "HistoryBrowserForm");
+            var split = Field<SplitContainer>(Field<UserControl>(form, "searchResults"), "splitContainer");
+            Assert.InRange(split.SplitterDistance, split.Width / 3, split.Width * 2 / 3);
+            form.Close();
+        }));
+    }
+
     // The feature makes its writer once, at the start: with file saving off then and turned on
     // later in the options, the queries logged after that are written.
     [Fact]

@@ -153,7 +153,7 @@ partial class RegexSearchView {
 		this.splitContainerLeftRight.Panel2.Controls.Add(this.panelNavButtons);
 		this.splitContainerLeftRight.Panel2.Controls.Add(this.textBox1);
 		this.splitContainerLeftRight.Size = new System.Drawing.Size(325, 326);
-		this.splitContainerLeftRight.SplitterDistance = 327;
+		this.splitContainerLeftRight.SplitterDistance = 160;
 		this.splitContainerLeftRight.TabIndex = 42;
 		// 
 		// rtbSqlContent

@@ -327,7 +327,7 @@ internal sealed partial class RegexSearchView : UserControl
 		this.splitContainer.Panel2.Controls.Add(this.plainTextBox);
 
 		this.splitContainer.Size = new System.Drawing.Size(325, 326);
-		this.splitContainer.SplitterDistance = 327;
+		this.splitContainer.SplitterDistance = 160;
 		this.splitContainer.TabIndex = 42;
 		#endregion
 
