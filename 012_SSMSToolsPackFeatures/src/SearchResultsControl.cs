@@ -76,8 +76,8 @@ internal sealed partial class SearchResultsControl : UserControl
         }
         // Every card is reset first, and then only the chosen card is changed. Doing it in this
         // order keeps exactly one card in the changed state.
-        this.entriesPanel.Controls.OfType<ImagePreviewControl>().ToList().ForEach(item => item.ShowDetailsPanel());
-        entry.HideDetailsPanel();
+        this.entriesPanel.Controls.OfType<ImagePreviewControl>().ToList().ForEach(item => item.HideDetailsPanel());
+        entry.ShowDetailsPanel();
         titleTextBox.Text = entry.GetTitle();
         string text = "";
         // A card that has no stored text leaves `text` as null, and the content box is then set to

@@ -138,12 +138,12 @@ internal sealed class ImagePreviewControl : UserControl
 
 	public void ShowDetailsPanel()
 	{
-		detailsPanel.Visible = false;
+		detailsPanel.Visible = true;
 	}
 
 	public void HideDetailsPanel()
 	{
-		detailsPanel.Visible = true;
+		detailsPanel.Visible = false;
 	}
 
 	public bool IsDetailsVisible()
