@@ -37,12 +37,12 @@ public class LinkNoticeControl : UserControl
     this.titleLinkLabel.Text = title;
     // Resize the title container to ensure that the overall title is properly shown in multiple lines
     this.headerPanel.Height = this.titleLinkLabel.Height + 44;
-    // Resize the whole control to make sure that the message content fits as well
-    this.Height = headerPanel.Height + this.messageLabel.Height;
     // Add the message
     this.messageLabel.Text = message;
     // Set the maximum size of the label
     this.messageLabel.MaximumSize = new Size(this.Width - this.messageLabel.Left - 16, 0);
+    // Resize the whole control to make sure that the message content fits as well
+    this.Height = headerPanel.Height + this.messageLabel.Height;
 
     return;
   }
