@@ -257,7 +257,7 @@ public partial class ConnectionInfoPanel : UserControl
         this.removeButton.BackgroundImage = Resources.LoadBitmap3();
         this.removeButton.BackgroundImageLayout = ((ImageLayout)(((int)(ImageLayout.Center))));
         this.removeButton.FlatStyle = ((FlatStyle)(((int)(FlatStyle.Flat))));
-        this.removeButton.Location = new System.Drawing.Point(254, 254);
+        this.removeButton.Location = new System.Drawing.Point(51, 51);
         this.removeButton.Name = "btn_configuration";
         this.removeButton.Size = new System.Drawing.Size(22, 22);
         this.removeButton.TabIndex = 44;
@@ -271,7 +271,7 @@ public partial class ConnectionInfoPanel : UserControl
         this.openButton.BackgroundImage = Resources.LoadBitmap5();
         this.openButton.BackgroundImageLayout = ((ImageLayout)(((int)(ImageLayout.Center))));
         this.openButton.FlatStyle = ((FlatStyle)(((int)(FlatStyle.Flat))));
-        this.openButton.Location = new System.Drawing.Point(254, 25);
+        this.openButton.Location = new System.Drawing.Point(51, 25);
         this.openButton.Name = "btn_remove";
         this.openButton.Size = new System.Drawing.Size(22, 22);
         this.openButton.TabIndex = 25;
@@ -285,7 +285,7 @@ public partial class ConnectionInfoPanel : UserControl
         this.scriptButton.BackgroundImage = Resources.LoadBitmap6();
         this.scriptButton.BackgroundImageLayout = ((ImageLayout)(((int)(ImageLayout.Center))));
         this.scriptButton.FlatStyle = ((FlatStyle)(((int)(FlatStyle.Flat))));
-        this.scriptButton.Location = new System.Drawing.Point(25, 254);
+        this.scriptButton.Location = new System.Drawing.Point(25, 51);
         this.scriptButton.Name = "btn_scripting";
         this.scriptButton.Size = new System.Drawing.Size(22, 22);
         this.scriptButton.TabIndex = 7;
@@ -340,7 +340,7 @@ public partial class ConnectionInfoPanel : UserControl
         this.userNameTextBox.BorderStyle = ((BorderStyle)(((int)(BorderStyle.None))));
         this.userNameTextBox.ContextMenuStrip = this.contextMenu;
         this.userNameTextBox.Font = new System.Drawing.Font("Microsoft Sans Serif", ((float)((float)Math.Floor(8F * 2))), ((FontStyle)(((int)(FontStyle.Regular)))), ((GraphicsUnit)(((int)(GraphicsUnit.Point)))), ((byte)(0)));
-        this.userNameTextBox.Location = new System.Drawing.Point(11, 179);
+        this.userNameTextBox.Location = new System.Drawing.Point(11, 41);
         this.userNameTextBox.Name = "lbl_username";
         this.userNameTextBox.ReadOnly = true;
         this.userNameTextBox.Size = new System.Drawing.Size(200, 31);
@@ -372,7 +372,7 @@ public partial class ConnectionInfoPanel : UserControl
         this.Controls.Add(this.actionsPanel);
         this.Margin = new System.Windows.Forms.Padding(((int)(((byte)(16)))));
         this.Name = "uc_main";
-        this.Size = new System.Drawing.Size(110, 78);
+        this.Size = new System.Drawing.Size(334, 78);
         this.actionsPanel.ResumeLayout(false);
         this.contentPanel.ResumeLayout(false);
         this.contentPanel.PerformLayout();
