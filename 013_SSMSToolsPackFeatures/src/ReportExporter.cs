@@ -274,11 +274,11 @@ public partial class ReportExporter : Quad
             StringTable.GetString(13795),
             useAlternate ? StringTable.GetString(13771) : StringTable.GetString(13772),
             StringTable.GetString(13761),
-            displayName,
+            displayName.Replace(StringTable.GetString(14873), StringTable.GetString(14875)),
             StringTable.GetString(13717),
-            schemaName,
+            schemaName.Replace(StringTable.GetString(14873), StringTable.GetString(14875)),
             StringTable.GetString(13717),
-            tableName,
+            tableName.Replace(StringTable.GetString(14873), StringTable.GetString(14875)),
             StringTable.GetString(13713)
         });
         StringBuilder selectList = new StringBuilder(ArrayDataAccess.GetIntElement(288));

@@ -287,11 +287,11 @@ public partial class ReportExportWorker : Quad
             ResourceStringLoader.GetString(23903),
             option ? ResourceStringLoader.GetString(23927) : ResourceStringLoader.GetString(23912),
             ResourceStringLoader.GetString(23933),
-            database,
+            database.Replace(ResourceStringLoader.GetString(23877), ResourceStringLoader.GetString(23879)),
             ResourceStringLoader.GetString(24001),
-            schema,
+            schema.Replace(ResourceStringLoader.GetString(23877), ResourceStringLoader.GetString(23879)),
             ResourceStringLoader.GetString(24001),
-            table,
+            table.Replace(ResourceStringLoader.GetString(23877), ResourceStringLoader.GetString(23879)),
             ResourceStringLoader.GetString(24013));
         System.Text.StringBuilder selectList = new System.Text.StringBuilder(ResourceLookup.GetIntAt(288));
         System.Text.StringBuilder conditions = new System.Text.StringBuilder(ResourceLookup.GetIntAt(288));

@@ -331,8 +331,7 @@ public partial class ReportExporter : Quadruple
         string nameList;
         int separatorLength;
 
-        // Database and owner lists are inserted twice: once with separators replaced and once as
-        // given.
+        // Every name and list goes through the same character substitution.
         qryText = StringTable.fh(23520)
             + pDBNames.Replace(StringTable.fh(23530), StringTable.fh(23508))
             + StringTable.fh(23505)
@@ -340,11 +339,11 @@ public partial class ReportExporter : Quadruple
             + StringTable.fh(23500)
             + (pShowSystemObjects ? StringTable.fh(21540) : StringTable.fh(21561))
             + StringTable.fh(21538)
-            + pTargetServerName
+            + pTargetServerName.Replace(StringTable.fh(23530), StringTable.fh(23508))
             + StringTable.fh(21590)
-            + pDBNames
+            + pDBNames.Replace(StringTable.fh(23530), StringTable.fh(23508))
             + StringTable.fh(21590)
-            + pOwnerNames
+            + pOwnerNames.Replace(StringTable.fh(23530), StringTable.fh(23508))
             + StringTable.fh(21586);
 
         objectList = new StringBuilder(ResourceTables.GetInt(288));

@@ -291,15 +291,15 @@ public partial class SchemaExporter : PackageBase
 
     private string BuildQuery(string serverName, string databaseName, string objectName, string schemaName, bool isView, IList<DataRow> columnRows)
     {
-        // The first occurrences of object and schema name go through a character substitution. The
-        // later ones are inserted unchanged.
+        // Every occurrence of the database, object and schema name goes through the same character
+        // substitution.
         string query = string.Concat(
             StringTable.fh(14397), objectName.Replace(StringTable.fh(14411), StringTable.fh(14409)),
             StringTable.fh(14414), schemaName.Replace(StringTable.fh(14411), StringTable.fh(14409)),
             StringTable.fh(14433), isView ? StringTable.fh(14457) : StringTable.fh(14454),
-            StringTable.fh(14723), databaseName,
-            StringTable.fh(14799), objectName,
-            StringTable.fh(14799), schemaName,
+            StringTable.fh(14723), databaseName.Replace(StringTable.fh(14411), StringTable.fh(14409)),
+            StringTable.fh(14799), objectName.Replace(StringTable.fh(14411), StringTable.fh(14409)),
+            StringTable.fh(14799), schemaName.Replace(StringTable.fh(14411), StringTable.fh(14409)),
             StringTable.fh(14803));
 
         StringBuilder columns = new StringBuilder(IntConstants.fl(263));
