@@ -299,6 +299,7 @@ public class CoreTests
             {
                 writer.WriteLine("7\"dbo\"Customers\"AQ==\"\"AA==\"0");
                 writer.WriteLine("7\"dbo\"Customers\"AQ==\"CustomerId\"AA==\"1");
+                writer.WriteLine("references\"9\"OrderSummary\"Orders\"AQ==\"dbo.Orders");   // a dependency: tag, id, owner, name, data, target
             }
             catalog.SetPinnedKeys(new[] { "SRV.db" }, folder);
             catalog.SetEnabled(true, false);
@@ -311,8 +312,17 @@ public class CoreTests
             WaitFor(() => catalog.LookupEntries("srv", "db", "customerid", true, "customers").Any());
             Assert.Equal(new[] { "CustomerId", "Customers" }, catalog.LookupEntries("SRV", "db", "cust", false).Select(n => n.Name).OrderBy(n => n));
             Assert.Equal(1, catalog.LookupEntries("srv", "db", "customerid", true, "customers").Single().Index);
+            WaitFor(() => catalog.LookupEntries("srv", "db", "orders", true, "ordersummary").Any());   // the dependency, read after the records
             WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
         });
+    }
+
+    // A pinned database's records go to its cache file as lines that the cache reader reads back.
+    [Fact]
+    public void TheCatalogueWritesItsCacheLinesAsItsReaderReadsThem()
+    {
+        foreach (var (record, line) in new[] { ("ScriptRecord", "7\"dbo\"Customers\"AQ==\"CustomerId\"AA==\"1"), ("DependencyRecord", "references\"9\"OrderSummary\"Orders\"AQ==\"dbo.Orders") })
+            Assert.Equal(line, typeof(ServerCatalog).GetNestedType(record, BindingFlags.NonPublic).GetConstructor(new[] { typeof(string) }).Invoke(new object[] { line }).ToString());
     }
 
     [Fact]

@@ -817,7 +817,7 @@ public partial class ScriptCacheManager
         public override string ToString()
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            builder.AppendFormat("ident:{0}|owner:{1}|name:{2}|indid:{3}|indname:{4}|segment:{5}|keys:{6}", this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type, SharedServices.Delimiter, Convert.ToBase64String(this.Content), SharedServices.Delimiter, this.Size);
+            builder.AppendFormat("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}{11}{12}", this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type, SharedServices.Delimiter, Convert.ToBase64String(this.Content), SharedServices.Delimiter, this.Size);
             return builder.ToString();
         }
     }
@@ -864,7 +864,7 @@ public partial class ScriptCacheManager
         public override string ToString()
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            builder.AppendFormat("", ObjectRecord.Header, SharedServices.Delimiter, this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type);
+            builder.AppendFormat("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}", ObjectRecord.Header, SharedServices.Delimiter, this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type);
             return builder.ToString();
         }
     }
@@ -885,7 +885,7 @@ public partial class ScriptCacheManager
         public override string ToString()
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            builder.AppendFormat("", SummaryRecord.Header, SharedServices.Delimiter, this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type);
+            builder.AppendFormat("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}", SummaryRecord.Header, SharedServices.Delimiter, this.Id, SharedServices.Delimiter, this.Name, SharedServices.Delimiter, this.Schema, SharedServices.Delimiter, Convert.ToBase64String(this.Checksum), SharedServices.Delimiter, this.Type);
             return builder.ToString();
         }
     }

@@ -248,7 +248,7 @@ public partial class ServerCatalog
 
 		public override string ToString()
 		{
-			return string.Format("objectTypeId={0}{1}fullName={2}{3}type={4}{5}objectId={6}{7}name={8}{9}columnId={10}{11}statementStart={12}", new object[]
+			return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}{11}{12}", new object[]
 			{
 				this.Id,
 				ServiceLocator.Delimiter,
@@ -306,7 +306,7 @@ public partial class ServerCatalog
 
 		public override string ToString()
 		{
-			return string.Format("objectTypeId={0}{1}fullName={2}{3}type={4}{5}objectId={6}{7}name={8}{9}columnId={10}{11}statementStart={12}", new object[]
+			return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}", new object[]
 			{
 				ServerCatalog.DependencyRecord.DependencyTag,
 				ServiceLocator.Delimiter,
@@ -343,7 +343,7 @@ public partial class ServerCatalog
 
 		public override string ToString()
 		{
-			return string.Format("myKey={0}{1}fullName={2}{3}type={4}{5}objectId={6}{7}name={8}{9}columnId={10}{11}statementStart={12}", new object[]
+			return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}", new object[]
 			{
 				ServerCatalog.ExportRecord.ExportTag,
 				ServiceLocator.Delimiter,
@@ -675,7 +675,7 @@ public partial class ServerCatalog
 								// Dependency lines are told apart by their leading tag; every
 								// other line is parsed as a script record, which keeps the
 								// grouping-by-Id rule from the written order.
-								if (line.StartsWith(string.Format("myKey={0}{1}", ServerCatalog.DependencyRecord.DependencyTag, ServiceLocator.Delimiter)))
+								if (line.StartsWith(string.Format("{0}{1}", ServerCatalog.DependencyRecord.DependencyTag, ServiceLocator.Delimiter)))
 								{
 									ServerCatalog.DependencyRecord dependency = new ServerCatalog.DependencyRecord(line);
 									result += this.AddDependencyRecord(dependency, database, objects);
