@@ -39,30 +39,41 @@ public partial class SchemaCache
 
         public ServerEntry GetOrAddServer(string serverName)
         {
-            // Keys are lowercased so lookups ignore case, while the entry keeps the name as first
-            // given.
-            var key = serverName.ToLower();
-
-            if (entries.ContainsKey(key))
+            // The loading worker looks its entry up while the UI thread adds and removes entries, so
+            // every change and lookup takes the cache's lock.
+            lock (syncRoot)
             {
-                return entries[key];
-            }
+                // Keys are lowercased so lookups ignore case, while the entry keeps the name as first
+                // given.
+                var key = serverName.ToLower();
 
-            var newServerEntry = new ServerEntry(serverName);
-            entries[key] = newServerEntry;
-            // Each new entry records its collection as owner.
-            newServerEntry.owner = this;
-            return newServerEntry;
+                if (entries.ContainsKey(key))
+                {
+                    return entries[key];
+                }
+
+                var newServerEntry = new ServerEntry(serverName);
+                entries[key] = newServerEntry;
+                // Each new entry records its collection as owner.
+                newServerEntry.owner = this;
+                return newServerEntry;
+            }
         }
 
         public void RemoveServer(string serverName)
         {
-            entries.Remove(serverName.ToLower());
+            lock (syncRoot)
+            {
+                entries.Remove(serverName.ToLower());
+            }
         }
 
         public void Clear()
         {
-            entries.Clear();
+            lock (syncRoot)
+            {
+                entries.Clear();
+            }
         }
     }
 
@@ -97,28 +108,37 @@ public partial class SchemaCache
 
         public bool HasDatabase(string name)
         {
-            return databases.ContainsKey(name.ToLower());
+            lock (syncRoot)
+            {
+                return databases.ContainsKey(name.ToLower());
+            }
         }
 
         public DatabaseEntry GetOrAddDatabase(string name)
         {
-            var innerKey = name.ToLower();
-
-            if (databases.ContainsKey(innerKey))
+            lock (syncRoot)
             {
-                return databases[innerKey];
-            }
+                var innerKey = name.ToLower();
 
-            var newDatabase = new DatabaseEntry(name);
-            // The parent link is used to build file names and cache keys from the server name.
-            newDatabase.parent = this;
-            databases[innerKey] = newDatabase;
-            return newDatabase;
+                if (databases.ContainsKey(innerKey))
+                {
+                    return databases[innerKey];
+                }
+
+                var newDatabase = new DatabaseEntry(name);
+                // The parent link is used to build file names and cache keys from the server name.
+                newDatabase.parent = this;
+                databases[innerKey] = newDatabase;
+                return newDatabase;
+            }
         }
 
         public void RemoveDatabase(string name)
         {
-            databases.Remove(name.ToLower());
+            lock (syncRoot)
+            {
+                databases.Remove(name.ToLower());
+            }
         }
     }
 

@@ -477,18 +477,35 @@ public partial class ConnectionCatalog
     /// </summary>
     public ConnectionCatalog.ServerNode GetOrAddServer(string name)
     {
-      string lower = name.ToLower();
-      if (this.servers.ContainsKey(lower))
-        return this.servers[lower];
-      ConnectionCatalog.ServerNode serverNode = new ConnectionCatalog.ServerNode(name);
-      serverNode.owner = this;
-      this.servers[lower] = serverNode;
-      return serverNode;
+      // The loading worker looks its entry up while the UI thread adds and removes entries, so
+      // every change and lookup takes the cache's lock.
+      lock (ConnectionCatalog.syncRoot)
+      {
+        string lower = name.ToLower();
+        if (this.servers.ContainsKey(lower))
+          return this.servers[lower];
+        ConnectionCatalog.ServerNode serverNode = new ConnectionCatalog.ServerNode(name);
+        serverNode.owner = this;
+        this.servers[lower] = serverNode;
+        return serverNode;
+      }
     }
 
-    public void Remove(string name) => this.servers.Remove(name.ToLower());
+    public void Remove(string name)
+    {
+      lock (ConnectionCatalog.syncRoot)
+      {
+        this.servers.Remove(name.ToLower());
+      }
+    }
 
-    public void Clear() => this.servers.Clear();
+    public void Clear()
+    {
+      lock (ConnectionCatalog.syncRoot)
+      {
+        this.servers.Clear();
+      }
+    }
   }
 
   public class ServerNode
@@ -503,20 +520,35 @@ public partial class ConnectionCatalog
 
     public IEnumerable<ConnectionCatalog.DatabaseNode> Databases => this.databases.Values;
 
-    public bool ContainsDatabase(string name) => this.databases.ContainsKey(name.ToLower());
+    public bool ContainsDatabase(string name)
+    {
+      lock (ConnectionCatalog.syncRoot)
+      {
+        return this.databases.ContainsKey(name.ToLower());
+      }
+    }
 
     public ConnectionCatalog.DatabaseNode GetOrAddDatabase(string name)
     {
-      string lower = name.ToLower();
-      if (this.databases.ContainsKey(lower))
-        return this.databases[lower];
-      ConnectionCatalog.DatabaseNode databaseNode = new ConnectionCatalog.DatabaseNode(name);
-      databaseNode.server = this;
-      this.databases[lower] = databaseNode;
-      return databaseNode;
+      lock (ConnectionCatalog.syncRoot)
+      {
+        string lower = name.ToLower();
+        if (this.databases.ContainsKey(lower))
+          return this.databases[lower];
+        ConnectionCatalog.DatabaseNode databaseNode = new ConnectionCatalog.DatabaseNode(name);
+        databaseNode.server = this;
+        this.databases[lower] = databaseNode;
+        return databaseNode;
+      }
     }
 
-    public void RemoveDatabase(string name) => this.databases.Remove(name.ToLower());
+    public void RemoveDatabase(string name)
+    {
+      lock (ConnectionCatalog.syncRoot)
+      {
+        this.databases.Remove(name.ToLower());
+      }
+    }
   }
 
   public class DatabaseNode

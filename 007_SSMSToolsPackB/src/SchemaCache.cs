@@ -30,26 +30,37 @@ public partial class SchemaCache
 
 		public ServerEntry GetOrCreate(string name)
 		{
-			// Keys are lower-cased, so server names differing only in case share one entry; Name
-			// keeps the casing of the first caller.
-			var lower = name.ToLower();
-			if (entries.ContainsKey(lower))
+			// The loading worker looks its entry up while the UI thread adds and removes entries, so
+			// every change and lookup takes the cache's lock.
+			lock (syncRoot)
 			{
-				return entries[lower];
+				// Keys are lower-cased, so server names differing only in case share one entry; Name
+				// keeps the casing of the first caller.
+				var lower = name.ToLower();
+				if (entries.ContainsKey(lower))
+				{
+					return entries[lower];
+				}
+				var entry = new ServerEntry(name) {owner = this};
+				entries[lower] = entry;
+				return entry;
 			}
-			var entry = new ServerEntry(name) {owner = this};
-			entries[lower] = entry;
-			return entry;
 		}
 
 		public void Remove(string name)
 		{
-			entries.Remove(name.ToLower());
+			lock (syncRoot)
+			{
+				entries.Remove(name.ToLower());
+			}
 		}
 
 		public void Clear()
 		{
-			entries.Clear();
+			lock (syncRoot)
+			{
+				entries.Clear();
+			}
 		}
 
 		private Dictionary<string, ServerEntry> entries = new Dictionary<string, ServerEntry>();
@@ -72,25 +83,34 @@ public partial class SchemaCache
 
 		public bool HasDatabase(string name)
 		{
-			return databases.ContainsKey(name.ToLower());
+			lock (syncRoot)
+			{
+				return databases.ContainsKey(name.ToLower());
+			}
 		}
 
 		public DatabaseEntry GetOrAddDatabase(string name)
 		{
-			// Database keys are lower-cased like server keys, so lookups are case-insensitive.
-			var lower = name.ToLower();
-			if (databases.ContainsKey(lower))
+			lock (syncRoot)
 			{
-				return databases[lower];
+				// Database keys are lower-cased like server keys, so lookups are case-insensitive.
+				var lower = name.ToLower();
+				if (databases.ContainsKey(lower))
+				{
+					return databases[lower];
+				}
+				var database = new DatabaseEntry(name) {server = this};
+				databases[lower] = database;
+				return database;
 			}
-			var database = new DatabaseEntry(name) {server = this};
-			databases[lower] = database;
-			return database;
 		}
 
 		public void RemoveDatabase(string name)
 		{
-			databases.Remove(name.ToLower());
+			lock (syncRoot)
+			{
+				databases.Remove(name.ToLower());
+			}
 		}
 	}
 

@@ -459,23 +459,31 @@ public partial class SchemaCache
         /// the casing of the first name seen.
         /// </summary>
         public ServerEntry GetOrAddServer(string name) {
-            var key = name.ToLower();
+            // The loading worker looks its entry up while the UI thread adds and removes entries, so
+            // every change and lookup takes the cache's lock.
+            lock (SchemaCache.SyncRoot) {
+                var key = name.ToLower();
 
-            if (servers.ContainsKey(key))
-                return servers[key];
+                if (servers.ContainsKey(key))
+                    return servers[key];
 
-            var serverEntry = new ServerEntry(name);
-            serverEntry.store = (this);
-            servers[key] = serverEntry;
-            return serverEntry;
+                var serverEntry = new ServerEntry(name);
+                serverEntry.store = (this);
+                servers[key] = serverEntry;
+                return serverEntry;
+            }
         }
 
         public void RemoveServer(string name) {
-            servers.Remove(name.ToLower());
+            lock (SchemaCache.SyncRoot) {
+                servers.Remove(name.ToLower());
+            }
         }
         
         public void Clear() {
-            servers.Clear();
+            lock (SchemaCache.SyncRoot) {
+                servers.Clear();
+            }
         }
         #endregion
     }
@@ -497,21 +505,27 @@ public partial class SchemaCache
 
       #region Public Methods
       public bool HasDatabase(string name) {
-            return databases.ContainsKey(name.ToLower());
+            lock (SchemaCache.SyncRoot) {
+                return databases.ContainsKey(name.ToLower());
+            }
         }
 
         public DatabaseEntry GetOrAddDatabase(string name) {
-            string key = name.ToLower();
-            if (databases.ContainsKey(key))
-                return databases[key];
-            var databaseEntry = new DatabaseEntry(name);
-            databaseEntry.server = (this);
-            databases[key] = databaseEntry;
-            return databaseEntry;
+            lock (SchemaCache.SyncRoot) {
+                string key = name.ToLower();
+                if (databases.ContainsKey(key))
+                    return databases[key];
+                var databaseEntry = new DatabaseEntry(name);
+                databaseEntry.server = (this);
+                databases[key] = databaseEntry;
+                return databaseEntry;
+            }
         }
 
         public void RemoveDatabase(string name) {
-            databases.Remove(name.ToLower());
+            lock (SchemaCache.SyncRoot) {
+                databases.Remove(name.ToLower());
+            }
         }
         #endregion
     }

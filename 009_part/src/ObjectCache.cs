@@ -633,26 +633,37 @@ public partial class ObjectCache
             // given.
             string key = name.ToLower();
 
-            if (servers.ContainsKey(key))
+            // The indexing worker looks its entry up while the UI thread adds and removes entries,
+            // so every change and lookup takes the cache's lock.
+            lock (SyncRoot)
             {
-                return servers[key];
+                if (servers.ContainsKey(key))
+                {
+                    return servers[key];
+                }
+
+                var server = new ServerEntry(name);
+                servers[key] = server;
+                server.registry = this;
+
+                return server;
             }
-
-            var server = new ServerEntry(name);
-            servers[key] = server;
-            server.registry = this;
-
-            return server;
         }
 
         public void RemoveServer(string name)
         {
-            servers.Remove(name.ToLower());
+            lock (SyncRoot)
+            {
+                servers.Remove(name.ToLower());
+            }
         }
 
         public void Clear()
         {
-            servers.Clear();
+            lock (SyncRoot)
+            {
+                servers.Clear();
+            }
         }
     }
 
@@ -681,28 +692,37 @@ public partial class ObjectCache
 
         public bool Contains(string name)
         {
-            return databases.ContainsKey(name.ToLower());
+            lock (SyncRoot)
+            {
+                return databases.ContainsKey(name.ToLower());
+            }
         }
 
         public DatabaseEntry GetOrAddDatabase(string name)
         {
             string key = name.ToLower();
 
-            if (databases.ContainsKey(key))
+            lock (SyncRoot)
             {
-                return databases[key];
+                if (databases.ContainsKey(key))
+                {
+                    return databases[key];
+                }
+
+                var database = new DatabaseEntry(name);
+                databases[key] = database;
+                database.server = this;
+
+                return database;
             }
-
-            var database = new DatabaseEntry(name);
-            databases[key] = database;
-            database.server = this;
-
-            return database;
         }
 
         public void RemoveDatabase(string name)
         {
-            databases.Remove(name.ToLower());
+            lock (SyncRoot)
+            {
+                databases.Remove(name.ToLower());
+            }
         }
     }
 

@@ -602,24 +602,35 @@ public partial class ScriptCacheManager
         /// </summary>
         public ServerNode GetOrAddServer(string name)
         {
-            string key = name.ToLower();
-            if (this.servers.ContainsKey(key))
+            // The loading worker looks its entry up while the UI thread adds and removes entries, so
+            // every change and lookup takes the cache's lock.
+            lock (syncRoot)
             {
-                return this.servers[key];
+                string key = name.ToLower();
+                if (this.servers.ContainsKey(key))
+                {
+                    return this.servers[key];
+                }
+                ServerNode server = new ServerNode(name){owner = this};
+                this.servers[key] = server;
+                return server;
             }
-            ServerNode server = new ServerNode(name){owner = this};
-            this.servers[key] = server;
-            return server;
         }
 
         public void Remove(string name)
         {
-            this.servers.Remove(name.ToLower());
+            lock (syncRoot)
+            {
+                this.servers.Remove(name.ToLower());
+            }
         }
 
         public void Clear()
         {
-            this.servers.Clear();
+            lock (syncRoot)
+            {
+                this.servers.Clear();
+            }
         }
 
         private readonly Dictionary<string, ServerNode> servers;
@@ -653,24 +664,33 @@ public partial class ScriptCacheManager
 
         public bool HasDatabase(string name)
         {
-            return this.databases.ContainsKey(name.ToLower());
+            lock (syncRoot)
+            {
+                return this.databases.ContainsKey(name.ToLower());
+            }
         }
 
         public DatabaseNode GetOrAddDatabase(string name)
         {
-            string key = name.ToLower();
-            if (this.databases.ContainsKey(key))
+            lock (syncRoot)
             {
-                return this.databases[key];
+                string key = name.ToLower();
+                if (this.databases.ContainsKey(key))
+                {
+                    return this.databases[key];
+                }
+                DatabaseNode database = new DatabaseNode(name){server = this};
+                this.databases[key] = database;
+                return database;
             }
-            DatabaseNode database = new DatabaseNode(name){server = this};
-            this.databases[key] = database;
-            return database;
         }
 
         public void RemoveDatabase(string name)
         {
-            this.databases.Remove(name.ToLower());
+            lock (syncRoot)
+            {
+                this.databases.Remove(name.ToLower());
+            }
         }
 
         private readonly Dictionary<string, DatabaseNode> databases;

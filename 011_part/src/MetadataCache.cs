@@ -47,23 +47,34 @@ public partial class MetadataCache
     /// </summary>
     public ServerEntry GetOrAddServer(string key)
     {
-      var connectionKey = key.ToLower();
-      if (_servers.ContainsKey(connectionKey))
-        return _servers[connectionKey];
+      // The loading worker looks its entry up while the UI thread adds and removes entries, so
+      // every change and lookup takes the cache's lock.
+      lock (SyncRoot)
+      {
+        var connectionKey = key.ToLower();
+        if (_servers.ContainsKey(connectionKey))
+          return _servers[connectionKey];
 
-      var entry = new ServerEntry(key) { owner = this };
-      _servers[connectionKey] = entry;
-      return entry;
+        var entry = new ServerEntry(key) { owner = this };
+        _servers[connectionKey] = entry;
+        return entry;
+      }
     }
 
     public void RemoveServer(string key)
     {
-      _servers.Remove(key.ToLower());
+      lock (SyncRoot)
+      {
+        _servers.Remove(key.ToLower());
+      }
     }
 
     public void Clear()
     {
-      _servers.Clear();
+      lock (SyncRoot)
+      {
+        _servers.Clear();
+      }
     }
   }
 
@@ -96,7 +107,10 @@ public partial class MetadataCache
 
     public bool HasDatabase(string databaseName)
     {
-      return _databases.ContainsKey(databaseName.ToLower());
+      lock (SyncRoot)
+      {
+        return _databases.ContainsKey(databaseName.ToLower());
+      }
     }
 
     /// <summary>
@@ -105,18 +119,24 @@ public partial class MetadataCache
     /// </summary>
     public DatabaseEntry GetOrAddDatabase(string databaseName)
     {
-      var connectionKey = databaseName.ToLower();
-      if (_databases.ContainsKey(connectionKey))
-        return _databases[connectionKey];
+      lock (SyncRoot)
+      {
+        var connectionKey = databaseName.ToLower();
+        if (_databases.ContainsKey(connectionKey))
+          return _databases[connectionKey];
 
-      var entry = new DatabaseEntry(databaseName) { server = this };
-      _databases[connectionKey] = entry;
-      return entry;
+        var entry = new DatabaseEntry(databaseName) { server = this };
+        _databases[connectionKey] = entry;
+        return entry;
+      }
     }
 
     public void RemoveDatabase(string databaseName)
     {
-      _databases.Remove(databaseName.ToLower());
+      lock (SyncRoot)
+      {
+        _databases.Remove(databaseName.ToLower());
+      }
     }
   }
 

@@ -42,24 +42,35 @@ public partial class ServerCatalog
 			// Keys are lower-cased so lookups ignore case, while the node keeps the name as first
 			// given.
 			string key = name.ToLower();
-			if (!this.servers.ContainsKey(key))
+			// The load's worker looks its node up while the UI thread adds and removes nodes, so
+			// every change and lookup takes the catalogue's lock.
+			lock (ServerCatalog.syncRoot)
 			{
-				ServerCatalog.ServerNode result = new ServerCatalog.ServerNode(name);
-				result.owner = this;
-				this.servers[key] = result;
-				return result;
+				if (!this.servers.ContainsKey(key))
+				{
+					ServerCatalog.ServerNode result = new ServerCatalog.ServerNode(name);
+					result.owner = this;
+					this.servers[key] = result;
+					return result;
+				}
+				return this.servers[key];
 			}
-			return this.servers[key];
 		}
 
 		public void RemoveServer(string name)
 		{
-			this.servers.Remove(name.ToLower());
+			lock (ServerCatalog.syncRoot)
+			{
+				this.servers.Remove(name.ToLower());
+			}
 		}
 
 		public void Clear()
 		{
-			this.servers.Clear();
+			lock (ServerCatalog.syncRoot)
+			{
+				this.servers.Clear();
+			}
 		}
 	}
 
@@ -94,25 +105,34 @@ public partial class ServerCatalog
 
 		public bool ContainsDatabase(string name)
 		{
-			return this.databases.ContainsKey(name.ToLower());
+			lock (ServerCatalog.syncRoot)
+			{
+				return this.databases.ContainsKey(name.ToLower());
+			}
 		}
 
 		public ServerCatalog.DatabaseNode GetOrAddDatabase(string name)
 		{
 			string key = name.ToLower();
-			if (!this.databases.ContainsKey(key))
+			lock (ServerCatalog.syncRoot)
 			{
-				ServerCatalog.DatabaseNode result = new ServerCatalog.DatabaseNode(name);
-				result.server = this;
-				this.databases[key] = result;
-				return result;
+				if (!this.databases.ContainsKey(key))
+				{
+					ServerCatalog.DatabaseNode result = new ServerCatalog.DatabaseNode(name);
+					result.server = this;
+					this.databases[key] = result;
+					return result;
+				}
+				return this.databases[key];
 			}
-			return this.databases[key];
 		}
 
 		public void RemoveDatabase(string name)
 		{
-			this.databases.Remove(name.ToLower());
+			lock (ServerCatalog.syncRoot)
+			{
+				this.databases.Remove(name.ToLower());
+			}
 		}
 	}
 
