@@ -294,10 +294,10 @@ public partial class CustomFoldersForm : Form
         XDocument doc = XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders);
         XElement newTableConfig = XElement.Parse(folderGroup.ToXml());
 
-        // Only the first Table element whose Name matches the group is replaced; if none matches,
+        // Only the first Profile element whose Name matches the group is replaced; if none matches,
         // the group's XML is appended as a new element.
         var elem =
-            doc.Root.Elements(@"Table")
+            doc.Root.Elements(@"Profile")
                .Where(a => a.Attribute(@"Name")?.Value == folderGroup.GetName())
                .FirstOrDefault();
         if (elem == null)

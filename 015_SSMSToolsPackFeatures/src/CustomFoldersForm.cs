@@ -820,7 +820,7 @@ public partial class CustomFoldersForm : Form
     }
 
     /// <summary>
-    /// Replaces only the Folder element whose Name attribute matches this workspace's name and
+    /// Replaces only the filter element whose name attribute matches this workspace's name and
     /// appends one if none matches, so other folder definitions in the settings XML are kept.
     /// Parsing throws if the stored CustomFolders text is not well-formed XML or has no root
     /// element.
@@ -830,8 +830,8 @@ public partial class CustomFoldersForm : Form
         Workspace folderData = rootNode.GetOwner();
         XDocument document = XDocument.Parse(OeCustomFoldersSettings.GetInstance().CustomFolders);
         XElement folderElement = XElement.Parse(folderData.ToXml());
-        XElement existingElement = document.Root.Elements("Folder")
-            .FirstOrDefault(element => (string)element.Attribute("Name") == folderData.GetName());
+        XElement existingElement = document.Root.Elements("filter")
+            .FirstOrDefault(element => (string)element.Attribute("name") == folderData.GetName());
 
         if (existingElement == null)
             document.Root.Add(folderElement);

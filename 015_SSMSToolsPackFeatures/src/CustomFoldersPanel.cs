@@ -49,9 +49,9 @@ public partial class CustomFoldersPanel : OeCustomFolders_Base
 	internal static Workspace FindFolderByName(string id)
 	{
 		Workspace result;
-		// Parses the whole CustomFolders XML on every call and returns only the first "Item" whose
-		// Id attribute equals id, or null when none matches.
-		using (IEnumerator<XElement> enumerator = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("Item").Where((XElement item) => (string)item.Attribute("Id") == id).GetEnumerator())
+		// Parses the whole CustomFolders XML on every call and returns only the first "filter" whose
+		// name attribute equals id, or null when none matches.
+		using (IEnumerator<XElement> enumerator = XDocument.Parse(OeCustomFoldersSettings.Default.CustomFolders).Root.Elements("filter").Where((XElement item) => (string)item.Attribute("name") == id).GetEnumerator())
 		{
 			result = (enumerator.MoveNext() ? Workspace.Parse(enumerator.Current.ToString()) : null);
 		}
