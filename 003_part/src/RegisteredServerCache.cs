@@ -611,26 +611,37 @@ public partial class RegisteredServerCache
         /// </summary>
         public ServerEntry GetOrAddServer(string name)
         {
-            string key = name.ToLower();
+            // The loading worker looks its entry up while the UI thread adds and removes entries, so
+            // every change and lookup takes the cache's lock.
+            lock (SyncRoot)
+            {
+                string key = name.ToLower();
 
-            if (this.entries.ContainsKey(key))
-                return this.entries[key];
+                if (this.entries.ContainsKey(key))
+                    return this.entries[key];
 
-            ServerEntry server = new ServerEntry(name);
-            server.Owner = this;
-            this.entries[key] = server;
+                ServerEntry server = new ServerEntry(name);
+                server.Owner = this;
+                this.entries[key] = server;
 
-            return server;
+                return server;
+            }
         }
 
         public void RemoveServer(string name)
         {
-            this.entries.Remove(name.ToLower());
+            lock (SyncRoot)
+            {
+                this.entries.Remove(name.ToLower());
+            }
         }
 
         public void Clear()
         {
-            this.entries.Clear();
+            lock (SyncRoot)
+            {
+                this.entries.Clear();
+            }
         }
     }
 
@@ -665,7 +676,10 @@ public partial class RegisteredServerCache
 
         public bool ContainsDatabase(string name)
         {
-            return this.databases.ContainsKey(name.ToLower());
+            lock (SyncRoot)
+            {
+                return this.databases.ContainsKey(name.ToLower());
+            }
         }
 
         /// <summary>
@@ -673,21 +687,27 @@ public partial class RegisteredServerCache
         /// </summary>
         public DatabaseEntry GetOrAddDatabase(string name)
         {
-            string key = name.ToLower();
+            lock (SyncRoot)
+            {
+                string key = name.ToLower();
 
-            if (this.databases.ContainsKey(key))
-                return this.databases[key];
+                if (this.databases.ContainsKey(key))
+                    return this.databases[key];
 
-            DatabaseEntry database = new DatabaseEntry(name);
-            database.Server = this;
-            this.databases[key] = database;
+                DatabaseEntry database = new DatabaseEntry(name);
+                database.Server = this;
+                this.databases[key] = database;
 
-            return database;
+                return database;
+            }
         }
 
         public void RemoveDatabase(string name)
         {
-            this.databases.Remove(name.ToLower());
+            lock (SyncRoot)
+            {
+                this.databases.Remove(name.ToLower());
+            }
         }
     }
 
