@@ -12,6 +12,8 @@ internal sealed class TransactionSafetyVisitor : FragmentRangeVisitor
 
   private TransactionStatement firstTransaction;
 
+  private HashSet<string> savepoints = new HashSet<string>();
+
   public TransactionSafetyVisitor(int startLine, int position) : base(startLine, position)
   {
   }
@@ -51,8 +53,7 @@ internal sealed class TransactionSafetyVisitor : FragmentRangeVisitor
       {
         this.firstTransaction = a;
       }
-      // Savepoints raise the count the same way a BEGIN does.
-      this.openTransactionCount += ResourceTables.GetInt(1);
+      this.savepoints.Add(a.Name.Value);
     }
   }
 
@@ -69,14 +70,16 @@ internal sealed class TransactionSafetyVisitor : FragmentRangeVisitor
     if (EdPlusSettings.Default().CheckForOpenTx)
     {
       // A ROLLBACK without a name clears all tracking, so a later BEGIN TRANSACTION becomes the
-      // statement reported. A named rollback only lowers the count, like a COMMIT.
+      // statement reported. A rollback to a savepoint leaves the count; another named rollback
+      // only lowers it, like a COMMIT.
       if (a.Name == null)
       {
         this.openTransactionCount = ResourceTables.GetInt(0);
         this.firstTransaction = null;
         return;
       }
-      this.openTransactionCount -= ResourceTables.GetInt(1);
+      if (!this.savepoints.Contains(a.Name.Value))
+        this.openTransactionCount -= ResourceTables.GetInt(1);
     }
   }
 
