@@ -773,7 +773,7 @@ public partial class ServerCatalog
 					int rowNumber = 1;
 					// SequentialAccess requires columns to be read in ordinal order, so the field
 					// order in the reader constructors must follow the query's column order.
-					SqlDataReader sqlDataReader = sqlCommand.ExecuteReader(CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+					SqlDataReader sqlDataReader = sqlCommand.ExecuteReader(CommandBehavior.SequentialAccess);
 					if (worker.CancellationPending)
 					{
 						database.Reset();
