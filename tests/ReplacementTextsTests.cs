@@ -45,13 +45,13 @@ public class ReplacementTextsTests
             {
                 // Port 1 on this machine: nothing listens, so the SQL entry stops at its connection.
                 var connection = new UIConnectionInfo { ServerName = "127.0.0.1,1", AuthenticationType = 1, UserName = "probe", Password = "probe" };
-                var query = host.OpenQueryWindow(null, "select '#KEY#', '$ServerName$'\r\nselect #SQL#", connection, OpenFileModeEnum.Normal);
+                var query = host.OpenQueryWindow(null, "select '#KEY#', '$ServerName$', '$Time$'\r\nselect #SQL#", connection, OpenFileModeEnum.Normal);
                 var replace = All(host.Editor.ContextMenuStrip.Items).Single(i => i.Text == "Replace Texts");
                 replace.PerformClick();
 
                 var lines = query.Editor.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-                // $ServerName$ is the server name of the window's connection.
-                Assert.Equal("select 'value of key', '127.0.0.1,1'", lines[0]);
+                // $ServerName$ is the server name of the window's connection, $Time$ the time on the 24-hour clock.
+                Assert.StartsWith("select 'value of key', '127.0.0.1,1', '" + DateTime.Now.ToString("HH") + ":", lines[0]);
                 Assert.StartsWith("--SSMSTOOLSPACKERROR: An error occured when replacing SQL QUERY: #SQL# with error: ", lines[1]);
 
                 // Turned off, the feature leaves the text as it is.

@@ -436,9 +436,8 @@ public partial class ReplacementTextsProvider : SettingsSerializer
         try
         {
             DateTime now = DateTime.Now;
-            // "hh" is the 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 both give
-            // "02:05:09".
-            result = now.ToString("hh:mm:ss");
+            // "HH" is the 24-hour clock, so 14:05:09 gives "14:05:09".
+            result = now.ToString("HH:mm:ss");
         }
         catch (Exception exception)
         {
