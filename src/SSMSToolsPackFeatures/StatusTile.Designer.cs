@@ -111,8 +111,8 @@ sealed partial class StatusTile
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
         this.BackColor = System.Drawing.Color.White;
         this.CausesValidation = false;
-        this.Controls.Add(this.ContainerLeft);
         this.Controls.Add(this.ContainerRight);
+        this.Controls.Add(this.ContainerLeft);
         this.DoubleBuffered = true;
         this.Name = "STPStackedAreaBarChartControl";
         this.Size = new System.Drawing.Size(111, 263);
