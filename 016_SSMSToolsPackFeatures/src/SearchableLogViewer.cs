@@ -53,11 +53,11 @@ internal sealed partial class SearchableLogViewer : UserControl
         if (page == null)
             return;
 
-        // Every tile's footer is shown and only the picked tile's is hidden, so exactly one tile
-        // has a hidden footer at a time.
+        // Every tile's footer is hidden and only the picked tile's is shown, so exactly one tile
+        // has a visible footer at a time.
         webBrowserPanel.Controls.OfType<PreviewControl>()
-            .ToList().ForEach(x => x.ShowFooter());
-        page.HideFooter();
+            .ToList().ForEach(x => x.HideFooter());
+        page.ShowFooter();
 
         searchTextBox.Text = page.GetCaption();
         var bodyText = "";

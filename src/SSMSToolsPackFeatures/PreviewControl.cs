@@ -157,12 +157,12 @@ internal sealed class PreviewControl : UserControl
 
 	public void ShowFooter()
 	{
-		this._footerPanel.Visible = false;
+		this._footerPanel.Visible = true;
 	}
 
 	public void HideFooter()
 	{
-		this._footerPanel.Visible = true;
+		this._footerPanel.Visible = false;
 	}
 
 	public bool IsFooterVisible()
