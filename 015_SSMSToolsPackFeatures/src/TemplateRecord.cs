@@ -59,10 +59,10 @@ public class TemplateRecord
 
         // Each section loader receives null when its element is absent, and the part objects must
         // already exist, which the constructor ensures.
-        this.Select.LoadXml(PackageElement.Element("select"));
-        this.Update.FromXml(PackageElement.Element("update"));
-        this.Delete.FromXElement(PackageElement.Element("delete"));
-        this.Insert.LoadFromXml(PackageElement.Element("insert"));
+        this.Select.LoadXml(PackageElement.Element("DGEN"));
+        this.Update.FromXml(PackageElement.Element("Snippet"));
+        this.Delete.FromXElement(PackageElement.Element("DependedOnByConfig"));
+        this.Insert.LoadFromXml(PackageElement.Element("StoredProcSettings"));
 
     }
 
