@@ -135,7 +135,7 @@ public class GridStatisticsTests
     }
 
     // "Settings..." opens the feature's page (016 GridDataSettingsForm); its decimal places, applied with OK, are the
-    // statistics' format.
+    // statistics' format, and are saved with the other settings (they stay after a reload).
     [Fact]
     public void TheSettingsPageSetsTheStatisticsDecimalPlaces() => WithHost((host, connector) =>
     {
@@ -146,11 +146,13 @@ public class GridStatisticsTests
                 Field<NumericUpDown>(page, "DecimalNumbers").Value = 1;
                 page.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
             }, All(((ToolStripMenuItem)All(host.MenuBar.Items).Single(i => i.Text == "Grid Data Operations")).DropDownItems).Single(i => i.Text == "Settings...").PerformClick);
+            Settings().Reload();
             Assert.Equal("1,234.6", GridWindowController.FormatDecimal(1234.56));
         }
         finally
         {
             Settings()["NumberOfDecimalPlaces"] = (short)3;
+            Settings().Save();
         }
     });
 }

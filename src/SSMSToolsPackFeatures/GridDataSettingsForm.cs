@@ -42,10 +42,10 @@ public partial class GridDataSettingsForm : SettingsDialog
     {
         GridDataOperationsSettings.GetInstance().Enabled = Enabled.Checked;
         GridDataOperationsSettings.GetInstance().TopNValues = Convert.ToInt32(TopValues.Value);
-        var saveResult = base.ApplySettings();
         GridDataOperationsSettings.GetInstance().MaxCells = Convert.ToInt32(MaxCells.Value);
         // The setting is a short, and the control's 1–15 range always fits in Int16.
         GridDataOperationsSettings.GetInstance().NumberOfDecimalPlaces = Convert.ToInt16(DecimalNumbers.Value);
+        var saveResult = base.ApplySettings();
         return saveResult;
     }
 
