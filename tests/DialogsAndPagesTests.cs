@@ -129,4 +129,19 @@ public class DialogsAndPagesTests
         }
         Assert.Equal(250UL, settings.GetType().GetProperty("BatchSize").GetValue(settings));
     }
+
+    // A stored date format that the page does not list selects no entry; OK keeps it.
+    [Fact]
+    public void InsertStatementsPageKeepsAStoredDateFormatItDoesNotList()
+    {
+        var settings = AddInType("SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings").GetMethod("Current").Invoke(null, null);
+        Set(settings, "SelectedDateTimeFormat", "dd/MM/yyyy HH:mm");
+        try
+        {
+            using (var form = (Form)Activator.CreateInstance(AddInType("InsertStatementsOptionsForm"), true))
+                Assert.True((bool)form.GetType().GetMethod("ApplySettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+            Assert.Equal("dd/MM/yyyy HH:mm", settings.GetType().GetProperty("SelectedDateTimeFormat").GetValue(settings));
+        }
+        finally { Set(settings, "SelectedDateTimeFormat", "yyyyMMdd HH:mm:ss.fff"); }
+    }
 }

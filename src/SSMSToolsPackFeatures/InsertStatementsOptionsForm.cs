@@ -107,8 +107,8 @@ internal sealed class InsertStatementsOptionsForm : SettingsDialogBase
         InsertStatementsSettings.Current().NotifyClientAfterBatchEnd = this.chkNotifyClientAfterBatchEnd.Checked;
         InsertStatementsSettings.Current().WrapInTransaction = this.chkWrapInTransaction.Checked;
 
-        //datetime format
-        InsertStatementsSettings.Current().SelectedDateTimeFormat = (this.cboDateTimeFormat.SelectedItem as DateFormatItem).Format;
+        //datetime format (a stored format that is not listed selects none, and stays)
+        InsertStatementsSettings.Current().SelectedDateTimeFormat = (this.cboDateTimeFormat.SelectedItem as DateFormatItem)?.Format ?? InsertStatementsSettings.Current().SelectedDateTimeFormat;
 
         //encoding
         InsertStatementsSettings.Current().Encoding = this.cboNewStyleEncoding.Text;
