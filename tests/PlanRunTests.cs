@@ -53,7 +53,7 @@ public class PlanRunTests
         host.Editor.Text = "select a from t\ndelete from t\ndelete from u where a = 1";
         host.EditorWindow.Activate();
         string[] listed = null;
-        var answer = Keys.Enter;                                    // Enter cancels, Escape confirms (OK)
+        var answer = Keys.Enter;                                    // Enter and Escape cancel, Ctrl+C confirms (OK)
         var timer = new Timer { Interval = 50 };
         timer.Tick += delegate
         {
@@ -70,6 +70,10 @@ public class PlanRunTests
             Assert.Equal(0, host.ActiveQuery.Grid.Rows.Count);      // cancelled
 
             answer = Keys.Escape;
+            host.Dte.ExecuteCommand("Query.Execute");
+            Assert.Equal(0, host.ActiveQuery.Grid.Rows.Count);      // cancelled
+
+            answer = Keys.Control | Keys.C;
             host.Dte.ExecuteCommand("Query.Execute");
             Assert.Equal(1, host.ActiveQuery.Grid.Rows.Count);      // confirmed: it ran
         }

@@ -77,7 +77,7 @@ internal sealed class SelectionForm : Form
     {
         if (e.KeyCode == Keys.Escape)
         {
-            base.DialogResult = DialogResult.OK;
+            base.DialogResult = DialogResult.Cancel;
             this.Close();
         }
         else if (e.Control && (e.KeyCode == Keys.C))
