@@ -466,16 +466,16 @@ internal sealed partial class SearchForm : Form
     }
 
     /// <summary>
-    /// The direction flips based on the grid's current sort order, not the clicked column. Clicking
-    /// a new column after an ascending sort therefore sorts it descending.
+    /// The grid's own sorting has already turned the order when the click event comes, so the
+    /// column is sorted in the direction the grid now shows.
     /// </summary>
     private void dataGridViewSearchResult_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
     {
         DataGridView dataGridView = sender as DataGridView;
         if (dataGridView.SortOrder == SortOrder.Ascending)
-            dataGridView.Sort(this.dataGridViewSearchResult.Columns[e.ColumnIndex], ListSortDirection.Descending);
-        else
             dataGridView.Sort(this.dataGridViewSearchResult.Columns[e.ColumnIndex], ListSortDirection.Ascending);
+        else
+            dataGridView.Sort(this.dataGridViewSearchResult.Columns[e.ColumnIndex], ListSortDirection.Descending);
     }
 
     /// <summary>

@@ -312,14 +312,14 @@ internal sealed partial class HistoryForm : Form
     private void LogGridColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
     {
         DataGridView _dataGridView = sender as DataGridView;
-        // The direction is toggled from the grid's current sort order, not per column, so the
-        // first click on a new column after an ascending sort sorts it descending.
+        // The grid's own sorting has already turned the order when the click event comes, so the
+        // column is sorted in the direction the grid now shows.
         if (_dataGridView.SortOrder == SortOrder.Ascending)
         {
-            _dataGridView.Sort(this.logGrid.Columns[e.ColumnIndex], ListSortDirection.Descending);
+            _dataGridView.Sort(this.logGrid.Columns[e.ColumnIndex], ListSortDirection.Ascending);
             return;
         }
-        _dataGridView.Sort(this.logGrid.Columns[e.ColumnIndex], ListSortDirection.Ascending);
+        _dataGridView.Sort(this.logGrid.Columns[e.ColumnIndex], ListSortDirection.Descending);
     }
 
     private void TabContentGridCellEnter(object sender, DataGridViewCellEventArgs e)
