@@ -22,7 +22,7 @@ internal sealed partial class RunScriptForm : Form
         LoadDatabases(server);
         LoadSavedGroups();
         progressTrackingCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().AddProgressTracking);
-        showSystemDatabasesCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs);
+        showSystemDatabasesCheckBox.Checked |= Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs);
         newWindowPerDatabaseCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ScriptInNewWindowForEveryDb);
         executeRadioButton.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ExecuteScriptOption);
         groupRadioButton.Checked = !executeRadioButton.Checked;

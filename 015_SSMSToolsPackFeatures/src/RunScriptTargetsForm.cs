@@ -54,7 +54,7 @@ internal sealed class RunScriptTargetsForm : Form
         PopulateDbList(server);
         PopulateGroupList();
         addProgressTrackingCheckBox.Checked = Convert.ToBoolean(SSMSToolsPackFeatures.RunScriptOnMultipleTargets.RunScriptOnMultipleTargetsSettings.GetDefault().AddProgressTracking);
-        showSystemDbsCheckBox.Checked = Convert.ToBoolean(SSMSToolsPackFeatures.RunScriptOnMultipleTargets.RunScriptOnMultipleTargetsSettings.GetDefault().ShowSystemDbs);
+        showSystemDbsCheckBox.Checked |= Convert.ToBoolean(SSMSToolsPackFeatures.RunScriptOnMultipleTargets.RunScriptOnMultipleTargetsSettings.GetDefault().ShowSystemDbs);
         newWindowPerDbCheckBox.Checked = Convert.ToBoolean(SSMSToolsPackFeatures.RunScriptOnMultipleTargets.RunScriptOnMultipleTargetsSettings.GetDefault().ScriptInNewWindowForEveryDb);
         runAllRadioButton.Checked = Convert.ToBoolean(SSMSToolsPackFeatures.RunScriptOnMultipleTargets.RunScriptOnMultipleTargetsSettings.GetDefault().ExecuteScriptOption);
         // The two radio buttons are set explicitly as opposites, so exactly one option is

@@ -117,7 +117,8 @@ internal sealed class MultiTargetScriptForm : Form
 		{
 			progressTrackingCheckBox.Checked = false;
 		}
-		if (RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs != 0)
+		// A last profile holding system databases has shown them already; the setting doesn't hide them again.
+		if (RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs != 0 || showSystemDbsCheckBox.Checked)
 		{
 			showSystemDbsCheckBox.Checked = true;
 		}

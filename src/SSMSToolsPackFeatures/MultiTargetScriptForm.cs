@@ -23,7 +23,8 @@ internal sealed partial class MultiTargetScriptForm : Form
         LoadSavedGroups();
 
         chkExecuteForEveryDB.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().AddProgressTracking);
-        chkLoadSystemDBsInSelector.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs);
+        // A last group holding system databases has shown them already; the setting doesn't hide them again.
+        chkLoadSystemDBsInSelector.Checked |= Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs);
         chkCreateNewSWindowForEveryDb.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ScriptInNewWindowForEveryDb);
         radExecuteScriptOne.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ExecuteScriptOption);
         radExecuteScriptMode.Checked = !radExecuteScriptOne.Checked;
