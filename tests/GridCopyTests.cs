@@ -55,7 +55,7 @@ public class GridCopyTests
             timer.Start();
             AddInType("GridInsertExporter").GetMethod("Execute").Invoke(Activator.CreateInstance(AddInType("GridInsertExporter"), connector), new object[] { 4 });
             WaitFor(() => notice != null && !Application.OpenForms.OfType<ProgressForm>().Any());
-            Assert.Equal("Insert Statements Saved to File", notice);
+            Assert.Equal("Insert Statements Copied to Clipboard", notice);
             Assert.Contains("INSERT INTO [TableName] ([Result]) VALUES (select 'a');", Clipboard.GetText());
         });
     }

@@ -80,8 +80,8 @@ internal sealed class SqlLiteralFormatter : TextCopyBase
             Clipboard.SetText(clipboardContent, TextDataFormat.UnicodeText);
 
             _ = MessageBox.Show(
-                "Insert Statements has saved statements to file. Clipboard contains saved file path.",
-                "Insert Statements Saved to File", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                "Insert Statements has copied the statements to the clipboard.",
+                "Insert Statements Copied to Clipboard", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 

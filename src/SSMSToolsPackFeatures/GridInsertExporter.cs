@@ -90,8 +90,8 @@ internal sealed partial class GridInsertExporter : TextCopyBase
             Clipboard.SetText(backgroundJobData.Result.ToString(), TextDataFormat.UnicodeText);
 
             _ = MessageBox.Show(
-                "Insert Statements has saved statements to file. Clipboard contains saved file path.",
-                "Insert Statements Saved to File", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                "Insert Statements has copied the statements to the clipboard.",
+                "Insert Statements Copied to Clipboard", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         // Reset only after output so the next run starts with no target and no grids from this
