@@ -136,7 +136,9 @@ public class PlanAnalyzerSettingsTests
     {
         var settings = Type.GetType("SSMSToolsPackFeatures.SqlEPA.EPACustomSettings, SSMSAddIn").GetMethod("Default").Invoke(null, null);
         var maxOperators = settings.GetType().GetProperty("MaxNumberOfPlanOperators");
+        var maxSort = settings.GetType().GetProperty("MaxRowsForSort");
         var old = maxOperators.GetValue(settings);
+        var oldSort = maxSort.GetValue(settings);
         string shown = null;
         try
         {
@@ -145,12 +147,17 @@ public class PlanAnalyzerSettingsTests
                 var box = Field<TextBox>(dialog, "maxPlanOperatorsTextBox");
                 shown = box.Text;
                 box.Text = "7";
+                var sort = Field<TextBox>(dialog, "maxRowsForSortTextBox");     // a sort limit typed key by key
+                sort.Text = "";
+                foreach (char key in "12345")
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sort, new object[] { Message.Create(sort.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
                 dialog.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
             }, host.Controls.OfType<ToolStrip>().SelectMany(t => All(t.Items)).First(i => i.Text == "5849").PerformClick);     // the analyzer's settings, on the add-in's toolbar
             Assert.Equal(old.ToString(), shown);
             Assert.Equal(7, maxOperators.GetValue(settings));
+            Assert.Equal(12345, maxSort.GetValue(settings));
         }
-        finally { maxOperators.SetValue(settings, old); }
+        finally { maxOperators.SetValue(settings, old); maxSort.SetValue(settings, oldSort); }
     });
 
     // A threshold box left empty keeps its setting; the thresholds after it are still saved, and

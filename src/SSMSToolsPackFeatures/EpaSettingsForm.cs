@@ -333,7 +333,7 @@ internal sealed partial class EpaSettingsForm : SSMSToolsPackGeneral.SettingsPag
 			this.maxCompileMemoryLabel.Text = " MAX memory reserved for OL analysis";
 			this.maxRowsForSortTextBox.BorderStyle = BorderStyle.FixedSingle;
 			this.maxRowsForSortTextBox.Location = new Point(49, 131);
-			this.maxRowsForSortTextBox.MaxLength = 4;
+			this.maxRowsForSortTextBox.MaxLength = 10;
 			this.maxRowsForSortTextBox.Name = "tbSQLEpaMaxRowsForSort";
 			this.maxRowsForSortTextBox.Size = new System.Drawing.Size(204, 28);
 			this.maxRowsForSortTextBox.TabIndex = 4;
