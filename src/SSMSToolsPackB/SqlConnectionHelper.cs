@@ -119,7 +119,7 @@ public static class SqlConnectionHelper {
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(existingConnectionXml.ToString());
 
-            XmlNode xmlNode = xmlDocument.SelectSingleNode("DataSource/UserName");
+            XmlNode xmlNode = xmlDocument.SelectSingleNode("DataSource");
 
             // Only authentication type 1 gets a password node. The password is encoded with the
             // studio's own serialization helper, reached by reflection, so the result matches what
@@ -129,11 +129,11 @@ public static class SqlConnectionHelper {
                 XmlNode passwordNode = xmlNode.SelectSingleNode("Password");
                 if (passwordNode == null) {
                     // A newly created node is still detached at this point; InsertAfter attaches
-                    // it to the user name node.
+                    // it to the data source node, after SODesignation.
                     passwordNode = xmlDocument.CreateNode(XmlNodeType.Element, "Password", null);
                 }
                 passwordNode.InnerText = encodedPassword;
-                XmlNode anchorNode = xmlNode.SelectSingleNode("DataSource/SODesignation");
+                XmlNode anchorNode = xmlNode.SelectSingleNode("SODesignation");
                 xmlNode.InsertAfter(passwordNode, anchorNode);
             }
             else {
