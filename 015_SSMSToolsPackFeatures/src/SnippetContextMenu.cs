@@ -68,9 +68,7 @@ internal sealed partial class SnippetContextMenu : global::System.Windows.Forms.
 		if (textDocument != null)
 		{
 			var selectedCellText = this.SelectedCellText;
-			// Despite the item's name, this inserts at the start of the document, followed by a
-			// new line.
-			textDocument.StartPoint.CreateEditPoint().Insert(selectedCellText + global::System.Environment.NewLine);
+			textDocument.EndPoint.CreateEditPoint().Insert(global::System.Environment.NewLine + selectedCellText);
 		}
 	}
 
@@ -90,9 +88,7 @@ internal sealed partial class SnippetContextMenu : global::System.Windows.Forms.
 		if (textDocument != null)
 		{
 			var selectedCellText = this.SelectedCellText;
-			// Despite the item's name, this adds at the end of the document, preceded by a new
-			// line.
-			textDocument.EndPoint.CreateEditPoint().Insert(global::System.Environment.NewLine + selectedCellText);
+			textDocument.StartPoint.CreateEditPoint().Insert(selectedCellText + global::System.Environment.NewLine);
 		}
 	}
 
