@@ -116,18 +116,24 @@ public class ExcelExportTests
         }
     }
 
-    // "All result sets, one workbook": every grid of the results pane becomes a sheet of one file.
+    // "All result sets, one workbook": every grid of the results pane becomes a sheet of one file;
+    // a date before 1900 is written as text, on the 24-hour clock.
     [Fact]
     public void ExcelExportOfAllGridsWritesOneSheetPerGrid()
     {
         var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid())).FullName;
-        var grids = new[] { Grid(Results()), Grid(Results()) };
+        var dated = Results();
+        dated.Columns.Add("at", typeof(DateTime));
+        dated.Rows[0]["at"] = new DateTime(1850, 1, 2, 15, 4, 5);
+        var grids = new[] { Grid(dated), Grid(Results()) };
 
         var exporter = Exporter(folder);
         exporter.ExportGrids(grids, true);
 
         using (var zip = ZipFile.OpenRead(exporter.PartNames.Single()))
         {
+            using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+                Assert.Contains("01/02/1850 15:04:05", reader.ReadToEnd());
             Assert.NotNull(zip.GetEntry("xl/worksheets/sheet2.xml"));
             Assert.Null(zip.GetEntry("xl/worksheets/sheet3.xml"));
         }

@@ -82,7 +82,7 @@ public class TraceLog
     public static void LogWarning(string className, string message)
     {
 
-        traceSource.TraceEvent(TraceEventType.Information, Thread.CurrentThread.ManagedThreadId, String.Format("[{0}] {1}: {2} ", DateTime.UtcNow.ToString("hh:mm"), className, message));
+        traceSource.TraceEvent(TraceEventType.Information, Thread.CurrentThread.ManagedThreadId, String.Format("[{0}] {1}: {2} ", DateTime.UtcNow.ToString("HH:mm"), className, message));
         FlushTrace();
     }
 

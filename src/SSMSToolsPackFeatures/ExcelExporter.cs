@@ -744,7 +744,7 @@ public partial class ExcelExporter
 			if ( dateValue < MinAcceptableOADate )
 			{
 				dataColumn.CellType = this.GetCellType(typeof(String));
-				dataColumn.Value = dateValue.ToString("MM/dd/yyyy hh:mm:ss");
+				dataColumn.Value = dateValue.ToString("MM/dd/yyyy HH:mm:ss");
 				return;
 			}
 			else if ( dateValue.Ticks < 0 )
