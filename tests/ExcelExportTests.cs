@@ -130,10 +130,9 @@ public class ExcelExportTests
         var exporter = Exporter(folder);
         exporter.ExportGrids(grids, true);
 
+        Assert.Contains("01/02/1850 15:04:05", Sheet(exporter.PartNames.Single()));
         using (var zip = ZipFile.OpenRead(exporter.PartNames.Single()))
         {
-            using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
-                Assert.Contains("01/02/1850 15:04:05", reader.ReadToEnd());
             Assert.NotNull(zip.GetEntry("xl/worksheets/sheet2.xml"));
             Assert.Null(zip.GetEntry("xl/worksheets/sheet3.xml"));
         }
